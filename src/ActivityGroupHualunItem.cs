@@ -1,0 +1,91 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine;
+using WelroTro;
+using UnityEngine.Events;
+
+/// <summary>
+/// Tab whose badge can be relit by its panel through RedTagEventCallback.
+/// </summary>
+public class ActivityGroupHualunItem : ActivityGruopItem
+{
+    public ActivityHualunData data;
+
+    void Start()
+    {
+    }
+
+    public override void IsActivation(int status)
+    {
+        base.IsActivation(status);
+        if (status == 1)
+            data.Activity_IsShowRed = true;
+        else
+            data.Activity_IsShowRed = false;
+    }
+
+    public override void InitItemData(ActivityData data)
+    {
+        this.data = (ActivityHualunData)data;
+        Name.text = this.data.Activity_Name;
+        Icon.sprite = WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
+        StartCoroutine(LoadSpriteAndShow());
+        // Activated today and not finished forces the badge on, whatever the server status is.
+        bool b = IsActivationByToday();
+        if (b == true && data.Activity_IsFinish != 2)
+            IsActivation(1);
+        else
+        {
+            IsActivation(this.data.Activity_Status);
+        }
+
+        btn.onClick.AddListener(delegate ()
+        {
+            PopActivityPanel(this.data);
+        });
+    }
+
+    IEnumerator LoadSpriteAndShow()
+    {
+        string _name = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(_name);
+        while (!AssetResources.instance.IsRequestDone(_name))
+        {
+            yield return 0;
+        }
+        if ((Icon != null) && (data != null))
+        {
+            Icon.sprite = WelrotroSprite.LoadSprite(data.Activity_IconFileName, "Activity");
+        }
+    }
+    /// <summary>
+    /// 弹出小面板
+    /// </summary>
+    public override void PopActivityPanel(ActivityData data)
+    {
+        RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
+        GameObject go = Resources.Load("Prefabs/Activity/SmallPanel/ActivityHualunSmallPanel") as GameObject;
+        GameObject panelPrefab = Instantiate(go) as GameObject;
+        panelPrefab.transform.SetParent(promptTrans.parent);
+        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
+        panelPrefab.transform.localPosition = go.transform.localPosition;
+
+        //把 按钮列表 绘制到 大面板的 上面
+        panelPrefab.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
+
+        ActivityHualunSmallPanel activity = panelPrefab.GetComponent<ActivityHualunSmallPanel>();
+        // The callback must be wired before Init, so the panel can report badge changes during
+        // setup.
+        activity.RedTagEventCallback = IsActivation;
+        activity.Init((ActivityHualunData)data);
+
+        // The badge is cleared only when it was activated today and the status is not 1. A status
+        // of 1 keeps the badge on.
+        bool b = IsActivationByToday();
+        if (b == true && this.data.Activity_Status != 1)
+            IsActivation(2);
+
+        SaveActivationByToday();
+    }
+}

@@ -1,0 +1,89 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine;
+using WelroTro;
+using UnityEngine.Events;
+
+/// <summary>
+/// Monthly-card tab. Its badge rules match the Hualun tab.
+/// </summary>
+public class ActivityGroupMonthlyItem : ActivityGruopItem
+{
+    public ActivityMonthlyData data;
+
+    void Start()
+    {
+    }
+
+    public override void IsActivation(int status)
+    {
+        base.IsActivation(status);
+        if (status == 1)
+            data.Activity_IsShowRed = true;
+        else
+            data.Activity_IsShowRed = false;
+    }
+
+    public override void InitItemData(ActivityData data)
+    {
+        this.data = (ActivityMonthlyData)data;
+        Name.text = this.data.Activity_Name;
+        Icon.sprite = WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
+        StartCoroutine(LoadSpriteAndShow());
+        // Activated today and not finished forces the badge on. Otherwise the server status
+        // decides.
+        bool b = IsActivationByToday();
+        if (b == true && data.Activity_IsFinish != 2)
+            IsActivation(1);
+        else
+        {
+            IsActivation(this.data.Activity_Status);
+        }
+
+        btn.onClick.AddListener(delegate ()
+        {
+            PopActivityPanel(this.data);
+        });
+    }
+
+    IEnumerator LoadSpriteAndShow()
+    {
+        string _name = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(_name);
+        while (!AssetResources.instance.IsRequestDone(_name))
+        {
+            yield return 0;
+        }
+        if ((Icon != null) && (data != null))
+        {
+            Icon.sprite = WelrotroSprite.LoadSprite(data.Activity_IconFileName, "Activity");
+        }
+    }
+    /// <summary>
+    /// 弹出小面板
+    /// </summary>
+    public override void PopActivityPanel(ActivityData data)
+    {
+        RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
+        GameObject go = Resources.Load("Prefabs/Activity/SmallPanel/ActivityMonthlySmallPanel") as GameObject;
+        GameObject panelPrefab = Instantiate(go) as GameObject;
+        panelPrefab.transform.SetParent(promptTrans.parent);
+        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
+        panelPrefab.transform.localPosition = go.transform.localPosition;
+
+        //把 按钮列表 绘制到 大面板的 上面
+        panelPrefab.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
+
+        ActivityMonthlySmallPanel activity = panelPrefab.GetComponent<ActivityMonthlySmallPanel>();
+        activity.RedTagEventCallback = IsActivation;
+        activity.Init((ActivityMonthlyData)data);
+
+        // The badge is cleared only when it was activated today and the status is not 1.
+        bool b = IsActivationByToday();
+        if (b == true && this.data.Activity_Status != 1)
+            IsActivation(2);
+
+        SaveActivationByToday();
+    }
+}

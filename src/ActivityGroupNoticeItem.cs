@@ -1,0 +1,63 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine;
+using WelroTro;
+using UnityEngine.Events;
+using WelroTro.Data.Shop;
+
+/// <summary>
+/// Notice tab. It has no badge override, so the status is passed straight to the base class.
+/// </summary>
+public class ActivityGroupNoticeItem : ActivityGruopItem
+{
+    public ActivityNotice data;
+
+    void Start()
+    {
+    }
+
+    public override void InitItemData(ActivityData data)
+    {
+        this.data = (ActivityNotice)data;
+        Name.text = this.data.Activity_Name;
+        Icon.sprite = WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
+        StartCoroutine(LoadSpriteAndShow());
+
+        // The status is applied as-is. This tab never records a daily activation.
+        IsActivation(this.data.Activity_Status);
+        btn.onClick.AddListener(delegate ()
+        {
+            PopActivityPanel(this.data);
+        });
+    }
+
+    IEnumerator LoadSpriteAndShow()
+    {
+        string _name = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(_name);
+        while (!AssetResources.instance.IsRequestDone(_name))
+        {
+            yield return 0;
+        }
+        if ((Icon != null) && (data != null))
+        {
+            Icon.sprite = WelrotroSprite.LoadSprite(data.Activity_IconFileName, "Activity");
+        }
+    }
+    /// <summary>
+    /// 弹出小面板
+    /// </summary>
+    public override void PopActivityPanel(ActivityData data)
+    {
+        RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
+        GameObject go = Resources.Load("Prefabs/Activity/SmallPanel/ActivityNoticeSmallPanel") as GameObject;
+        GameObject panelPrefab = Instantiate(go) as GameObject;
+        panelPrefab.transform.SetParent(promptTrans.parent);
+        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
+        panelPrefab.transform.localPosition = go.transform.localPosition;
+
+        ActivityNoticeSmallPanel activity = panelPrefab.GetComponent<ActivityNoticeSmallPanel>();
+        activity.Init((ActivityNotice)data);
+    }
+}

@@ -1,0 +1,108 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine;
+using WelroTro;
+using UnityEngine.Events;
+using System;
+
+/// <summary>
+/// Recharge tab. Its panel prefab is loaded from a per-activity bundle rather than from Resources.
+/// </summary>
+public class ActivityGroupRechargeItem : ActivityGruopItem
+{
+    public ActivityRechargeData data;
+
+    void Start()
+    {
+    }
+
+    public override void IsActivation(int status)
+    {
+        base.IsActivation(status);
+        if (status == 1)
+            data.Activity_IsShowRed = true;
+        else
+            data.Activity_IsShowRed = false;
+    }
+
+    public override void InitItemData(ActivityData data)
+    {
+        this.data = (ActivityRechargeData)data;
+        Name.text = this.data.Activity_Name;
+        Icon.sprite = WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
+        StartCoroutine(LoadSpriteAndShow());
+        // Activated today and not finished forces the badge on.
+        bool b = IsActivationByToday();
+        if (b == true && data.Activity_IsFinish != 2)
+            IsActivation(1);
+        else
+        {
+            IsActivation(this.data.Activity_Status);
+        }
+
+        btn.onClick.AddListener(delegate ()
+        {
+            PopActivityPanel(this.data);
+        });
+    }
+
+    IEnumerator LoadSpriteAndShow()
+    {
+        string _name = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(_name);
+        while (!AssetResources.instance.IsRequestDone(_name))
+        {
+            yield return 0;
+        }
+        if ((Icon != null) && (data != null))
+        {
+            Icon.sprite = WelrotroSprite.LoadSprite(data.Activity_IconFileName, "Activity");
+        }
+    }
+
+    /// <summary>
+    /// 弹出小面板
+    /// </summary>
+    public override void PopActivityPanel(ActivityData data)
+    {
+        // The loading overlay is ended by the coroutine once the bundle is ready.
+        StartCoroutine(LoadSmallPanelPrefabAndShow());
+        NetLoading.GetInstance().ShowLoading();
+    }
+
+    IEnumerator LoadSmallPanelPrefabAndShow()
+    {
+        // The bundle name is built from the activity's prefab file name. AddAssetName registers it
+        // for use before the load starts.
+        string _name = "activity/" + data.Activity_PrefabFilaName;
+        AssetResources.instance.AddAssetName(_name);
+        AssetResources.instance.LoadAssetBundleByName(_name);
+        while (!AssetResources.instance.IsRequestDone(_name))
+        {
+            yield return 0;
+        }
+        NetLoading.GetInstance().EndLoading();
+        RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
+        // The bundle's main asset is taken as the panel prefab.
+        GameObject go = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
+        GameObject panelPrefab = Instantiate(go) as GameObject;
+        panelPrefab.transform.SetParent(promptTrans.parent);
+        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
+        panelPrefab.transform.localPosition = go.transform.localPosition;
+
+        //把 按钮列表 绘制到 大面板的 上面
+        panelPrefab.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
+
+        ActivityRechargeSmallPanel activity = panelPrefab.GetComponent<ActivityRechargeSmallPanel>();
+        activity.RedTagEventCallback = IsActivation;
+        activity.Init(data);
+        // The badge is cleared only when it was activated today and the status is not 1. Then
+        // today's activation is saved.
+        bool b = IsActivationByToday();
+        if (b == true && data.Activity_Status != 1)
+            IsActivation(2);
+
+        SaveActivationByToday();
+    }
+}

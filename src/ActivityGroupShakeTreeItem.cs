@@ -1,0 +1,82 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine;
+using WelroTro;
+using UnityEngine.Events;
+using System;
+
+/// <summary>
+/// Shake-tree tab. Its panel comes from a per-activity bundle.
+/// </summary>
+public class ActivityGroupShakeTreeItem : ActivityGruopItem
+{
+    public ActivityShakeTreeData data;
+
+    void Start()
+    {
+    }
+
+    public override void InitItemData(ActivityData data)
+    {
+        this.data = (ActivityShakeTreeData)data;
+        Name.text = this.data.Activity_Name;
+        Icon.sprite = WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
+        StartCoroutine(LoadSpriteAndShow());
+
+        // The badge follows the server status. This tab records no daily activation.
+        IsActivation(this.data.Activity_Status);
+        btn.onClick.AddListener(delegate ()
+        {
+            PopActivityPanel(this.data);
+        });
+    }
+
+    IEnumerator LoadSpriteAndShow()
+    {
+        string _name = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(_name);
+        while (!AssetResources.instance.IsRequestDone(_name))
+        {
+            yield return 0;
+        }
+        if ((Icon != null) && (data != null))
+        {
+            Icon.sprite = WelrotroSprite.LoadSprite(data.Activity_IconFileName, "Activity");
+        }
+    }
+    /// <summary>
+    /// 弹出小面板
+    /// </summary>
+    public override void PopActivityPanel(ActivityData data)
+    {
+        NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadSmallPanelPrefabAndShow());
+
+    }
+
+    IEnumerator LoadSmallPanelPrefabAndShow()
+    {
+        // Here the load starts before AddAssetName, the reverse of the recharge tab's order.
+        string _name = "activity/" + data.Activity_PrefabFilaName;
+        AssetResources.instance.LoadAssetBundleByName(_name);
+        AssetResources.instance.AddAssetName(_name);
+        while (!AssetResources.instance.IsRequestDone(_name))
+        {
+            yield return 0;
+        }
+        RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
+        GameObject go = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
+        GameObject panelPrefab = Instantiate(go) as GameObject;
+        panelPrefab.transform.SetParent(promptTrans.parent);
+        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
+        panelPrefab.transform.localPosition = go.transform.localPosition;
+        panelPrefab.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
+
+        ActivityShakeTreeSmallPanel activity = panelPrefab.GetComponent<ActivityShakeTreeSmallPanel>();
+        activity.Init(data);
+        // The overlay ends only after the panel is built. If anything before this throws, it stays
+        // up.
+        NetLoading.GetInstance().EndLoading();
+    }
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using WelroTro.HttpCommand;
+
+/// <summary>
+/// Notice panel; only shows a background image and logs the view.
+/// </summary>
+public class ActivityNoticeSmallPanel : MonoBehaviour {
+
+    private Image bg;
+    private Button btn;
+    private Text btnText;
+    public ActivityNotice data;
+    private string _name;
+
+    void Awake()
+    {
+        bg = GetComponentInChildren<Image>();
+        bg.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Releases the bundle name registered in LoadSpriteAndShow.
+    /// </summary>
+    void OnDestroy()
+    {
+        AssetResources.instance.RemoveUseAsseteName(_name);
+    }    
+
+    public void Init(ActivityNotice data)
+    {
+        this.data = data;
+        bg.sprite = WelrotroSprite.LoadSprite(data.Activity_ImageFileName, "ActivityBg");
+        StartCoroutine(LoadSpriteAndShow());
+        TalkDataManager.getInstance().TalkData(data.Activity_Name, TalkDataManager.ShowActivityPage, 1);
+    }
+
+    private IEnumerator LoadSpriteAndShow()
+    {
+        _name = "activity/"+data.Activity_ImageFileName;
+        AssetResources.instance.AddAssetName(_name);
+        AssetResources.instance.LoadAssetBundleByName(_name);
+        while (!AssetResources.instance.IsRequestDone(_name))
+        {
+            yield return 0;
+        }
+        // The panel may be destroyed before the bundle finishes loading.
+        if (bg != null)
+        {
+            bg.sprite = WelrotroSprite.LoadSprite(data.Activity_ImageFileName, "ActivityBg");
+            bg.gameObject.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+using System.Collections;
+
+/*
+ * 显示棋盘数字类
+ */ 
+public class BlockAttachmentNum : MonoBehaviour {
+
+	public SpriteRenderer numSprite;
+	private int nowNum;
+
+	public ArrayList sprites = new ArrayList();
+
+	public static Vector3 posOfDis = new Vector3(0.25F,0,0);
+
+	public void ShowNum(int newNum)
+	{
+		sprites.Clear();
+		// The list is emptied before this early return, so an unchanged number leaves no renderers
+		// for SetSortingOrder.
+		if(nowNum==newNum) return;
+		nowNum = newNum;
+		
+		int tempNum = nowNum;
+		
+		Vector3 sourcePos = Vector3.zero;
+		
+		numSprite.transform.localPosition = sourcePos;
+		
+		sprites.Add(numSprite);
+
+		int tempPos = tempNum%10;
+		tempNum -= tempPos;
+		tempNum /= 10;
+		
+		numSprite.sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+tempPos, "PublicTexture");
+		
+		int disNum = 0;
+		
+		GameObject lastNumSpriteObj = numSprite.gameObject;
+		// For 123, numSprite shows 3, clones show 2 at -0.25 and 1 at -0.5, and numSprite then
+		// moves to +0.5, so the leading 1 lands at the origin.
+		while(tempNum>0)
+		{
+			disNum ++;
+			tempPos = tempNum%10;
+			tempNum -= tempPos;
+			tempNum /= 10;
+			GameObject obj = Instantiate(lastNumSpriteObj) as GameObject;
+			lastNumSpriteObj = obj;
+			// Clones are children of numSprite, so moving numSprite afterwards shifts the whole
+			// row together.
+			obj.transform.parent = numSprite.transform;
+			obj.transform.localPosition = - posOfDis * disNum;
+			obj.GetComponent<SpriteRenderer>().sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+tempPos, "PublicTexture");
+			obj.transform.localScale = Vector3.one;
+			sprites.Add(obj.GetComponent<SpriteRenderer>());
+		}
+		numSprite.transform.localPosition = sourcePos + posOfDis * disNum;
+	}
+
+	public void SetSortingOrder(int newOrder)
+	{
+		for(int i=0;i<sprites.Count;i++)
+		{
+			SpriteRenderer sr = (SpriteRenderer)sprites[i];
+			sr.sortingOrder = newOrder;
+		}
+	}
+}

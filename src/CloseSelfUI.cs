@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CloseSelfUI : MonoBehaviour {
+
+	public void CloseSelf(){
+		Destroy (gameObject);
+	}
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+public class HeadInfo : MonoBehaviour {
+
+    public Transform parent;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    /// <summary>
+    /// Adds one row per friend, ranked from 1 in list order.
+    /// </summary>
+    public void SetItem(List<FriendData> friendList)
+    {
+        for (int i = 0; i < friendList.Count; i++)
+        {
+            GameObject obj = Resources.Load("GameDialog/HeadInfoItem") as GameObject;
+            GameObject go = Instantiate(obj) as GameObject;
+            if (parent != null)
+            {
+                go.transform.SetParent(parent);
+            }
+            go.transform.localScale = Vector3.one;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localEulerAngles = Vector3.zero;
+
+            HeadInfoItem item = go.GetComponent<HeadInfoItem>();
+            item.Init(friendList[i], i + 1);
+        }
+
+        // Three or fewer rows fit the prefab as it is. Beyond that, the content height grows to
+        // match the rows, e.g. 5 rows of height 100 with spacing 10 give 5*110-10 = 540.
+        if (friendList.Count > 3)
+        {
+            GridLayoutGroup _groupInfo = parent.GetComponent<GridLayoutGroup>();
+            float x = _groupInfo.cellSize.x;
+            float y = (_groupInfo.cellSize.y + _groupInfo.spacing.y) * friendList.Count - _groupInfo.spacing.y;
+            parent.GetComponent<RectTransform>().sizeDelta = new Vector2(x, y);
+        }
+    }
+
+    public void OnClickClose()
+    {
+        HeadInfoManager.Instance.isClickHead = false;
+        Destroy(this.gameObject);
+    }
+}

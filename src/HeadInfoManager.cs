@@ -1,0 +1,246 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Lazily created singleton that owns the friend avatars on the map, keyed by level number. Hidden
+/// avatars go to cacheList to be reused.
+/// </summary>
+public class HeadInfoManager {
+
+    public static HeadInfoManager _instance;
+    public static HeadInfoManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new HeadInfoManager();
+            }
+            return _instance;
+        }
+    }
+
+    private Dictionary<int, GameObject> goList = new Dictionary<int, GameObject>();
+    private List<GameObject> cacheList = new List<GameObject>();
+
+
+	/// <summary>
+	/// Rebuilds the avatars for the current map page. Both collections are cleared without
+	/// destroying their objects, so this is meant to run on a fresh map.
+	/// </summary>
+	public void SetMapHead()
+    {
+        cacheList.Clear();
+        goList.Clear();
+        int index = ChangeScene.GetNowSceneIndex();
+        // Scans levels index+1 up to (index+1)*60. For index 0 that is 1..60; for index 1 it is
+        // 2..120.
+        int maxLevel = (index + 1) * 60 + 1;
+        int Level = index + 1;
+        
+        for (int i = Level; i < maxLevel; i++)
+        {
+            // Levels with no transform on this map page are skipped.
+            Transform parent = ChangeScene.GetMainMapCell().GetLevelTransfrom(i);
+            if (parent == null)
+            {
+                continue;
+            }
+
+            // Only the first friend on each level gets an avatar.
+            List<FriendData> list = FriendDataList.GetInstance().GetFriendDataByLevel(i);
+            if (list.Count > 0)
+            {
+
+                GameObject go = Resources.Load("GameDialog/HeadBoard1") as GameObject;
+                GameObject obj = GameObject.Instantiate(go) as GameObject;
+                if (parent != null)
+                {
+                    obj.transform.SetParent(parent);
+                }
+                obj.transform.localScale = new Vector3(0.325f, 0.35f, 0f);
+                obj.transform.localPosition = new Vector3(0f, 0.6f, 0f);
+                obj.transform.localEulerAngles = new Vector3(20f, 0f, 0f);
+                obj.GetComponent<HeadBoard>().Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
+                // Add throws if the level already has an entry, so each level is visited only once
+                // per call.
+                goList.Add(i, obj);
+            }
+
+        }
+    }
+
+    /// <summary>
+    /// Brings the existing avatars in line with the current friend data without rebuilding them
+    /// all.
+    /// </summary>
+    public void CompareFriend()
+    {
+        int index = ChangeScene.GetNowSceneIndex();
+        int maxLevel = (index + 1) * 60 + 1;
+        int Level = index + 1;
+        for (int i = Level; i < maxLevel; i++)
+        {
+            Transform parent = ChangeScene.GetMainMapCell().GetLevelTransfrom(i);
+            if (parent == null)
+            {
+                continue;
+            }
+
+            List<FriendData> list = FriendDataList.GetInstance().GetFriendDataByLevel(i);
+            if (list.Count > 0)
+            {
+                if (goList.ContainsKey(i))//这个关卡存在头像插件
+                {
+
+                    HeadBoard head = goList[i].GetComponent<HeadBoard>();
+                    if (head != null)
+                    {
+                        // The avatar is reloaded only when the first friend on the level has
+                        // changed.
+                        if (!head.suid.Equals(list[0].Item_Suid.ToString()))
+                        {
+                            head.Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
+                        }
+                    }
+                }
+                else
+                {
+                    GameObject obj = null;
+                    // Reuses a hidden avatar before loading a new prefab.
+                    if (cacheList.Count > 0)
+                    {
+                        obj = cacheList[0];
+                        obj.SetActive(true);
+                        cacheList.RemoveAt(0);
+                    }
+                    else
+                    {
+                        GameObject go = Resources.Load("GameDialog/HeadBoard1") as GameObject;
+                        obj = GameObject.Instantiate(go) as GameObject;
+                    }
+                    if (parent != null)
+                    {
+                        obj.transform.SetParent(parent);
+                    }
+                    obj.transform.localScale = new Vector3(0.325f, 0.35f, 0f);
+                    obj.transform.localPosition = new Vector3(0f, 0.6f, 0f);
+                    obj.transform.localEulerAngles = new Vector3(20f, 0f, 0f);
+                    obj.GetComponent<HeadBoard>().Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
+                    goList.Add(i, obj);
+                }
+
+            }else{
+                // A level that no longer has friends hides its avatar and moves it to the cache,
+                // so a later call can reuse it.
+                if(goList.ContainsKey(i)){
+                    GameObject go = goList[i];
+                    go.SetActive(false);
+                    cacheList.Add(go);
+                    goList.Remove(i);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Hides the avatar on the given level and on levels that show guide functions; all others are
+    /// shown.
+    /// </summary>
+    public void UpdateHeadInfo(int level)
+    {
+        ArrayList levels = null;
+        MainMapCell map = ChangeScene.GetMainMapCell();
+        if (map != null)
+        {
+            levels =  map.GetShowGuideFunctionLevels();
+        }
+
+        foreach (int id in goList.Keys)
+        {
+            if (id == level)
+            {
+                goList[id].SetActive(false);
+            }
+            else if (levels != null && levels.Contains(id))
+            {
+                goList[id].SetActive(false);
+            }
+            else
+            {
+                goList[id].SetActive(true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Forgets the level map without destroying the avatars or clearing the cache.
+    /// </summary>
+    public void ClearList()
+    {
+        goList.Clear();
+    }
+
+    /// <summary>
+    /// 点击关卡头像
+    /// </summary>
+    /// <param name="num"></param>
+    public void ClickMapHead(int num)
+    {
+        isClickHead = true;
+        Debug.Log("=================num=" + num);
+        List<FriendData> list = FriendDataList.GetInstance().GetFriendDataByLevel(num);
+        int length = list.Count;
+        // An empty level opens no popup.
+        if (length <= 0)
+        {
+            return;
+        }
+        GameObject go = null;
+        // There are prefabs HeadInfo1 to HeadInfo3 for that exact count; four or more share
+        // HeadInfo4, which scrolls.
+        if (length > 0 && length <= 3)
+        {
+            go = Resources.Load("GameDialog/HeadInfo" + length) as GameObject;
+        }
+        else if (length > 3)
+        {
+            go = Resources.Load("GameDialog/HeadInfo4") as GameObject;
+        }
+        GameObject obj = GameObject.Instantiate(go) as GameObject;
+        Transform parent = GameObject.Find("CanvasMainMap").transform;
+        if (parent != null)
+        {
+            obj.transform.SetParent(parent);
+        }
+        obj.transform.localScale = Vector3.one;
+        obj.transform.localPosition = Vector3.zero;
+        obj.transform.localEulerAngles = Vector3.zero;
+
+        HeadInfo info = obj.GetComponent<HeadInfo>();
+        info.SetItem(list);
+    }
+    
+    /// <summary>
+    /// Set while a head popup is open; HeadInfo.OnClickClose resets it.
+    /// </summary>
+    public bool isClickHead;
+    /// <summary>
+    /// 点击道具
+    /// </summary>
+    public void ClickMapElement(int num)
+    {
+        isClickHead = true;
+        GameObject go = Resources.Load("GameDialog/HeadInfo1") as GameObject;
+        GameObject obj = GameObject.Instantiate(go) as GameObject;
+        Transform parent = GameObject.Find("CanvasMainMap").transform;
+        if (parent != null)
+        {
+            obj.transform.SetParent(parent);
+        }
+        obj.transform.localScale = Vector3.one;
+        obj.transform.localPosition = Vector3.zero;
+        obj.transform.localEulerAngles = Vector3.zero;
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Orders by score from highest to lowest; equal scores compare as equal.
+/// </summary>
+public class RankCompare : IComparer<RankData>
+{
+    public int Compare(RankData x, RankData y)
+    {
+        int x1 = x.Score;
+        int y1 = y.Score;
+        return y1.CompareTo(x1);
+    }
+}

@@ -1,0 +1,137 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// Caches loaded AssetBundles by name with a ".bytes" suffix added, from files named
+/// "name.bytes.unity3d".
+/// </summary>
+public class ResourceManagement
+{
+
+    /// <summary>
+    /// Built as an Android jar URL, this path is passed straight to FileInfo.
+    /// </summary>
+    string filepath = "jar:file://" + Application.persistentDataPath + "!/assets/";
+
+    static Dictionary<string, AssetBundle> resourceManagement = new Dictionary<string, AssetBundle>();
+
+    static ResourceManagement _instace = null;
+    /// <summary>
+    /// 获取实例
+    /// </summary>
+    /// <returns></returns>
+    public static ResourceManagement GetAssetBunld()
+    {
+        if (_instace == null)
+        {
+            _instace = new ResourceManagement();
+        }
+        return _instace;
+    }
+    /// <summary>
+    /// 加载资源包
+    /// </summary>
+    /// <param name="name"></param>
+    /// <returns></returns>
+    public bool LoadAssetBunld(string name)
+    {
+        // A null or empty name returns false and loads nothing.
+        if (name == null || name.Equals(string.Empty))
+        {
+            return false;
+        }
+        if (!name.Contains(".bytes"))
+        {
+            name = name + ".bytes";
+        }
+        AssetBundle assetbundle = null;
+        if (resourceManagement.TryGetValue(name, out assetbundle) == false)
+        {        
+            AssetBundle assetbunld1 = null;
+            string path = filepath;
+           FileInfo info = new FileInfo(path + "//" + name + ".unity3d");
+           if (!info.Exists)
+           {
+               Debug.Log("No");
+           }
+           else
+           {
+                FileStream fsRead = info.OpenRead();
+               
+                byte[] byteInfo = new byte[fsRead.Length];
+                // The file is read in one call, so its length must fit in an int.
+                fsRead.Read(byteInfo, 0, int.Parse(fsRead.Length.ToString()));
+               assetbunld1 = AssetBundle.CreateFromMemoryImmediate(byteInfo);
+           }
+             // A missing file or a failed bundle load returns false and caches nothing, so the
+             // next call tries again.
+             if (assetbunld1 != null)
+               {
+                 resourceManagement.Add(name, assetbunld1);
+                   return true;
+               }
+               else
+                   return false;
+
+           
+        }
+        else
+            return true;
+    }
+    /// <summary>
+    /// 获取资源包，未加载时先加载
+    /// </summary>
+    /// <param name="name"></param>
+    /// <returns></returns>
+    public AssetBundle GetAssetBunld(string name)
+    {
+        if (name == null || name.Equals(string.Empty))
+        {
+            return null;
+        }
+        if (!name.Contains(".bytes"))
+        {
+            name = name + ".bytes";
+        }
+        AssetBundle assetbundle = null;
+        bool flag = resourceManagement.TryGetValue(name, out assetbundle);
+        if (!flag || assetbundle == null)
+        {
+            if (LoadAssetBunld(name))
+            {
+                flag = resourceManagement.TryGetValue(name, out assetbundle);
+                if (flag && assetbundle != null)
+                {
+                    WelrotroLog.warn("LoadAssetBunld at first");
+                    return assetbundle;
+                }
+            }
+            return null;
+        }
+        return assetbundle;
+
+    }
+    /// <summary>
+    /// 卸载资源包
+    /// </summary>
+    /// <param name="name"></param>
+    public void UnLoadAssetBunld(string name)
+    {
+        // GetAssetBunld loads a bundle that is not already loaded, so unloading a bundle that was
+        // never loaded reads it first.
+        AssetBundle assetbundle = GetAssetBunld(name);
+        if (assetbundle != null)
+        {
+            // Unload(true) also destroys objects loaded from the bundle.
+            assetbundle.Unload(true);
+        }
+        if (name != null && !name.Contains(".bytes"))
+        {
+            name = name + ".bytes";
+        }
+        // The suffix is appended here so the removed key matches the one used when the bundle was
+        // cached.
+        resourceManagement.Remove(name);
+    }
+}

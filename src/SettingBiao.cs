@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using WelroTro;
+using Debuger;
+
+public class SettingBiao {
+
+	public int  	 	ID;
+	public string  	    Number;
+	public int			Only;
+	public int		    Type;
+	public int		    Exchangereward;
+	public int		    Exchangeparameter;
+	public int			cishu;
+
+	public ArrayList    SilpDays;
+
+}

@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using Debuger;
+
+namespace WelroTro.Data.CharacterData {
+    
+    /// <summary>
+    /// Lazily built singleton for Character_Avatar_Data.csv; it is not thread-safe.
+    /// </summary>
+    public class CharacterAvatarList {
+        private string csvName = "Character_Avatar_Data.csv";
+        public IList<CharacterAvatarData> list = new List<CharacterAvatarData>();
+
+        private CharacterAvatarList() {
+            InitData(WelrotroCSVFile.GetInstance().LoadFile(csvName));
+        }
+
+        private static CharacterAvatarList _instance = null;
+        public static CharacterAvatarList GetInstance() {
+            if (_instance == null) {
+                _instance = new CharacterAvatarList();
+            }
+            return _instance;
+        }
+
+        private void InitData(string text) {
+            // On missing text the list stays empty, and every lookup logs and returns null.
+            if (text == null || text.Equals(string.Empty)) {
+                WelrotroLog.Debug("CharacterAvatarList 数据初始化失败");
+                return;
+            }
+
+            text = text.Replace("\r\n", "\r");
+            text = text.Replace("\n", "\r");
+
+            string[] dataLines = text.Split('\r');
+            // Skips the header line and blank lines; each row needs seven ';' fields.
+            for (int i = 1; i < dataLines.Length; i++) {
+                if (dataLines[i].Equals(string.Empty)) {
+                    continue;
+                }
+
+
+                CharacterAvatarData tempData = new CharacterAvatarData();
+                string[] tempDataArray = dataLines[i].Split(';');
+
+                tempData.Id = int.Parse(tempDataArray[0]);
+                tempData.PetPrefab = tempDataArray[1];
+                tempData.PetBelong = int.Parse(tempDataArray[2]);
+                tempData.PrefabAct = int.Parse(tempDataArray[3]);
+                tempData.PrefabSkill = int.Parse(tempDataArray[4]);
+                tempData.PrefabGrow = int.Parse(tempDataArray[5]);
+                tempData.avatarName = tempDataArray[6];
+                list.Add(tempData);
+            }
+
+            WelrotroLog.Debug("PetDataList init sucess");
+        }
+
+        /// <summary>
+        /// Linear search by Id; logs when nothing is found and returns null.
+        /// </summary>
+        public CharacterAvatarData GetCharacterAvatarDataById(int avatarID) {
+            for (int loop = 0; loop < list.Count; loop++) {
+                CharacterAvatarData tempNpcData = list[loop];
+                if (tempNpcData.Id == avatarID) {
+                    return tempNpcData;
+                }
+            }
+            WelrotroLog.Debug("GetPetDataForID : CharacterAvatar petID 错误! petID : " + avatarID);
+            return null;
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+
+namespace WelroTro.Data.CharacterData {
+    /// <summary>
+    /// Level costs for characters whose levelDataListId is 2, loaded from
+    /// Character_Level_Data_1.csv.
+    /// </summary>
+    public class CharacterLevelList1 {
+        private static CharacterLevelList1 _instance;
+        public static CharacterLevelList1 instance {
+            get {
+                if (_instance == null) {
+                    _instance = new CharacterLevelList1();
+                }
+                return _instance;
+            }
+        }
+
+        private IList<CharacterLevelData> list = new List<CharacterLevelData>();
+
+        private CharacterLevelList1() {
+            init();
+        }
+
+        private void init() {
+            string wordsText = WelrotroCSVFile.GetInstance().LoadFile("Character_Level_Data_1.csv");
+            if (wordsText == null || wordsText.Equals(string.Empty)) {
+                WelrotroLog.warn("Character Level Data1 File Has Not Found!");
+                return;
+            }
+
+            wordsText = wordsText.Replace("\r\n", "\r");
+            wordsText = wordsText.Replace("\n", "\r");
+
+            string[] dataLines = wordsText.Split('\r');
+            for (int loop = 1; loop < dataLines.Length; loop++) {
+                string dataLineText = dataLines[loop];
+                string[] strs = dataLineText.Split(';');
+                if (dataLineText.Equals(string.Empty) || strs.Length != 4) {
+                    WelrotroLog.error("Character Level Data One Line Has Error! The Line Is \"" + dataLineText + "\"");
+                    continue;
+                }
+                int id = int.Parse(strs[0]);
+                int level = int.Parse(strs[1]);
+                string[] goodsStrs = strs[2].Split('|');
+                string[] goodsParamStrs = strs[3].Split('|');
+                // A mismatch stops loading entirely, so all later rows are lost.
+                if (goodsStrs.Length != goodsParamStrs.Length) {
+                    WelrotroLog.error("Character Level Data One Line Has Error! The Line Is \"" + dataLineText + "\"");
+                    return;
+                }
+
+                CharacterLevelData characterLevelData = new CharacterLevelData(id, level, goodsStrs, goodsParamStrs,2);
+                list.Add(characterLevelData);
+            }
+        }
+
+        /// <summary>
+        /// Matches on level alone; the first row for that level wins.
+        /// </summary>
+        public CharacterLevelData getOneByLevel(int level, bool isPrintNotFound = true) {
+            for (int i = 0; i < list.Count; i++) {
+                CharacterLevelData oneData = list[i];
+                if (oneData.level == level) {
+                    return oneData;
+                }
+            }
+            if (isPrintNotFound) {
+                WelrotroLog.error("Charater Level Data Has Not Found! Level Is " + level);
+            }
+            return null;
+        }
+    }
+}

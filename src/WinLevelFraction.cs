@@ -1,0 +1,94 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WinLevelFraction : MonoBehaviour {
+
+	public Text text;
+	
+	int maxAnimFrame = 60;
+	
+	int originalNum;
+	int nowNum;
+	int targetNum;
+	int runAnimFrame;
+	int firstChange = 2;
+	
+	public bool changeLabelBackground;
+	public RectTransform labelBackground;
+	private bool changeLabelBg;
+
+	public MapLevelWin maplevelwin;
+	
+	
+	
+	// Use this for initialization
+	void Start () {
+		changeNum(1);
+	}
+	
+	/// <summary>
+	/// Without animation the value jumps at once; with it, counting restarts from the number on
+	/// screen.
+	/// </summary>
+	void changeNum (int num,bool hasAnim=false) {
+		
+		if(!hasAnim)
+		{
+			originalNum = num;
+			nowNum = num;
+			targetNum = num;
+			changeText(targetNum);
+		}else{
+			originalNum = nowNum;
+			targetNum = num;
+			runAnimFrame = 0;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// A score change mid-count restarts from the shown value rather than snapping to the new
+		// total.
+		if(maplevelwin.battleLogic.totalScore != targetNum)
+		{
+			changeNum(maplevelwin.battleLogic.totalScore,true);
+		}
+		
+		if(nowNum == targetNum) return;
+		// This is linear over 60 frames, not seconds: from 1 to 121 it adds 2 a frame and reaches
+		// 121 on frame 60.
+		int diffNum = targetNum - originalNum;
+
+		float dis = (float)diffNum/maxAnimFrame;
+		int tempNum = (int)(dis * runAnimFrame + originalNum);
+		// The clamp stops truncation drift or extra frames from passing the target in either
+		// direction.
+		if(diffNum<0)
+		{
+			if(tempNum< targetNum)
+			{
+				tempNum = targetNum;
+			}
+		}
+		if(diffNum>=0)
+		{
+			if(tempNum > targetNum)
+			{
+				tempNum = targetNum;
+			}
+		}
+		runAnimFrame ++ ;
+		// Small gaps repeat a value for several frames, and the text is only rewritten when it
+		// changes.
+		if(nowNum == tempNum) return;
+		nowNum = tempNum;
+		changeText(nowNum);
+	}
+	
+	void changeText(int num)
+	{
+		text.text = string.Empty + num;
+		changeLabelBg = true;
+	}
+}

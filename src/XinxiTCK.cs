@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.UI;
+using WelroTro;
+using WelroTro.Data.PlayerData;
+
+
+/// <summary>
+/// Builds the tip that tells the player how many item slots are open, from the "ItemPosOpen" table
+/// and the saved PROPS_SECOND flag.
+/// </summary>
+public class XinxiTCK : MonoBehaviour {
+	public Text text;
+	public GameObject Btn;
+	public PropsCk ck;
+	private PropApearData ApData;
+	private PropApearData apData;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void xinxi(PropsCk a){
+		ck = a;
+		PropAppearData data = new PropAppearData ();
+		data.pupData ("ItemPosOpen");
+		ApData = (PropApearData)PropAppearData.arrlist [2];
+		apData = (PropApearData)PropAppearData.arrlist [1];
+		string txt1 = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip1");
+		string txt2 = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip2");
+		// Gives "2" when only one of the two unlocks applies and "3" when both do; if maxLevel
+		// equals OpenNumber, or neither applies, the text is left as it was.
+		if (PlayerInfo.instance.playerData.maxLevel < ApData.OpenNumber
+			&& WelrotroSave.GetInt ("PROPS_SECOND") != 0) {
+			text.text = txt1 + "2" + txt2;
+		} else if (PlayerInfo.instance.playerData.maxLevel > ApData.OpenNumber
+			&& WelrotroSave.GetInt ("PROPS_SECOND") == 0) {
+			text.text = txt1 + "2" + txt2;
+		} else if (PlayerInfo.instance.playerData.maxLevel > ApData.OpenNumber
+			&& WelrotroSave.GetInt ("PROPS_SECOND") != 0) {
+			text.text = txt1 + "3" + txt2;
+		}
+	}
+
+	/// <summary>
+	/// Only the button whose name matches Btn closes the tip, and kitte is called on the owner
+	/// before this object is destroyed.
+	/// </summary>
+	public void ButtoNClick(GameObject obj)
+	{
+		if(Btn.name.Equals(obj.name))
+		{
+			ck.kitte ();
+			Destroy (this.gameObject);
+		}
+	}
+}
