@@ -1,4 +1,5 @@
 using UnityEngine;
+using WelroTro;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using WelroTro;
 using WelroTro.Data.PlayerData;
-using Debuger;
 using WelroTro.Data.Customs;
 using WelroTro.Event;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using WelroTro;
-using Debuger;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.Customs;
 using Spine;

@@ -700,7 +700,7 @@ public class BattleMoster : MonoBehaviour
     skillOver = true;
     List<Block> skillBlockList = GetSkillBlock(mosterData.skillType);
     
-    if (mosterData.skillType == BattleMosterData.MOSTERSKILL_TYPE.PAKAN || mosterData.skillType == BattleMosterData.MOSTERSKILL_TYPE.BULLET)
+    if (mosterData.skillType == BattleMosterData.MOSTERSKILL_TYPE.PAKAN || mosterData.skillType == BattleMosterData.MOSTERSKILL_TYPE.TOOTH)
     {
 
       // Each cast removes its target from the candidate list, so no block is hit twice. If there
@@ -823,7 +823,7 @@ public class BattleMoster : MonoBehaviour
         }
        	// Tooth and bullet skills target only colour blocks that have no attachments and are not
        	// colour keys.
-       	if (type == BattleMosterData.MOSTERSKILL_TYPE.BULLET || type == BattleMosterData.MOSTERSKILL_TYPE.PAKAN)//类型为牙齿，子弹， 附加技能
+       	if (type == BattleMosterData.MOSTERSKILL_TYPE.TOOTH || type == BattleMosterData.MOSTERSKILL_TYPE.PAKAN)//类型为牙齿，子弹， 附加技能
         {
 		  BlockColorType colorType = BlockColorType.blockCategoryToBlockColorType(block.blockData.category);
           if (colorType == null)//判断改砖块是否能被攻击

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Debuger;
 using WelroTro;
 using WelroTro.Data.PlayerData;
 using LitJson;

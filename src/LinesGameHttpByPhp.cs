@@ -1,3 +1,4 @@
+using HttpCommand = WelroTro.HttpCommand;
 using UnityEngine;
 using System.Collections;
 using WelroTro;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using WelroTro;
 using UnityEngine.UI;
 using WelroTro.Data.PlayerData;
 

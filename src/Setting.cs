@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using LitJson;
 using WelroTro;
-using Debuger;
 using WelroTro.Data.PlayerData;
 using WelroTro.HttpCommand;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using WelroTro;
-using Debuger;
 
 public class SettingBiao {
 

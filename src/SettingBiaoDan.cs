@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.Generic;
 using UnityEngine;
 using WelroTro;
-using Debuger;
 
 
 public class SettingBiaoDan

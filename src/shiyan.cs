@@ -1,7 +1,6 @@
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Debuger;
 
 using UnityEngine;
 public class shiyan : PetAnmition {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Debuger;
 
 namespace WelroTro.Data.CharacterData {
     

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Debuger;
 
 namespace WelroTro.Data.Pet
 {
