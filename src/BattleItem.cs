@@ -2,7 +2,6 @@ using UnityEngine;
 using WelroTro;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.Customs;
-using WelroTro.Event;
 
 /// <summary>
 /// A dragged item icon that follows the touch and is applied to the tile under it on release.

@@ -6,7 +6,6 @@ using WelroTro;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.Customs;
 using Spine;
-using WelroTro.Event;
 
 public class BattleItemLogic : MonoBehaviour
 {

@@ -2,12 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using WelroTro.Data.GuideData;
 using WelroTro.Data.Level;
 using WelroTro;
 using WelroTro.Data.Customs;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.BattlePreDataManage;
 using LitJson;
 using UnityEngine.UI;
 

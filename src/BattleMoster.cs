@@ -408,9 +408,9 @@ public class BattleMoster : MonoBehaviour
     if (category == del.GetDefenseType()&&category!=BlockData.BlockCategory.BlockNone && !deleMyself)
     {
       del.GetMosterShield().ChangeShowShieldAttack();
-      MosterHpShow mosterHpShow = del.GetMosterHPShow();
-      mosterHpShow._missobj = missObject;
-      mosterHpShow.Miss(category);
+      MosterHpShow mosterHpShow_ = del.GetMosterHPShow();
+      mosterHpShow_._missobj = missObject;
+      mosterHpShow_.Miss(category);
       shieldobj.SkeletionAnimationPlayerAnimation();
       WelroTro.WelrotroAudioSource.GetInstance().PlaySoundOnName("Moster_Shield");
       attackHPAnimationManager.ShowAttackHP("免",0,false);

@@ -1,7 +1,6 @@
 using WelroTro;
 using UnityEngine;
 using WelroTro.Data.Level;
-using WelroTro.Global;
 using UnityEngine.UI;
 
 public class BigMap_M_N : MonoBehaviour {

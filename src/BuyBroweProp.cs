@@ -19,7 +19,7 @@ public class BuyBroweProp : MonoBehaviour {
     // Use this for initialization
     void Start() {
         // The asset bundle is loaded here so that the icon in accept can be read from it.
-        WelroTroAssetBundleManager.LoadAssetBunld("PublicTexture");
+        WelrotroAssetBundleManager.LoadAssetBunld("PublicTexture");
         if (manager!=null)
         {
             manager.PlayerEventEnable_UI = false;

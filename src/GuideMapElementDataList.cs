@@ -1,5 +1,4 @@
 using System;
-using WelroTro.Loading;
 
 public class GuideMapElementDataList
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using WelroTro;
 using WelroTro.Data.PlayerData;
 using WelroTro.HttpCommand;
-using WelroTro.Network;
 using System.Collections.Generic;
 using WelroTro.Data.Shop;
 using System;
@@ -60,6 +59,11 @@ public class LinesGameHttpByPhp
         {
             MailCheckCallBack(mailStatus);
         }
+    }
+
+    public void MailCheckEvent()
+    {
+        CheckServelMessage(null);
     }
 
     public event HttpCommand.CommandDelegateGameCheckCallBack ActivityCheckCallBack;

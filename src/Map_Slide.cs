@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.LevelsData;
 /// <summary>
 /// An alternative wheel scroller that works on mouse input and uses fixed bounds from -1052 to 0,
 /// with overshoot allowed up to 20 and -1072.

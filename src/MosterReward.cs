@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WelroTro.Management;
 using WelroTro.Data;
-using Assets.CommonScripts;
 using WelroTro;
 using WelroTro.Data.Customs;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using WelroTro.Data.CharacterData;
-using WelroTro.Data.LevelsData;
 using WelroTro.Data.PlayerData;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using WelroTro.Data.PlayerData;
 using WelroTro.HttpCommand;
-using WelroTro.Res;
 using UnityEngine;
 using UnityEngine.UI;
 using WelroTro;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using WelroTro.Data.Activity;
 using WelroTro.Data.Customs;
 using UnityEngine;
-using WelroTro.Res;
 using WelroTro.Data.PlayerData;
 using UnityEngine.UI;
 using WelroTro;

@@ -6,11 +6,8 @@ using WelroTro;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.CharacterData;
 using WelroTro.Character.LevelUp;
-using WelroTro.Character.Star;
 using WelroTro.Character;
 using WelroTro.Character.GrowUp;
-using WelroTro.Character.StudySkill;
-using WelroTro.Character.AwakenSkill;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,0 +1,4 @@
+public enum AwardType
+{
+    TYPE_COMMON = 0,
+}

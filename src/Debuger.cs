@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public static class Debuger
+{
+    public static void Log(object message)
+    {
+        Debug.Log(message);
+    }
+
+    public static void LogWarning(object message)
+    {
+        Debug.LogWarning(message);
+    }
+
+    public static void LogError(object message)
+    {
+        Debug.LogError(message);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Forced update dialog; holds the download address the server sent.
+/// </summary>
+public class GameVersion : MonoBehaviour
+{
+    public string downloadURL;
+
+    public void Init(string url)
+    {
+        downloadURL = url;
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class HttpFormData
+{
+    public static string signatureValue = string.Empty;
+
+    public WWWForm form = new WWWForm();
+
+    public void AddField(string fieldName, string value)
+    {
+        form.AddField(fieldName, value);
+    }
+
+    public void AddField(string fieldName, int value)
+    {
+        form.AddField(fieldName, value);
+    }
+
+    public void AddField(string fieldName, long value)
+    {
+        form.AddField(fieldName, value.ToString());
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using WelroTro.Data.Customs;
+
+/// <summary>
+/// Root of the main map: switches between the map, the stage dialog and the battle scene.
+/// </summary>
+public class MainMap_Change : MonoBehaviour
+{
+    public static MainMap_Change changeInstance;
+    private static GameObject battleScene;
+
+    public GameObject Sences3D;
+    public Camera sakuraCamera;
+    public PlayerInfoUI playerInfo;
+    public bool bigmapminyesorno;
+
+    void Awake()
+    {
+        changeInstance = this;
+    }
+
+    public static void GotoBattleScene(GameObject scene)
+    {
+        battleScene = scene;
+        changeInstance.SetMapHide();
+    }
+
+    public static void DestoryBattleScene()
+    {
+        if (battleScene != null)
+        {
+            Destroy(battleScene);
+            battleScene = null;
+        }
+    }
+
+    public void AttackPrepare(int number)
+    {
+        Big_Map_Main.big_Map_Main.CreateAttackPrepare(number);
+    }
+
+    public void LoadNewCheckpointDialogPrefabs(string assetName, string prefabName, Transform parent, Big_Map_Main bigMapMain)
+    {
+        StartCoroutine(LoadNewCheckpointDialog(assetName, prefabName, parent));
+    }
+
+    IEnumerator LoadNewCheckpointDialog(string assetName, string prefabName, Transform parent)
+    {
+        AssetResources.instance.AddAssetName(assetName);
+        AssetResources.instance.LoadAssetBundleByName(assetName);
+        while (!AssetResources.instance.IsRequestDone(assetName))
+        {
+            yield return 0;
+        }
+        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
+        GameObject dialog = Instantiate(copy) as GameObject;
+        dialog.transform.SetParent(parent);
+        dialog.transform.localPosition = Vector3.zero;
+        dialog.transform.localScale = Vector3.one;
+        dialog.GetComponent<NewCheckpointDialog>().Checkpoint(CustomsDataList.GetInstance().levelData, CustomsDataList.GetInstance()._levelType);
+    }
+
+    public void Map1()
+    {
+        SetMapShow();
+        Big_Map_Main.big_Map_Main.sakuraCamera.gameObject.SetActive(true);
+    }
+
+    public void SetMapHide()
+    {
+        Sences3D.SetActive(false);
+    }
+
+    public void SetMapShow()
+    {
+        Sences3D.SetActive(true);
+    }
+
+    public void Tomap()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void GotoBackPack()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void MapTips()
+    {
+        throw new NotImplementedException();
+    }
+}

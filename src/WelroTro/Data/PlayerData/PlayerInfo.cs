@@ -1,0 +1,81 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using WelroTro.HttpCommand;
+
+namespace WelroTro.Data.PlayerData
+{
+    public class PlayerInfo
+    {
+        public static PlayerInfo instance = new PlayerInfo();
+
+        public PlayerData playerData;
+        public CharacterList characterList;
+        public bool IsLogin;
+
+        public PlayerInfo()
+        {
+            playerData = new PlayerData();
+            playerData.LoadData();
+            characterList = new CharacterList();
+            characterList.LoadData();
+        }
+
+        /// <summary>
+        /// Clears the saved player values and characters, for example when another account logs
+        /// in on this device. The objects stay the same, only their contents are reset.
+        /// </summary>
+        public void ClearLocalData()
+        {
+            playerData.ClearData();
+            characterList.ClearData();
+        }
+
+        /// <summary>
+        /// Sends the results waiting in SynchronousDataManager to the server; the reply brings the
+        /// player's values back. isShowLoading is passed false by every caller and is not read.
+        /// </summary>
+        public void Synchronous(CommandDelegateGameCallBack gameEventCallBack = null, bool isShowLoading = false)
+        {
+            LinesGameHttpByPhp.GetInstance().SynchronousByPHP(gameEventCallBack, SynchronousDataManager.GetInstance().GetSynchronousData());
+        }
+
+        public void ResetCharacterList()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void LogOutGame()
+        {
+            NativeManager.Instance.Logout();
+        }
+
+        public void LogOutCallBack()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void QuitGame()
+        {
+            Application.Quit();
+        }
+
+        /// <summary>
+        /// Seconds left until the next energy point is given.
+        /// </summary>
+        public long GetNextGiveEnergyTime()
+        {
+            return playerData.flashRefillTimer - (long)(DateTime.Now - playerData.energyLastGiveTime).TotalSeconds;
+        }
+
+        public void AddInfoDataByPropID(int propID, int num)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void AddInfoDataByPropID(int[] propID, int[] num)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

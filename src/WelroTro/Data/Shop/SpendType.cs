@@ -1,0 +1,9 @@
+namespace WelroTro.Data.Shop
+{
+    public enum SpendType
+    {
+        Type_Diamond,
+        Type_Gold,
+        Type_Money,
+    }
+}

@@ -1,0 +1,4 @@
+namespace WelroTro.HttpCommand
+{
+    public delegate void CommandDelegateGameCallBack(bool isSuccess);
+}

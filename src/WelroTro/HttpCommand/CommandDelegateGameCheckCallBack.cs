@@ -1,0 +1,4 @@
+namespace WelroTro.HttpCommand
+{
+    public delegate void CommandDelegateGameCheckCallBack(int status);
+}

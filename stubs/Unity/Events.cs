@@ -1,0 +1,107 @@
+// Stand-in for UnityEngine.Events: UnityEvent with runtime listeners and inspector-wired (persistent) calls.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+    }
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        [SerializeField]
+        private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
+        public void AddPersistentListener(Object target, string methodName)
+        {
+            m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
+        }
+
+        protected void InvokePersistent(object[] args)
+        {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray())
+            {
+                if (call.target == null)
+                {
+                    continue;
+                }
+                foreach (MethodInfo method in call.target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    ParameterInfo[] parameters = method.GetParameters();
+                    if (method.Name == call.methodName && (parameters.Length == 0 || parameters.Length == args.Length))
+                    {
+                        method.Invoke(call.target, parameters.Length == 0 ? null : args);
+                        break;
+                    }
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        [NonSerialized]
+        private List<UnityAction> m_Calls;
+
+        private List<UnityAction> Calls
+        {
+            get { return m_Calls ?? (m_Calls = new List<UnityAction>()); }
+        }
+
+        public void AddListener(UnityAction call)
+        {
+            Calls.Add(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            Calls.Clear();
+        }
+
+        public void Invoke()
+        {
+            InvokePersistent(new object[0]);
+            foreach (UnityAction call in Calls.ToArray())
+            {
+                call();
+            }
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0> : UnityEventBase
+    {
+        [NonSerialized]
+        private List<UnityAction<T0>> m_Calls;
+
+        private List<UnityAction<T0>> Calls
+        {
+            get { return m_Calls ?? (m_Calls = new List<UnityAction<T0>>()); }
+        }
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            Calls.Add(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            InvokePersistent(new object[] { arg0 });
+            foreach (UnityAction<T0> call in Calls.ToArray())
+            {
+                call(arg0);
+            }
+        }
+    }
+}

@@ -1,0 +1,233 @@
+// Stand-in for UnityEngine.UI (uGUI components as holders of the values the code sets and reads) and the UI types Unity keeps in UnityEngine (Canvas, UIVertex).
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public sealed class Canvas : Behaviour
+    {
+        public float scaleFactor = 1;
+        public bool overrideSorting;
+        public int sortingOrder;
+    }
+
+    public struct UIVertex
+    {
+        public Vector3 position;
+        public Color32 color;
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        public Color color = Color.white;
+
+        public RectTransform rectTransform
+        {
+            get { return transform as RectTransform; }
+        }
+    }
+
+    public class Text : Graphic
+    {
+        private static readonly Regex RichTextTag = new Regex("</?(b|i|size|color|material|quad)(=[^>]*)?>");
+
+        [SerializeField]
+        protected string m_Text = string.Empty;
+
+        public int fontSize = 14;
+
+        public string text
+        {
+            get { return m_Text; }
+            set { m_Text = value ?? string.Empty; }
+        }
+
+        public float preferredWidth
+        {
+            get
+            {
+                int longest = 0;
+                foreach (string line in RichTextTag.Replace(m_Text, string.Empty).Split('\n'))
+                {
+                    longest = Math.Max(longest, line.Length);
+                }
+                return longest * fontSize;
+            }
+        }
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+
+        public float preferredWidth
+        {
+            get { return sprite == null ? 0 : sprite.rect.width; }
+        }
+
+        public void SetNativeSize()
+        {
+            if (sprite != null)
+            {
+                rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
+            }
+        }
+    }
+
+    public class Selectable : UIBehaviour, IPointerDownHandler
+    {
+        public bool interactable = true;
+
+        public Image image
+        {
+            get { return GetComponent<Image>(); }
+        }
+
+        public bool IsInteractable()
+        {
+            return interactable;
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            if (IsActive() && IsInteractable() && EventSystem.current != null)
+            {
+                EventSystem.current.SetSelectedGameObject(gameObject);
+            }
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && IsInteractable())
+            {
+                onClick.Invoke();
+            }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        [SerializeField]
+        protected float m_Value;
+
+        public SliderEvent onValueChanged = new SliderEvent();
+
+        public float value
+        {
+            get { return m_Value; }
+            set
+            {
+                float clamped = Math.Min(1f, Math.Max(0f, value));
+                if (clamped == m_Value)
+                {
+                    return;
+                }
+                m_Value = clamped;
+                onValueChanged.Invoke(m_Value);
+            }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        [SerializeField]
+        protected string m_Text = string.Empty;
+
+        public string text
+        {
+            get { return m_Text; }
+            set { m_Text = value ?? string.Empty; }
+        }
+    }
+
+    public class GridLayoutGroup : UIBehaviour
+    {
+        public Vector2 cellSize = new Vector2(100, 100);
+        public Vector2 spacing = Vector2.zero;
+    }
+
+    public class GraphicRaycaster : UIBehaviour
+    {
+    }
+
+    public abstract class BaseVertexEffect : UIBehaviour
+    {
+        public abstract void ModifyVertices(List<UIVertex> verts);
+    }
+
+    public class Shadow : BaseVertexEffect
+    {
+        public Color effectColor = new Color(0f, 0f, 0f, 0.5f);
+        public Vector2 effectDistance = new Vector2(1f, -1f);
+
+        protected void ApplyShadow(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
+        {
+            for (int i = start; i < end; ++i)
+            {
+                UIVertex vt = verts[i];
+                verts.Add(vt);
+                Vector3 v = vt.position;
+                v.x += x;
+                v.y += y;
+                vt.position = v;
+                Color32 newColor = color;
+                newColor.a = (byte)((newColor.a * verts[i].color.a) / 255);
+                vt.color = newColor;
+                verts[i] = vt;
+            }
+        }
+
+        public override void ModifyVertices(List<UIVertex> verts)
+        {
+            if (!IsActive())
+            {
+                return;
+            }
+            ApplyShadow(verts, effectColor, 0, verts.Count, effectDistance.x, effectDistance.y);
+        }
+    }
+
+    public class Outline : Shadow
+    {
+        public override void ModifyVertices(List<UIVertex> verts)
+        {
+            if (!IsActive())
+            {
+                return;
+            }
+            int start = 0;
+            int end = verts.Count;
+            ApplyShadow(verts, effectColor, start, end, effectDistance.x, effectDistance.y);
+            start = end;
+            end = verts.Count;
+            ApplyShadow(verts, effectColor, start, end, effectDistance.x, -effectDistance.y);
+            start = end;
+            end = verts.Count;
+            ApplyShadow(verts, effectColor, start, end, -effectDistance.x, effectDistance.y);
+            start = end;
+            end = verts.Count;
+            ApplyShadow(verts, effectColor, start, end, -effectDistance.x, -effectDistance.y);
+        }
+    }
+}
