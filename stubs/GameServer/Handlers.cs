@@ -1,0 +1,1058 @@
+// Game-server stand-in: one handler per request path, reading and changing the stored state and answering in the shape the client parses.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using LitJson;
+using Form = System.Collections.Generic.Dictionary<string, string>;
+
+namespace GameServer
+{
+    public class Handlers
+    {
+        readonly State state;
+        readonly string tableDir;
+        readonly Dictionary<string, Func<Form, JsonData>> actions = new Dictionary<string, Func<Form, JsonData>>();
+        string baseUrl;
+
+        public Handlers(State state, string tableDir)
+        {
+            this.state = state;
+            this.tableDir = tableDir;
+            actions["GameAddress/getServerAddress"] = Address;
+            actions["LoginGame/login"] = Login;
+            actions["PlayerShopAction/getAllCountStatus"] = CountStatus;
+            actions["SynchroDataAction/index"] = Synchronous;
+            actions["PlayerRoleAction/openPlayerRole"] = OpenRole;
+            actions["PlayerRoleAction/getAllPlayerRoles"] = f => Ok(RolesJson());
+            actions["PlayerRoleAction/changeFightRole"] = ChangeFightRole;
+            actions["PlayerRoleAction/upPlayerRoleLevel"] = RoleLevelUp;
+            actions["PlayerRoleAction/starUpLevel"] = RoleStarUp;
+            actions["PlayerMailAction/getSystemMailList"] = f => Ok(MailListJson());
+            actions["PlayerMailAction/getMailDetail"] = MailDetail;
+            actions["PlayerMailAction/receiveMailAttachment"] = MailAttachment;
+            actions["PlayerMailAction/deleteSystemMail"] = DeleteMail;
+            actions["PlayerFriendAction/getFriendMailList"] = f => Ok(FriendMailListJson());
+            actions["PlayerFriendAction/deleteFriendMail"] = f => AnswerFriendMail(f, 0);
+            actions["PlayerFriendAction/agreeReplyMail"] = f => AnswerFriendMail(f, 2);
+            actions["PlayerFriendAction/receiveMailEnergy"] = f => AnswerFriendMail(f, 1);
+            actions["PlayerFriendAction/receiveAndReturn"] = ReceiveAndReturn;
+            actions["PlayerFriendAction/sendFriendMail"] = SendFriendMail;
+            actions["PlayerFriendAction/GetSendMailMark"] = SendMailMark;
+            actions["PlayerFriendAction/updateFriendStatus"] = UpdateFriendStatus;
+            actions["api/mgp/rank/show"] = Rank;
+            actions["api/mgp/rank/my_rank"] = Rank;
+            actions["PlayerShopAction/getShopGoods"] = f => Ok(GoodsListJson(0));
+            actions["PlayerShopAction/getShopGoodRecord"] = GoodsRecord;
+            actions["PlayerShopAction/playerBuyGoods"] = f => Buy(new List<int> { Int(f, "shopGoodsID") }, new List<int> { Int(f, "shopGoodsNum") });
+            actions["PlayerShopAction/buyRoleUpMaterial"] = BuyMaterial;
+            actions["PlayerShopAction/getActivitList"] = ActivityList;
+            actions["PlayerCardAction/buyMonthCard"] = f => Fail(0, "payments are not available");
+            actions["PlayerAction/bugShopMenoyGoods"] = f => Fail(0, "payments are not available");
+            actions["PlayerAction/getDailyTask"] = f => Ok(TasksJson());
+            actions["PlayerAction/getDailyTaskReward"] = TaskReward;
+            actions["PlayerActivityAction/getSignReceiveRecrod"] = f => Ok(SignJson());
+            actions["PlayerActivityAction/getSignReceiveReward"] = SignReward;
+            actions["PlayerAction/getLoginAccumReward"] = f => Ok(LoginRewardsJson());
+            actions["PlayerAction/receiveLoginNumReward"] = LoginReward;
+            actions["PlayerLevelAction/resetCopyLevel"] = ResetCopyLevel;
+            actions["PlayerLevelAction/getCopyLevelReward"] = CopyLevelReward;
+        }
+
+        // The reply for a path, or null when no handler knows it.
+        public JsonData Handle(string path, Form form, string baseUrl)
+        {
+            Func<Form, JsonData> action;
+            if (!actions.TryGetValue(path, out action))
+            {
+                return null;
+            }
+            this.baseUrl = baseUrl;
+            state.RefillEnergy();
+            return action(form);
+        }
+
+        // ---- start, session, sync, roles ----
+
+        JsonData Address(Form f)
+        {
+            JsonData reply = Ok(new JsonData(baseUrl));
+            reply["clientVersion"] = state.config.clientVersion;
+            return reply;
+        }
+
+        JsonData Login(Form f)
+        {
+            Version version;
+            Version minVersion = Version.Parse(state.config.minVersion);
+            if (state.config.forceUpdateUrl != string.Empty)
+            {
+                return UpdateReply(state.config.forceUpdateUrl);
+            }
+            if (!Version.TryParse(Get(f, "playerVersion"), out version) || version < minVersion)
+            {
+                return UpdateReply(state.config.updateUrl);
+            }
+            Player player = state.player;
+            if (player.playerID == 0)
+            {
+                player.playerID = state.config.newPlayerID;
+            }
+            player.equipmentID = Get(f, "equipmentID");
+            if (f.ContainsKey("suid"))
+            {
+                player.suid = f["suid"];
+            }
+            if (f.ContainsKey("channel"))
+            {
+                player.channel = f["channel"];
+            }
+            if (player.lastLoginDate != State.Today())
+            {
+                state.StartDay();
+            }
+            JsonData data = Obj();
+            data["playerID"] = player.playerID.ToString(CultureInfo.InvariantCulture);
+            data["payType"] = state.config.payType;
+            return Ok(data);
+        }
+
+        JsonData UpdateReply(string url)
+        {
+            JsonData message = Obj();
+            message["url"] = url;
+            JsonData reply = Fail(-20, string.Empty);
+            reply["info"]["message"] = message;
+            return reply;
+        }
+
+        JsonData CountStatus(Form f)
+        {
+            JsonData data = Obj();
+            data["JoinShopActivit"] = StatusJson(state.Flag("JoinShopActivit"));
+            data["Mail"] = StatusJson(state.mails.Exists(m => m.mailStatus == 1 || m.attachment.Count > 0) ? 1 : 0);
+            data["FriendMail"] = StatusJson(state.friendMails.Count > 0 ? 1 : 0);
+            data["Activity"] = StatusJson(state.SignClaimable() || state.LoginRewardClaimable() || state.TaskClaimable() ? 1 : 0);
+            data["Shop"] = StatusJson(state.Flag("Shop"));
+            data["Sign"] = StatusJson(state.SignClaimable() ? 1 : 0);
+            data["luckyCat"] = S(state.Flag("luckyCat"));
+            data["exchangeGold"] = S(state.Flag("exchangeGold"));
+            data["advertisement"] = StatusJson(state.Flag("advertisement"));
+            data["isShare"] = StatusJson(state.Flag("isShare"));
+            data["isShowWX"] = StatusJson(state.Flag("isShowWX"));
+            data["card"] = StatusJson(state.Flag("card"));
+            JsonData cardRecord = Obj();
+            cardRecord["card1"] = S(state.Flag("card1"));
+            cardRecord["card2"] = S(state.Flag("card2"));
+            data["cardRecord"] = cardRecord;
+            data["fiveStar"] = StatusJson(state.Flag("fiveStar"));
+            data["exchangeCode"] = StatusJson(state.Flag("exchangeCode"));
+            return Ok(data);
+        }
+
+        // Applies the waiting results the client sends ("level", "copyLevel", "guide", "prop" entries) and answers
+        // with everything stored.
+        JsonData Synchronous(Form f)
+        {
+            string text = Get(f, "data");
+            JsonData entries;
+            try
+            {
+                entries = text == string.Empty ? Arr() : JsonMapper.ToObject(text);
+            }
+            catch (JsonException)
+            {
+                return Fail(-25, "bad sync data");
+            }
+            for (int i = 0; i < entries.Count; i++)
+            {
+                JsonData entry = entries[i];
+                string type = (string)entry["type"];
+                if (type == "level")
+                {
+                    AddLevelResult(entry);
+                }
+                else if (type == "copyLevel")
+                {
+                    int levelID = N(entry["levelID"]);
+                    if (N(entry["winStatus"]) == 1 && !state.copyLevels.Exists(c => c.levelID == levelID))
+                    {
+                        CopyLevel copyLevel = new CopyLevel();
+                        copyLevel.levelID = levelID;
+                        copyLevel.reward = entry["reward"].ToString();
+                        state.copyLevels.Add(copyLevel);
+                    }
+                }
+                else if (type == "guide")
+                {
+                    int guideType = N(entry["guideType"]);
+                    GuideStep guide = state.guide.Find(g => g.guideType == guideType);
+                    if (guide == null)
+                    {
+                        guide = new GuideStep();
+                        guide.guideType = guideType;
+                        state.guide.Add(guide);
+                    }
+                    guide.step = N(entry["step"]);
+                }
+                else if (type == "prop")
+                {
+                    int used = N(entry["useNum"]);
+                    state.Grant(N(entry["propID"]), -used);
+                    state.CountTask("useProp", used);
+                }
+            }
+            return Ok(SyncData());
+        }
+
+        void AddLevelResult(JsonData entry)
+        {
+            Player player = state.player;
+            state.SetEnergy(player.energy - N(entry["energyNum"]));
+            player.golds += N(entry["rewardGold"]);
+            player.germs += N(entry["rewardGerms"]);
+            player.mould += N(entry["rewardVirus"]);
+            state.CountTask("playLevel", 1);
+            if (N(entry["winStatus"]) != 1)
+            {
+                return;
+            }
+            state.CountTask("winLevel", 1);
+            int levelID = N(entry["levelID"]);
+            LevelRecord record = state.levels.Find(l => l.levelID == levelID);
+            if (record == null)
+            {
+                record = new LevelRecord();
+                record.levelID = levelID;
+                state.levels.Add(record);
+            }
+            record.levelScore = Math.Max(record.levelScore, N(entry["levelScore"]));
+            record.levelStar = Math.Max(record.levelStar, N(entry["levelStar"]));
+        }
+
+        JsonData SyncData()
+        {
+            Player p = state.player;
+            JsonData player = Obj();
+            player["energyNum"] = S(p.energy);
+            player["maxEnergyNum"] = S(p.maxEnergy);
+            player["goldsNum"] = S(p.golds);
+            player["diamondsNum"] = S(p.diamonds);
+            player["germsNum"] = S(p.germs);
+            player["mouldNum"] = S(p.mould);
+            player["refillTime"] = p.refillTime;
+            player["loginDayNum"] = S(p.loginDayNum);
+            player["vip"] = S(p.vip);
+            player["fiveStar"] = S(p.fiveStar);
+            JsonData data = Obj();
+            data["player"] = player;
+            data["luckDrawNum"] = S(p.luckDrawNum);
+            data["luckDrawFreeTime"] = S(p.luckDrawFreeTime);
+            data["LuckyFreeTime"] = S(p.luckyFreeTime);
+            JsonData monthCard = Arr();
+            foreach (string card in p.monthCard)
+            {
+                monthCard.Add(card);
+            }
+            data["monthCard"] = monthCard;
+            JsonData vip = Obj();
+            vip["amount"] = S(p.vipAmount);
+            JsonData vipStatus = Arr();
+            foreach (int status in p.vipStatus)
+            {
+                vipStatus.Add(S(status));
+            }
+            vip["vipStatus"] = vipStatus;
+            data["vip"] = vip;
+            JsonData prop = Arr();
+            foreach (PropCount item in state.props)
+            {
+                JsonData one = Obj();
+                one["propID"] = S(item.propID);
+                one["propNum"] = S(item.propNum);
+                prop.Add(one);
+            }
+            data["prop"] = prop;
+            JsonData level = Arr();
+            foreach (LevelRecord record in state.levels)
+            {
+                JsonData one = Obj();
+                one["levelID"] = S(record.levelID);
+                one["levelScore"] = S(record.levelScore);
+                one["levelStar"] = S(record.levelStar);
+                level.Add(one);
+            }
+            data["level"] = level;
+            JsonData copyLevel = Arr();
+            foreach (CopyLevel record in state.copyLevels)
+            {
+                JsonData one = Obj();
+                one["levelID"] = S(record.levelID);
+                copyLevel.Add(one);
+            }
+            data["copyLevel"] = copyLevel;
+            data["role"] = RolesJson();
+            JsonData story = Arr();
+            foreach (GuideStep guide in state.guide)
+            {
+                JsonData pair = Arr();
+                pair.Add(S(guide.guideType));
+                pair.Add(S(guide.step));
+                story.Add(pair);
+            }
+            data["story"] = story;
+            JsonData energyMark = Obj();
+            energyMark["energyNum"] = S(p.energyMarkNum);
+            energyMark["hourEnergySeconds"] = S(State.SecondsLeft(p.hourEnergy));
+            energyMark["dayEnergySeconds"] = S(State.SecondsLeft(p.dayEnergy));
+            energyMark["hourEnergy"] = p.hourEnergy;
+            energyMark["dayEnergy"] = p.dayEnergy;
+            data["energyMark"] = energyMark;
+            return data;
+        }
+
+        JsonData RolesJson()
+        {
+            JsonData roles = Arr();
+            foreach (Role role in state.roles)
+            {
+                JsonData one = Obj();
+                one["roleID"] = S(role.roleID);
+                one["roleLevel"] = S(role.roleLevel);
+                one["roleStar"] = S(role.roleStar);
+                one["fightStatus"] = S(role.fightStatus);
+                roles.Add(one);
+            }
+            return roles;
+        }
+
+        JsonData OpenRole(Form f)
+        {
+            int roleID = Int(f, "roleID");
+            if (BasicRow(roleID) == null)
+            {
+                return Fail(0, "no such role");
+            }
+            if (!state.roles.Exists(r => r.roleID == roleID))
+            {
+                Role role = new Role();
+                role.roleID = roleID;
+                state.roles.Add(role);
+            }
+            return Ok(Obj());
+        }
+
+        JsonData ChangeFightRole(Form f)
+        {
+            int roleID = Int(f, "roleID");
+            if (!state.roles.Exists(r => r.roleID == roleID))
+            {
+                return Fail(0, "role not owned");
+            }
+            foreach (Role role in state.roles)
+            {
+                role.fightStatus = role.roleID == roleID ? 1 : 0;
+            }
+            return Ok(Obj());
+        }
+
+        // The cost of the next level is the row of the role's level table for its current level: goods are currency
+        // types (0 gold, 1 diamonds, 2 germs, 3 virus) with their counts.
+        JsonData RoleLevelUp(Form f)
+        {
+            Role role = state.roles.Find(r => r.roleID == Int(f, "roleID"));
+            Dictionary<string, string> basic = role == null ? null : BasicRow(role.roleID);
+            if (basic == null)
+            {
+                return Fail(0, "role not owned");
+            }
+            if (role.roleLevel >= int.Parse(basic["maxLevel"]))
+            {
+                return Fail(0, "role is at its highest level");
+            }
+            string table = basic["levelDataListId"] == "2" ? "Character_Level_Data_1.csv" : "Character_Level_Data.csv";
+            Dictionary<string, string> row = ReadTable(table).Find(r => r["level"] == role.roleLevel.ToString(CultureInfo.InvariantCulture));
+            if (row == null)
+            {
+                return Fail(0, "no level cost");
+            }
+            string[] goods = row["goods"].Split('|');
+            string[] counts = row["goodsNum"].Split('|');
+            for (int i = 0; i < goods.Length; i++)
+            {
+                if (Currency(int.Parse(goods[i])) < int.Parse(counts[i]))
+                {
+                    return Fail(0, "not enough currency");
+                }
+            }
+            for (int i = 0; i < goods.Length; i++)
+            {
+                Currency(int.Parse(goods[i])) -= int.Parse(counts[i]);
+            }
+            role.roleLevel++;
+            return Ok(Obj());
+        }
+
+        // Star s (1 to 4) needs role level 5*s, the fragments and gold of the role's <s>StarUpNum and takes the
+        // fragment item of oneStarUpNeed, as the client's star-up board counts them.
+        JsonData RoleStarUp(Form f)
+        {
+            Role role = state.roles.Find(r => r.roleID == Int(f, "roleID"));
+            Dictionary<string, string> basic = role == null ? null : BasicRow(role.roleID);
+            if (basic == null)
+            {
+                return Fail(0, "role not owned");
+            }
+            int star = role.roleStar + 1;
+            if (star > Math.Min(4, int.Parse(basic["maxStar"])))
+            {
+                return Fail(0, "role is at its highest star");
+            }
+            if (role.roleLevel < star * 5)
+            {
+                return Fail(0, "role level too low");
+            }
+            string[] names = { "one", "two", "three", "four" };
+            string[] need = basic[names[star - 1] + "StarUpNum"].Split('|');
+            int stoneID = int.Parse(basic["oneStarUpNeed"].Split('|')[0]);
+            int stones = int.Parse(need[0]);
+            int gold = need.Length > 1 ? int.Parse(need[1]) : 0;
+            if (state.PropNum(stoneID) < stones || state.player.golds < gold)
+            {
+                return Fail(0, "not enough fragments or gold");
+            }
+            state.Grant(stoneID, -stones);
+            state.player.golds -= gold;
+            role.roleStar = star;
+            return Ok(Obj());
+        }
+
+        ref int Currency(int type)
+        {
+            switch (type)
+            {
+                case 0:
+                    return ref state.player.golds;
+                case 1:
+                    return ref state.player.diamonds;
+                case 2:
+                    return ref state.player.germs;
+                case 3:
+                    return ref state.player.mould;
+            }
+            throw new ArgumentException("currency type " + type);
+        }
+
+        Dictionary<string, string> BasicRow(int roleID)
+        {
+            return ReadTable("Character_Basic_Data.csv").Find(r => r["id"] == roleID.ToString(CultureInfo.InvariantCulture));
+        }
+
+        // A ';'-separated game table with a header line, as the client reads it; each row maps column name to text.
+        List<Dictionary<string, string>> ReadTable(string name)
+        {
+            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+            string[] lines = File.ReadAllLines(Path.Combine(tableDir, "Text_Data", name));
+            string[] header = lines[0].Split(';');
+            for (int i = 1; i < lines.Length; i++)
+            {
+                if (lines[i].Trim() == string.Empty)
+                {
+                    continue;
+                }
+                string[] fields = lines[i].Split(';');
+                Dictionary<string, string> row = new Dictionary<string, string>();
+                for (int c = 0; c < header.Length && c < fields.Length; c++)
+                {
+                    row[header[c].Trim()] = fields[c].Trim();
+                }
+                rows.Add(row);
+            }
+            return rows;
+        }
+
+        // ---- system mail ----
+
+        JsonData MailListJson()
+        {
+            JsonData list = Arr();
+            foreach (Mail mail in state.mails)
+            {
+                JsonData one = Obj();
+                one["id"] = S(mail.id);
+                one["senderID"] = mail.senderID;
+                one["mailTitle"] = mail.mailTitle;
+                one["mailStatus"] = S(mail.mailStatus);
+                one["attachmentStatus"] = S(mail.attachment.Count > 0 ? 2 : 1);
+                one["createTime"] = mail.createTime;
+                list.Add(one);
+            }
+            return list;
+        }
+
+        JsonData MailDetail(Form f)
+        {
+            Mail mail = state.mails.Find(m => m.id == Int(f, "id"));
+            if (mail == null)
+            {
+                return Fail(0, "no such mail");
+            }
+            mail.mailStatus = 2;
+            JsonData data = Obj();
+            data["id"] = S(mail.id);
+            data["mailContent"] = mail.mailContent;
+            data["attachment"] = PropsJson(mail.attachment);
+            return Ok(data);
+        }
+
+        // With an id the attachment of that mail, without one those of every mail; a mail whose attachment is
+        // taken is deleted.
+        JsonData MailAttachment(Form f)
+        {
+            List<Mail> taken;
+            if (f.ContainsKey("id"))
+            {
+                taken = state.mails.FindAll(m => m.id == Int(f, "id") && m.attachment.Count > 0);
+                if (taken.Count == 0)
+                {
+                    return Fail(0, "no attachment to receive");
+                }
+            }
+            else
+            {
+                taken = state.mails.FindAll(m => m.attachment.Count > 0);
+            }
+            List<PropCount> received = new List<PropCount>();
+            foreach (Mail mail in taken)
+            {
+                foreach (PropCount prop in mail.attachment)
+                {
+                    state.Grant(prop.propID, prop.propNum);
+                    received.Add(prop);
+                }
+                state.mails.Remove(mail);
+            }
+            JsonData data = Obj();
+            data["list"] = MailListJson();
+            data["attachment"] = PropsJson(received);
+            return Ok(data);
+        }
+
+        // Deletes every mail that holds no attachment still to be received.
+        JsonData DeleteMail(Form f)
+        {
+            state.mails.RemoveAll(m => m.attachment.Count == 0);
+            return Ok(MailListJson());
+        }
+
+        // ---- friends (friend mail and the Weibo rank lists) ----
+
+        JsonData FriendMailListJson()
+        {
+            JsonData list = Arr();
+            foreach (FriendMail mail in state.friendMails)
+            {
+                JsonData one = Obj();
+                one["id"] = S(mail.id);
+                one["friendType"] = S(mail.friendType);
+                one["mailContent"] = mail.mailContent;
+                one["sender_suid"] = mail.senderSuid.ToString(CultureInfo.InvariantCulture);
+                list.Add(one);
+            }
+            return list;
+        }
+
+        // friendType 1: a friend sent energy (receiving gives 1 energy); 2: a friend asks for energy (agreeing sends
+        // it). wantType 0 ignores either kind. Without a MailID every mail of that kind is answered.
+        JsonData AnswerFriendMail(Form f, int wantType)
+        {
+            List<FriendMail> mails = state.friendMails.FindAll(m => (wantType == 0 || m.friendType == wantType) && (!f.ContainsKey("MailID") || m.id == Int(f, "MailID")));
+            if (mails.Count == 0)
+            {
+                return Fail(0, "no such friend mail");
+            }
+            foreach (FriendMail mail in mails)
+            {
+                if (wantType == 1)
+                {
+                    state.Grant(state.currencyProps.energy, 1);
+                }
+                state.friendMails.Remove(mail);
+            }
+            return Ok(Obj());
+        }
+
+        JsonData ReceiveAndReturn(Form f)
+        {
+            int energy = state.friendMails.FindAll(m => m.friendType == 1).Count;
+            state.Grant(state.currencyProps.energy, energy);
+            state.friendMails.Clear();
+            JsonData data = Obj();
+            data["MailList"] = FriendMailListJson();
+            data["Num"] = energy;
+            return Ok(data);
+        }
+
+        // type 1 sends a friend energy, type 2 asks for it; each once a day per friend.
+        JsonData SendFriendMail(Form f)
+        {
+            long suid = long.Parse(Get(f, "suid"), CultureInfo.InvariantCulture);
+            int type = Int(f, "type");
+            if (!state.friends.Exists(fr => fr.suid == suid) || (type != 1 && type != 2))
+            {
+                return Fail(0, "no such friend");
+            }
+            if (state.friendMarks.Exists(m => m.accepterSuid == suid && m.type == type && m.date == State.Today()))
+            {
+                return Fail(0, "already sent today");
+            }
+            FriendMark mark = new FriendMark();
+            mark.accepterSuid = suid;
+            mark.type = type;
+            mark.date = State.Today();
+            state.friendMarks.Add(mark);
+            return Ok(Obj());
+        }
+
+        JsonData SendMailMark(Form f)
+        {
+            JsonData data = Obj();
+            data["MarkList"] = MarksJson(1);
+            data["AskFor"] = MarksJson(2);
+            data["CloseStatus"] = S(state.player.friendStatus);
+            return Ok(data);
+        }
+
+        JsonData MarksJson(int type)
+        {
+            JsonData list = Arr();
+            foreach (FriendMark mark in state.friendMarks.FindAll(m => m.type == type && m.date == State.Today()))
+            {
+                JsonData one = Obj();
+                one["accepter_suid"] = mark.accepterSuid.ToString(CultureInfo.InvariantCulture);
+                list.Add(one);
+            }
+            return list;
+        }
+
+        JsonData UpdateFriendStatus(Form f)
+        {
+            int type = Int(f, "type");
+            if (type != 1 && type != 2)
+            {
+                return Fail(0, "bad type");
+            }
+            state.player.friendStatus = type;
+            return Ok(Obj());
+        }
+
+        // The Weibo rank lists: the player and the friends, highest level first. score is the level followed by
+        // six digits of that level's score; ex is the stars.
+        JsonData Rank(Form f)
+        {
+            List<Friend> entries = new List<Friend>(state.friends);
+            Friend me = new Friend();
+            if (!long.TryParse(state.player.suid, NumberStyles.Integer, CultureInfo.InvariantCulture, out me.suid))
+            {
+                me.suid = state.player.playerID;
+            }
+            me.name = state.player.name;
+            me.avatar = state.player.avatar;
+            foreach (LevelRecord record in state.levels)
+            {
+                me.star += record.levelStar;
+                if (record.levelID > me.level)
+                {
+                    me.level = record.levelID;
+                    me.score = record.levelScore;
+                }
+            }
+            entries.Add(me);
+            entries.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : b.score.CompareTo(a.score));
+            JsonData ranks = Arr();
+            JsonData reply = Obj();
+            for (int i = 0; i < entries.Count; i++)
+            {
+                Friend entry = entries[i];
+                JsonData user = Obj();
+                user["id"] = entry.suid;
+                user["name"] = entry.name;
+                user["avatar_large"] = entry.avatar;
+                JsonData one = Obj();
+                one["user"] = user;
+                one["order"] = i + 1;
+                one["ex"] = S(entry.star);
+                one["score"] = (entry.level * 1000000L + Math.Min(entry.score, 999999)).ToString(CultureInfo.InvariantCulture);
+                ranks.Add(one);
+                if (entry == me)
+                {
+                    reply["my_rank"] = one;
+                }
+            }
+            reply["ranks"] = ranks;
+            return reply;
+        }
+
+        // ---- shop and activities ----
+
+        // type 0: every good; otherwise the goods of that shop type.
+        JsonData GoodsListJson(int type)
+        {
+            JsonData list = Arr();
+            foreach (Goods g in state.goods)
+            {
+                if (type != 0 && g.Type != type)
+                {
+                    continue;
+                }
+                JsonData one = Obj();
+                one["id"] = S(g.id);
+                one["Type"] = S(g.Type);
+                one["Name"] = g.Name;
+                one["Description"] = g.Description;
+                one["Diamond"] = S(g.Diamond);
+                one["Gold"] = S(g.Gold);
+                one["Money"] = S(g.Money);
+                one["AppleID"] = g.AppleID;
+                one["IconFileName"] = g.IconFileName;
+                one["PropID"] = g.PropID;
+                one["PropCount"] = g.PropCount;
+                one["Purchase"] = S(g.Purchase);
+                one["IsShow"] = S(g.IsShow);
+                one["Discount"] = S(g.Discount);
+                one["DiscountPrice"] = S(g.DiscountPrice);
+                one["Item_NextShopID"] = S(g.NextShopID);
+                one["Sort"] = S(g.Sort);
+                one["GiveDiamonds"] = S(g.GiveDiamonds);
+                one["status"] = S(g.status);
+                list.Add(one);
+            }
+            return list;
+        }
+
+        JsonData GoodsRecord(Form f)
+        {
+            JsonData list = Arr();
+            foreach (Goods g in state.goods.FindAll(g => g.Purchase != -1))
+            {
+                JsonData one = Obj();
+                one["shopID"] = S(g.id);
+                one["surplusNum"] = S(g.Purchase - g.bought);
+                list.Add(one);
+            }
+            return Ok(list);
+        }
+
+        // Buys goods with diamonds or gold: all of them or none. Goods priced in money are refused: no payments here.
+        JsonData Buy(List<int> ids, List<int> nums)
+        {
+            int diamonds = 0;
+            int golds = 0;
+            List<Goods> goods = new List<Goods>();
+            for (int i = 0; i < ids.Count; i++)
+            {
+                Goods g = state.goods.Find(x => x.id == ids[i]);
+                if (g == null || nums[i] <= 0)
+                {
+                    return Fail(0, "no such goods");
+                }
+                if (g.Purchase != -1 && g.bought + nums[i] > g.Purchase)
+                {
+                    return Fail(0, "purchase limit reached");
+                }
+                if (g.Diamond <= 0 && g.Gold <= 0 && g.Money > 0)
+                {
+                    return Fail(0, "payments are not available");
+                }
+                diamonds += g.Diamond * nums[i];
+                golds += g.Gold * nums[i];
+                goods.Add(g);
+            }
+            if (diamonds > state.player.diamonds || golds > state.player.golds)
+            {
+                return Fail(0, "not enough diamonds or gold");
+            }
+            state.player.diamonds -= diamonds;
+            state.player.golds -= golds;
+            for (int i = 0; i < goods.Count; i++)
+            {
+                string[] propIDs = goods[i].PropID.Split('|');
+                string[] propCounts = goods[i].PropCount.Split('|');
+                for (int p = 0; p < propIDs.Length; p++)
+                {
+                    state.Grant(int.Parse(propIDs[p]), int.Parse(propCounts[p]) * nums[i]);
+                }
+                goods[i].bought += nums[i];
+            }
+            return Ok(Obj());
+        }
+
+        // propArr: [{"shopID":…, "shopNum":…}, …]
+        JsonData BuyMaterial(Form f)
+        {
+            JsonData items = JsonMapper.ToObject(Get(f, "propArr") == string.Empty ? "[]" : Get(f, "propArr"));
+            List<int> ids = new List<int>();
+            List<int> nums = new List<int>();
+            for (int i = 0; i < items.Count; i++)
+            {
+                ids.Add(N(items[i]["shopID"]));
+                nums.Add(N(items[i]["shopNum"]));
+            }
+            return ids.Count == 0 ? Fail(0, "nothing to buy") : Buy(ids, nums);
+        }
+
+        // Activities (the sign, task and login-reward ones show a badge while something can be claimed) and the
+        // activity goods (shop type 4).
+        JsonData ActivityList(Form f)
+        {
+            JsonData list = Arr();
+            foreach (Activity a in state.activities)
+            {
+                int status = a.status;
+                if (a.Type == 2)
+                {
+                    status = state.SignClaimable() ? 1 : 0;
+                }
+                else if (a.Type == 3)
+                {
+                    status = state.TaskClaimable() ? 1 : 0;
+                }
+                else if (a.Type == 6)
+                {
+                    status = state.LoginRewardClaimable() ? 1 : 0;
+                }
+                JsonData one = Obj();
+                one["id"] = S(a.id);
+                one["Type"] = S(a.Type);
+                one["Name"] = a.Name;
+                one["Description"] = a.Description;
+                one["FunButtonText"] = a.FunButtonText;
+                one["OpenURL"] = a.OpenURL;
+                one["status"] = S(status);
+                one["resultStatus"] = S(a.resultStatus);
+                one["IconFileName"] = a.IconFileName;
+                list.Add(one);
+            }
+            JsonData data = Obj();
+            data["activity"] = list;
+            data["Goods"] = GoodsListJson(4);
+            return Ok(data);
+        }
+
+        JsonData TasksJson()
+        {
+            JsonData list = Arr();
+            foreach (DailyTask task in state.tasks)
+            {
+                JsonData reward = Obj();
+                reward["propID"] = S(task.propID);
+                reward["propNum"] = S(task.propNum);
+                JsonData one = Obj();
+                one["taskID"] = S(task.taskID);
+                one["taskNum"] = S(task.taskNum);
+                one["taskStatus"] = S(State.TaskDone(task) ? 2 : 1);
+                one["rewardStatus"] = S(task.rewardStatus);
+                one["rewardID"] = reward;
+                list.Add(one);
+            }
+            return list;
+        }
+
+        JsonData TaskReward(Form f)
+        {
+            DailyTask task = state.tasks.Find(t => t.taskID == Int(f, "taskID"));
+            if (task == null || !State.TaskDone(task))
+            {
+                return Fail(0, "task not finished");
+            }
+            if (task.rewardStatus != 1)
+            {
+                return Fail(0, "reward already received");
+            }
+            task.rewardStatus = 2;
+            state.Grant(task.propID, task.propNum);
+            return Ok(Obj());
+        }
+
+        JsonData SignJson()
+        {
+            JsonData list = Arr();
+            foreach (SignReward reward in state.sign.rewards)
+            {
+                JsonData one = Obj();
+                one["signNum"] = reward.signNum;
+                one["propID"] = reward.propID;
+                one["propNum"] = reward.propNum;
+                one["status"] = reward.status;
+                list.Add(one);
+            }
+            JsonData data = Obj();
+            data["signDayNum"] = state.sign.signDayNum;
+            data["data"] = list;
+            return data;
+        }
+
+        JsonData SignReward(Form f)
+        {
+            SignReward reward = state.sign.rewards.Find(r => r.signNum == Int(f, "signNum"));
+            if (reward == null || reward.signNum > state.sign.signDayNum)
+            {
+                return Fail(0, "not signed for that day yet");
+            }
+            if (reward.status != 1)
+            {
+                return Fail(0, "reward already received");
+            }
+            reward.status = 2;
+            state.Grant(reward.propID, reward.propNum);
+            JsonData data = Obj();
+            data["propID"] = reward.propID;
+            data["propNum"] = reward.propNum;
+            return Ok(data);
+        }
+
+        JsonData LoginRewardsJson()
+        {
+            JsonData list = Arr();
+            foreach (LoginReward reward in state.loginRewards)
+            {
+                JsonData one = Obj();
+                one["id"] = S(reward.id);
+                one["reward"] = PropsJson(reward.reward);
+                one["status"] = S(reward.status);
+                list.Add(one);
+            }
+            return list;
+        }
+
+        JsonData LoginReward(Form f)
+        {
+            LoginReward reward = state.loginRewards.Find(r => r.id == Int(f, "dayNum"));
+            if (reward == null || reward.id > state.player.loginDayNum)
+            {
+                return Fail(0, "not enough login days");
+            }
+            if (reward.status != 1)
+            {
+                return Fail(0, "reward already received");
+            }
+            reward.status = 2;
+            foreach (PropCount prop in reward.reward)
+            {
+                state.Grant(prop.propID, prop.propNum);
+            }
+            return Ok(Obj());
+        }
+
+        // ---- copy levels ----
+
+        JsonData ResetCopyLevel(Form f)
+        {
+            int ticket = state.config.copyResetPropID;
+            if (state.PropNum(ticket) <= 0)
+            {
+                return Fail(0, "no reset ticket");
+            }
+            state.Grant(ticket, -1);
+            state.copyLevels.Clear();
+            return Ok(Obj());
+        }
+
+        // The extra rewards for 5 and 10 copy levels passed, and the seconds until the copy levels reset.
+        JsonData CopyLevelReward(Form f)
+        {
+            JsonData data = Obj();
+            data["5"] = PropJson(state.copyReward.reward5);
+            data["10"] = PropJson(state.copyReward.reward10);
+            data["secondNum"] = State.SecondsToMidnight();
+            return Ok(data);
+        }
+
+        // ---- reply helpers ----
+
+        public static JsonData Ok(JsonData data)
+        {
+            JsonData reply = Obj();
+            reply["status"] = 1;
+            reply["data"] = data;
+            reply["info"] = Obj();
+            reply["info"]["message"] = string.Empty;
+            return reply;
+        }
+
+        public static JsonData Fail(int status, string message)
+        {
+            JsonData reply = Obj();
+            reply["status"] = status;
+            reply["info"] = Obj();
+            reply["info"]["message"] = message;
+            return reply;
+        }
+
+        static JsonData StatusJson(int status)
+        {
+            JsonData one = Obj();
+            one["status"] = S(status);
+            return one;
+        }
+
+        static JsonData PropJson(PropCount prop)
+        {
+            JsonData one = Obj();
+            one["propID"] = prop.propID;
+            one["propNum"] = prop.propNum;
+            return one;
+        }
+
+        static JsonData PropsJson(List<PropCount> props)
+        {
+            JsonData list = Arr();
+            foreach (PropCount prop in props)
+            {
+                list.Add(PropJson(prop));
+            }
+            return list;
+        }
+
+        static JsonData Obj()
+        {
+            JsonData data = new JsonData();
+            data.SetJsonType(JsonType.Object);
+            return data;
+        }
+
+        static JsonData Arr()
+        {
+            JsonData data = new JsonData();
+            data.SetJsonType(JsonType.Array);
+            return data;
+        }
+
+        static JsonData S(int value)
+        {
+            return new JsonData(value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        // A number the client sent, as a JSON number or as text.
+        static int N(JsonData value)
+        {
+            if (value.IsString)
+            {
+                return int.Parse((string)value, CultureInfo.InvariantCulture);
+            }
+            return value.IsLong ? (int)(long)value : (int)value;
+        }
+
+        static string Get(Form f, string name)
+        {
+            string value;
+            return f.TryGetValue(name, out value) ? value : string.Empty;
+        }
+
+        static int Int(Form f, string name)
+        {
+            int value;
+            return int.TryParse(Get(f, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
+        }
+    }
+}
