@@ -8,9 +8,10 @@ using WelroTro.HttpCommand;
 
 /// <summary>
 /// Asset bundles by name (for example "common/Win"): read from the download cache under
-/// persistentDataPath, else downloaded from bundleURL + name + ".unity3d" and cached. Names given
-/// to AddAssetName count as in use until RemoveUseAsseteName; ClearAssetGc unloads the bundles no
-/// longer in use. A failed request stays failed until InitLoadSet.
+/// persistentDataPath, else from the copy shipped with the app, else downloaded from bundleURL +
+/// name + ".unity3d" and cached. Names given to AddAssetName count as in use until
+/// RemoveUseAsseteName; ClearAssetGc unloads the bundles no longer in use. A failed request stays
+/// failed until InitLoadSet.
 /// </summary>
 public class AssetResources
 {
@@ -198,6 +199,15 @@ public class AssetResources
     {
         string cachePath = CachePath(name);
         bool isCached = File.Exists(cachePath);
+        // A bundle that ships with the app (Resources "AssetBundles/<name>") is not downloaded.
+        TextAsset shipped = Resources.Load<TextAsset>("AssetBundles/" + name);
+        if (shipped != null && !isCached)
+        {
+            loading.Remove(name);
+            bundleFiles[name] = new BundleFile();
+            bundleFiles[name].asset = AssetBundle.LoadFromMemory(shipped.bytes);
+            yield break;
+        }
         WWW www = new WWW(isCached ? "file://" + cachePath : bundleURL + name + ".unity3d");
         while (!www.isDone)
         {

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,8 +7,15 @@ public class MarukoAnimation : MonoBehaviour
 {
     public delegate void AnimationOver();
 
+    /// <summary>
+    /// Puts the character's Animator into its go-to-battle state; the callback runs once it is set.
+    /// </summary>
     public void StartMarukoGotoBattle(AnimationOver callBack)
     {
-        throw new NotImplementedException();
+        GetComponent<Animator>().Play("GotoBattle");
+        if (callBack != null)
+        {
+            callBack();
+        }
     }
 }

@@ -163,6 +163,11 @@ namespace UnityEngine
 
         public string text { get; private set; }
 
+        public byte[] bytes
+        {
+            get { return Encoding.UTF8.GetBytes(text); }
+        }
+
         public override string ToString()
         {
             return text;

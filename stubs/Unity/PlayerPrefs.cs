@@ -61,11 +61,12 @@ namespace UnityEngine
 
         public static void Save()
         {
+            Dictionary<string, object> values = Values;
             using (FileStream file = File.Create(FilePath))
             using (Utf8JsonWriter writer = new Utf8JsonWriter(file, new JsonWriterOptions { Indented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
             {
                 writer.WriteStartObject();
-                foreach (KeyValuePair<string, object> entry in Values)
+                foreach (KeyValuePair<string, object> entry in values)
                 {
                     writer.WriteStartObject(entry.Key);
                     if (entry.Value is int)

@@ -1,0 +1,177 @@
+// The host: does what the Unity player does for the game. It loads the first scene (the boot), answers
+// scene loads ("MainScene": the main scene's objects; "MapScene_N": the map of chapter N), runs frames and
+// turns typed commands into input: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, quit.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+static class Program
+{
+    const int FramesAfterCommand = 30;
+
+    static void Main()
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        Engine.SceneLoader = LoadScene;
+        Engine.Spawn(typeof(GameStart).Name);
+        Engine.Run(90);
+        string line;
+        while (!Engine.Quit && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                continue;
+            }
+            Console.WriteLine("> " + line);
+            string[] parts = line.Split(' ', 2);
+            Command(parts[0], parts.Length > 1 ? parts[1].Trim() : string.Empty);
+            Engine.Run(FramesAfterCommand);
+        }
+        if (!Engine.Quit)
+        {
+            Application.Quit();
+            Engine.Frame();
+        }
+    }
+
+    static bool LoadScene(string name)
+    {
+        if (name == "MainScene")
+        {
+            Engine.Spawn("Scenes/Map_Change");
+            return true;
+        }
+        if (!name.StartsWith("MapScene_"))
+        {
+            return false;
+        }
+        // One map view serves every chapter: its 60 level buttons are numbered from the chapter's first level.
+        MainMapCell cell = Engine.Spawn("Scenes/MapScene").GetComponent<MainMapCell>();
+        cell.mapRootIndex = int.Parse(name.Substring("MapScene_".Length)) * 60 + 1;
+        for (int i = 0; i < cell.mapButtonNormal.Length; i++)
+        {
+            GameObject button = cell.mapButtonNormal[i];
+            button.name = (cell.mapRootIndex + i).ToString();
+            button.tag = "Customs";
+            button.AddComponent<BoxCollider>();
+            button.transform.position = new Vector3(i % 6 * 1.5f - 3.75f, i / 6 - 4.5f, 10f);
+            cell.mapButtonLock[i].name = "lock" + button.name;
+        }
+        return true;
+    }
+
+    static void Command(string verb, string arg)
+    {
+        switch (verb)
+        {
+            case "tap":
+                Tap(arg);
+                break;
+            case "drag":
+                Vector2[] points = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(',')).Select(p => new Vector2(float.Parse(p[0]), float.Parse(p[1]))).ToArray();
+                foreach (Vector2 p in points)
+                {
+                    Input.SimulateTouch(0, p);
+                    Engine.Frame();
+                }
+                Input.SimulateTouchEnd(0);
+                break;
+            case "frames":
+                Engine.Run(int.Parse(arg));
+                break;
+            case "pause":
+                Engine.Pause(true);
+                break;
+            case "resume":
+                Engine.Pause(false);
+                break;
+            case "tree":
+            case "texts":
+                foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.gameObject.hideFlags != HideFlags.HideInHierarchy))
+                {
+                    Print(t, 0, verb == "texts");
+                }
+                break;
+            case "quit":
+                Application.Quit();
+                break;
+            default:
+                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, quit");
+                break;
+        }
+    }
+
+    // A UI object gets the pointer down and click; a 3D object with a collider is clicked through the camera.
+    static void Tap(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        if (go == null)
+        {
+            Console.WriteLine("no active object " + name);
+            return;
+        }
+        PointerEventData e = new PointerEventData(EventSystem.current);
+        Component[] handlers = go.GetComponents<Component>().Where(c => c is IPointerDownHandler || c is IPointerClickHandler).ToArray();
+        if (handlers.Length > 0)
+        {
+            foreach (IPointerDownHandler h in handlers.OfType<IPointerDownHandler>())
+            {
+                h.OnPointerDown(e);
+            }
+            foreach (IPointerClickHandler h in handlers.OfType<IPointerClickHandler>())
+            {
+                h.OnPointerClick(e);
+            }
+            return;
+        }
+        if (go.GetComponent<Collider>() == null || Camera.main == null)
+        {
+            Console.WriteLine(Camera.main == null ? "no camera shows " + name : name + " has nothing to tap");
+            return;
+        }
+        // A press on no UI clears the UI selection, as the input module does.
+        EventSystem.current.SetSelectedGameObject(null);
+        Input.mousePosition = Camera.main.WorldToScreenPoint(go.transform.position);
+        Input.SimulateMouseButton(0, true);
+        Engine.Run(3);
+        Input.SimulateMouseButton(0, false);
+    }
+
+    // Active objects depth first; leaves without text are listed together on one line.
+    static void Print(Transform t, int depth, bool textsOnly)
+    {
+        Text text = t.GetComponent<Text>();
+        if (!textsOnly || text != null)
+        {
+            Console.WriteLine(new string(' ', textsOnly ? 0 : depth * 2) + (textsOnly ? Path(t) : t.name) + (text != null ? " \"" + text.text + "\"" : string.Empty));
+        }
+        List<string> leaves = new List<string>();
+        foreach (Transform child in t)
+        {
+            if (!child.gameObject.activeSelf)
+            {
+                continue;
+            }
+            if (!textsOnly && child.childCount == 0 && child.GetComponent<Text>() == null)
+            {
+                leaves.Add(child.name);
+                continue;
+            }
+            Print(child, depth + 1, textsOnly);
+        }
+        if (leaves.Count > 0)
+        {
+            Console.WriteLine(new string(' ', depth * 2 + 2) + string.Join(", ", leaves));
+        }
+    }
+
+    static string Path(Transform t)
+    {
+        return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+    }
+}
