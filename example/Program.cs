@@ -1,6 +1,7 @@
-// The host: does what the Unity player does for the game. It loads the first scene (the boot), answers
-// scene loads ("MainScene": the main scene's objects; "MapScene_N": the map of chapter N), runs frames and
-// turns typed commands into input: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, quit.
+// The host: does what the Unity player does for the game. It loads the first scene ("StartScene": the boot),
+// answers scene loads ("MainScene": the main scene's objects; "MapScene_N": the map of chapter N), runs frames
+// and turns typed commands into input: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts,
+// logout (the sign-in SDK signs the player out), quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +18,7 @@ static class Program
     {
         Console.OutputEncoding = Encoding.UTF8;
         Engine.SceneLoader = LoadScene;
-        Engine.Spawn(typeof(GameStart).Name);
+        LoadScene("StartScene");
         Engine.Run(90);
         string line;
         while (!Engine.Quit && (line = Console.ReadLine()) != null)
@@ -41,6 +42,11 @@ static class Program
 
     static bool LoadScene(string name)
     {
+        if (name == "StartScene")
+        {
+            Engine.Spawn(typeof(GameStart).Name);
+            return true;
+        }
         if (name == "MainScene")
         {
             Engine.Spawn("Scenes/Map_Change");
@@ -97,11 +103,14 @@ static class Program
                     Print(t, 0, verb == "texts");
                 }
                 break;
+            case "logout":
+                GameObject.Find("NativeManager").SendMessage("OnLogout", string.Empty);
+                break;
             case "quit":
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, quit");
+                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, logout, quit");
                 break;
         }
     }

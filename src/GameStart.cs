@@ -12,6 +12,7 @@ public class GameStart : MonoBehaviour
 {
     void Start()
     {
+        Application.targetFrameRate = 30;
         NativeManager.Instance.InitNative();
         NativeManager.Instance.InitTalkingData();
         LinesGameHttpByPhp.GetInstance().GetGameSeverDressByPHP(GetGameSeverDressCallBack);

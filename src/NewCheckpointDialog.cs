@@ -10,11 +10,13 @@ public class NewCheckpointDialog : MonoBehaviour
 {
     public LevelData levelData;
     public CustomsDataList.LEVEL_TYPE levelType;
+    public UnityEngine.UI.Text levelNumberText;
 
     public void Checkpoint(LevelData data, CustomsDataList.LEVEL_TYPE type)
     {
         levelData = data;
         levelType = type;
+        levelNumberText.text = data.levelManager.levelID.ToString();
     }
 
     public void StartGame()

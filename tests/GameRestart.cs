@@ -19,5 +19,6 @@ static class GameRestart
             t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
         PlayerInfo.instance = new PlayerInfo();
+        ChangeScene.ClearChangeScnene();
     }
 }

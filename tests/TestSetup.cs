@@ -15,5 +15,6 @@ static class TestSetup
         Directory.CreateDirectory(dir);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
+        Environment.SetEnvironmentVariable("GAME_SERVER_STATE", null);
     }
 }

@@ -11,13 +11,23 @@ namespace GameServer
 {
     public static class Program
     {
-        // GameServer [port] [seed file]; the port may also come from GAME_SERVER_PORT.
+        static State state;
+        static string statePath;
+
+        // GameServer [port] [seed file]; the port may also come from GAME_SERVER_PORT. GAME_SERVER_STATE names the
+        // file the state is saved to after each request and loaded from at start when it exists (unset: memory only).
         public static void Main(string[] args)
         {
             string portText = args.Length > 0 && args[0] != string.Empty ? args[0] : Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
             int port = string.IsNullOrEmpty(portText) ? 8765 : int.Parse(portText);
             string seed = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "seed.json");
-            Handlers handlers = new Handlers(State.Load(seed), AppContext.BaseDirectory);
+            statePath = Environment.GetEnvironmentVariable("GAME_SERVER_STATE");
+            if (!string.IsNullOrEmpty(statePath) && File.Exists(statePath))
+            {
+                seed = statePath;
+            }
+            state = State.Load(seed);
+            Handlers handlers = new Handlers(state, AppContext.BaseDirectory);
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
@@ -33,6 +43,11 @@ namespace GameServer
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath.Trim('/');
             string shown = request.Url.AbsolutePath;
+            if (path.StartsWith("bundles/", StringComparison.Ordinal))
+            {
+                ServeBundle(context, path);
+                return;
+            }
             int code = 200;
             string status;
             JsonData reply;
@@ -45,6 +60,10 @@ namespace GameServer
                     reply = Handlers.Fail(0, "unknown action");
                 }
                 status = reply.ContainsKey("status") ? reply["status"].ToString() : "-";
+                if (!string.IsNullOrEmpty(statePath))
+                {
+                    state.Save(statePath);
+                }
             }
             catch (Exception e)
             {
@@ -56,6 +75,20 @@ namespace GameServer
             byte[] body = new UTF8Encoding(false).GetBytes(reply.ToJson());
             context.Response.StatusCode = code;
             context.Response.ContentType = "application/json; charset=utf-8";
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        // An asset bundle file from the bundles folder beside the server (what the game's download host holds).
+        static void ServeBundle(HttpListenerContext context, string path)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, path);
+            bool found = File.Exists(file);
+            byte[] body = found ? File.ReadAllBytes(file) : new byte[0];
+            Console.WriteLine(context.Request.HttpMethod + " /" + path + " -> " + (found ? "200" : "404"));
+            context.Response.StatusCode = found ? 200 : 404;
+            context.Response.ContentType = "application/octet-stream";
             context.Response.ContentLength64 = body.Length;
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();

@@ -1,4 +1,4 @@
-// Game-server stand-in: the one player's stored state, loaded from the seed file, and the rules that change it.
+// Game-server stand-in: the one player's stored state, loaded from the seed file or the saved state, and the rules that change it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -207,7 +207,7 @@ namespace GameServer
 
     public class State
     {
-        public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
+        const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
 
         public Config config = new Config();
         public CurrencyProps currencyProps = new CurrencyProps();
@@ -232,6 +232,14 @@ namespace GameServer
         public static State Load(string path)
         {
             return JsonMapper.ToObject<State>(File.ReadAllText(path));
+        }
+
+        public void Save(string path)
+        {
+            JsonWriter writer = new JsonWriter();
+            writer.PrettyPrint = true;
+            JsonMapper.ToJson(this, writer);
+            File.WriteAllText(path, writer.ToString());
         }
 
         public static string Today()

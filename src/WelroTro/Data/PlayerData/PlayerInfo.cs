@@ -50,9 +50,25 @@ namespace WelroTro.Data.PlayerData
             NativeManager.Instance.Logout();
         }
 
+        /// <summary>
+        /// The platform has signed the player out: the local player data is cleared, the main
+        /// scene's kept objects and the native bridge object go, and the first scene loads again,
+        /// which signs in anew.
+        /// </summary>
         public void LogOutCallBack()
         {
-            throw new NotImplementedException();
+            IsLogin = false;
+            ClearLocalData();
+            if (ChangeScene.changeSceneInstance != null)
+            {
+                for (int i = 0; i < ChangeScene.changeSceneInstance.UnDestoryGameObjects.Length; i++)
+                {
+                    GameObject.Destroy(ChangeScene.changeSceneInstance.UnDestoryGameObjects[i]);
+                }
+            }
+            ChangeScene.ClearChangeScnene();
+            GameObject.Destroy(GameObject.Find("NativeManager"));
+            Application.LoadLevelAsync("StartScene");
         }
 
         public void QuitGame()
