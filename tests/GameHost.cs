@@ -13,12 +13,17 @@ static class GameHost
     {
         GameRestart.Run();
         Engine.SceneLoader = LoadScene;
-        Engine.Spawn(typeof(GameStart).Name);
+        LoadScene("StartScene");
         Engine.Run(90);
     }
 
     static bool LoadScene(string name)
     {
+        if (name == "StartScene")
+        {
+            Engine.Spawn(typeof(GameStart).Name);
+            return true;
+        }
         if (name == "MainScene")
         {
             Engine.Spawn("Scenes/Map_Change");

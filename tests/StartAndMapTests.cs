@@ -132,4 +132,21 @@ public class StartAndMapTests
         Assert.Null(GameObject.Find("Map_Change"));
         Assert.False(PlayerInfo.instance.IsLogin);
     }
+
+    [Fact]
+    public void LoggingOutClearsThePlayerAndSignsInAgain()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            PlayerInfo.instance.playerData.playerGolds = 5;
+            GameObject.Find("NativeManager").SendMessage("OnLogout", "");
+            Assert.Equal((false, 0L, 0), (PlayerInfo.instance.IsLogin, PlayerInfo.instance.playerData.playerID, PlayerInfo.instance.playerData.playerGolds));
+            Engine.Run(120);
+        }
+        Assert.Equal((true, 10001L, 1000), (PlayerInfo.instance.IsLogin, PlayerInfo.instance.playerData.playerID, PlayerInfo.instance.playerData.playerGolds));
+        Assert.NotNull(ChangeScene.GetMainMapCell());
+        Assert.Empty(Engine.Exceptions);
+    }
 }
