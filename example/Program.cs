@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
     const int FramesAfterCommand = 30;
 
@@ -40,7 +40,7 @@ static class Program
         }
     }
 
-    static bool LoadScene(string name)
+    public static bool LoadScene(string name)
     {
         if (name == "StartScene")
         {

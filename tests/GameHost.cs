@@ -5,46 +5,16 @@ using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 
-// The host's part as example/Program.cs plays it (the scenes the game loads, the boot, a tap on a level) and the game-server stand-in.
+// The host's part as example/Program.cs plays it (its scene loader, the boot, a tap on a level) and the game-server stand-in.
 static class GameHost
 {
     // A fresh start of the app (saves kept) that runs the boot scene for three seconds.
     public static void Boot()
     {
         GameRestart.Run();
-        Engine.SceneLoader = LoadScene;
-        LoadScene("StartScene");
+        Engine.SceneLoader = Program.LoadScene;
+        Program.LoadScene("StartScene");
         Engine.Run(90);
-    }
-
-    static bool LoadScene(string name)
-    {
-        if (name == "StartScene")
-        {
-            Engine.Spawn(typeof(GameStart).Name);
-            return true;
-        }
-        if (name == "MainScene")
-        {
-            Engine.Spawn("Scenes/Map_Change");
-            return true;
-        }
-        if (!name.StartsWith("MapScene_"))
-        {
-            return false;
-        }
-        MainMapCell cell = Engine.Spawn("Scenes/MapScene").GetComponent<MainMapCell>();
-        cell.mapRootIndex = int.Parse(name.Substring("MapScene_".Length)) * 60 + 1;
-        for (int i = 0; i < cell.mapButtonNormal.Length; i++)
-        {
-            GameObject button = cell.mapButtonNormal[i];
-            button.name = (cell.mapRootIndex + i).ToString();
-            button.tag = "Customs";
-            button.AddComponent<BoxCollider>();
-            button.transform.position = new Vector3(i % 6 * 1.5f - 3.75f, i / 6 - 4.5f, 10f);
-            cell.mapButtonLock[i].name = "lock" + button.name;
-        }
-        return true;
     }
 
     // A level on the map is pressed and released through the camera, then a second of frames runs.
