@@ -249,58 +249,40 @@ namespace GameServer
             data["luckDrawNum"] = S(p.luckDrawNum);
             data["luckDrawFreeTime"] = S(p.luckDrawFreeTime);
             data["LuckyFreeTime"] = S(p.luckyFreeTime);
-            JsonData monthCard = Arr();
-            foreach (string card in p.monthCard)
-            {
-                monthCard.Add(card);
-            }
-            data["monthCard"] = monthCard;
+            data["monthCard"] = ArrOf(p.monthCard, card => card);
             JsonData vip = Obj();
             vip["amount"] = S(p.vipAmount);
-            JsonData vipStatus = Arr();
-            foreach (int status in p.vipStatus)
-            {
-                vipStatus.Add(S(status));
-            }
-            vip["vipStatus"] = vipStatus;
+            vip["vipStatus"] = ArrOf(p.vipStatus, status => S(status));
             data["vip"] = vip;
-            JsonData prop = Arr();
-            foreach (PropCount item in state.props)
+            data["prop"] = ArrOf(state.props, item =>
             {
                 JsonData one = Obj();
                 one["propID"] = S(item.propID);
                 one["propNum"] = S(item.propNum);
-                prop.Add(one);
-            }
-            data["prop"] = prop;
-            JsonData level = Arr();
-            foreach (LevelRecord record in state.levels)
+                return one;
+            });
+            data["level"] = ArrOf(state.levels, record =>
             {
                 JsonData one = Obj();
                 one["levelID"] = S(record.levelID);
                 one["levelScore"] = S(record.levelScore);
                 one["levelStar"] = S(record.levelStar);
-                level.Add(one);
-            }
-            data["level"] = level;
-            JsonData copyLevel = Arr();
-            foreach (CopyLevel record in state.copyLevels)
+                return one;
+            });
+            data["copyLevel"] = ArrOf(state.copyLevels, record =>
             {
                 JsonData one = Obj();
                 one["levelID"] = S(record.levelID);
-                copyLevel.Add(one);
-            }
-            data["copyLevel"] = copyLevel;
+                return one;
+            });
             data["role"] = RolesJson();
-            JsonData story = Arr();
-            foreach (GuideStep guide in state.guide)
+            data["story"] = ArrOf(state.guide, guide =>
             {
                 JsonData pair = Arr();
                 pair.Add(S(guide.guideType));
                 pair.Add(S(guide.step));
-                story.Add(pair);
-            }
-            data["story"] = story;
+                return pair;
+            });
             JsonData energyMark = Obj();
             energyMark["energyNum"] = S(p.energyMarkNum);
             energyMark["hourEnergySeconds"] = S(State.SecondsLeft(p.hourEnergy));
@@ -313,17 +295,15 @@ namespace GameServer
 
         JsonData RolesJson()
         {
-            JsonData roles = Arr();
-            foreach (Role role in state.roles)
+            return ArrOf(state.roles, role =>
             {
                 JsonData one = Obj();
                 one["roleID"] = S(role.roleID);
                 one["roleLevel"] = S(role.roleLevel);
                 one["roleStar"] = S(role.roleStar);
                 one["fightStatus"] = S(role.fightStatus);
-                roles.Add(one);
-            }
-            return roles;
+                return one;
+            });
         }
 
         JsonData OpenRole(Form f)
@@ -475,8 +455,7 @@ namespace GameServer
 
         JsonData MailListJson()
         {
-            JsonData list = Arr();
-            foreach (Mail mail in state.mails)
+            return ArrOf(state.mails, mail =>
             {
                 JsonData one = Obj();
                 one["id"] = S(mail.id);
@@ -485,9 +464,8 @@ namespace GameServer
                 one["mailStatus"] = S(mail.mailStatus);
                 one["attachmentStatus"] = S(mail.attachment.Count > 0 ? 2 : 1);
                 one["createTime"] = mail.createTime;
-                list.Add(one);
-            }
-            return list;
+                return one;
+            });
         }
 
         JsonData MailDetail(Form f)
@@ -549,17 +527,15 @@ namespace GameServer
 
         JsonData FriendMailListJson()
         {
-            JsonData list = Arr();
-            foreach (FriendMail mail in state.friendMails)
+            return ArrOf(state.friendMails, mail =>
             {
                 JsonData one = Obj();
                 one["id"] = S(mail.id);
                 one["friendType"] = S(mail.friendType);
                 one["mailContent"] = mail.mailContent;
                 one["sender_suid"] = mail.senderSuid.ToString(CultureInfo.InvariantCulture);
-                list.Add(one);
-            }
-            return list;
+                return one;
+            });
         }
 
         // friendType 1: a friend sent energy (receiving gives 1 energy); 2: a friend asks for energy (agreeing sends
@@ -625,14 +601,12 @@ namespace GameServer
 
         JsonData MarksJson(int type)
         {
-            JsonData list = Arr();
-            foreach (FriendMark mark in state.friendMarks.FindAll(m => m.type == type && m.date == State.Today()))
+            return ArrOf(state.friendMarks.FindAll(m => m.type == type && m.date == State.Today()), mark =>
             {
                 JsonData one = Obj();
                 one["accepter_suid"] = mark.accepterSuid.ToString(CultureInfo.InvariantCulture);
-                list.Add(one);
-            }
-            return list;
+                return one;
+            });
         }
 
         JsonData UpdateFriendStatus(Form f)
@@ -698,13 +672,8 @@ namespace GameServer
         // type 0: every good; otherwise the goods of that shop type.
         JsonData GoodsListJson(int type)
         {
-            JsonData list = Arr();
-            foreach (Goods g in state.goods)
+            return ArrOf(state.goods.FindAll(g => type == 0 || g.Type == type), g =>
             {
-                if (type != 0 && g.Type != type)
-                {
-                    continue;
-                }
                 JsonData one = Obj();
                 one["id"] = S(g.id);
                 one["Type"] = S(g.Type);
@@ -725,21 +694,19 @@ namespace GameServer
                 one["Sort"] = S(g.Sort);
                 one["GiveDiamonds"] = S(g.GiveDiamonds);
                 one["status"] = S(g.status);
-                list.Add(one);
-            }
-            return list;
+                return one;
+            });
         }
 
         JsonData GoodsRecord(Form f)
         {
-            JsonData list = Arr();
-            foreach (Goods g in state.goods.FindAll(g => g.Purchase != -1))
+            JsonData list = ArrOf(state.goods.FindAll(g => g.Purchase != -1), g =>
             {
                 JsonData one = Obj();
                 one["shopID"] = S(g.id);
                 one["surplusNum"] = S(g.Purchase - g.bought);
-                list.Add(one);
-            }
+                return one;
+            });
             return Ok(list);
         }
 
@@ -805,8 +772,7 @@ namespace GameServer
         // activity goods (shop type 4).
         JsonData ActivityList(Form f)
         {
-            JsonData list = Arr();
-            foreach (Activity a in state.activities)
+            JsonData list = ArrOf(state.activities, a =>
             {
                 int status = a.status;
                 if (a.Type == 2)
@@ -831,8 +797,8 @@ namespace GameServer
                 one["status"] = S(status);
                 one["resultStatus"] = S(a.resultStatus);
                 one["IconFileName"] = a.IconFileName;
-                list.Add(one);
-            }
+                return one;
+            });
             JsonData data = Obj();
             data["activity"] = list;
             data["Goods"] = GoodsListJson(4);
@@ -841,8 +807,7 @@ namespace GameServer
 
         JsonData TasksJson()
         {
-            JsonData list = Arr();
-            foreach (DailyTask task in state.tasks)
+            return ArrOf(state.tasks, task =>
             {
                 JsonData reward = Obj();
                 reward["propID"] = S(task.propID);
@@ -853,9 +818,8 @@ namespace GameServer
                 one["taskStatus"] = S(State.TaskDone(task) ? 2 : 1);
                 one["rewardStatus"] = S(task.rewardStatus);
                 one["rewardID"] = reward;
-                list.Add(one);
-            }
-            return list;
+                return one;
+            });
         }
 
         JsonData TaskReward(Form f)
@@ -876,16 +840,15 @@ namespace GameServer
 
         JsonData SignJson()
         {
-            JsonData list = Arr();
-            foreach (SignReward reward in state.sign.rewards)
+            JsonData list = ArrOf(state.sign.rewards, reward =>
             {
                 JsonData one = Obj();
                 one["signNum"] = reward.signNum;
                 one["propID"] = reward.propID;
                 one["propNum"] = reward.propNum;
                 one["status"] = reward.status;
-                list.Add(one);
-            }
+                return one;
+            });
             JsonData data = Obj();
             data["signDayNum"] = state.sign.signDayNum;
             data["data"] = list;
@@ -913,16 +876,14 @@ namespace GameServer
 
         JsonData LoginRewardsJson()
         {
-            JsonData list = Arr();
-            foreach (LoginReward reward in state.loginRewards)
+            return ArrOf(state.loginRewards, reward =>
             {
                 JsonData one = Obj();
                 one["id"] = S(reward.id);
                 one["reward"] = PropsJson(reward.reward);
                 one["status"] = S(reward.status);
-                list.Add(one);
-            }
-            return list;
+                return one;
+            });
         }
 
         JsonData LoginReward(Form f)
@@ -1006,10 +967,16 @@ namespace GameServer
 
         static JsonData PropsJson(List<PropCount> props)
         {
+            return ArrOf(props, PropJson);
+        }
+
+        // A JSON array with one entry per item.
+        static JsonData ArrOf<T>(IEnumerable<T> items, Func<T, JsonData> entry)
+        {
             JsonData list = Arr();
-            foreach (PropCount prop in props)
+            foreach (T item in items)
             {
-                list.Add(PropJson(prop));
+                list.Add(entry(item));
             }
             return list;
         }

@@ -1,20 +1,17 @@
 // Sign-in, billing and device stand-in: AndroidJavaClass/AndroidJavaObject as the phone's native SDK that
 // SinaGameManager calls. Answers come back as the Java side sends them (UnitySendMessage to the
 // "NativeManager" object) on the next frame. Login gives the local test account GAME_TEST_UID/GAME_TEST_TOKEN;
-// Pay answers PayAnswer, which is unpaid ("PayFailed") unless a test sets it.
+// Pay answers unpaid ("PayFailed").
 using System;
 using System.Security.Cryptography;
 using System.Text;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
-        // What Pay answers: "PayFailed" or "PayCancel"; only a test may set "PaySuccess".
-        public static string PayAnswer = "PayFailed";
-
         // The text the last copyText put on the device clipboard.
-        public static string Clipboard;
+        static string s_Clipboard;
 
         const string Receiver = "NativeManager";
         static bool s_LoggedIn;
@@ -28,8 +25,7 @@ namespace UnityEngine
 
         internal static void ResetDevice()
         {
-            PayAnswer = "PayFailed";
-            Clipboard = null;
+            s_Clipboard = null;
             s_LoggedIn = false;
         }
 
@@ -79,13 +75,13 @@ namespace UnityEngine
                     Answer("ExitSuccess", string.Empty);
                     break;
                 case "Pay":
-                    Answer(PayAnswer, args.Length > 1 ? (string)args[1] : string.Empty);
+                    Answer("PayFailed", args.Length > 1 ? (string)args[1] : string.Empty);
                     break;
                 case "GetEncryStr":
                     Answer("SetNativeEncry", Sha1Hex(Uid + ":" + Token));
                     break;
                 case "copyText":
-                    Clipboard = (string)args[0];
+                    s_Clipboard = (string)args[0];
                     break;
                 case "shareToWeiXin":
                     Answer("WeixinShareCallBack", "success");
@@ -111,10 +107,6 @@ namespace UnityEngine
                     Debug.LogWarning("AndroidJavaObject: no stand-in for " + m_ClassName + "." + methodName);
                     return default(T);
             }
-        }
-
-        public void Dispose()
-        {
         }
 
         static void Answer(string method, string arg)

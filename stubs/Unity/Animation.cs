@@ -22,7 +22,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public int particleCount;
+        int particleCount;
 
         public void Emit(int count)
         {

@@ -33,8 +33,6 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
-        public static string loadedLevelName { get; internal set; } = string.Empty;
-
         public static void OpenURL(string url)
         {
             Console.WriteLine("OpenURL: " + url);

@@ -18,10 +18,7 @@ namespace UnityEngine
     {
         public AddComponentMenu(string menuName)
         {
-            componentMenu = menuName;
         }
-
-        public string componentMenu { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Field, Inherited = true)]

@@ -38,11 +38,6 @@ namespace UnityEngine
             return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
         }
 
-        public static implicit operator Color(Color32 c)
-        {
-            return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        }
-
         static byte ToByte(float v)
         {
             return (byte)Math.Round(Math.Clamp(v, 0f, 1f) * 255f);

@@ -28,33 +28,18 @@ namespace UnityEngine
     {
         public bool isDone { get; private set; }
 
-        public float progress { get; private set; }
-
         internal virtual void Done()
         {
             isDone = true;
-            progress = 1f;
         }
     }
 
     public class ResourceRequest : AsyncOperation
     {
-        internal Object m_Asset;
-
-        public Object asset
-        {
-            get { return m_Asset; }
-        }
     }
 
     public class AssetBundleRequest : AsyncOperation
     {
-        internal Object m_Asset;
-
-        public Object asset
-        {
-            get { return m_Asset; }
-        }
     }
 
     // A running coroutine: a stack of enumerators (a yielded IEnumerator runs nested) and what the top one waits for.
@@ -62,18 +47,16 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour m_Owner;
         internal readonly IEnumerator m_Routine;
-        internal readonly string m_MethodName;
         internal bool m_Done;
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         object m_Wait;
         int m_Frame;
         double m_Until;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_Owner = owner;
             m_Routine = routine;
-            m_MethodName = methodName;
             m_Stack.Push(routine);
         }
 

@@ -132,7 +132,6 @@ namespace UnityEngine
             Resources.Clear();
             PlayerPrefs.Load();
             AndroidJavaObject.ResetDevice();
-            Application.loadedLevelName = string.Empty;
             Quit = false;
             s_QuitSent = false;
             Exceptions.Clear();
@@ -460,8 +459,6 @@ namespace UnityEngine
                         DestroyNow(go);
                     }
                 }
-                Application.loadedLevelName = levelName;
-                Time.timeSinceLevelLoad = 0f;
                 if (SceneLoader == null || !SceneLoader(levelName))
                 {
                     Debug.LogError("Scene '" + levelName + "' couldn't be loaded.");
@@ -556,11 +553,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string methodName)
         {
             s_Invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (methodName == null || i.method == methodName));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            return s_Invokes.Exists(i => ReferenceEquals(i.owner, owner) && (methodName == null || i.method == methodName));
         }
 
         static void RunInvokes()

@@ -19,8 +19,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData
     {
-        public Vector2 position;
-
         public PointerEventData(EventSystem eventSystem)
         {
         }

@@ -7,8 +7,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
     [Serializable]
     public class PersistentCall
     {
@@ -75,32 +73,6 @@ namespace UnityEngine.Events
             foreach (UnityAction call in Calls.ToArray())
             {
                 call();
-            }
-        }
-    }
-
-    [Serializable]
-    public abstract class UnityEvent<T0> : UnityEventBase
-    {
-        [NonSerialized]
-        private List<UnityAction<T0>> m_Calls;
-
-        private List<UnityAction<T0>> Calls
-        {
-            get { return m_Calls ?? (m_Calls = new List<UnityAction<T0>>()); }
-        }
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            Calls.Add(call);
-        }
-
-        public void Invoke(T0 arg0)
-        {
-            InvokePersistent(new object[] { arg0 });
-            foreach (UnityAction<T0> call in Calls.ToArray())
-            {
-                call(arg0);
             }
         }
     }

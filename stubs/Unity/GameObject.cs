@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver = 0,
-        DontRequireReceiver = 1
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> m_Components = new List<Component>();
@@ -153,18 +147,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components)
-            {
-                if (c.GetType().Name == type)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -220,50 +202,12 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value)
         {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+            if (!Engine.Send(this, methodName, value))
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            if (!Broadcast(this, methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        static bool Broadcast(GameObject go, string methodName, object parameter)
-        {
-            bool received = Engine.Send(go, methodName, parameter);
-            foreach (Transform child in go.m_Transform.m_Children.ToArray())
-            {
-                received |= Broadcast(child.m_GameObject, methodName, parameter);
-            }
-            return received;
         }
 
         // By name, or by path "A/B" (B a child of an object named A; a leading "/" means A is a root). Active objects only.
@@ -301,21 +245,7 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            GameObject[] found = FindGameObjectsWithTag(tag);
-            return found.Length > 0 ? found[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in Engine.ActiveObjects())
-            {
-                if (go.m_Tag == tag)
-                {
-                    found.Add(go);
-                }
-            }
-            return found.ToArray();
+            return Engine.ActiveObjects().Find(go => go.m_Tag == tag);
         }
     }
 }

@@ -33,8 +33,6 @@ namespace UnityEngine
         static readonly bool[] held = new bool[3];
         static readonly bool[] down = new bool[3];
         static readonly bool[] up = new bool[3];
-        static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
         static readonly List<Touch> touches = new List<Touch>();
 
         public static Vector3 mousePosition { get; set; }
@@ -64,9 +62,10 @@ namespace UnityEngine
             return up[button];
         }
 
+        // No key reaches this device: the host has no key command.
         public static bool GetKeyUp(KeyCode key)
         {
-            return keysUp.Contains(key);
+            return false;
         }
 
         public static void SimulateMouseButton(int button, bool pressed)
@@ -78,14 +77,6 @@ namespace UnityEngine
                 down[button] = true;
             else
                 up[button] = true;
-        }
-
-        public static void SimulateKey(KeyCode key, bool pressed)
-        {
-            if (pressed)
-                keysHeld.Add(key);
-            else if (keysHeld.Remove(key))
-                keysUp.Add(key);
         }
 
         // Puts a finger down at position, or moves it there (deltaPosition = the move).
@@ -123,7 +114,7 @@ namespace UnityEngine
                 SimulateMouseButton(0, false);
         }
 
-        public static void NextFrame()
+        internal static void NextFrame()
         {
             for (int b = 0; b < 3; b++)
             {
@@ -131,7 +122,6 @@ namespace UnityEngine
                 up[b] = false;
             }
 
-            keysUp.Clear();
             touches.RemoveAll(t => t.phase == TouchPhase.Ended);
             for (int i = 0; i < touches.Count; i++)
             {

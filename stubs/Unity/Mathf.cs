@@ -27,11 +27,6 @@ namespace UnityEngine
             return a > b ? a : b;
         }
 
-        public static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
         public static int Min(int a, int b)
         {
             return a < b ? a : b;

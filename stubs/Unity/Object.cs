@@ -10,7 +10,6 @@ namespace UnityEngine
     [Flags]
     public enum HideFlags
     {
-        None = 0,
         HideInHierarchy = 1
     }
 
@@ -74,11 +73,6 @@ namespace UnityEngine
             return !CompareBaseObjects(x, y);
         }
 
-        public static implicit operator bool(Object exists)
-        {
-            return !IsNull(exists);
-        }
-
         internal Object CloneAsset()
         {
             Object copy = (Object)MemberwiseClone();
@@ -92,44 +86,14 @@ namespace UnityEngine
             return Cloner.Clone(original, null, false, null, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, true, position, rotation);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Clone(original, null, false, null, null);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, null, null);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Cloner.Clone(original, null, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, true, position, rotation);
         }
 
         public static void Destroy(Object obj)
@@ -170,17 +134,6 @@ namespace UnityEngine
                 root = root.m_Parent;
             }
             root.gameObject.m_DontDestroy = true;
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] found = FindObjectsOfType(type);
-            return found.Length > 0 ? found[0] : null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
         }
 
         public static Object[] FindObjectsOfType(Type type)

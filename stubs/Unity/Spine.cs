@@ -7,44 +7,21 @@ namespace Spine
 {
     public class SkeletonData
     {
-        public readonly Dictionary<string, float> Durations = new Dictionary<string, float>();
         public readonly Dictionary<string, List<(string eventName, float time)>> EventsByAnimation = new Dictionary<string, List<(string eventName, float time)>>();
-
-        internal float GetDuration(string animation)
-        {
-            float seconds;
-            return Durations.TryGetValue(animation, out seconds) ? seconds : 1f;
-        }
-    }
-
-    public class Skin
-    {
-        public string Name { get; private set; }
-
-        public Skin(string name)
-        {
-            Name = name;
-        }
     }
 
     public class Skeleton
     {
-        public Skin Skin { get; private set; }
+        string skinName;
 
         public void SetSkin(string skinName)
         {
-            Skin = new Skin(skinName);
+            this.skinName = skinName;
         }
     }
 
     public class EventData
     {
-        public string Name { get; private set; }
-
-        public EventData(string name)
-        {
-            Name = name;
-        }
     }
 
     public class Event
@@ -63,12 +40,14 @@ namespace Spine
         internal string animationName;
         internal bool loop;
         internal float time;
-        internal float endTime;
         internal int completions;
     }
 
     public class AnimationState
     {
+        // Every animation runs this long.
+        const float Duration = 1f;
+
         public delegate void EventDelegate(AnimationState state, int trackIndex, Spine.Event e);
 
         public delegate void CompleteDelegate(AnimationState state, int trackIndex, int loopCount);
@@ -95,7 +74,7 @@ namespace Spine
             {
                 tracks.Add(null);
             }
-            TrackEntry entry = new TrackEntry { animationName = animationName, loop = loop, endTime = data.GetDuration(animationName) };
+            TrackEntry entry = new TrackEntry { animationName = animationName, loop = loop };
             tracks[trackIndex] = entry;
             return entry;
         }
@@ -118,8 +97,8 @@ namespace Spine
             float to = entry.time + delta;
             while (entry.loop || entry.completions == 0)
             {
-                bool ends = to >= entry.endTime;
-                float end = ends ? entry.endTime : to;
+                bool ends = to >= Duration;
+                float end = ends ? Duration : to;
                 if (keys != null)
                 {
                     foreach ((string eventName, float time) key in keys.ToArray())
@@ -128,7 +107,7 @@ namespace Spine
                         {
                             if (Event != null)
                             {
-                                Event(this, trackIndex, new Spine.Event(new EventData(key.eventName)) { String = key.eventName });
+                                Event(this, trackIndex, new Spine.Event(new EventData()) { String = key.eventName });
                             }
                             if (GetCurrent(trackIndex) != entry)
                             {
@@ -147,11 +126,11 @@ namespace Spine
                 {
                     Complete(this, trackIndex, entry.completions);
                 }
-                if (GetCurrent(trackIndex) != entry || !entry.loop || entry.endTime <= 0)
+                if (GetCurrent(trackIndex) != entry || !entry.loop)
                 {
                     return;
                 }
-                to -= entry.endTime;
+                to -= Duration;
                 entry.time = 0;
             }
         }
@@ -206,16 +185,6 @@ public class SkeletonAnimation : MonoBehaviour
         get { return _skeleton ?? (_skeleton = new Spine.Skeleton()); }
     }
 
-    public Dictionary<string, float> Durations
-    {
-        get { return skeletonDataAsset.GetSkeletonData(false).Durations; }
-    }
-
-    public Dictionary<string, List<(string eventName, float time)>> EventsByAnimation
-    {
-        get { return skeletonDataAsset.GetSkeletonData(false).EventsByAnimation; }
-    }
-
     public string AnimationName
     {
         get
@@ -234,18 +203,15 @@ public class SkeletonAnimation : MonoBehaviour
         }
     }
 
-    public void SetDuration(string animation, float seconds)
-    {
-        Durations[animation] = seconds;
-    }
-
+    // A Spine event of the skeleton's view file (see Resources).
     public void AddEvent(string animation, string eventName, float time)
     {
+        Dictionary<string, List<(string eventName, float time)>> events = skeletonDataAsset.GetSkeletonData(false).EventsByAnimation;
         List<(string eventName, float time)> keys;
-        if (!EventsByAnimation.TryGetValue(animation, out keys))
+        if (!events.TryGetValue(animation, out keys))
         {
             keys = new List<(string eventName, float time)>();
-            EventsByAnimation[animation] = keys;
+            events[animation] = keys;
         }
         int index = keys.FindIndex(k => k.time > time);
         keys.Insert(index < 0 ? keys.Count : index, (eventName, time));

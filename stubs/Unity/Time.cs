@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         internal static double s_Time;
         static double s_RealTime;
-        static double s_LevelTime;
 
         public static float timeScale { get; set; } = 1f;
 
@@ -24,19 +23,12 @@ namespace UnityEngine
             get { return (float)s_RealTime; }
         }
 
-        public static float timeSinceLevelLoad
-        {
-            get { return (float)s_LevelTime; }
-            internal set { s_LevelTime = value; }
-        }
-
         public static int frameCount { get; private set; }
 
         internal static void Advance()
         {
             frameCount++;
             s_Time += (double)Engine.FrameTime * timeScale;
-            s_LevelTime += (double)Engine.FrameTime * timeScale;
             s_RealTime += Engine.FrameTime;
         }
 
@@ -45,7 +37,6 @@ namespace UnityEngine
             frameCount = 0;
             s_Time = 0;
             s_RealTime = 0;
-            s_LevelTime = 0;
             timeScale = 1f;
         }
     }

@@ -236,16 +236,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
         // Children by index, as Unity does: a child moved away during the loop shifts the rest.
         public IEnumerator GetEnumerator()
         {
@@ -313,24 +303,6 @@ namespace UnityEngine
         {
             get { return m_SizeDelta; }
             set { m_SizeDelta = value; }
-        }
-
-        public Vector2 anchorMin
-        {
-            get { return m_AnchorMin; }
-            set { m_AnchorMin = value; }
-        }
-
-        public Vector2 anchorMax
-        {
-            get { return m_AnchorMax; }
-            set { m_AnchorMax = value; }
-        }
-
-        public Vector2 pivot
-        {
-            get { return m_Pivot; }
-            set { m_Pivot = value; }
         }
 
         public Rect rect

@@ -123,29 +123,13 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
         [SerializeField]
         protected float m_Value;
-
-        public SliderEvent onValueChanged = new SliderEvent();
 
         public float value
         {
             get { return m_Value; }
-            set
-            {
-                float clamped = Math.Min(1f, Math.Max(0f, value));
-                if (clamped == m_Value)
-                {
-                    return;
-                }
-                m_Value = clamped;
-                onValueChanged.Invoke(m_Value);
-            }
+            set { m_Value = Math.Min(1f, Math.Max(0f, value)); }
         }
     }
 
@@ -176,58 +160,12 @@ namespace UnityEngine.UI
         public abstract void ModifyVertices(List<UIVertex> verts);
     }
 
-    public class Shadow : BaseVertexEffect
+    public class Shadow : UIBehaviour
     {
         public Color effectColor = new Color(0f, 0f, 0f, 0.5f);
-        public Vector2 effectDistance = new Vector2(1f, -1f);
-
-        protected void ApplyShadow(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
-        {
-            for (int i = start; i < end; ++i)
-            {
-                UIVertex vt = verts[i];
-                verts.Add(vt);
-                Vector3 v = vt.position;
-                v.x += x;
-                v.y += y;
-                vt.position = v;
-                Color32 newColor = color;
-                newColor.a = (byte)((newColor.a * verts[i].color.a) / 255);
-                vt.color = newColor;
-                verts[i] = vt;
-            }
-        }
-
-        public override void ModifyVertices(List<UIVertex> verts)
-        {
-            if (!IsActive())
-            {
-                return;
-            }
-            ApplyShadow(verts, effectColor, 0, verts.Count, effectDistance.x, effectDistance.y);
-        }
     }
 
     public class Outline : Shadow
     {
-        public override void ModifyVertices(List<UIVertex> verts)
-        {
-            if (!IsActive())
-            {
-                return;
-            }
-            int start = 0;
-            int end = verts.Count;
-            ApplyShadow(verts, effectColor, start, end, effectDistance.x, effectDistance.y);
-            start = end;
-            end = verts.Count;
-            ApplyShadow(verts, effectColor, start, end, effectDistance.x, -effectDistance.y);
-            start = end;
-            end = verts.Count;
-            ApplyShadow(verts, effectColor, start, end, -effectDistance.x, effectDistance.y);
-            start = end;
-            end = verts.Count;
-            ApplyShadow(verts, effectColor, start, end, -effectDistance.x, -effectDistance.y);
-        }
     }
 }

@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IEnumerator, IDisposable
+    public class WWW : IEnumerator
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static readonly List<Task> s_Pending = new List<Task>();
@@ -43,11 +43,6 @@ namespace UnityEngine
         public bool isDone
         {
             get { return m_Done; }
-        }
-
-        public float progress
-        {
-            get { return m_Done ? 1f : 0f; }
         }
 
         public string error
@@ -98,10 +93,6 @@ namespace UnityEngine
                 }
                 return m_Bundle;
             }
-        }
-
-        public void Dispose()
-        {
         }
 
         object IEnumerator.Current

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 using WelroTro.Data.CharacterData;
 
 namespace WelroTro.Data.PlayerData

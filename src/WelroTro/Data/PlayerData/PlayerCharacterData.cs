@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace WelroTro.Data.PlayerData
 {
     public class PlayerCharacterData
