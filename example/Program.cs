@@ -1,7 +1,7 @@
 // The host: does what the Unity player does for the game. It loads the first scene ("StartScene": the boot),
 // answers scene loads ("MainScene": the main scene's objects; "MapScene_N": the map of chapter N), runs frames
 // and turns typed commands into input: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts,
-// logout (the sign-in SDK signs the player out), quit.
+// board (the battle as a player sees it), logout (the sign-in SDK signs the player out), quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -80,11 +80,18 @@ public static class Program
                 break;
             case "drag":
                 Vector2[] points = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(',')).Select(p => new Vector2(float.Parse(p[0]), float.Parse(p[1]))).ToArray();
-                foreach (Vector2 p in points)
+                // The finger glides from point to point over four frames each, rests a frame on the last one and is lifted.
+                Input.SimulateTouch(0, points[0]);
+                Engine.Frame();
+                for (int i = 1; i < points.Length; i++)
                 {
-                    Input.SimulateTouch(0, p);
-                    Engine.Frame();
+                    for (int step = 1; step <= 4; step++)
+                    {
+                        Input.SimulateTouch(0, points[i - 1] + (points[i] - points[i - 1]) * (step / 4f));
+                        Engine.Frame();
+                    }
                 }
+                Engine.Frame();
                 Input.SimulateTouchEnd(0);
                 break;
             case "frames":
@@ -103,6 +110,9 @@ public static class Program
                     Print(t, 0, verb == "texts");
                 }
                 break;
+            case "board":
+                Board();
+                break;
             case "logout":
                 GameObject.Find("NativeManager").SendMessage("OnLogout", string.Empty);
                 break;
@@ -110,7 +120,7 @@ public static class Program
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, logout, quit");
+                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, board, logout, quit");
                 break;
         }
     }
@@ -176,6 +186,46 @@ public static class Program
         if (leaves.Count > 0)
         {
             Console.WriteLine(new string(' ', depth * 2 + 2) + string.Join(", ", leaves));
+        }
+    }
+
+    static readonly Dictionary<BlockData.BlockCategory, char> Letters = new Dictionary<BlockData.BlockCategory, char>
+    {
+        { BlockData.BlockCategory.BlockPurple, 'P' }, { BlockData.BlockCategory.BlockRed, 'R' }, { BlockData.BlockCategory.BlockBlue, 'B' },
+        { BlockData.BlockCategory.BlockGreen, 'G' }, { BlockData.BlockCategory.BlockYellow, 'Y' }, { BlockData.BlockCategory.BlockColorChange, 'S' },
+        { BlockData.BlockCategory.BlockCannonball, 'T' }, { BlockData.BlockCategory.BlockDevour, 'M' }
+    };
+
+    // The battle board, top row first: each cell's block (a letter per colour or kind, lower case under an
+    // attachment, '.' empty) and the screen point to drag through; then moves, score, stars and the monsters.
+    static void Board()
+    {
+        BlockManager manager = BlockManager.GetBlockManager();
+        if (manager == null || manager.blocks == null)
+        {
+            Console.WriteLine("no battle");
+            return;
+        }
+        BattleLogic logic = manager.battleLogic;
+        for (int y = BattleLogic.MAP_SIZE_Y - 1; y >= 0; y--)
+        {
+            StringBuilder row = new StringBuilder("y" + y + ":");
+            for (int x = 0; x < BattleLogic.MAP_SIZE_X; x++)
+            {
+                Block block = manager.GetBlockOfPos(x, y);
+                char letter = block == null ? '.' : Letters.TryGetValue(block.blockData.category, out char c) ? c : 'O';
+                Vector3 p = manager.blockEvent.blocksCamera.WorldToScreenPoint(manager.blocksParent.position + (Vector3)manager.blockEvent.GetPositionOfBlockPosition(new Vector2(x, y)));
+                row.Append(' ').Append(block != null && block.attachments.Count > 0 ? char.ToLower(letter) : letter).Append('@').Append((int)p.x).Append(',').Append((int)p.y);
+            }
+            Console.WriteLine(row);
+        }
+        Console.WriteLine("moves " + Math.Max(logic.levelMoves - manager.roundIndex, 0) + ", score " + logic.totalScore + ", stars " + logic.levelStar);
+        List<BattleMosterData> monsters = logic.battleMoster.mosterList ?? new List<BattleMosterData>();
+        for (int i = 0; i < monsters.Count; i++)
+        {
+            BattleMosterData m = monsters[i];
+            Console.WriteLine("monster " + (i + 1) + ": HP " + Math.Max(m.mosterHP, 0) + "/" + m.mosterData.HP + (m.GetDefenseType() != BlockData.BlockCategory.BlockNone ? ", shield " + m.GetDefenseType() : string.Empty)
+                + (m.skillMove >= 0 ? ", skill " + m.skillType + " in " + m.skillMove : string.Empty) + (m.mosterSurv == BattleMosterData.MOSTER_TYPE.DIE ? ", dead" : string.Empty));
         }
     }
 

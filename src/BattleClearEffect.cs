@@ -1,13 +1,25 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The level-clear effect; calls back when it ends.
+/// The flash over the board when the level's targets are met; then the callback runs.
 /// </summary>
 public class BattleClearEffect : MonoBehaviour
 {
+    public GameObject effect;
+    public float showTime = 1f;
+
     public void ShowClearEffect(Action callBack)
     {
-        throw new NotImplementedException();
+        StartCoroutine(Show(callBack));
+    }
+
+    IEnumerator Show(Action callBack)
+    {
+        effect.SetActive(true);
+        yield return new WaitForSeconds(showTime);
+        effect.SetActive(false);
+        callBack();
     }
 }

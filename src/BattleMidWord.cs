@@ -1,13 +1,14 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// Words shown in the middle of the battle screen.
+/// The word in the middle of the battle when it is won.
 /// </summary>
 public class BattleMidWord : MonoBehaviour
 {
+    public GameObject winWord;
+
     public void winWorld()
     {
-        throw new NotImplementedException();
+        winWord.SetActive(true);
     }
 }

@@ -1,6 +1,6 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
+using WelroTro;
 
 /// <summary>
 /// One block on the board.
@@ -16,43 +16,88 @@ public class Block : MonoBehaviour
     public bool LinkEnable;
     public int lastBeAttackIndex;
 
+    /// <summary>
+    /// A hit of the attack with this index (each counts once): the top attachment takes it, else the
+    /// block leaves the board.
+    /// </summary>
     public void BeAttack(int attack, bool isLink, int beAttackIndex)
     {
-        throw new NotImplementedException();
+        if (beAttackIndex == lastBeAttackIndex)
+        {
+            return;
+        }
+        lastBeAttackIndex = beAttackIndex;
+        if (attachments.Count > 0)
+        {
+            BlockAttachment top = attachments[attachments.Count - 1];
+            top.data.healthValue -= attack;
+            if (top.data.healthValue > 0)
+            {
+                top.SetAttachmentData(top.data, false);
+                return;
+            }
+            attachments.Remove(top);
+            Destroy(top.gameObject);
+            return;
+        }
+        blockManager.RemoveBlockFormMap(blockPosition_X, blockPosition_Y);
+        Destroy(gameObject);
     }
 
     public void DestoryWithMuncher()
     {
-        throw new NotImplementedException();
+        blockManager.RemoveBlockFormMap(blockPosition_X, blockPosition_Y);
+        Destroy(gameObject);
     }
 
     public void DestroyByHammer()
     {
-        throw new NotImplementedException();
+        Destroy(gameObject);
     }
 
     public void SetBlockData(BlockData data)
     {
-        throw new NotImplementedException();
+        blockData = data;
+        data.CheckData(this, blockManager);
+        ShowRootImage();
     }
 
     public void ShowRootImage()
     {
-        throw new NotImplementedException();
+        GetComponent<SpriteRenderer>().sprite = WelrotroSprite.LoadSprite(blockData.imageName, "Blocks");
     }
 
+    /// <summary>
+    /// Puts the block and its attachments on its cell.
+    /// </summary>
     public void ChangeShow()
     {
-        throw new NotImplementedException();
+        transform.localPosition = blockManager.blockEvent.GetPositionOfBlockPosition(new Vector2(blockPosition_X, blockPosition_Y));
+        foreach (BlockAttachment attachment in attachments)
+        {
+            attachment.transform.SetParent(transform, false);
+            attachment.transform.localPosition = Vector3.zero;
+        }
     }
 
+    /// <summary>
+    /// The mark of a block that a pet skill made.
+    /// </summary>
     public void SetSkillFlagSprite(bool isShow)
     {
-        throw new NotImplementedException();
+        Transform flag = transform.Find("SkillFlag");
+        if (flag == null)
+        {
+            flag = new GameObject("SkillFlag").transform;
+            flag.gameObject.AddComponent<SpriteRenderer>().sprite = WelrotroSprite.LoadSprite("SkillFlag", "Blocks");
+            flag.SetParent(transform, false);
+        }
+        flag.gameObject.SetActive(isShow);
     }
 
     public void AddAttachment(BlockAttachment attachment)
     {
-        throw new NotImplementedException();
+        attachments.Add(attachment);
+        ChangeShow();
     }
 }

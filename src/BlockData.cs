@@ -1,4 +1,4 @@
-using System;
+using WelroTro.Data.Customs;
 
 /// <summary>
 /// What a block is: its category, element and image.
@@ -40,18 +40,30 @@ public class BlockData
     public BLOCK_ELIMINATE eliminate;
     public MuncherSettings muncherSettings = new MuncherSettings();
 
+    /// <summary>
+    /// One of the five colours.
+    /// </summary>
     public bool ColorBlock()
     {
-        throw new NotImplementedException();
+        return BlockColorType.blockCategoryToBlockColorType(category) != null;
     }
 
+    /// <summary>
+    /// Colour and colour-changing blocks can start and join a link; the others (teeth, munchers,
+    /// boxes, diamonds) only go when a link passes beside them.
+    /// </summary>
     public void CheckData(Block block, BlockManager blockManager)
     {
-        throw new NotImplementedException();
+        block.blockManager = blockManager;
+        block.FirstSelectEnable = ColorBlock() || changeColor;
+        block.LinkEnable = block.FirstSelectEnable;
     }
 
+    /// <summary>
+    /// Takes the image of the block's element again.
+    /// </summary>
     public void GetBlockImageName()
     {
-        throw new NotImplementedException();
+        imageName = ElementDataList.GetInstance().GetElementForID(elementID).imageName;
     }
 }

@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -7,9 +7,10 @@ using UnityEngine;
 public class BlockGuide : MonoBehaviour
 {
     public bool isGuide;
+    public List<Vector2> guideCells = new List<Vector2>();
 
     public bool BlockGuideEnable(Vector2 blockPos)
     {
-        throw new NotImplementedException();
+        return !isGuide || guideCells.Contains(new Vector2((int)blockPos.x, (int)blockPos.y));
     }
 }

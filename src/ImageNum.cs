@@ -1,13 +1,15 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// A number drawn with digit images.
+/// A number shown in the battle (the moves left).
 /// </summary>
 public class ImageNum : MonoBehaviour
 {
+    public Text numText;
+
     public void SetNum(int num)
     {
-        throw new NotImplementedException();
+        numText.text = num.ToString();
     }
 }

@@ -15,6 +15,7 @@ public static class LinesDefine
     public static int BOX_BLOCK_ID = 30;
     public static int DIAMOND_BLOCK_ID = 31;
     public static float DistanceLimit = 0.5f;
+    public static float BLOCK_SIZE = 0.834f;
     public static float GAME_ANIMATION_SPEED = 1.0f;
     public static int BIG_MAP_NUMBER = 3;
 

@@ -1,7 +1,8 @@
-using System;
+using System.Collections;
 using UnityEngine;
 using WelroTro.Data.Customs;
 using WelroTro.Data.Level;
+using WelroTro.Data.PlayerData;
 
 /// <summary>
 /// The stage entry dialog; it is told which level it shows and how the level was entered.
@@ -19,8 +20,40 @@ public class NewCheckpointDialog : MonoBehaviour
         levelNumberText.text = data.levelManager.levelID.ToString();
     }
 
+    /// <summary>
+    /// Enters the level when the player has the energy (or infinite energy) for it, which is
+    /// spent; else the energy board opens.
+    /// </summary>
     public void StartGame()
     {
-        throw new NotImplementedException();
+        PlayerData player = PlayerInfo.instance.playerData;
+        int cost = levelData.levelManager.levelCostEnergy;
+        if (player.infiniteEneryLeftTime <= 0 && player.playerRemainEnergy < cost)
+        {
+            StartCoroutine(LoadAsset("common/EnergyBoard"));
+            return;
+        }
+        player.addPlayerRemainEnergy(-cost, false, 1);
+        PlayerInfo.instance.Synchronous();
+        NetLoading.GetInstance().ShowGameLoading();
+        StartCoroutine(LoadAsset("common/BattleScene"));
+    }
+
+    IEnumerator LoadAsset(string assetName)
+    {
+        AssetResources.instance.AddAssetName(assetName);
+        AssetResources.instance.LoadAssetBundleByName(assetName);
+        while (!AssetResources.instance.IsRequestDone(assetName))
+        {
+            yield return 0;
+        }
+        GameObject copy = Instantiate(AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, assetName)) as GameObject;
+        if (assetName != "common/BattleScene")
+        {
+            copy.transform.SetParent(transform.parent, false);
+            yield break;
+        }
+        MainMap_Change.GotoBattleScene(copy);
+        Destroy(gameObject);
     }
 }

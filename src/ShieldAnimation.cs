@@ -1,13 +1,15 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// The monster shield animation.
+/// The shield flash when a monster's shield takes a hit.
 /// </summary>
 public class ShieldAnimation : MonoBehaviour
 {
+    public SkeletonAnimation skeleton;
+
     public void SkeletionAnimationPlayerAnimation()
     {
-        throw new NotImplementedException();
+        gameObject.SetActive(true);
+        skeleton.state.SetAnimation(0, "animation", false);
     }
 }

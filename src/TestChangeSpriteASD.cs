@@ -1,13 +1,14 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// Converts canvas positions to screen positions.
+/// Turns a point of the screen-space canvas into a screen point in front of a camera.
 /// </summary>
 public class TestChangeSpriteASD : MonoBehaviour
 {
+    public float distance = 10f;
+
     public Vector3 CanvasToScreen(Vector3 canvasPos)
     {
-        throw new NotImplementedException();
+        return new Vector3(canvasPos.x, canvasPos.y, distance);
     }
 }

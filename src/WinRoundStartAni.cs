@@ -1,13 +1,24 @@
-using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Starts the flights of the leftover-move rewards after a win.
+/// Before the leftover moves fly as rewards: a short pause, then the flights start from the moves
+/// counter.
 /// </summary>
 public class WinRoundStartAni : MonoBehaviour
 {
+    public BattleLogic battleLogic;
+    public float delayTime = 0.5f;
+
     public void AddFlyDelay()
     {
-        throw new NotImplementedException();
+        StartCoroutine(Delay());
+    }
+
+    IEnumerator Delay()
+    {
+        yield return new WaitForSeconds(delayTime);
+        battleLogic.GetWinFlyRootPos();
+        battleLogic.CreateWinFlyReward();
     }
 }

@@ -1,11 +1,11 @@
 // Stand-in for UnityEngine.Camera (engine stand-in, see README). Every camera is a simple orthographic one
 // looking along +z, rotation ignored: the screen centre shows the camera's x/y, and the screen height spans
-// 2 * OrthographicSize world units; a screen point's z is the distance in front of the camera.
+// 2 * orthographicSize world units; a screen point's z is the distance in front of the camera.
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        const float OrthographicSize = 5f;
+        public float orthographicSize = 5f;
 
         // The first enabled camera on an active object tagged "MainCamera".
         public static Camera main
@@ -13,7 +13,7 @@ namespace UnityEngine
             get { return System.Array.Find(FindObjectsOfType<Camera>(), c => c.enabled && c.gameObject.tag == "MainCamera"); }
         }
 
-        float unitsPerPixel { get { return 2f * OrthographicSize / Screen.height; } }
+        float unitsPerPixel { get { return 2f * orthographicSize / Screen.height; } }
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
