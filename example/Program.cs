@@ -71,7 +71,7 @@ public static class Program
         return true;
     }
 
-    static void Command(string verb, string arg)
+    public static void Command(string verb, string arg)
     {
         switch (verb)
         {

@@ -987,7 +987,7 @@ public class BattleLogic : MonoBehaviour
 
     /// <summary>
     /// Sets the score multiplier for the next matches from the link length: 1 below level 1, then
-    /// 2, 3, and 4 once the length reaches COMBO_LEVEL_3.
+    /// 2, 3, and 4 once the length reaches COMBO_COE_3.
     /// </summary>
     public void CaculateComboCount(int linkCount)
     {
@@ -1004,7 +1004,7 @@ public class BattleLogic : MonoBehaviour
         {
             tmpComboCount = 3;
         }
-        else if (linkCount >= LinesDefine.COMBO_LEVEL_3)
+        else if (linkCount >= LinesDefine.COMBO_COE_3)
         {
             tmpComboCount = 4;
         }

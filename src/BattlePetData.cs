@@ -1,6 +1,6 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
+using WelroTro.Data.CharacterData;
 
 /// <summary>
 /// A pet in the battle and its attacks in flight.
@@ -9,6 +9,9 @@ public class BattlePetData
 {
     public List<Transform> attackList = new List<Transform>();
     public Transform skillTrans;
+    public CharacterBasicData basicData;
+    public CharacterSkillData skillData;
+    public int skillBlockNum;
 
     public void ClearAttackList()
     {
@@ -17,6 +20,6 @@ public class BattlePetData
 
     public PetAnmitionNew GetPetAnmitionr()
     {
-        throw new NotImplementedException();
+        return skillTrans.GetComponent<PetAnmitionNew>();
     }
 }

@@ -182,6 +182,7 @@ public class BlockManager : MonoBehaviour
             block.BeAttack(1, true, attackIndex);
         }
         battleLogic.battleMoster.AttackHP(ATK_SUM, linkCategory);
+        blockGuide.CheckGuideLink(linkBlocks);
         linkBlocks.Clear();
         comboUI.NowShowIndex = 0;
         DropBlocks();

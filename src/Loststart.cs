@@ -55,8 +55,8 @@ public class Loststart : MonoBehaviour {
 				number--;
 			}
 		}else{
-			// Once number reaches -1 this runs on every frame until _yesorno is set or the object
-			// is deactivated.
+			// Once number reaches -1 the fail board is asked for once; the countdown stays frozen.
+			_yesorno=true;
 			BlockManager.GetBlockManager().battleLogic.ShowLosePreject();
 		}
 	}

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -17,8 +16,11 @@ public class PackAgeKeyDataList
         return _instance;
     }
 
+    /// <summary>
+    /// The pet look named in the avatar table (Prefabs/Pet/&lt;name&gt;).
+    /// </summary>
     public GameObject GetPetPrefabsObjet(string petPrefab)
     {
-        throw new NotImplementedException();
+        return Resources.Load("Prefabs/Pet/" + petPrefab) as GameObject;
     }
 }

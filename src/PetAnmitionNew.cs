@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +7,8 @@ public class PetAnmitionNew : MonoBehaviour
 {
     public void PlayWinAnimation()
     {
-        throw new NotImplementedException();
+        SkeletonAnimation animation = GetComponent<SkeletonAnimation>();
+        animation.loop = true;
+        animation.AnimationName = "Win";
     }
 }

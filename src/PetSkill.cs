@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +7,6 @@ using UnityEngine;
 public class PetSkill : MonoBehaviour
 {
     private static PetSkill _instance;
-
     public List<BattlePetData> petList = new List<BattlePetData>();
 
     void Awake()
@@ -23,6 +21,6 @@ public class PetSkill : MonoBehaviour
 
     public BattlePetData GetBattlePetForColor(BlockColorType colorType)
     {
-        throw new NotImplementedException();
+        return petList.Find(pet => pet.basicData.color == colorType.color);
     }
 }

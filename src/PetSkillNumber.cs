@@ -1,9 +1,9 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
+using WelroTro;
 
 /// <summary>
-/// Skill icon of a pet, shown either as the icon itself or on its background.
+/// Skill icon of a pet, shown on its background.
 /// </summary>
 public class PetSkillNumber : MonoBehaviour
 {
@@ -12,6 +12,7 @@ public class PetSkillNumber : MonoBehaviour
 
     public void InitSkillNumber(string skillIcon)
     {
-        throw new NotImplementedException();
+        skill.sprite = WelrotroSprite.LoadSprite(skillIcon, "PublicTexture");
+        skillBG.gameObject.SetActive(true);
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -25,6 +27,66 @@ static class GameHost
         Engine.Run(3);
         Input.SimulateMouseButton(0, false);
         Engine.Run(30);
+    }
+
+    // From the map of a fresh start with the levels before it passed, 30 energy and the guide
+    // step given: the level's entry dialog, its start
+    // button, two seconds of the battle.
+    public static BattleLogic EnterBattle(int level, int guideStep = -1)
+    {
+        for (int passed = 1; passed < level; passed++)
+        {
+            LevelRecordDataList.GetInstance().AddLevelBestRecordData(passed, 2000, 3);
+        }
+        Boot();
+        if (guideStep >= 0)
+        {
+            GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, guideStep);
+        }
+        TapLevel(level);
+        WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerRemainEnergy = 30;
+        GameObject.Find("StartButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Engine.Run(60);
+        return BlockManager.GetBlockManager().battleLogic;
+    }
+
+    // A finger dragged through the cells' screen points, as the example's drag command does; then a second of frames.
+    public static void Drag(params Vector2[] cells)
+    {
+        BlockManager manager = BlockManager.GetBlockManager();
+        Program.Command("drag", string.Join(" ", cells.Select(c =>
+        {
+            Vector3 p = manager.blockEvent.blocksCamera.WorldToScreenPoint(manager.blocksParent.position + (Vector3)manager.blockEvent.GetPositionOfBlockPosition(c));
+            return p.x + "," + p.y;
+        })));
+        Engine.Run(30);
+    }
+
+    // The longest chain of neighbouring blocks of one colour that a walk from each block finds.
+    public static Vector2[] LongestChain()
+    {
+        BlockManager manager = BlockManager.GetBlockManager();
+        List<Vector2> best = new List<Vector2>();
+        foreach (Block start in manager.blocks.Where(b => b != null && b.blockData.ColorBlock()))
+        {
+            List<Vector2> chain = new List<Vector2> { new Vector2(start.blockPosition_X, start.blockPosition_Y) };
+            Block next = start;
+            while (next != null)
+            {
+                Block last = next;
+                next = manager.blocks.FirstOrDefault(b => b != null && b.blockData.category == start.blockData.category && manager.LinkEnableBetweenTwoBlock(b, last)
+                    && !chain.Contains(new Vector2(b.blockPosition_X, b.blockPosition_Y)));
+                if (next != null)
+                {
+                    chain.Add(new Vector2(next.blockPosition_X, next.blockPosition_Y));
+                }
+            }
+            if (chain.Count > best.Count)
+            {
+                best = chain;
+            }
+        }
+        return best.ToArray();
     }
 
     // Starts the game-server stand-in on a free loopback port, seeded from seed.json as changed by edit, and points the

@@ -19,6 +19,7 @@ static class GameRestart
             t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
         PlayerInfo.instance = new PlayerInfo();
+        LinesDefine.GameState = 0;
         ChangeScene.ClearChangeScnene();
     }
 }

@@ -82,9 +82,20 @@ namespace WelroTro.Data.Customs
             return data;
         }
 
+        /// <summary>
+        /// A pet skill's block: a block of the skill's colour, shown with the skill's effect image.
+        /// </summary>
         public BlockData GetPetSkillToBlockData(CharacterSkillData skillData)
         {
-            throw new NotImplementedException();
+            BlockData.BlockCategory category = new BlockColorType(BlockColorType.nameToColor(skillData.colour)).toBlockCategory();
+            for (int i = 0; i < elementList.Length; i++)
+            {
+                if (elementList[i] != null && elementList[i].category == category)
+                {
+                    return GetBlockForElement(elementList[i], skillData.skillEffect);
+                }
+            }
+            return null;
         }
     }
 }

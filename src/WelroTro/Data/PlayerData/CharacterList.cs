@@ -1,3 +1,4 @@
+using UnityEngine;
 using System.Collections.Generic;
 using WelroTro.Data.CharacterData;
 
@@ -79,7 +80,13 @@ namespace WelroTro.Data.PlayerData
         /// </summary>
         public void ShowNewCharacter(int id, System.Action closeCallBack)
         {
-            throw new System.NotImplementedException();
+            GameObject board = Object.Instantiate(Resources.Load("GameDialog/CGetRole")) as GameObject;
+            board.transform.SetParent(GameObject.Find("PlayerInfoUICanvas").transform, false);
+            board.GetComponent<CGetRole>().Init(getOneByID(id));
+            if (closeCallBack != null)
+            {
+                board.GetComponentInChildren<UnityEngine.UI.Button>().onClick.AddListener(() => closeCallBack());
+            }
         }
 
         /// <summary>
@@ -87,7 +94,11 @@ namespace WelroTro.Data.PlayerData
         /// </summary>
         public void ShowCacheCharacterData()
         {
-            throw new System.NotImplementedException();
+            foreach (PlayerCharacterData data in cacheList.ToArray())
+            {
+                ShowNewCharacter(data.id, null);
+                RemoveCacheCharacter(data.id);
+            }
         }
 
         public void saveData(bool immediateSave)
