@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,8 +7,11 @@ public class SpecialBlockManager : MonoBehaviour
 {
     public SpecialBombGrid specialBombGrid;
 
+    /// <summary>
+    /// Takes the previews of special effects off the board.
+    /// </summary>
     public void ClearSpecials()
     {
-        throw new NotImplementedException();
+        specialBombGrid.ClearShowTips();
     }
 }
