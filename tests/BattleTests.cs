@@ -90,6 +90,22 @@ public class BattleTests
     }
 
     [Fact]
+    public void ABoardWithNoLinkLeftIsShuffledWhenThePlayersTurnComesBack()
+    {
+        GameRestart.Run(true);
+        GameHost.EnterBattle(4);
+        WelroTro.Data.Customs.ElementDataList elements = WelroTro.Data.Customs.ElementDataList.GetInstance();
+        foreach (Block block in Board.blocks)
+        {
+            block.SetBlockData(elements.GetBlockForElement(elements.GetElementForID(1 + block.blockPosition_X % 2 + 2 * (block.blockPosition_Y % 2))));
+        }
+        Assert.False(Board.blockShuffle.HasLink());
+        Board.MonsterSkillOver();
+        Assert.True(Board.blockShuffle.HasLink());
+        Assert.Equal(16, Blocks(BlockData.BlockCategory.BlockPurple).Count());
+    }
+
+    [Fact]
     public void ALongLinkScoresItsComboAndTheStarsFollowTheScore()
     {
         GameRestart.Run(true);
@@ -218,6 +234,7 @@ public class BattleTests
         logic.levelMoves = 1;
         GameHost.Drag(GameHost.LongestChain().Take(2).ToArray());
         Assert.True(logic.losterstart.gameObject.activeSelf);
+        Assert.True(logic.startReadyAnimation.fiveStep.activeSelf);
         Assert.False(Board.PlayerEventEnable);
         Engine.Run(400);
         Assert.False(logic.losterstart.gameObject.activeSelf);
