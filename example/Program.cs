@@ -1,7 +1,7 @@
 // The host: does what the Unity player does for the game. It loads the first scene ("StartScene": the boot),
 // answers scene loads ("MainScene": the main scene's objects; "MapScene_N": the map of chapter N), runs frames
 // and turns typed commands into input: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts,
-// board (the battle as a player sees it), logout (the sign-in SDK signs the player out), quit.
+// board (the battle as a player sees it), key NAME (a key pressed and let go: Escape is the phone's back key), logout (the sign-in SDK signs the player out), quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -113,6 +113,10 @@ public static class Program
             case "board":
                 Board();
                 break;
+            case "key":
+                Input.SimulateKeyUp(Enum.Parse<KeyCode>(arg));
+                Engine.Frame();
+                break;
             case "logout":
                 GameObject.Find("NativeManager").SendMessage("OnLogout", string.Empty);
                 break;
@@ -120,7 +124,7 @@ public static class Program
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, board, logout, quit");
+                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, board, key NAME, logout, quit");
                 break;
         }
     }

@@ -1,9 +1,10 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
+using WelroTro.Data.PlayerData;
 
 /// <summary>
-/// Shows the panel listing the items just received.
+/// Shows the panel listing the items just received, under the given parent.
 /// </summary>
 public class AwardManager
 {
@@ -16,7 +17,14 @@ public class AwardManager
 
     public void ShowAward(List<AwardData> awardList, Transform parent, AwardType type = AwardType.TYPE_COMMON)
     {
-        throw new NotImplementedException();
+        GameObject panel = new GameObject("AwardPanel");
+        panel.transform.SetParent(parent, false);
+        foreach (AwardData award in awardList)
+        {
+            GameObject item = new GameObject("Award_" + award.PropID);
+            item.transform.SetParent(panel.transform, false);
+            item.AddComponent<Text>().text = PropDataList.GetInstance().GetPropdata(award.PropID).Item_Name + " x" + award.PropNum;
+        }
     }
 
     public void ShowAward(List<AwardData> awardList, Transform parent, int type)

@@ -71,11 +71,10 @@ public class Loststart : MonoBehaviour {
 	//免费的5补方式
 	public void Shopfive()
 	{
-		// A free continue is spent from fiveStepNum before the shop panel opens.
+		// A free continue is spent from fiveStepNum and gives the five moves.
 		if(PlayerInfo.instance.playerData.fiveStepNum>0){
 			PlayerInfo.instance.playerData.fiveStepNum--;
-			VipShopMain.OpenShopPanel("PlayerInfoUICanvas",ShopType.Type_Diamond,FiveShop1,PropData.PropID.ID_None);
-			_yesorno=true;
+			ShopFiveOk();
 			return;
 		}else if(PlayerInfo.instance.playerData.playerDiamonds<20){
 			VipShopMain.OpenShopPanel("PlayerInfoUICanvas",ShopType.Type_Diamond,FiveShop1,PropData.PropID.ID_None);
@@ -117,9 +116,9 @@ public class Loststart : MonoBehaviour {
 	{
 		BlockManager.GetBlockManager().PlayerEventEnable = true;
 		BlockManager.GetBlockManager().battleLogic.blockManager.PlayerEventEnable_UI = true;
-		// Grants exactly five moves, restarting the round count at 1.
+		// Grants exactly five moves, restarting the round count.
 		BlockManager.GetBlockManager().battleLogic.levelMoves = 5;
-		BlockManager.GetBlockManager().battleLogic.blockManager.roundIndex = 1;
+		BlockManager.GetBlockManager().battleLogic.blockManager.roundIndex = 0;
 		BlockManager.GetBlockManager().battleLogic.ResetLeaveStepText();
 	}
 	

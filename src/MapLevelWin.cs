@@ -746,14 +746,14 @@ public class MapLevelWin : MonoBehaviour
             Transform starTrans = star.FindChild("Star" + index);
             Vector3 startVec3 = new Vector3(starTrans.position.x - 3, starTrans.position.y, starTrans.position.z);
             Sprite showSpr = WelrotroSprite.LoadSprite("Viru_Top", "PublicTexture");
-            if (gremsNum > 0)
+            if (virusNum > 0)
             {
                 CreateLevelFlyReward(startVec3, showSpr, virusImage.transform.position, 0.25f, AddTargetVirusNum);
             }
 
             startVec3 = new Vector3(starTrans.position.x + 3, starTrans.position.y, starTrans.position.z);
             showSpr = WelrotroSprite.LoadSprite("Germ_Top", "PublicTexture");
-            if (virusNum > 0)
+            if (gremsNum > 0)
             {
                 CreateLevelFlyReward(startVec3, showSpr, germsImage.transform.position, 0.25f, AddTargetGremsNum);
             }
@@ -762,7 +762,7 @@ public class MapLevelWin : MonoBehaviour
 
     public void AddTargetVirusNum()
     {
-        float f = gremsNum * 0.1f;
+        float f = virusNum * 0.1f;
         f = Mathf.Max(1, f);
         virusTargetNum += (int)f;
     }
@@ -1830,6 +1830,7 @@ public class MapLevelWin : MonoBehaviour
             {
                 OnClickClose();
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg("网络连接失败", "PlayerInfoUICanvas");
+                return;
             }
             if (!GuideViewManager.instance.callStatShowWhenOnShow)
             {

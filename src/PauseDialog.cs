@@ -81,8 +81,12 @@ public class PauseDialog : MonoBehaviour {
     /// </summary>
     public void RestartGame()
     {
+        // Restart costs the level's energy again unless infinite energy is active.
+        if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.infiniteEneryLeftTime > 0 ||
+            WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerRemainEnergy >= lmData.levelCostEnergy)            //重新开始要消耗体力，或者无限体力
+        {
         // Leaving the battle still records the attempt with status 2 and grants the rewards earned
-        // so far, before restart or return.
+        // so far, once the restart goes ahead.
         LevelRecordDataList.GetInstance().AddLevelRecordData(battleLogic.currentLevelData.levelManager.levelID, battleLogic.totalScore, battleLogic.levelStar, 2,
             battleLogic.currentLevelData.levelManager.levelCostEnergy,
             battleLogic.battleRewardDiamonds, battleLogic.battleRewardGerms, battleLogic.battleRewardVirus,battleLogic.dateTime);
@@ -90,10 +94,6 @@ public class PauseDialog : MonoBehaviour {
         WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.addPlayerGerms(battleLogic.battleRewardGerms);
         WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.addPlayerVirus(battleLogic.battleRewardVirus);
 
-        // Restart costs the level's energy again unless infinite energy is active.
-        if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.infiniteEneryLeftTime > 0 ||
-            WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerRemainEnergy >= lmData.levelCostEnergy)            //重新开始要消耗体力，或者无限体力
-        {
             CustomsDataList.GetInstance().ReadLevelData(battleLogic.currentLevelData.levelManager.levelID);
 
             battleLogic.ResumeGame();

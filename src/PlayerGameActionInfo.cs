@@ -1,8 +1,8 @@
-using System;
+using System.Collections.Generic;
 using WelroTro.HttpCommand.Data;
 
 /// <summary>
-/// Records the player's game actions for the server.
+/// Records the player's game actions as analytics events.
 /// </summary>
 public class PlayerGameActionInfo
 {
@@ -15,6 +15,13 @@ public class PlayerGameActionInfo
 
     public void CreateLevelOverAction(long playerID, int levelID, HttpLevelOverReward reward)
     {
-        throw new NotImplementedException();
+        Dictionary<string, object> action = new Dictionary<string, object>();
+        action["playerID"] = playerID;
+        action["levelID"] = levelID;
+        action["addDiamonds"] = reward.addDiamonds;
+        action["addGerms"] = reward.addGerms;
+        action["addVirus"] = reward.addVirus;
+        action["maxLevel"] = reward.maxLevel;
+        TalkingDataGA.OnEvent("LevelOver", action);
     }
 }

@@ -63,7 +63,7 @@ public class BattleTests
         PlayerInfo.instance.playerData.playerRemainEnergy = 4;
         GameObject.Find("StartButton").GetComponent<Button>().onClick.Invoke();
         Engine.Run(30);
-        Assert.Null(BlockManager.GetBlockManager());
+        Assert.Null(GameObject.Find("DownScene"));
         Assert.NotNull(GameObject.Find("EnergyBoard(Clone)"));
         Assert.Equal(4, PlayerInfo.instance.playerData.playerRemainEnergy);
     }

@@ -57,6 +57,9 @@ namespace GameServer
             actions["PlayerAction/receiveLoginNumReward"] = LoginReward;
             actions["PlayerLevelAction/resetCopyLevel"] = ResetCopyLevel;
             actions["PlayerLevelAction/getCopyLevelReward"] = CopyLevelReward;
+            actions["PlayerAction/fiveStep"] = FiveStep;
+            actions["PlayerAction/fiveStar"] = FiveStar;
+            actions["LinesGame/updatalevelOverData"] = LevelOver;
         }
 
         // The reply for a path, or null when no handler knows it.
@@ -220,6 +223,7 @@ namespace GameServer
             state.CountTask("winLevel", 1);
             int levelID = N(entry["levelID"]);
             LevelRecord record = state.levels.Find(l => l.levelID == levelID);
+            GrantLevelDrops(levelID, (record == null || record.levelStar != 3) && N(entry["levelStar"]) == 3);
             if (record == null)
             {
                 record = new LevelRecord();
@@ -228,6 +232,32 @@ namespace GameServer
             }
             record.levelScore = Math.Max(record.levelScore, N(entry["levelScore"]));
             record.levelStar = Math.Max(record.levelStar, N(entry["levelStar"]));
+        }
+
+        // A won level's drops from LevelScoreAndDrops.csv (the first three stars' instead of the normal ones), and the
+        // character the level grants.
+        void GrantLevelDrops(int levelID, bool firstThreeStars)
+        {
+            Dictionary<string, string> row = ReadTable("LevelScoreAndDrops.csv").Find(r => r["levelId"] == levelID.ToString(CultureInfo.InvariantCulture));
+            if (row == null)
+            {
+                return;
+            }
+            string ids = firstThreeStars ? row["firstThreeStar"] : row["normalWin"];
+            string counts = firstThreeStars ? row["firstThreeStarCount"] : row["normalWinCount"];
+            string[] idList = ids.Split('|');
+            string[] countList = counts.Split('|');
+            for (int i = 0; ids != string.Empty && i < idList.Length; i++)
+            {
+                state.Grant(int.Parse(idList[i]), int.Parse(countList[i]));
+            }
+            int roleID = int.Parse(row["roleId"]);
+            if (roleID > 0 && !state.roles.Exists(r => r.roleID == roleID))
+            {
+                Role role = new Role();
+                role.roleID = roleID;
+                state.roles.Add(role);
+            }
         }
 
         JsonData SyncData()
@@ -927,6 +957,43 @@ namespace GameServer
             data["10"] = PropJson(state.copyReward.reward10);
             data["secondNum"] = State.SecondsToMidnight();
             return Ok(data);
+        }
+
+        // ---- battle ----
+
+        // Five more moves when out of moves, for 20 diamonds.
+        JsonData FiveStep(Form f)
+        {
+            if (state.player.diamonds < 20)
+            {
+                return Fail(0, "not enough diamonds");
+            }
+            state.player.diamonds -= 20;
+            return Ok(Obj());
+        }
+
+        // The reward for rating the game, once.
+        JsonData FiveStar(Form f)
+        {
+            if (state.player.fiveStar != 0)
+            {
+                return Fail(0, "already received");
+            }
+            state.player.fiveStar = 1;
+            state.Grant(state.currencyProps.diamonds, 20);
+            JsonData reward = Obj();
+            reward["propID"] = state.currencyProps.diamonds;
+            reward["propNum"] = 20;
+            JsonData rewards = Arr();
+            rewards.Add(reward);
+            return Ok(rewards);
+        }
+
+        // A won level reported to the friends' side: the player's number of levels played.
+        JsonData LevelOver(Form f)
+        {
+            state.player.allLevelNum = Math.Max(state.player.allLevelNum, Int(f, "allLevelNum"));
+            return Ok(Obj());
         }
 
         // ---- reply helpers ----

@@ -50,6 +50,7 @@ namespace GameServer
         public int vipAmount;
         public List<int> vipStatus = new List<int>();
         public int fiveStar;
+        public int allLevelNum;
         public int luckDrawNum;
         public int luckDrawFreeTime;
         public int luckyFreeTime;

@@ -30,3 +30,28 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    // The events of an object's animation clips, from its view file ("animationEvents"): each method is sent to the
+    // object (SendMessage) the given seconds after the object starts, as an Animator's clip events are.
+    public class AnimationEvents : MonoBehaviour
+    {
+        public List<string> methods = new List<string>();
+        public List<float> times = new List<float>();
+
+        void Start()
+        {
+            for (int i = 0; i < methods.Count; i++)
+            {
+                StartCoroutine(Fire(methods[i], times[i]));
+            }
+        }
+
+        System.Collections.IEnumerator Fire(string method, float time)
+        {
+            yield return new WaitForSeconds(time);
+            gameObject.SendMessage(method, null);
+        }
+    }
+}

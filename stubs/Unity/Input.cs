@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode (engine stand-in, see README).
-// The host sets the state with the Simulate… methods; Engine calls NextFrame at the end of each frame.
+// The host sets the state with the Simulate… methods (keys: a press and release within one frame); Engine calls NextFrame at the end of each frame.
 // As Unity does on a phone (simulateMouseWithTouches), finger 0 also drives mouse button 0 and mousePosition.
 using System.Collections.Generic;
 
@@ -34,6 +34,7 @@ namespace UnityEngine
         static readonly bool[] down = new bool[3];
         static readonly bool[] up = new bool[3];
         static readonly List<Touch> touches = new List<Touch>();
+        static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; set; }
 
@@ -62,10 +63,15 @@ namespace UnityEngine
             return up[button];
         }
 
-        // No key reaches this device: the host has no key command.
+        // A key the host pressed and let go this frame.
         public static bool GetKeyUp(KeyCode key)
         {
-            return false;
+            return keysUp.Contains(key);
+        }
+
+        public static void SimulateKeyUp(KeyCode key)
+        {
+            keysUp.Add(key);
         }
 
         public static void SimulateMouseButton(int button, bool pressed)
@@ -116,6 +122,7 @@ namespace UnityEngine
 
         internal static void NextFrame()
         {
+            keysUp.Clear();
             for (int b = 0; b < 3; b++)
             {
                 down[b] = false;

@@ -84,9 +84,34 @@ namespace WelroTro.HttpCommand
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Reports a won level and what it added (friends see the player's newest level).
+        /// </summary>
         public void UpdatalevelOverData(CommandDelegate callBack, long playerID, int levelID, WelroTro.HttpCommand.Data.HttpLevelOverReward reward)
         {
-            throw new NotImplementedException();
+            HttpFormData form = new HttpFormData();
+            form.AddField("playerID", playerID);
+            form.AddField("levelID", levelID);
+            form.AddField("maxLevel", reward.maxLevel);
+            form.AddField("allLevelNum", reward.allLevelNum);
+            form.AddField("addGerms", reward.addGerms);
+            form.AddField("addVirus", reward.addVirus);
+            Send("updatalevelOverData", form, callBack);
+        }
+
+        /// <summary>
+        /// The requests of this server go as "LinesGame/&lt;request&gt;/"; callBack runs when the answer
+        /// is a success.
+        /// </summary>
+        private void Send(string request, HttpFormData form, CommandDelegate callBack)
+        {
+            new HttpCommandByPhp().HttpCommandByPHP((isSuccess, result, gameCallBack) =>
+            {
+                if (isSuccess && (int)LitJson.JsonMapper.ToObject(result)["status"] == 1 && callBack != null)
+                {
+                    callBack();
+                }
+            }, null, "LinesGame/" + request + "/", form);
         }
     }
 }

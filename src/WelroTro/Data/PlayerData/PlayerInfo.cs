@@ -83,14 +83,41 @@ namespace WelroTro.Data.PlayerData
             return playerData.flashRefillTimer - (long)(DateTime.Now - playerData.energyLastGiveTime).TotalSeconds;
         }
 
+        /// <summary>
+        /// Credits an item by its id as the server counts them: 11 gold, 12 diamonds, 13 germs,
+        /// 14 virus, 16 energy; any other id is a prop the player holds.
+        /// </summary>
         public void AddInfoDataByPropID(int propID, int num)
         {
-            throw new NotImplementedException();
+            switch (propID)
+            {
+                case 11:
+                    playerData.addPlayerGolds(num);
+                    break;
+                case 12:
+                    playerData.addPlayerDiamonds(num);
+                    break;
+                case 13:
+                    playerData.addPlayerGerms(num);
+                    break;
+                case 14:
+                    playerData.addPlayerVirus(num);
+                    break;
+                case 16:
+                    playerData.addPlayerRemainEnergy(num, false, 0);
+                    break;
+                default:
+                    PropCkDataList.GetInstance().SetBuyNum(propID, num);
+                    break;
+            }
         }
 
         public void AddInfoDataByPropID(int[] propID, int[] num)
         {
-            throw new NotImplementedException();
+            for (int i = 0; i < propID.Length; i++)
+            {
+                AddInfoDataByPropID(propID[i], num[i]);
+            }
         }
     }
 }

@@ -1,0 +1,126 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using WelroTro.Data.PlayerData;
+using Xunit;
+
+public class AroundBattleTests
+{
+    static BlockManager Board
+    {
+        get { return BlockManager.GetBlockManager(); }
+    }
+
+    static void Tap(string name)
+    {
+        Program.Command("tap", name);
+        Engine.Run(30);
+    }
+
+    // Links chains until the level's targets are met, then lets the leftover moves fly and the win board open.
+    static MapLevelWin Win(BattleLogic logic)
+    {
+        foreach (BattleMosterData monster in logic.battleMoster.mosterList)
+        {
+            monster.mosterHP = 10;
+        }
+        for (int round = 0; round < 5 && !logic.targetComplete; round++)
+        {
+            GameHost.Drag(GameHost.LongestChain());
+            Engine.Run(120);
+        }
+        Engine.Run(400);
+        return Object.FindObjectsOfType<MapLevelWin>().Single();
+    }
+
+    [Fact]
+    public void ThePauseDialogGoesOnWithTheBackKeySavesTheSwitchesRestartsAndLeaves()
+    {
+        GameRestart.Run(true);
+        BattleLogic logic = GameHost.EnterBattle(4);
+        Tap("PauseButton");
+        Assert.Equal((0f, false), (Time.timeScale, logic.pauseButton.enabled));
+        Program.Command("key", "Escape");
+        Assert.Null(GameObject.Find("PauseDialog"));
+        Assert.Equal((1f, true), (Time.timeScale, logic.pauseButton.enabled));
+
+        Tap("PauseButton");
+        Tap("PauseDialog/Music");
+        Assert.False(PlayerInfo.instance.playerData.playerMusic);
+        Tap("PauseDialog/RestartButton");
+        Assert.NotSame(logic, Board.battleLogic);
+        Assert.Equal(20, PlayerInfo.instance.playerData.playerRemainEnergy);
+
+        PlayerInfo.instance.playerData.playerRemainEnergy = 2;
+        Tap("PauseButton");
+        Tap("PauseDialog/RestartButton");
+        Assert.NotNull(GameObject.Find("EnergyBoard(Clone)"));
+        Tap("PauseDialog/BackButton");
+        Assert.Null(GameObject.Find("DownScene"));
+        Assert.True(MainMap_Change.changeInstance.Sences3D.activeSelf);
+        Assert.Equal(2, SynchronousDataManager.GetInstance().GetSynchronousData().Cast<System.Collections.Generic.Dictionary<string, object>>().Count(d => (string)d["type"] == "level"));
+    }
+
+    [Fact]
+    public void OutOfMovesFiveMoreMovesCostTwentyDiamondsOnTheServerOrTheFailBoardLeadsBack()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            BattleLogic logic = GameHost.EnterBattle(4);
+            logic.levelMoves = 1;
+            GameHost.Drag(GameHost.LongestChain().Take(2).ToArray());
+            int diamonds = PlayerInfo.instance.playerData.playerDiamonds;
+            Tap("FiveStepButton");
+            Assert.False(logic.losterstart.gameObject.activeSelf);
+            Assert.Equal((5, diamonds - 20), (logic.levelMoves - Board.roundIndex, PlayerInfo.instance.playerData.playerDiamonds));
+
+            logic.levelMoves = Board.roundIndex + 1;
+            PlayerInfo.instance.playerData.playerDiamonds = 10;
+            GameHost.Drag(GameHost.LongestChain().Take(2).ToArray());
+            Tap("FiveStepButton");
+            Assert.NotNull(GameObject.Find("VipShopMain(Clone)"));
+            Tap("VipShopMain(Clone)/CloseButton");
+            Tap("GiveUpButton");
+            Assert.Single(Object.FindObjectsOfType<BattleFail>());
+            Tap("RetryButton");
+            Assert.Null(GameObject.Find("DownScene"));
+            Assert.NotNull(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void TheWinBoardShowsTheStarsAndRewardsRecordsTheLevelUnlocksItsCharacterAndGoesOn()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            BattleLogic logic = GameHost.EnterBattle(3);
+            int diamonds = PlayerInfo.instance.playerData.playerDiamonds;
+            MapLevelWin win = Win(logic);
+            Assert.Equal(("第3关", 3), (win.levelName.text, logic.levelStar));
+            Assert.Equal("钻石 x5", GameObject.Find("Rewards/Reward_12").GetComponent<Text>().text);
+            Assert.Equal(diamonds + 5, PlayerInfo.instance.playerData.playerDiamonds);
+            Assert.Equal(3, LevelRecordDataList.GetInstance().GetBestRecordDataByLevelID(3).LevelStar);
+            Assert.NotNull(GameObject.Find("CGetRole(Clone)"));
+            Assert.NotNull(PlayerInfo.instance.characterList.getOneByID(1));
+
+            Tap("NextButton");
+            Assert.Null(GameObject.Find("DownScene"));
+            Assert.Equal("4", GameObject.Find("NewCheckpointDialogPrefabs2(Clone)").GetComponent<NewCheckpointDialog>().levelNumberText.text);
+        }
+    }
+
+    [Fact]
+    public void AWinOfTheNewestLevelOpensTheNextAndCloseGoesBackToTheMap()
+    {
+        GameRestart.Run(true);
+        BattleLogic logic = GameHost.EnterBattle(1);
+        Win(logic);
+        Assert.Equal(2, LevelRecordDataList.GetInstance().GetMaxOpenLevel());
+        Assert.False(ChangeScene.GetMainMapCell().mapButtonLock[1].activeSelf);
+        Tap("CloseButton");
+        Assert.Null(GameObject.Find("DownScene"));
+        Assert.True(MainMap_Change.changeInstance.Sences3D.activeSelf);
+    }
+}
