@@ -85,6 +85,7 @@ public class BattlePet : MonoBehaviour
             targets[i].SetBlockData(pet.skillData.GetBlockData());
             targets[i].SetSkillFlagSprite(true);
         }
+        BattleItemLogic.IsPetFlyAni = true;
     }
 
     private static int Distance(Block a, Block b)

@@ -181,7 +181,12 @@ public class BlockManager : MonoBehaviour
             }
             block.BeAttack(1, true, attackIndex);
         }
+        if (battleItem.damgeDouble > 0)
+        {
+            ATK_SUM *= 2;
+        }
         battleLogic.battleMoster.AttackHP(ATK_SUM, linkCategory);
+        battleItem.MinusDamageDouble();
         blockGuide.CheckGuideLink(linkBlocks);
         linkBlocks.Clear();
         comboUI.NowShowIndex = 0;
@@ -242,6 +247,10 @@ public class BlockManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// After an item has changed the board: a shuffle if no link is left, then the board and the
+    /// items are the player's again.
+    /// </summary>
     public IEnumerator DelayShuff(float time)
     {
         yield return new WaitForSeconds(time);
@@ -250,13 +259,20 @@ public class BlockManager : MonoBehaviour
             blockShuffle.Shuff(false);
         }
         PlayerEventEnable = true;
+        BattleItemLogic.CanUseItem = true;
     }
 
     /// <summary>
-    /// Blocks fall into the empty cells below them and new blocks fill the top.
+    /// Blocks fall into the empty cells below them and new blocks fill the top; an item that
+    /// took blocks (the hammer) ends there.
     /// </summary>
     public void DropBlocks()
     {
+        if (battleItem.UsingItem)
+        {
+            battleItem.UsingItemLogciOver();
+            BattleItemLogic.CanUseItem = true;
+        }
         for (int x = 0; x < BattleLogic.MAP_SIZE_X; x++)
         {
             int y = 0;

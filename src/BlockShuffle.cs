@@ -11,7 +11,8 @@ public class BlockShuffle : MonoBehaviour
     public BlockManager blockManager;
 
     /// <summary>
-    /// Deals the colour blocks' data out again over their cells until a link can be made.
+    /// Deals the colour blocks' data out again over their cells until a link can be made; the
+    /// refresh item ends there.
     /// </summary>
     public void Shuff(bool useItem)
     {
@@ -41,6 +42,11 @@ public class BlockShuffle : MonoBehaviour
             }
         }
         isShuffBlocks = false;
+        if (useItem)
+        {
+            blockManager.battleItem.UsingItemLogciOver();
+            BattleItemLogic.CanUseItem = true;
+        }
     }
 
     /// <summary>

@@ -4,8 +4,8 @@ using WelroTro.Data.PlayerData;
 
 /// <summary>
 /// Script of the first scene: starts the native bridge and analytics, asks for the game server
-/// address, signs in through the platform, logs in to the game server, syncs the player and then
-/// loads the main scene, where ChangeScene opens the map. Without a server (offline) the main scene
+/// address, signs in through the platform, logs in to the game server, syncs the player, asks for
+/// the shop's goods and then loads the main scene, where ChangeScene opens the map. Without a server (offline) the main scene
 /// is loaded at once on the saved data.
 /// </summary>
 public class GameStart : MonoBehaviour
@@ -59,6 +59,7 @@ public class GameStart : MonoBehaviour
     void SynchronousCallBack(bool isSuccess)
     {
         PlayerInfo.instance.IsLogin = true;
+        LinesGameHttpByPhp.GetInstance().GetShopListByPHP(null);
         LoadMainScene();
     }
 

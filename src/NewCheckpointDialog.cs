@@ -18,6 +18,7 @@ public class NewCheckpointDialog : MonoBehaviour
         levelData = data;
         levelType = type;
         levelNumberText.text = data.levelManager.levelID.ToString();
+        BattlePreDataManager.Instance.GetBattlePreList().Clear();
     }
 
     /// <summary>

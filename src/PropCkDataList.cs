@@ -40,6 +40,9 @@ public class PropCkDataList
         }
     }
 
+    /// <summary>
+    /// The stock of an item; an item of the prop table not held yet gets its empty record.
+    /// </summary>
     public PropCkData GetPropCkdata(int itemID)
     {
         for (int i = 0; i < PropCkList.Count; i++)
@@ -50,7 +53,14 @@ public class PropCkDataList
                 return data;
             }
         }
-        return null;
+        if (WelroTro.Data.PlayerData.PropDataList.GetInstance().GetPropdata(itemID) == null)
+        {
+            return null;
+        }
+        PropCkData empty = new PropCkData();
+        empty.ItemID = itemID;
+        PropCkList.Add(empty);
+        return empty;
     }
 
     public int GetBuyNumber(int itemID)

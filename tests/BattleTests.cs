@@ -36,11 +36,10 @@ public class BattleTests
     public void EnteringALevelSpendsItsEnergyAndSetsUpTheBoardTheMovesAndTheMonsters()
     {
         GameRestart.Run(true);
-        BattlePreDataManager.Instance.GetBattlePreList().Add(new BattlePreData { ItemId = 7, Num = 1 });
-        BattleLogic logic = GameHost.EnterBattle(4);
-        BattlePreDataManager.Instance.GetBattlePreList().Clear();
+        PropCkDataList.GetInstance().SetBuyNum(7, 1);
+        BattleLogic logic = GameHost.EnterBattle(4, -1, () => Program.Command("tap", "Slot1"));
 
-        Assert.Equal(25, PlayerInfo.instance.playerData.playerRemainEnergy);
+        Assert.Equal((25, 0), (PlayerInfo.instance.playerData.playerRemainEnergy, PropCkDataList.GetInstance().GetBuyNumber(7)));
         Assert.Equal(("30", "30"), (logic.numbtext1.text, logic.roundText.numText.text));
         Assert.Equal(56, Board.blocks.Count(b => b != null && b.blockData.ColorBlock()));
         List<BattleMosterData> monsters = logic.battleMoster.mosterList;

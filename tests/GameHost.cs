@@ -30,9 +30,9 @@ static class GameHost
     }
 
     // From the map of a fresh start with the levels before it passed, 30 energy and the guide
-    // step given: the level's entry dialog, its start
+    // step given (and what inDialog does in the entry dialog): the level's entry dialog, its start
     // button, two seconds of the battle.
-    public static BattleLogic EnterBattle(int level, int guideStep = -1)
+    public static BattleLogic EnterBattle(int level, int guideStep = -1, Action inDialog = null)
     {
         for (int passed = 1; passed < level; passed++)
         {
@@ -45,6 +45,10 @@ static class GameHost
         }
         TapLevel(level);
         WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerRemainEnergy = 30;
+        if (inDialog != null)
+        {
+            inDialog();
+        }
         GameObject.Find("StartButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         Engine.Run(60);
         return BlockManager.GetBlockManager().battleLogic;
@@ -87,6 +91,13 @@ static class GameHost
             }
         }
         return best.ToArray();
+    }
+
+    // A seed edit: the server's player has passed the levels up to last (those after the seed's three with one star).
+    public static Func<string, string> Passed(int last)
+    {
+        string more = string.Concat(Enumerable.Range(4, last - 3).Select(l => ", { \"levelID\": " + l + ", \"levelScore\": 2000, \"levelStar\": 1 }"));
+        return seed => seed.Replace("\"levelStar\": 2 }\n  ]", "\"levelStar\": 2 }" + more + "\n  ]");
     }
 
     // Starts the game-server stand-in on a free loopback port, seeded from seed.json as changed by edit, and points the

@@ -64,8 +64,7 @@ public class StartAndMapTests
     public void LeftAndRightSwitchBetweenTheChaptersReached()
     {
         GameRestart.Run(true);
-        string more = string.Concat(Enumerable.Range(4, 57).Select(l => ", { \"levelID\": " + l + ", \"levelScore\": 2000, \"levelStar\": 1 }"));
-        using (GameHost.StartServer(seed => seed.Replace("\"levelStar\": 2 }\n  ]", "\"levelStar\": 2 }" + more + "\n  ]")))
+        using (GameHost.StartServer(GameHost.Passed(60)))
         {
             GameHost.Boot();
             Assert.Equal((1, "迷雾森林"), (ChangeScene.GetNowSceneIndex(), GameObject.Find("CanvasMainMap/MapName").GetComponent<Text>().text));

@@ -12,6 +12,7 @@ namespace UnityEngine.Events
     {
         public Object target;
         public string methodName;
+        public Object argument;
     }
 
     [Serializable]
@@ -20,9 +21,10 @@ namespace UnityEngine.Events
         [SerializeField]
         private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-        public void AddPersistentListener(Object target, string methodName)
+        // A call set up in the editor; argument, when given, is the object the editor passes to a one-parameter method.
+        public void AddPersistentListener(Object target, string methodName, Object argument = null)
         {
-            m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
+            m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
         }
 
         protected void InvokePersistent(object[] args)
@@ -36,7 +38,12 @@ namespace UnityEngine.Events
                 foreach (MethodInfo method in call.target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
                 {
                     ParameterInfo[] parameters = method.GetParameters();
-                    if (method.Name == call.methodName && (parameters.Length == 0 || parameters.Length == args.Length))
+                    if (method.Name == call.methodName && call.argument != null && parameters.Length == 1)
+                    {
+                        method.Invoke(call.target, new object[] { call.argument });
+                        break;
+                    }
+                    if (method.Name == call.methodName && call.argument == null && (parameters.Length == 0 || parameters.Length == args.Length))
                     {
                         method.Invoke(call.target, parameters.Length == 0 ? null : args);
                         break;

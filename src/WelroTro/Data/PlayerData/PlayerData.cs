@@ -39,7 +39,13 @@ namespace WelroTro.Data.PlayerData
         public int playerLightProtect;
         public string channeName = string.Empty;
         public string channelHead = string.Empty;
-        public int maxLevel;
+        /// <summary>
+        /// The newest level the player has reached (the level records' max open level).
+        /// </summary>
+        public int maxLevel
+        {
+            get { return LevelRecordDataList.GetInstance().GetMaxOpenLevel(); }
+        }
         public float playerMusicValue;
         public float playerSoundValue;
         public int seekHelpFriendNum = -1;
