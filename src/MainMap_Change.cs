@@ -78,6 +78,19 @@ public class MainMap_Change : MonoBehaviour
         Sences3D.SetActive(true);
     }
 
+    /// <summary>
+    /// The copy battles' map, once they are open (max open level 35).
+    /// </summary>
+    public void GotoCopyBattle()
+    {
+        if (!CopyBattleManager.GetInstance().IsOpenCopyBattle())
+        {
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg(CopyBattleManager.CopyBattleOpenLevel + "关开启", "PlayerInfoUICanvas");
+            return;
+        }
+        CopyBattleManager.GetInstance().EnterCopyLevel();
+    }
+
     public void Tomap()
     {
         throw new NotImplementedException();

@@ -13,6 +13,14 @@ public class NewCheckpointDialog : MonoBehaviour
     public CustomsDataList.LEVEL_TYPE levelType;
     public UnityEngine.UI.Text levelNumberText;
 
+    /// <summary>
+    /// Shows the level read last; whoever opens the dialog may tell it another.
+    /// </summary>
+    void Awake()
+    {
+        Checkpoint(CustomsDataList.GetInstance().levelData, CustomsDataList.GetInstance()._levelType);
+    }
+
     public void Checkpoint(LevelData data, CustomsDataList.LEVEL_TYPE type)
     {
         levelData = data;
@@ -55,6 +63,7 @@ public class NewCheckpointDialog : MonoBehaviour
             yield break;
         }
         MainMap_Change.GotoBattleScene(copy);
+        CopyBattleManager.GetInstance().ShowOrHideCopyLevel(false, false);
         Destroy(gameObject);
     }
 }

@@ -29,7 +29,7 @@ public class TableTests
         Assert.Equal(level.maxScore, score.maxScore);
         Assert.Equal((LevelScoreAndDropsData.LevelType.Type_NormalLevel, 6000, 5000, "12", "10"),
             (score.levelType, score.maxScore, score.stepSCore, score.firstThreeStarEnum, score.firstThreeStarRewardsCount));
-        Assert.Equal(new[] { 1001 }, LevelScoreAndDropsDataList.GetInstance().GetLevelByType(LevelScoreAndDropsData.LevelType.Type_CopyLevel)
+        Assert.Equal(new[] { 1001, 1002, 1003 }, LevelScoreAndDropsDataList.GetInstance().GetLevelByType(LevelScoreAndDropsData.LevelType.Type_CopyLevel)
             .Cast<LevelScoreAndDropsData>().Select(d => d.levelId));
     }
 

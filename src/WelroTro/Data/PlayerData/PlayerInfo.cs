@@ -39,9 +39,12 @@ namespace WelroTro.Data.PlayerData
             LinesGameHttpByPhp.GetInstance().SynchronousByPHP(gameEventCallBack, SynchronousDataManager.GetInstance().GetSynchronousData());
         }
 
+        /// <summary>
+        /// The character list as saved, before a copy battle.
+        /// </summary>
         public void ResetCharacterList()
         {
-            throw new NotImplementedException();
+            characterList.LoadData();
         }
 
         public void LogOutGame()

@@ -1,0 +1,72 @@
+using System.Linq;
+using UnityEngine;
+using WelroTro.Data.PlayerData;
+using Xunit;
+
+public class CopyBattleTests
+{
+    static void Tap(string name)
+    {
+        Program.Command("tap", name);
+        Engine.Run(60);
+    }
+
+    static void WinOrLose(bool win)
+    {
+        BattleLogic logic = BlockManager.GetBlockManager().battleLogic;
+        if (win)
+        {
+            logic.battleMoster.mosterList.ForEach(m => m.mosterHP = 10);
+        }
+        else
+        {
+            logic.levelMoves = 1;
+        }
+        GameHost.Drag(GameHost.LongestChain());
+        Engine.Run(300);
+    }
+
+    [Fact]
+    public void CopyBattlesOpenAt35OnlyTheCurrentStageIsPlayedAndItsResultsAreRecordedAndReset()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(GameHost.Passed(34)))
+        {
+            GameHost.Boot();
+            Tap("functionButtons_4");
+            Assert.Null(GameObject.Find("CopyBattle(Clone)"));
+        }
+        GameRestart.Run(true);
+        using (GameHost.StartServer(GameHost.Passed(40)))
+        {
+            GameHost.Boot();
+            Tap("functionButtons_4");
+            Assert.Equal(1001, CopyBattleManager.GetInstance().curLevel);
+            Tap("Stage2");
+            Assert.Null(GameObject.Find("EnterCopyDialogPrefab(Clone)"));
+            Tap("Stage1");
+            Tap("EnterCopyDialogPrefab(Clone)/StartButton");
+            Assert.True(BlockManager.GetBlockManager().battleLogic.isCopyLevel);
+            Assert.Null(GameObject.Find("CopyBattle(Clone)"));
+            Assert.Null(GameObject.Find("Props"));
+
+            WinOrLose(false);
+            Tap("DuplicateLosePrefabs(Clone)/RetryButton");
+            WinOrLose(true);
+            Assert.Equal(1002, LevelRecordDataList.GetInstance().GetCopyPassMaxLevel());
+            Tap("DuplicateWinPrefabs(Clone)/NextButton");
+            Assert.Equal(1002, BlockManager.GetBlockManager().battleLogic.currentLevelData.levelManager.levelID);
+            WinOrLose(false);
+            Tap("DuplicateLosePrefabs(Clone)/BackButton");
+            Assert.Null(GameObject.Find("DownScene"));
+            Assert.Equal(1002, CopyBattleManager.GetInstance().curLevel);
+
+            Tap("ResetButton");
+            Tap("infoTip2/OKButton");
+            Assert.Equal((1001, 0), (CopyBattleManager.GetInstance().curLevel, PropCkDataList.GetInstance().GetBuyNumber(20)));
+            Program.Command("tap", "ResetButton");
+            Engine.Run(1);
+            Assert.Equal("您没有刷新符", GameObject.Find("PromptInfoBg").GetComponent<UnityEngine.UI.Text>().text);
+        }
+    }
+}
