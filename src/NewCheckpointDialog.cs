@@ -19,6 +19,28 @@ public class NewCheckpointDialog : MonoBehaviour
     void Awake()
     {
         Checkpoint(CustomsDataList.GetInstance().levelData, CustomsDataList.GetInstance()._levelType);
+        StartCoroutine(GetLevelRank());
+    }
+
+    /// <summary>
+    /// The friends' rank of the level before it is played, which the win board compares with the
+    /// rank after the win.
+    /// </summary>
+    IEnumerator GetLevelRank()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("access_token", PlayerInfo.instance.playerData.channel);
+        form.AddField("rank_key", 1);
+        form.AddField("rank_group", levelData.levelManager.levelID);
+        form.AddField("my_rank", 1);
+        WWW getData = new WWW("http://m.game.weibo.cn/api/mgp/rank/show", form);
+        yield return getData;
+        JSONObject json = new JSONObject(getData.text);
+        if (string.IsNullOrEmpty(getData.error) && json.HasField("my_rank"))
+        {
+            PlayerInfo.instance.playerData.myLevelRankeObject = json.GetField("my_rank");
+            PlayerInfo.instance.playerData.levelRankList = json.GetField("ranks").list;
+        }
     }
 
     public void Checkpoint(LevelData data, CustomsDataList.LEVEL_TYPE type)

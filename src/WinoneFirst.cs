@@ -137,7 +137,7 @@ public class WinoneFirst : MonoBehaviour
     public void OnClickWeixin1()//元年的微信分享按钮
     {
         maplevelwin.WeixinTips(6);
-        TalkDataManager.getInstance().TalkData(TalkDataManager.ShowTranscendShare, TalkDataManager.ShowTranscendShareEvent, 1);
+        TalkDataManager.getInstance().TalkData(TalkDataManager.ShowOffFirstShare, TalkDataManager.ShowOffFirstShareEvent, 1);
     }
     /// <summary>
     /// 元年测试按钮

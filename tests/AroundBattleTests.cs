@@ -123,4 +123,25 @@ public class AroundBattleTests
         Assert.Null(GameObject.Find("DownScene"));
         Assert.True(MainMap_Change.changeInstance.Sences3D.activeSelf);
     }
+
+    [Fact]
+    public void TakingFirstPlaceAmongFriendsOffersASharePaidOnceADayAndTheShowOffShareToo()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(seed => GameHost.Passed(5)(seed).Replace("\"isShare\": 0", "\"isShare\": 1")))
+        {
+            BattleLogic logic = GameHost.EnterBattle(6);
+            Assert.Equal(2, (int)PlayerInfo.instance.playerData.myLevelRankeObject.GetField("order").n);
+            Win(logic);
+            int golds = PlayerInfo.instance.playerData.playerGolds;
+            Tap("WinoneFirst(Clone)/ShareButton");
+            Assert.Equal(golds + 500, PlayerInfo.instance.playerData.playerGolds);
+            Tap("WinoneFirst(Clone)/ShareButton");
+            Assert.Equal(golds + 500, PlayerInfo.instance.playerData.playerGolds);
+
+            Tap("ShowOffButton");
+            Tap("displayPass(Clone)/WeiboButton");
+            Assert.Equal(golds + 1000, PlayerInfo.instance.playerData.playerGolds);
+        }
+    }
 }

@@ -42,6 +42,8 @@ namespace GameServer
             actions["PlayerFriendAction/updateFriendStatus"] = UpdateFriendStatus;
             actions["api/mgp/rank/show"] = Rank;
             actions["api/mgp/rank/my_rank"] = Rank;
+            actions["2/statuses/upload.json"] = f => Post(f, "pic");
+            actions["2/statuses/upload_url_text.json"] = f => Post(f, "url");
             actions["PlayerShopAction/getShopGoods"] = f => Ok(GoodsListJson(0));
             actions["PlayerShopAction/getShopGoodRecord"] = GoodsRecord;
             actions["PlayerShopAction/playerBuyGoods"] = f => Buy(new List<int> { Int(f, "shopGoodsID") }, new List<int> { Int(f, "shopGoodsNum") });
@@ -60,6 +62,8 @@ namespace GameServer
             actions["PlayerAction/fiveStep"] = FiveStep;
             actions["PlayerAction/fiveStar"] = FiveStar;
             actions["LinesGame/updatalevelOverData"] = LevelOver;
+            actions["PlayerLevelAction/getLevelShareReward"] = ShareRewardStatus;
+            actions["PlayerLevelAction/addLevelShareReward"] = ShareReward;
         }
 
         // The reply for a path, or null when no handler knows it.
@@ -994,6 +998,50 @@ namespace GameServer
         {
             state.player.allLevelNum = Math.Max(state.player.allLevelNum, Int(f, "allLevelNum"));
             return Ok(Obj());
+        }
+
+        // The gold the day's first share of each kind (type) gives, and whether it is still to be had ("2") or taken ("1").
+        JsonData ShareRewardStatus(Form f)
+        {
+            JsonData reward = Obj();
+            reward["propID"] = state.currencyProps.gold;
+            reward["propNum"] = state.config.shareGold;
+            JsonData data = Obj();
+            data["reward"] = reward;
+            data["status"] = state.sharedToday.Contains(Int(f, "type")) ? "1" : "2";
+            return Ok(data);
+        }
+
+        // A share: the day's first of its kind gives the gold; later ones give nothing (an empty data object).
+        JsonData ShareReward(Form f)
+        {
+            JsonData data = Obj();
+            if (state.sharedToday.Contains(Int(f, "type")))
+            {
+                return Ok(data);
+            }
+            state.sharedToday.Add(Int(f, "type"));
+            state.Grant(state.currencyProps.gold, state.config.shareGold);
+            data["propID"] = state.currencyProps.gold;
+            data["propNum"] = state.config.shareGold;
+            return Ok(data);
+        }
+
+        // A post on the player's Weibo timeline (a picture uploaded or a picture's address): the new status.
+        JsonData Post(Form f, string picture)
+        {
+            if (Get(f, "status") == string.Empty || !f.ContainsKey(picture))
+            {
+                JsonData error = Obj();
+                error["error"] = "status or " + picture + " missing";
+                error["error_code"] = 10016;
+                return error;
+            }
+            state.posts++;
+            JsonData post = Obj();
+            post["id"] = state.posts;
+            post["text"] = Get(f, "status");
+            return post;
         }
 
         // ---- reply helpers ----

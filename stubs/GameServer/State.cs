@@ -17,6 +17,7 @@ namespace GameServer
         public int energyRefillSeconds = 300;
         public long newPlayerID = 10001;
         public int copyResetPropID = 20;
+        public int shareGold = 500;
     }
 
     // Prop ids that stand for currencies and energy rather than items.
@@ -216,6 +217,8 @@ namespace GameServer
         public List<PropCount> props = new List<PropCount>();
         public List<LevelRecord> levels = new List<LevelRecord>();
         public List<CopyLevel> copyLevels = new List<CopyLevel>();
+        public List<int> sharedToday = new List<int>();
+        public int posts;
         public List<Role> roles = new List<Role>();
         public List<GuideStep> guide = new List<GuideStep>();
         public List<Mail> mails = new List<Mail>();
@@ -356,6 +359,7 @@ namespace GameServer
             CountTask("login", 1);
             friendMarks.RemoveAll(m => m.date != player.lastLoginDate);
             copyLevels.Clear();
+            sharedToday.Clear();
         }
 
         public void CountTask(string kind, int num)

@@ -15,7 +15,10 @@ namespace WelroTro.Data.PlayerData
         public int loginType;
         public string channel = string.Empty;
         public string channelSUID = string.Empty;
-        public int channelID = -1;
+        /// <summary>
+        /// The sign-in channel of this build: the Weibo game channel.
+        /// </summary>
+        public int channelID = LinesDefine.WeiBoChannelId;
 
         public int playerRemainEnergy;
         public int playerMaxEnergy;
