@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 public class WelrotroSNGRequest
 {
@@ -7,12 +7,16 @@ public class WelrotroSNGRequest
     /// </summary>
     public static bool canOpenInterstitialAd;
 
+    /// <summary>
+    /// Asks the phone's ad SDK for an interstitial ad.
+    /// </summary>
     public static void OpenInterstitialAd()
     {
         if (!canOpenInterstitialAd)
         {
             return;
         }
-        throw new NotImplementedException();
+        AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        player.GetStatic<AndroidJavaObject>("currentActivity").Call("showInterstitialAd");
     }
 }
