@@ -68,6 +68,11 @@ public static class Program
             button.transform.position = new Vector3(i % 6 * 1.5f - 3.75f, i / 6 - 4.5f, 10f);
             cell.mapButtonLock[i].name = "lock" + button.name;
         }
+        // The chapter's star boxes stand beside its levels.
+        for (int box = 1; box <= 3; box++)
+        {
+            cell.transform.Find("BX" + box).position = new Vector3(4.5f, box * 2 - 4.5f, 10f);
+        }
         return true;
     }
 

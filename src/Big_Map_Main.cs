@@ -357,7 +357,12 @@ public class Big_Map_Main : MonoBehaviour
     private IEnumerator LoadMapBoardAsset(string assetName, string prefabName)
     {
         NetLoading.GetInstance().EndLoading();
-        yield break;
+        AssetResources.instance.AddAssetName(assetName);
+        while (!AssetResources.instance.IsRequestDone(assetName))
+        {
+            yield return 0;
+        }
+        MapBoxRewardPlayerDataManager.GetInstance().OpenMapBoxBoard(buttonNumber, AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName));
     }
     #endregion
 }

@@ -60,6 +60,7 @@ namespace GameServer
             actions["PlayerLevelAction/resetCopyLevel"] = ResetCopyLevel;
             actions["PlayerLevelAction/getCopyLevelReward"] = CopyLevelReward;
             actions["PlayerAction/fiveStep"] = FiveStep;
+            actions["PlayerPayAction/smsPay"] = StarBox;
             actions["PlayerAction/fiveStar"] = FiveStar;
             actions["LinesGame/updatalevelOverData"] = LevelOver;
             actions["PlayerLevelAction/getLevelShareReward"] = ShareRewardStatus;
@@ -1042,6 +1043,42 @@ namespace GameServer
             post["id"] = state.posts;
             post["text"] = Get(f, "status");
             return post;
+        }
+
+        // The map's star boxes (starbox.csv): with a BoxID the box is claimed once the player's stars reach its need;
+        // without, the boxes claimed so far.
+        JsonData StarBox(Form f)
+        {
+            if (!f.ContainsKey("BoxID"))
+            {
+                JsonData claimed = Arr();
+                state.starBoxes.ForEach(id => claimed.Add(id));
+                return Ok(claimed);
+            }
+            int boxID = Int(f, "BoxID");
+            Dictionary<string, string> row = ReadTable("starbox.csv").Find(r => r["boxID"] == boxID.ToString(CultureInfo.InvariantCulture));
+            if (row == null)
+            {
+                return Fail(0, "没有这个宝箱");
+            }
+            if (state.starBoxes.Contains(boxID))
+            {
+                return Fail(0, "宝箱已领取");
+            }
+            int stars = 0;
+            state.levels.ForEach(l => stars += l.levelStar);
+            if (stars < int.Parse(row["needStar"]))
+            {
+                return Fail(0, "星星不足");
+            }
+            string[] ids = row["propIDs"].Split('|');
+            string[] nums = row["propNums"].Split('|');
+            for (int i = 0; i < ids.Length; i++)
+            {
+                state.Grant(int.Parse(ids[i]), int.Parse(nums[i]));
+            }
+            state.starBoxes.Add(boxID);
+            return Ok(Obj());
         }
 
         // ---- reply helpers ----

@@ -219,6 +219,7 @@ namespace GameServer
         public List<CopyLevel> copyLevels = new List<CopyLevel>();
         public List<int> sharedToday = new List<int>();
         public int posts;
+        public List<int> starBoxes = new List<int>();
         public List<Role> roles = new List<Role>();
         public List<GuideStep> guide = new List<GuideStep>();
         public List<Mail> mails = new List<Mail>();

@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+using WelroTro.Data.PlayerData;
+using Xunit;
+
+public class MapTests
+{
+    static void Tap(string name, int frames = 30)
+    {
+        Program.Command("tap", name);
+        Engine.Run(frames);
+    }
+
+    static string Prompt()
+    {
+        return GameObject.Find("PromptInfoBg").GetComponent<Text>().text;
+    }
+
+    [Fact]
+    public void AStarBoxShowsItsRewardsAndStarsAndIsClaimedOnceWhenTheStarsAreEnough()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            int golds = PlayerInfo.instance.playerData.playerGolds;
+            Tap("BX1");
+            Assert.Equal("7/6", GameObject.Find("MapBoxBoard(Clone)/starText").GetComponent<Text>().text);
+            Assert.Equal("金币 x200", GameObject.Find("MapBoxBoard(Clone)/rewardParent/Reward_11").GetComponent<Text>().text);
+            Tap("ReceiveButton");
+            Assert.Equal(golds + 200, PlayerInfo.instance.playerData.playerGolds);
+            Tap("ReceiveButton", 1);
+            Assert.Equal("宝箱已领取", Prompt());
+            Tap("MapBoxBoard(Clone)/CloseButton");
+
+            GameRestart.Run();
+            GameHost.Boot();
+            Tap("BX1");
+            Tap("ReceiveButton", 1);
+            Assert.Equal("宝箱已领取", Prompt());
+            Tap("MapBoxBoard(Clone)/CloseButton");
+            Tap("BX2");
+            Tap("ReceiveButton", 1);
+            Assert.Equal("星星不足", Prompt());
+            Assert.Equal(golds + 200, PlayerInfo.instance.playerData.playerGolds);
+        }
+    }
+}
