@@ -50,11 +50,10 @@ public class MapJump : MonoBehaviour
         t.parent = image.transform;
         t.localPosition = new Vector3(0, 0, -2);
 
-        // This checks and adds the component on the prefab asset avatarObj, not on the clone t
-        // created above.
-        if (avatarObj.GetComponent<PetAnmitionNew>()==null)
+        // The pet shown (the clone t) gets the pet animation component.
+        if (t.GetComponent<PetAnmitionNew>()==null)
         {
-            avatarObj.gameObject.AddComponent<PetAnmitionNew>();
+            t.gameObject.AddComponent<PetAnmitionNew>();
         }
 
 

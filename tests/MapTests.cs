@@ -45,4 +45,14 @@ public class MapTests
             Assert.Equal(golds + 200, PlayerInfo.instance.playerData.playerGolds);
         }
     }
+
+    [Fact]
+    public void ThePlayersDressedPetStandsOnTheMapWithItsAnimation()
+    {
+        GameRestart.Run(true);
+        GameHost.Boot();
+        GameObject pet = GameObject.Find("MapJump/image/Pet_0_0(Clone)");
+        Assert.NotNull(pet.GetComponent<PetAnmitionNew>());
+        Assert.Null(((GameObject)Resources.Load("Prefabs/Pet/Pet_0_0")).GetComponent<PetAnmitionNew>());
+    }
 }
