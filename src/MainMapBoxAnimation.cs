@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,8 +5,16 @@ using UnityEngine;
 /// </summary>
 public class MainMapBoxAnimation : MonoBehaviour
 {
+    public GameObject[] buttons;
+
+    /// <summary>
+    /// Unfolds the box: its buttons show.
+    /// </summary>
     public void ShowButtons()
     {
-        throw new NotImplementedException();
+        foreach (GameObject button in buttons)
+        {
+            button.SetActive(true);
+        }
     }
 }

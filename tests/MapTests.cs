@@ -55,4 +55,16 @@ public class MapTests
         Assert.NotNull(pet.GetComponent<PetAnmitionNew>());
         Assert.Null(((GameObject)Resources.Load("Prefabs/Pet/Pet_0_0")).GetComponent<PetAnmitionNew>());
     }
+
+    [Fact]
+    public void TheCharacterButtonsGuideStepUnfoldsTheMapsButtonBox()
+    {
+        GameRestart.Run(true);
+        GameHost.Boot();
+        Assert.Null(GameObject.Find("CanvasMainMap/MapBox/SettingButton"));
+        GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickFunctionCharacter);
+        GuideViewManager.SetGuideObject(GuideSelectObject.GuideSelectObjectType.UIObject, GameObject.Find("CanvasMainMap/MapName"), GuideDataManager.GuideType.MainGuide,
+            (int)GuideDataManager.MainGuideStep.ClickFunctionCharacter);
+        Assert.NotNull(GameObject.Find("CanvasMainMap/MapBox/SettingButton"));
+    }
 }
