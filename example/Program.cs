@@ -84,7 +84,18 @@ public static class Program
                 Tap(arg);
                 break;
             case "drag":
-                Vector2[] points = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(',')).Select(p => new Vector2(float.Parse(p[0]), float.Parse(p[1]))).ToArray();
+                string[] parts = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (!parts[0].Contains(','))
+                {
+                    // "drag NAME x,y ...": the press lands on that UI object first.
+                    GameObject pressed = GameObject.Find(parts[0]);
+                    foreach (IPointerDownHandler h in pressed == null ? new IPointerDownHandler[0] : pressed.GetComponents<Component>().OfType<IPointerDownHandler>())
+                    {
+                        h.OnPointerDown(new PointerEventData(EventSystem.current));
+                    }
+                    parts = parts.Skip(1).ToArray();
+                }
+                Vector2[] points = parts.Select(p => p.Split(',')).Select(p => new Vector2(float.Parse(p[0]), float.Parse(p[1]))).ToArray();
                 // The finger glides from point to point over four frames each, rests a frame on the last one and is lifted.
                 Input.SimulateTouch(0, points[0]);
                 Engine.Frame();

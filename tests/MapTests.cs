@@ -67,4 +67,27 @@ public class MapTests
             (int)GuideDataManager.MainGuideStep.ClickFunctionCharacter);
         Assert.NotNull(GameObject.Find("CanvasMainMap/MapBox/SettingButton"));
     }
+
+    [Fact]
+    public void ADragOnTheMapTurnsTheWheelWithinTheLimitOfTheMaxLevelAndItGlidesOn()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(GameHost.Passed(45)))
+        {
+            GameHost.Boot();
+            MapRoller roller = GameObject.Find("mapRoller").GetComponent<MapRoller>();
+            Program.Command("drag", "mapRoller 300,900 300,800");
+            float released = roller.nowAngle.x;
+            Engine.Run(30);
+            Assert.True(released < 0 && roller.nowAngle.x < released);
+            for (int i = 0; i < 4; i++)
+            {
+                Program.Command("drag", "mapRoller 300,1900 300,100");
+                Engine.Run(60);
+            }
+            Assert.Equal(-500f, roller.nowAngle.x);
+            Program.Command("drag", "300,100 300,1900");
+            Assert.Equal(-500f, roller.nowAngle.x);
+        }
+    }
 }
