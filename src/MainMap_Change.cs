@@ -91,9 +91,12 @@ public class MainMap_Change : MonoBehaviour
         CopyBattleManager.GetInstance().EnterCopyLevel();
     }
 
+    /// <summary>
+    /// Back to the map from a screen that hid it (BigScene's button).
+    /// </summary>
     public void Tomap()
     {
-        throw new NotImplementedException();
+        Map1();
     }
 
     public void GotoBackPack()
@@ -101,8 +104,11 @@ public class MainMap_Change : MonoBehaviour
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// After the last level (140): no more levels yet.
+    /// </summary>
     public void MapTips()
     {
-        throw new NotImplementedException();
+        SystemPopUpBox.GetInstance().ShowPromptInfoBg("更多关卡，敬请期待", "PlayerInfoUICanvas");
     }
 }

@@ -90,4 +90,18 @@ public class MapTests
             Assert.Equal(-500f, roller.nowAngle.x);
         }
     }
+
+    [Fact]
+    public void TheMapButtonShowsTheMapAgainAfterAScreenHidIt()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(GameHost.Passed(40)))
+        {
+            GameHost.Boot();
+            Tap("functionButtons_4");
+            Assert.False(MainMap_Change.changeInstance.Sences3D.activeSelf);
+            Tap("MapButton");
+            Assert.True(MainMap_Change.changeInstance.Sences3D.activeSelf && Big_Map_Main.big_Map_Main.sakuraCamera.gameObject.activeSelf);
+        }
+    }
 }
