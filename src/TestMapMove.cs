@@ -31,6 +31,8 @@ public class TestMapMove : MonoBehaviour
         if (MoveEnableByOther)
         {
             moveTrans.localPosition = MoveTransPosByOther;
+            // The map is held in place, but a press still reaches its levels.
+            On_Off = true;
             return;
         }
         if (Input.GetMouseButton(0) || Input.touchCount > 0)

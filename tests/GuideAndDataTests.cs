@@ -1,0 +1,115 @@
+using UnityEngine;
+using UnityEngine.UI;
+using WelroTro.Data.PlayerData;
+using Xunit;
+using Step = GuideDataManager.MainGuideStep;
+
+public class GuideAndDataTests
+{
+    static int Current()
+    {
+        return GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
+    }
+
+    static void Tap(string name, int frames = 30)
+    {
+        Program.Command("tap", name);
+        Engine.Run(frames);
+    }
+
+    [Fact]
+    public void TheStoryBeforeLevel3TypesOutAdvancesOnTapsAndThenOpensTheLevel()
+    {
+        GameRestart.Run(true);
+        GameHost.Boot();
+        Assert.Equal((int)Step.OpenLevel3, Current());
+        LevelRecordDataList.GetInstance().AddLevelBestRecordData(1, 2000, 3);
+        LevelRecordDataList.GetInstance().AddLevelBestRecordData(2, 2000, 3);
+        GameHost.TapLevel(3);
+        const string Story = "Guide_MainGuide_StoryHamsters(Clone)";
+        Text line = GameObject.Find(Story + "/Cell1/messageLabel").GetComponent<Text>();
+        Assert.True(line.text.Length > 0 && line.text.Length < 14 && "仓鼠兄弟：前面的路被挡住了。".StartsWith(line.text), line.text);
+        Assert.Null(GameObject.Find("CanvasMainMap"));
+        Assert.Null(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)"));
+        Tap(Story, 1);
+        Assert.Equal("仓鼠兄弟：前面的路被挡住了。", line.text);
+        Tap(Story, 1);
+        Assert.Null(GameObject.Find(Story + "/Cell1"));
+        Tap(Story, 1);
+        Tap(Story);
+        Assert.Equal((int)Step.PlayedGuideLevel3, Current());
+        Assert.Null(GameObject.Find(Story));
+        Assert.Null(GameObject.Find("GuideUIBackground"));
+        Assert.NotNull(GameObject.Find("CanvasMainMap"));
+        Assert.NotNull(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)"));
+        Assert.Empty(Engine.Exceptions);
+    }
+    [Fact]
+    public void TheUnlockPopupAfterTheLevel4WinLeadsToTheCharacterButtonAndItsTapCompletesTheStep()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            BattleLogic logic = GameHost.EnterBattle(4, (int)Step.UnlockFunctionCharacter);
+            Assert.Equal("10关开启", GameObject.Find("guideMainCanvas/functionButtonsUnableTexts_1").GetComponent<Text>().text);
+            Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_1"));
+            logic.battleMoster.mosterList.ForEach(m => m.mosterHP = 10);
+            for (int round = 0; round < 5 && !logic.targetComplete; round++)
+            {
+                GameHost.Drag(GameHost.LongestChain());
+                Engine.Run(120);
+            }
+            Engine.Run(400);
+            Assert.NotNull(GameObject.Find("GuideUIBackground"));
+            Tap("NewFunctionCharacter(Clone)/SureButton");
+            Assert.Null(GameObject.Find("DownScene"));
+            Assert.Equal((int)Step.ClickFunctionCharacter, Current());
+            Canvas lifted = GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>();
+            Assert.True(lifted.overrideSorting && GameObject.Find("guideMainCanvas/GuideUIBackground") != null);
+            Assert.NotNull(GameObject.Find("CanvasMainMap/MapBox/SettingButton"));
+
+            Tap("functionButtons_0");
+            Assert.Equal((int)Step.ClickCharacterID0, Current());
+            Assert.Null(GameObject.Find("GuideUIBackground"));
+            Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>());
+            Assert.Empty(Engine.Exceptions);
+            GameRestart.Run();
+            Assert.Equal((int)Step.ClickFunctionCharacter, Current());
+        }
+    }
+    [Fact]
+    public void TheCharacterOfAStoryIsGrantedOnTheServerAndGrantedAgainAfterASyncThatLacksIt()
+    {
+        System.Func<string, string> edit = seed => GameHost.Passed(5)(seed).Replace("\"roleLevel\": 1", "\"roleLevel\": 2");
+        GameRestart.Run(true);
+        using (GameHost.StartServer(edit))
+        {
+            GameHost.Boot();
+            GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.StoryXiaoyu);
+            Engine.Run(30);
+            for (int i = 0; i < 4; i++)
+            {
+                Tap("Guide_MainGuide_StoryXiaoyu(Clone)", 1);
+            }
+            Engine.Run(60);
+            Assert.Contains("\"roleID\":\"1\"", ServerRoles());
+            Tap("CGetRole(Clone)/OKButton");
+            Assert.Equal((int)Step.OpenLevel7, Current());
+        }
+        using (GameHost.StartServer(edit))
+        {
+            Assert.DoesNotContain("\"roleID\":\"1\"", ServerRoles());
+            GameRestart.Run();
+            GameHost.Boot();
+            Assert.Contains("\"roleID\":\"1\"", ServerRoles());
+            Assert.NotNull(PlayerInfo.instance.characterList.getOneByID(1));
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    static string ServerRoles()
+    {
+        return new System.Net.Http.HttpClient().PostAsync(System.Environment.GetEnvironmentVariable("GAME_SERVER") + "/PlayerRoleAction/getAllPlayerRoles/",
+            new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string>())).Result.Content.ReadAsStringAsync().Result;
+    }
+}
