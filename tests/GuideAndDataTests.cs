@@ -18,6 +18,29 @@ public class GuideAndDataTests
     }
 
     [Fact]
+    public void ANewPlayerMeetsTheFirstStoryAndThenTheFirstLevelOnTheHeldMap()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(seed => System.Text.RegularExpressions.Regex.Replace(seed, "\"(levels|guide)\": \\[[^\\]]*\\]", "\"$1\": []")))
+        {
+            GameHost.Boot();
+            Assert.Equal((int)Step.StoryMother, Current());
+            Assert.Null(GameObject.Find("CanvasMainMap"));
+            for (int i = 0; i < 4; i++)
+            {
+                Tap("Guide_MainGuide_StoryMother(Clone)", 1);
+            }
+            Assert.Equal((int)Step.ClickMapLevel1, Current());
+            Assert.Equal(new Vector3(0, 12, -10), ChangeScene.GetMapMove().moveTrans.localPosition);
+            GameHost.TapLevel(1);
+            Assert.Equal((int)Step.EnterMapLevel1, Current());
+            Assert.NotNull(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)"));
+            Assert.NotNull(GameObject.Find("CanvasMainMap"));
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
     public void TheStoryBeforeLevel3TypesOutAdvancesOnTapsAndThenOpensTheLevel()
     {
         GameRestart.Run(true);
