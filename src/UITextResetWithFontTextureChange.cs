@@ -1,13 +1,18 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// Redraws the texts under this object after the font texture has changed.
+/// Redraws the texts under this object after the font texture has changed: each text is given again.
 /// </summary>
 public class UITextResetWithFontTextureChange : MonoBehaviour
 {
     public void ResetText()
     {
-        throw new NotImplementedException();
+        foreach (Text text in gameObject.GetComponentsInChildren<Text>(true))
+        {
+            string value = text.text;
+            text.text = string.Empty;
+            text.text = value;
+        }
     }
 }

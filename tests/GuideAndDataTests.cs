@@ -1,5 +1,7 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
+using WelroTro;
 using WelroTro.Data.PlayerData;
 using Xunit;
 using Step = GuideDataManager.MainGuideStep;
@@ -134,5 +136,38 @@ public class GuideAndDataTests
     {
         return new System.Net.Http.HttpClient().PostAsync(System.Environment.GetEnvironmentVariable("GAME_SERVER") + "/PlayerRoleAction/getAllPlayerRoles/",
             new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string>())).Result.Content.ReadAsStringAsync().Result;
+    }
+    [Fact]
+    public void OnResumeChangedDataFilesAreFetchedFromTheUpdateAddressKeptAndReadInPlaceOfTheBuiltInOnes()
+    {
+        GameRestart.Run(true);
+        // Updates fetched on an earlier test's resume are forgotten.
+        foreach (string file in new[] { "welrotroVersion.csv", "1.0.1_text.csv", "1.0.2_Text_Data.csv" })
+        {
+            File.Delete(Path.Combine(Application.persistentDataPath, file));
+        }
+        WelrotroVersionDataList.GetInstance().oldVersion();
+        WelrotroTextList.instance().ReLoadData();
+        WelrotroLanguage.GetInstance().ReLoadData();
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            Assert.Equal("更新", WelrotroTextList.instance().getText("Update_Title", "cn"));
+            Assert.Equal("当前可携带", WelrotroLanguage.GetInstance().GetText("Item_prop_select_tip1"));
+            Program.Command("pause", "");
+            Program.Command("resume", "");
+            Engine.Run(60);
+            Assert.Equal(WelrotroVersionUpdate.VERSION_TYPE.UPDATED_SUCCEED, WelrotroVersionUpdate.versionType);
+            Assert.Equal(("资料已更新", "Data updated"), (WelrotroTextList.GetString("Update_Title"), WelrotroTextList.instance().getText("Update_Title", "en")));
+            WelrotroLanguage.GetInstance().ReLoadData();
+            Assert.Equal("本关可携带", WelrotroLanguage.GetInstance().GetText("Item_prop_select_tip1"));
+            Assert.Contains("Text_Data.csv;CSV;0;1.0.2", File.ReadAllText(Path.Combine(Application.persistentDataPath, "welrotroVersion.csv")));
+        }
+        // Offline the check fails and the kept files stay in use.
+        Program.Command("pause", "");
+        Program.Command("resume", "");
+        Engine.Run(60);
+        Assert.Equal(WelrotroVersionUpdate.VERSION_TYPE.UPDATED_DEFEATED, WelrotroVersionUpdate.versionType);
+        Assert.Equal("资料已更新", WelrotroTextList.GetString("Update_Title"));
     }
 }

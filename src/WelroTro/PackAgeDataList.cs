@@ -3,7 +3,8 @@ using System.Collections;
 namespace WelroTro
 {
     /// <summary>
-    /// Assets that came with the installed package.
+    /// The asset bundles of the package as the version list names them (its "assetbundle" rows). Each
+    /// GetInstance reads them again, so the list taken before an update can be compared with the one after.
     /// </summary>
     public class PackAgeDataList
     {
@@ -14,6 +15,14 @@ namespace WelroTro
             if (_instance == null)
             {
                 _instance = new PackAgeDataList();
+            }
+            _instance.packAgeDataList = new ArrayList();
+            foreach (WelrotroVersionData data in WelrotroVersionDataList.GetInstance().oldVersionData)
+            {
+                if (data.fileType == WelrotroVersionData.VESION_FILE_TYPE.ASSET)
+                {
+                    _instance.packAgeDataList.Add(data);
+                }
             }
             return _instance;
         }

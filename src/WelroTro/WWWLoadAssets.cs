@@ -1,5 +1,6 @@
-using System;
 using System.Collections;
+using System.IO;
+using UnityEngine;
 
 namespace WelroTro
 {
@@ -22,9 +23,26 @@ namespace WelroTro
         public ArrayList nowGameAssetsData;
         public ArrayList newGameAssetsData;
 
+        /// <summary>
+        /// A bundle that is new or has another version after the update is dropped from the loaded bundles
+        /// and from the download cache, so its next use fetches the new copy.
+        /// </summary>
         public void CompareAssetsData()
         {
-            throw new NotImplementedException();
+            foreach (WelrotroVersionData data in newGameAssetsData)
+            {
+                bool same = false;
+                foreach (WelrotroVersionData now in nowGameAssetsData)
+                {
+                    same |= now.fileName == data.fileName && now.version == data.version;
+                }
+                if (!same)
+                {
+                    AssetResources.instance.bundleFiles.Remove(data.fileName);
+                    File.Delete(Path.Combine(Application.persistentDataPath, "AssetBundles", data.fileName + ".unity3d"));
+                }
+            }
+            nowGameAssetsData = newGameAssetsData;
         }
     }
 }

@@ -86,6 +86,7 @@ namespace WelroTro
 			//读取默认的包中的资料
 			PackAgeDataList.GetInstance();
 			WWWLoadAssets.GetInstance().nowGameAssetsData = PackAgeDataList.GetInstance().packAgeDataList;
+			WelrotroHttp.instance().send(URL0, null, checkNewVersionCallback, null, false);
         }
 
         private void checkNewVersionCallback(bool success, string text, string error)
@@ -194,8 +195,8 @@ namespace WelroTro
                 //取到最新版本的文件存储到本地！！
                 WelrotroCSVFile.GetInstance().CreateFile("welrotroVersion.csv", newData,PathURL());
 				versionType = VERSION_TYPE.UPDATED_SUCCEED;
-                ReloadData();
                 WelrotroVersionDataList.GetInstance().oldVersion();
+                ReloadData();
                 return;
             }
 

@@ -43,7 +43,7 @@ namespace GameServer
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath.Trim('/');
             string shown = request.Url.AbsolutePath;
-            if (path.StartsWith("bundles/", StringComparison.Ordinal))
+            if (path.StartsWith("bundles/", StringComparison.Ordinal) || path.StartsWith("Apps/", StringComparison.Ordinal))
             {
                 ServeBundle(context, path);
                 return;
@@ -80,7 +80,7 @@ namespace GameServer
             context.Response.Close();
         }
 
-        // An asset bundle file from the bundles folder beside the server (what the game's download host holds).
+        // A file the game downloads: an asset bundle from the bundles folder beside the server, or a data-file update from the Apps folder (what the download and update hosts hold).
         static void ServeBundle(HttpListenerContext context, string path)
         {
             string file = Path.Combine(AppContext.BaseDirectory, path);
