@@ -12,6 +12,7 @@ public class NewCheckpointDialog : MonoBehaviour
     public LevelData levelData;
     public CustomsDataList.LEVEL_TYPE levelType;
     public UnityEngine.UI.Text levelNumberText;
+    public UnityEngine.UI.Button startButton;
 
     /// <summary>
     /// Shows the level read last; whoever opens the dialog may tell it another.
@@ -40,6 +41,28 @@ public class NewCheckpointDialog : MonoBehaviour
         {
             PlayerInfo.instance.playerData.myLevelRankeObject = json.GetField("my_rank");
             PlayerInfo.instance.playerData.levelRankList = json.GetField("ranks").list;
+        }
+    }
+
+    /// <summary>
+    /// The start button is the tutorial's target of the step that enters this level (EnterMapLevel1,
+    /// EnterMapLevel4 …) while the dialog is open.
+    /// </summary>
+    void Start()
+    {
+        GuideDataManager.MainGuideStep step;
+        if (System.Enum.TryParse("EnterMapLevel" + levelData.levelManager.levelID, out step))
+        {
+            GuideViewManager.SetGuideObject(GuideSelectObject.GuideSelectObjectType.UIObject, startButton.gameObject, GuideDataManager.GuideType.MainGuide, (int)step);
+        }
+    }
+
+    void OnDestroy()
+    {
+        GuideDataManager.MainGuideStep step;
+        if (System.Enum.TryParse("EnterMapLevel" + levelData.levelManager.levelID, out step))
+        {
+            GuideViewManager.RemoveGuideObject(GuideDataManager.GuideType.MainGuide, (int)step);
         }
     }
 

@@ -36,8 +36,11 @@ public class GuideAndDataTests
             Assert.Equal(new Vector3(0, 12, -10), ChangeScene.GetMapMove().moveTrans.localPosition);
             GameHost.TapLevel(1);
             Assert.Equal((int)Step.EnterMapLevel1, Current());
-            Assert.NotNull(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)"));
             Assert.NotNull(GameObject.Find("CanvasMainMap"));
+            Assert.NotNull(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)/StartButton").GetComponent<Canvas>());
+            Tap("StartButton", 60);
+            Assert.Equal((int)Step.PlayedGuideLevel1, Current());
+            Assert.NotNull(GameObject.Find("GuideBattle_1(Clone)"));
             Assert.Empty(Engine.Exceptions);
         }
     }
