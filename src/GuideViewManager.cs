@@ -298,6 +298,8 @@ public class GuideViewManager : MonoBehaviour {
 				                                   nowGuideObject.guideUICanvasOverrideSorting,
 				                                   nowGuideObject.guideUICanvasSortingOrder,
 				                                   nowGuideObject.guideUIHasGraphRaycaster);
+				if(nowGuideObject.selectObject.GetComponent<Button>() != null)
+					nowGuideObject.selectObject.GetComponent<Button>().onClick.RemoveListener(UIGuideObjectOnClick);
 			}
 			else
 			{

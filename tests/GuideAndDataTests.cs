@@ -100,6 +100,10 @@ public class GuideAndDataTests
             Assert.Equal((int)Step.ClickCharacterID0, Current());
             Assert.Null(GameObject.Find("GuideUIBackground"));
             Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>());
+            // A later step's target is lifted: the character button no longer completes it.
+            GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.ClickFunctionSign);
+            Tap("functionButtons_0");
+            Assert.Equal((int)Step.ClickFunctionSign, Current());
             Assert.Empty(Engine.Exceptions);
             GameRestart.Run();
             Assert.Equal((int)Step.ClickFunctionCharacter, Current());

@@ -69,6 +69,11 @@ namespace UnityEngine.Events
             Calls.Add(call);
         }
 
+        public void RemoveListener(UnityAction call)
+        {
+            Calls.Remove(call);
+        }
+
         public void RemoveAllListeners()
         {
             Calls.Clear();
