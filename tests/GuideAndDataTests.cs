@@ -72,43 +72,42 @@ public class GuideAndDataTests
         Assert.NotNull(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)"));
         Assert.Empty(Engine.Exceptions);
     }
+
     [Fact]
-    public void TheUnlockPopupAfterTheLevel4WinLeadsToTheCharacterButtonAndItsTapCompletesTheStep()
+    public void TheUnlockPopupAfterTheLevel3WinLeadsToTheCharacterButtonAndItsTapCompletesTheStep()
     {
         GameRestart.Run(true);
-        using (GameHost.StartServer())
+        BattleLogic logic = GameHost.EnterBattle(3, (int)Step.PlayedGuideLevel3);
+        logic.battleMoster.mosterList.ForEach(m => m.mosterHP = 10);
+        for (int round = 0; round < 5 && !logic.targetComplete; round++)
         {
-            BattleLogic logic = GameHost.EnterBattle(4, (int)Step.UnlockFunctionCharacter);
-            Assert.Equal("10关开启", GameObject.Find("guideMainCanvas/functionButtonsUnableTexts_1").GetComponent<Text>().text);
-            Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_1"));
-            logic.battleMoster.mosterList.ForEach(m => m.mosterHP = 10);
-            for (int round = 0; round < 5 && !logic.targetComplete; round++)
-            {
-                GameHost.Drag(GameHost.LongestChain());
-                Engine.Run(120);
-            }
-            Engine.Run(400);
-            Assert.NotNull(GameObject.Find("GuideUIBackground"));
-            Tap("NewFunctionCharacter(Clone)/SureButton");
-            Assert.Null(GameObject.Find("DownScene"));
-            Assert.Equal((int)Step.ClickFunctionCharacter, Current());
-            Canvas lifted = GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>();
-            Assert.True(lifted.overrideSorting && GameObject.Find("guideMainCanvas/GuideUIBackground") != null);
-            Assert.NotNull(GameObject.Find("CanvasMainMap/MapBox/SettingButton"));
-
-            Tap("functionButtons_0");
-            Assert.Equal((int)Step.ClickCharacterID0, Current());
-            Assert.Null(GameObject.Find("GuideUIBackground"));
-            Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>());
-            // A later step's target is lifted: the character button no longer completes it.
-            GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.ClickFunctionSign);
-            Tap("functionButtons_0");
-            Assert.Equal((int)Step.ClickFunctionSign, Current());
-            Assert.Empty(Engine.Exceptions);
-            GameRestart.Run();
-            Assert.Equal((int)Step.ClickFunctionCharacter, Current());
+            GameHost.Drag(GameHost.LongestChain());
+            Engine.Run(120);
         }
+        Engine.Run(400);
+        Assert.NotNull(GameObject.Find("GuideUIBackground"));
+        Tap("NewFunctionCharacter(Clone)/SureButton");
+        Assert.Null(GameObject.Find("DownScene"));
+        Assert.Equal((int)Step.ClickFunctionCharacter, Current());
+        Assert.Equal("10关开启", GameObject.Find("guideMainCanvas/functionButtonsUnableTexts_1").GetComponent<Text>().text);
+        Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_1"));
+        Canvas lifted = GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>();
+        Assert.True(lifted.overrideSorting && GameObject.Find("guideMainCanvas/GuideUIBackground") != null);
+        Assert.NotNull(GameObject.Find("CanvasMainMap/MapBox/SettingButton"));
+
+        Tap("functionButtons_0");
+        Assert.Equal((int)Step.ClickCharacterID0, Current());
+        Assert.Null(GameObject.Find("GuideUIBackground"));
+        Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>());
+        // A later step's target is lifted: the character button no longer completes it.
+        GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.ClickFunctionSign);
+        Tap("functionButtons_0");
+        Assert.Equal((int)Step.ClickFunctionSign, Current());
+        Assert.Empty(Engine.Exceptions);
+        GameRestart.Run();
+        Assert.Equal((int)Step.ClickFunctionCharacter, Current());
     }
+
     [Fact]
     public void TheCharacterOfAStoryIsGrantedOnTheServerAndGrantedAgainAfterASyncThatLacksIt()
     {
@@ -144,6 +143,7 @@ public class GuideAndDataTests
         return new System.Net.Http.HttpClient().PostAsync(System.Environment.GetEnvironmentVariable("GAME_SERVER") + "/PlayerRoleAction/getAllPlayerRoles/",
             new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string>())).Result.Content.ReadAsStringAsync().Result;
     }
+
     [Fact]
     public void OnResumeChangedDataFilesAreFetchedFromTheUpdateAddressKeptAndReadInPlaceOfTheBuiltInOnes()
     {
