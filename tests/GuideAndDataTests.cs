@@ -109,6 +109,30 @@ public class GuideAndDataTests
     }
 
     [Fact]
+    public void TheCopyButtonsStepLeadsToTheCopyScreensStoryAndThenItsFirstStage()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(GameHost.Passed(41)))
+        {
+            GameHost.Boot();
+            GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.ClickFunctionCopyLevel);
+            Assert.NotNull(GameObject.Find("functionButtons_4").GetComponent<Canvas>());
+            Tap("functionButtons_4", 90);
+            for (int i = 0; i < 4; i++)
+            {
+                Tap("Guide_MainGuide_StoryCopyLevel(Clone)", 2);
+            }
+            Engine.Run(30);
+            Assert.Equal((int)Step.ClickCopyLevel, Current());
+            Assert.NotNull(GameObject.Find("CopyLevelCanvas/Stage1").GetComponent<Canvas>());
+            Tap("Stage1", 60);
+            Assert.Equal((int)Step.StoryCopyLevel2, Current());
+            Assert.NotNull(GameObject.Find("EnterCopyDialogPrefab(Clone)"));
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
     public void TheCharacterOfAStoryIsGrantedOnTheServerAndGrantedAgainAfterASyncThatLacksIt()
     {
         System.Func<string, string> edit = seed => GameHost.Passed(5)(seed).Replace("\"roleLevel\": 1", "\"roleLevel\": 2");
