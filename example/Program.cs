@@ -1,6 +1,6 @@
 // The host: does what the Unity player does for the game. It loads the first scene ("StartScene": the boot),
 // answers scene loads ("MainScene": the main scene's objects; "MapScene_N": the map of chapter N), runs frames
-// and turns typed commands into input: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts,
+// and turns typed commands into input: tap NAME|PATH, drag x,y x,y ..., set NAME VALUE, frames N, pause, resume, tree, texts,
 // board (the battle as a player sees it), key NAME (a key pressed and let go: Escape is the phone's back key), logout (the sign-in SDK signs the player out), quit.
 using System;
 using System.Collections.Generic;
@@ -110,6 +110,23 @@ public static class Program
                 Engine.Frame();
                 Input.SimulateTouchEnd(0);
                 break;
+            case "set":
+                // "set NAME VALUE": the text typed into an input field (or text), or a slider moved to the value.
+                string[] set = arg.Split(' ', 2);
+                GameObject field = GameObject.Find(set[0]);
+                if (field.GetComponent<Slider>() != null)
+                {
+                    field.GetComponent<Slider>().value = float.Parse(set[1], System.Globalization.CultureInfo.InvariantCulture);
+                }
+                else if (field.GetComponent<InputField>() != null)
+                {
+                    field.GetComponent<InputField>().text = set[1];
+                }
+                else
+                {
+                    field.GetComponent<Text>().text = set[1];
+                }
+                break;
             case "frames":
                 Engine.Run(int.Parse(arg));
                 break;
@@ -140,7 +157,7 @@ public static class Program
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, board, key NAME, logout, quit");
+                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., set NAME VALUE, frames N, pause, resume, tree, texts, board, key NAME, logout, quit");
                 break;
         }
     }

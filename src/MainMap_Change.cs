@@ -91,6 +91,30 @@ public class MainMap_Change : MonoBehaviour
         CopyBattleManager.GetInstance().EnterCopyLevel();
     }
 
+    /// <summary>
+    /// The settings panel, from the map box's setting button; a panel over the map sets
+    /// bigmapminyesorno, and clears it when it closes.
+    /// </summary>
+    public void OpenSetting()
+    {
+        OpenMapPanel("GameDialog/Setting");
+    }
+
+    /// <summary>
+    /// The player's characters, from the map box's character button.
+    /// </summary>
+    public void OpenCharacterList()
+    {
+        OpenMapPanel("GameDialog/CharacterListPanel");
+    }
+
+    void OpenMapPanel(string path)
+    {
+        GameObject panel = Instantiate(Resources.Load(path)) as GameObject;
+        panel.transform.SetParent(playerInfo.transform, false);
+        bigmapminyesorno = true;
+    }
+
     public void Tomap()
     {
         throw new NotImplementedException();

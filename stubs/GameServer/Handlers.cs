@@ -65,6 +65,7 @@ namespace GameServer
             actions["LinesGame/updatalevelOverData"] = LevelOver;
             actions["PlayerLevelAction/getLevelShareReward"] = ShareRewardStatus;
             actions["PlayerLevelAction/addLevelShareReward"] = ShareReward;
+            actions["PlayerAction/exchange"] = Exchange;
         }
 
         // The reply for a path, or null when no handler knows it.
@@ -1172,6 +1173,28 @@ namespace GameServer
         {
             int value;
             return int.TryParse(Get(f, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
+        }
+
+        // ---- redeem codes ----
+
+        // A known code not used yet gives its reward once; the reward list is the answer.
+        JsonData Exchange(Form f)
+        {
+            RedeemCode code = state.redeemCodes.Find(c => c.code == Get(f, "redeemCode").Trim());
+            if (code == null)
+            {
+                return Fail(0, "兑换码无效");
+            }
+            if (code.used != 0)
+            {
+                return Fail(0, "兑换码已使用");
+            }
+            code.used = 1;
+            foreach (PropCount prop in code.reward)
+            {
+                state.Grant(prop.propID, prop.propNum);
+            }
+            return Ok(PropsJson(code.reward));
         }
     }
 }

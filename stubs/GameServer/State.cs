@@ -131,6 +131,14 @@ namespace GameServer
         public string date = string.Empty;
     }
 
+    // A redeem code and what it gives; used once.
+    public class RedeemCode
+    {
+        public string code = string.Empty;
+        public List<PropCount> reward = new List<PropCount>();
+        public int used;
+    }
+
     public class Goods
     {
         public int id;
@@ -232,6 +240,7 @@ namespace GameServer
         public Sign sign = new Sign();
         public List<LoginReward> loginRewards = new List<LoginReward>();
         public CopyReward copyReward = new CopyReward();
+        public List<RedeemCode> redeemCodes = new List<RedeemCode>();
         public Dictionary<string, int> flags = new Dictionary<string, int>();
 
         public static State Load(string path)

@@ -126,10 +126,26 @@ namespace UnityEngine.UI
         [SerializeField]
         protected float m_Value;
 
+        [Serializable]
+        public class SliderEvent : UnityEvent
+        {
+        }
+
+        // Runs when the value changes (the float Unity passes is left out: the calls read the value).
+        public SliderEvent onValueChanged = new SliderEvent();
+
         public float value
         {
             get { return m_Value; }
-            set { m_Value = Math.Min(1f, Math.Max(0f, value)); }
+            set
+            {
+                float old = m_Value;
+                m_Value = Math.Min(1f, Math.Max(0f, value));
+                if (m_Value != old)
+                {
+                    onValueChanged.Invoke();
+                }
+            }
         }
     }
 
