@@ -79,7 +79,7 @@ public class CharacterDetailStarUp : MonoBehaviour {
 
 		//next
 		int nextSkillID =  CharacterBasicList.instance.getSkillIDById (showData.basicData.id, showData.playerCharacterData.starLevel+1);
-		CharacterSkillData nextSkillData = CharacterSkillList.GetInstance ().GetPetSkill (skillID);
+		CharacterSkillData nextSkillData = CharacterSkillList.GetInstance ().GetPetSkill (nextSkillID);
 		// At max star no next-skill text is built and a fixed "not unlocked" line is shown
 		// instead.
 		if (showData.playerCharacterData.starLevel >= showData.basicData.maxStar) {
@@ -431,10 +431,11 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	public void SetStarUpAnim() {
 		GameObject go = null;
 		if (CharacterListPanel.instance != null) {
-			// The effect prefab is taken from CharacterListPanel, so this method requires that
-			// panel to exist.
+			// The effect prefab is taken from CharacterListPanel; without that panel no effect shows.
 			go = GameObject.Instantiate (CharacterListPanel.instance.CharacterStarUpShow) as GameObject;
 		}
+		if (go == null)
+			return;
 		if(MainMap_Change.changeInstance!=null)
 			go.transform.SetParent (MainMap_Change.changeInstance.gameObject.transform);
 

@@ -16,6 +16,21 @@ public class SettingsAndCharacterTests
         return GameObject.Find(path).GetComponent<Text>().text;
     }
 
+    // The server's player: 小丸子 (purple) at level 5 fighting, 光狐 (yellow) at level 1, 12 of 小丸子's fragments, 10 virus and germs.
+    static string Characters(string seed)
+    {
+        return seed.Replace("\"roleLevel\": 1, \"roleStar\": 0, \"fightStatus\": 1 }", "\"roleLevel\": 5, \"roleStar\": 0, \"fightStatus\": 1 }, { \"roleID\": 3 }")
+            .Replace("{ \"propID\": 20, \"propNum\": 1 }", "{ \"propID\": 20, \"propNum\": 1 }, { \"propID\": 101, \"propNum\": 12 }")
+            .Replace("\"mould\": 0", "\"mould\": 10").Replace("\"germs\": 0", "\"germs\": 10");
+    }
+
+    static void OpenCharacter(int id)
+    {
+        GameHost.Boot();
+        Tap("functionButtons_0");
+        Tap("Character_" + id);
+    }
+
     static void OpenSetting(string tab)
     {
         GameHost.Boot();
@@ -77,5 +92,105 @@ public class SettingsAndCharacterTests
             Assert.Equal("x5", Text("兑换码奖励弹出框(Clone)/Shumu1"));
             Assert.Null(GameObject.Find("CodeBox"));
         }
+    }
+
+    [Fact]
+    public void TheListShowsThePlayersCharactersTheDetailTheirBioAndAChosenOneFightsForItsColour()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(Characters))
+        {
+            OpenCharacter(3);
+            Assert.Equal("Lv.5", Text("Character_0/levelText"));
+            Assert.NotNull(GameObject.Find("Character_0/fighting"));
+            Assert.Null(GameObject.Find("Character_3/fighting"));
+            Assert.Equal("黄色的光狐，技能方块最多。", Text("characterInfo/info"));
+            Assert.Equal("光狐技能0", Text("characterInfo/skillName"));
+            Tap("FightButton");
+            Assert.NotNull(GameObject.Find("Character_3/fighting"));
+            Assert.NotNull(GameObject.Find("Character_0/fighting"));
+
+            GameRestart.Run();
+            GameHost.Boot();
+            Assert.True(PlayerInfo.instance.characterList.getOneByID(3).isFighting);
+        }
+    }
+
+    [Fact]
+    public void AStarUpTakesGoldAndFragmentsOnTheServerAndShowsTheNewStarAndSkill()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(Characters))
+        {
+            OpenCharacter(0);
+            Assert.Equal("10", Text("needStoneNum"));
+            Tap("StarUpButton");
+            Assert.Equal(500, PlayerInfo.instance.playerData.playerGolds);
+            Assert.Equal(2, PropCkDataList.GetInstance().GetPropCkdata(101).BuyNumber);
+            Assert.Equal("1/4", Text("Character_0/starText"));
+            Assert.Equal("小丸子技能1", Text("CharacterStarUpShow(Clone)/skillText"));
+            Assert.Contains("技能方块增至7个", Text("NextSkill/next"));
+            Tap("StarUpButton", 1);
+            Assert.Equal("请将角色升至10级！", Text("PromptInfoBg"));
+        }
+    }
+
+    [Fact]
+    public void ALevelUpAndAnEvolveTakeTheirTableCostsAndAreRefusedWhenShort()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(Characters))
+        {
+            OpenCharacter(0);
+            Tap("LevelUpButton");
+            Assert.Equal("Lv.6", Text("Character_0/levelText"));
+            Assert.Equal(500, PlayerInfo.instance.playerData.playerGolds);
+            Assert.Equal(5, PlayerInfo.instance.playerData.playerVirus);
+            Tap("LevelUpButton", 1);
+            Assert.Equal("请收集到足够的材料再升级!", Text("PromptInfoBg"));
+            Assert.Equal(6, PlayerInfo.instance.characterList.getOneByID(0).level);
+
+            Tap("GrowUpButton");
+            Assert.Equal("解锁：小丸子·进化", Text("unlockAvatarText"));
+            Tap("growUpButton");
+            Assert.Equal(1, PlayerInfo.instance.characterList.getOneByID(0).starLevel);
+            Assert.Equal(0, PlayerInfo.instance.playerData.playerGolds);
+            Assert.Equal(5, PlayerInfo.instance.playerData.playerGerms);
+            Assert.NotNull(GameObject.Find("petParent/Pet_0_1(Clone)"));
+            Engine.Run(60);
+            Tap("GrowUpButton");
+            Tap("growUpButton", 1);
+            Assert.Equal("请收集到足够的材料再进化!", Text("PromptInfoBg"));
+        }
+    }
+
+    [Fact]
+    public void AStarUpOpensTheGoldTipWhenShortCountsAfterTheListClosesAndIsRefusedOffline()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(seed => Characters(seed).Replace("\"golds\": 1000", "\"golds\": 100")))
+        {
+            OpenCharacter(0);
+            Tap("StarUpButton");
+            Assert.Equal("金币不足！当前金币：100", Text("LevelUpCanvas/GetGoldTip(Clone)/tipText"));
+            Tap("GetGoldTip(Clone)/CloseButton");
+            Assert.Null(GameObject.Find("GetGoldTip(Clone)"));
+            Assert.Equal(0, PlayerInfo.instance.characterList.getOneByID(0).starLevel);
+        }
+
+        GameRestart.Run(true);
+        using (GameHost.StartServer(Characters))
+        {
+            OpenCharacter(0);
+            Tap("StarUpButton", 0);
+            Tap("CharacterListPanel(Clone)/CloseButton", 30);
+            Assert.Equal(1, PlayerInfo.instance.characterList.getOneByID(0).starLevel);
+            Assert.Equal(500, PlayerInfo.instance.playerData.playerGolds);
+            Assert.False(MainMap_Change.changeInstance.bigmapminyesorno);
+        }
+        GameRestart.Run();
+        OpenCharacter(0);
+        Tap("StarUpButton", 1);
+        Assert.Equal("该功能需联网，请检查您的网络状态！", Text("PromptInfoBg"));
     }
 }

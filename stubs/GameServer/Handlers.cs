@@ -365,7 +365,9 @@ namespace GameServer
             {
                 return Fail(0, "role not owned");
             }
-            foreach (Role role in state.roles)
+            // One role of a colour fights: the chosen one replaces the others of its colour.
+            string color = BasicRow(roleID)["color"];
+            foreach (Role role in state.roles.FindAll(r => BasicRow(r.roleID)["color"] == color))
             {
                 role.fightStatus = role.roleID == roleID ? 1 : 0;
             }
