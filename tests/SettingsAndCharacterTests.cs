@@ -63,6 +63,19 @@ public class SettingsAndCharacterTests
         Assert.Equal(0.3f, GameObject.Find("MusicSlider").GetComponent<Slider>().value);
         Assert.Equal(1, PlayerInfo.instance.playerData.playerNotifiy);
         Assert.NotNull(GameObject.Find("ObjSound/MessageCheck"));
+        Assert.NotNull(GameObject.Find("TopButtons/Other"));
+
+        LinesDefine.isChannelVersion = true;
+        try
+        {
+            Tap("CloseButton");
+            Tap("SettingButton");
+            Assert.Null(GameObject.Find("TopButtons/Other"));
+        }
+        finally
+        {
+            LinesDefine.isChannelVersion = false;
+        }
     }
 
     [Fact]
