@@ -1,13 +1,21 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
+using WelroTro;
 
 /// <summary>
-/// Detail panel of the Chengqi activity tab.
+/// Detail panel of the Chengqi activity tab: its picture and description.
 /// </summary>
 public class ActivityChengqiSmallPanel : MonoBehaviour
 {
+    public Image bg;
+    public Text Description;
+    public ActivityChengqiData data;
+
     public void Init(ActivityChengqiData data)
     {
-        throw new NotImplementedException();
+        this.data = data;
+        bg.sprite = WelrotroSprite.LoadSprite(data.Activity_ImageFileName, "ActivityBg");
+        Description.text = data.Activity_Description;
+        TalkDataManager.getInstance().TalkData(data.Activity_Name, TalkDataManager.ShowActivityPage, 1);
     }
 }

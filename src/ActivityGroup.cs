@@ -162,9 +162,10 @@ public class ActivityGroup : MonoBehaviour
             Transform _curr = gridPanel.AddElementWidth();
 
             ActivityGruopItem item = _curr.GetComponent<ActivityGruopItem>();
+            // Selected goes first: it removes the open panel before the tab's own listener opens the new one.
+            item.btn.onClick.AddListener(() => { Selected(item.Index); });
             item.InitItemData(_CurrentData);
             item.Index = i;
-            item.btn.onClick.AddListener(() => { Selected(item.Index); });
             // Only one small panel may exist, so any leftover one is removed before the first tab
             // opens its own.
             if (i == 0)

@@ -6,6 +6,9 @@ using System.Collections.Generic;
 public class ActivityHualunData : ActivityData
 {
     public int signDayNum;
-    public int signDayMax;
     public List<SignData> SignRewardDatas = new List<SignData>();
+    public int signDayMax
+    {
+        get { return SignRewardDatas.Count; }
+    }
 }

@@ -129,11 +129,11 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
     public void CompleteCallBack(Spine.AnimationState state, int trackIndex, int loopCount)
     {
         AnimNormal();
-        // awardList is never filled here, so this branch is taken only if something else adds to
-        // it.
+        // awardList holds the gold of the draw just made (ShakeByPhpCallBack).
         if (awardList.Count > 0)
         {
             foundprefabs();
+            awardList.Clear();
         }
     }
 
@@ -144,7 +144,6 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
 
     public void ShakeTreeSuccessByFree(bool isSuccess)
     {
-        // Called even when the request failed, so a failed call still uses up a free turn locally.
         PlayerInfo.instance.playerData.ShakeTreeFreeNumber--;
         NetLoading.GetInstance().EndLoading();
         ButtonUpdate();
@@ -215,28 +214,34 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
                 if (data != null)
                 {
                     // An empty data object returns early and skips gameEventCallBack, so the
-                    // loading overlay stays up and the counters stay as they were.
+                    // counters stay as they were.
                     if (data.Count == 0)
                     {
+                        NetLoading.GetInstance().EndLoading();
                         return;
                     }
                     int ss = (int)data["multiple"];
                     int sss = (int)data["reward"];
                     beishu = ss;
                     rewardNum = sss;
+                    awardList.Add(new AwardData(11, rewardNum));
                 }
             }
             else
             {
-                // On status other than 1 the server's message is shown, but the callback below
-                // still runs and still counts a turn.
+                // On status other than 1 the server's message is shown and no turn is counted.
                 string message = (string)root["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
-        if (gameEventCallBack != null)
+        if (gameEventCallBack != null && isSuccess)
         {
             gameEventCallBack(isSuccess);
+        }
+        else
+        {
+            NetLoading.GetInstance().EndLoading();
         }
     }
 

@@ -60,20 +60,26 @@ public class AssetResources
         LoadAssetBundleByName(name);
     }
 
+    /// <summary>
+    /// Releases one use of each name in use that starts with this one ("activity" releases
+    /// "activity/Activity").
+    /// </summary>
     public void RemoveUseAsseteName(string name)
     {
-        int count;
-        if (!useCounts.TryGetValue(name, out count))
+        foreach (string used in new List<string>(useCounts.Keys))
         {
-            return;
-        }
-        if (count <= 1)
-        {
-            useCounts.Remove(name);
-        }
-        else
-        {
-            useCounts[name] = count - 1;
+            if (!used.StartsWith(name))
+            {
+                continue;
+            }
+            if (useCounts[used] <= 1)
+            {
+                useCounts.Remove(used);
+            }
+            else
+            {
+                useCounts[used] = useCounts[used] - 1;
+            }
         }
     }
 

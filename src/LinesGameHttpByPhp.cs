@@ -1273,6 +1273,10 @@ public class LinesGameHttpByPhp
                             ad = new ActivityShakeTreeData();
                             ActivityShakeTreeData astd = (ActivityShakeTreeData)(ad);
                         }
+                        else if (type == ActivityData.ActivityType.Type_Notice)
+                        {
+                            ad = new ActivityNotice();
+                        }
                         ad.Activity_ID = int.Parse((string)activity[i]["id"]);
                         ad.Activity_Type = (ActivityData.ActivityType)(int.Parse((string)activity[i]["Type"]));
                         ad.Activity_Name = (string)activity[i]["Name"];

@@ -15,10 +15,20 @@ public class MainMap_Change : MonoBehaviour
     public Camera sakuraCamera;
     public PlayerInfoUI playerInfo;
     public bool bigmapminyesorno;
+    public ReadTag backPackTag;
+    public ReadTag activityTag;
 
     void Awake()
     {
         changeInstance = this;
+        LinesGameHttpByPhp.GetInstance().PackageCheckCallBack += backPackTag.IsActivation;
+        LinesGameHttpByPhp.GetInstance().ActivityCheckCallBack += activityTag.IsActivation;
+    }
+
+    void OnDestroy()
+    {
+        LinesGameHttpByPhp.GetInstance().PackageCheckCallBack -= backPackTag.IsActivation;
+        LinesGameHttpByPhp.GetInstance().ActivityCheckCallBack -= activityTag.IsActivation;
     }
 
     public static void GotoBattleScene(GameObject scene)
@@ -96,9 +106,26 @@ public class MainMap_Change : MonoBehaviour
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The goods of the activity centre only (its package mode).
+    /// </summary>
     public void GotoBackPack()
     {
-        throw new NotImplementedException();
+        TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ShowGift, 0);
+        OpenActivity(true);
+    }
+
+    public void GotoActivity()
+    {
+        TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ShowActivity, 0);
+        OpenActivity(false);
+    }
+
+    void OpenActivity(bool onlyPackage)
+    {
+        GameObject window = Instantiate(Resources.Load("Prefabs/Activity/ActivityCenter")) as GameObject;
+        window.transform.SetParent(GameObject.Find("CanvasMainMap").transform, false);
+        window.GetComponentInChildren<ActivityGroup>().IsOnlyPackage = onlyPackage;
     }
 
     public void MapTips()

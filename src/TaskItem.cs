@@ -1,6 +1,7 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
+using WelroTro;
+using WelroTro.Data.PlayerData;
 
 /// <summary>
 /// A daily task row of the task list.
@@ -9,14 +10,22 @@ public class TaskItem : MonoBehaviour
 {
     public Button btn;
     public MyTaskData data;
+    public Image Icon;
+    public Text Num;
+    public Text Progress;
+    public GameObject FinishIcon;
 
     public void InitItemData(MyTaskData data)
     {
-        throw new NotImplementedException();
+        this.data = data;
+        Icon.sprite = WelrotroSprite.LoadSprite("Texture/PropIcon/" + PropDataList.GetInstance().GetPropdata(data.rewardID).Item_IconFileName);
+        Num.text = data.rewardNum.ToString();
+        Progress.text = data.CurProgressValue.ToString();
+        FinishIcon.SetActive(data.CurStart == 3);
     }
 
     public void OnFinishState()
     {
-        throw new NotImplementedException();
+        FinishIcon.SetActive(true);
     }
 }

@@ -65,6 +65,11 @@ namespace GameServer
             actions["LinesGame/updatalevelOverData"] = LevelOver;
             actions["PlayerLevelAction/getLevelShareReward"] = ShareRewardStatus;
             actions["PlayerLevelAction/addLevelShareReward"] = ShareReward;
+            actions["PlayerCardAction/getCardStatus"] = f => Ok(StatusJson(CardStatus()));
+            actions["PlayerCardAction/receiveFirstCardReward"] = FirstCardReward;
+            actions["PlayerActivityUserAction/getActivityUserStatus"] = f => Ok(Status(state.player.prizeMobile == string.Empty ? 1 : 2));
+            actions["PlayerActivityUserAction/addActivityUser"] = AddActivityUser;
+            actions["PlayerLuckDrawAction/luckDraw"] = LuckDraw;
         }
 
         // The reply for a path, or null when no handler knows it.
@@ -1172,6 +1177,77 @@ namespace GameServer
         {
             int value;
             return int.TryParse(Get(f, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
+        }
+    
+        // ---- activity centre: month card, top-up prize, lucky draw ----
+
+        // 1 no month card, 2 a card and its first reward waiting, 3 that reward received.
+        int CardStatus()
+        {
+            if (!state.player.monthCard.Exists(c => c != string.Empty && c != "0"))
+            {
+                return 1;
+            }
+            return state.Flag("firstCardReward") == 1 ? 3 : 2;
+        }
+
+        JsonData FirstCardReward(Form f)
+        {
+            if (CardStatus() != 2)
+            {
+                return Fail(0, CardStatus() == 1 ? "no month card" : "reward already received");
+            }
+            state.flags["firstCardReward"] = 1;
+            foreach (PropCount prop in state.cardReward)
+            {
+                state.Grant(prop.propID, prop.propNum);
+            }
+            return Ok(ArrOf(state.cardReward, PropJson));
+        }
+
+        static JsonData Status(int status)
+        {
+            JsonData one = Obj();
+            one["status"] = status;
+            return one;
+        }
+
+        // The prize of the top-up event: a phone number, given twice, once the player has topped up 168.
+        JsonData AddActivityUser(Form f)
+        {
+            string mobile = Get(f, "mobile");
+            if (state.player.vipAmount < 168 || mobile.Length != 11 || mobile != Get(f, "verifyMobile") || !long.TryParse(mobile, out long _))
+            {
+                return Fail(0, "wrong mobile number or top-up not reached");
+            }
+            state.player.prizeMobile = mobile;
+            return Ok(Obj());
+        }
+
+        // A free draw while the day's free draws last, else a paid one (diamonds and one of the bought draws);
+        // the multiple and the gold won come round in turn.
+        JsonData LuckDraw(Form f)
+        {
+            Player p = state.player;
+            if (p.luckDrawFreeUsed >= state.luckDraw.free)
+            {
+                if (p.luckDrawNum <= 0 || p.diamonds < state.luckDraw.cost)
+                {
+                    return Fail(0, p.luckDrawNum <= 0 ? "本日兑换次数已用光" : "钻石不足请及时充值");
+                }
+                p.luckDrawNum--;
+                p.diamonds -= state.luckDraw.cost;
+            }
+            else
+            {
+                p.luckDrawFreeUsed++;
+            }
+            int multiple = state.luckDraw.multiples[state.luckDraw.draws++ % state.luckDraw.multiples.Count];
+            state.Grant(state.currencyProps.gold, state.luckDraw.gold * multiple);
+            JsonData data = Obj();
+            data["multiple"] = multiple;
+            data["reward"] = state.luckDraw.gold * multiple;
+            return Ok(data);
         }
     }
 }

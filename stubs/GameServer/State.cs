@@ -60,6 +60,8 @@ namespace GameServer
         public string hourEnergy = string.Empty;
         public string dayEnergy = string.Empty;
         public int friendStatus = 1;
+        public int luckDrawFreeUsed;
+        public string prizeMobile = string.Empty;
     }
 
     public class PropCount
@@ -207,6 +209,16 @@ namespace GameServer
         public PropCount reward10 = new PropCount();
     }
 
+    // The lucky draw: free draws a day, the diamonds of a paid one, the gold won times the multiple that comes round.
+    public class LuckDraw
+    {
+        public int free = 5;
+        public int cost = 10;
+        public int gold = 100;
+        public List<int> multiples = new List<int>();
+        public int draws;
+    }
+
     public class State
     {
         const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
@@ -232,6 +244,8 @@ namespace GameServer
         public Sign sign = new Sign();
         public List<LoginReward> loginRewards = new List<LoginReward>();
         public CopyReward copyReward = new CopyReward();
+        public List<PropCount> cardReward = new List<PropCount>();
+        public LuckDraw luckDraw = new LuckDraw();
         public Dictionary<string, int> flags = new Dictionary<string, int>();
 
         public static State Load(string path)
@@ -351,6 +365,7 @@ namespace GameServer
         {
             player.lastLoginDate = Today();
             player.loginDayNum++;
+            player.luckDrawFreeUsed = 0;
             sign.signDayNum = Math.Min(sign.signDayNum + 1, sign.rewards.Count);
             foreach (DailyTask task in tasks)
             {

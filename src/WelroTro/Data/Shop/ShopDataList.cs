@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using WelroTro.Data.PlayerData;
 
 namespace WelroTro.Data.Shop
 {
@@ -49,9 +50,49 @@ namespace WelroTro.Data.Shop
             return null;
         }
 
+        /// <summary>
+        /// Buys count of the good for price in all: diamond and gold goods through the server once the
+        /// balance is enough, real-money goods through the phone's billing (Pay answers PaySuccess,
+        /// PayFailed or PayCancel). successEventCallBack is raised when the purchase went through.
+        /// </summary>
         public void BuyCallBack(ShopData data, int count, float price, bool isBattle)
         {
-            throw new NotImplementedException();
+            SpendType type = data.Item_SpendData.Types;
+            if (type == SpendType.Type_Money)
+            {
+                GameUser user = new GameUser(PlayerInfo.instance.playerData.playerID.ToString());
+                GameProduct product = new GameProduct(string.Empty, data.Item_Id.ToString(), data.Item_Name, data.Item_Description,
+                                                      (long)(price * 100), data.Item_Id + "|" + data.Item_PropCount * count, data.Item_AppleID);
+                NativeManager.Instance.Pay(user, product, isSuc => { if (isSuc) BuySuccess(data, count, 0); });
+                return;
+            }
+            PlayerData.PlayerData player = PlayerInfo.instance.playerData;
+            if (type == SpendType.Type_Diamond ? !player.CheckPlayerDiamonds(price) : !player.CheckPlayerGolds(price))
+            {
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg(type == SpendType.Type_Diamond ? "钻石不足" : "金币不足", "PlayerInfoUICanvas");
+                return;
+            }
+            HttpCommand.CommandDelegateGameCallBack bought = s => { if (s) BuySuccess(data, count, price); };
+            if (isBattle)
+                LinesGameHttpByPhp.GetInstance().BattleBuyShopByPHP(bought, data.Item_Id);
+            else
+                LinesGameHttpByPhp.GetInstance().BuyShopByPHP(bought, data.Item_Id, count);
+        }
+
+        private void BuySuccess(ShopData data, int count, float price)
+        {
+            if (data.Item_SpendData.Types == SpendType.Type_Diamond)
+                PlayerInfo.instance.playerData.addPlayerDiamonds(-price);
+            else if (data.Item_SpendData.Types == SpendType.Type_Gold)
+                PlayerInfo.instance.playerData.addPlayerGolds(-price);
+            ActivityShopData pack = data as ActivityShopData;
+            for (int i = 0; pack != null && i < pack.Item_PropID.Length; i++)
+                PlayerInfo.instance.AddInfoDataByPropID(pack.Item_PropID[i], pack.Item_PropCount[i] * count);
+            if (pack == null)
+                PlayerInfo.instance.AddInfoDataByPropID(data.Item_PropID, data.Item_PropCount * count);
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg("购买成功", "PlayerInfoUICanvas");
+            if (successEventCallBack != null)
+                successEventCallBack(data);
         }
     }
 }
