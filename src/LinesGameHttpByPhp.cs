@@ -3359,6 +3359,7 @@ public class LinesGameHttpByPhp
 
                 string error = (string)resultData["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(error, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
 

@@ -17,6 +17,8 @@ public class UIGridPanel : MonoBehaviour
     {
         for (int i = 0; i < elements.Count; i++)
         {
+            // Taken out at once: a rebuild in the same frame looks up the new elements only.
+            elements[i].SetParent(null);
             Destroy(elements[i].gameObject);
         }
         elements.Clear();

@@ -19,9 +19,11 @@ public class ActivityTests
         return GameObject.Find(path).GetComponent<Text>().text;
     }
 
+    // The newest prompt.
     static string Prompt()
     {
-        return Text("PromptInfoBg");
+        Transform canvas = GameObject.Find("PlayerInfoUICanvas").transform;
+        return canvas.GetChild(canvas.childCount - 1).GetComponent<Text>().text;
     }
 
     static bool Badge(string tab)
@@ -102,6 +104,197 @@ public class ActivityTests
             Tap("ActivityCenter(Clone)/CloseButton");
             Tap("ActivityButton");
             Assert.False(Badge("ActivityGroupChengqiItem"));
+        }
+    }
+
+    [Fact]
+    public void TheNoticeTabShowsItsNameAndPicture()
+    {
+        using (Open())
+        {
+            Tap("ActivityGroupNoticeItem(Clone)/btn");
+            Assert.Equal("公告", Text("ActivityGroupNoticeItem(Clone)/Name"));
+            Assert.True(GameObject.Find("ActivityNoticeSmallPanel(Clone)/BG").activeSelf);
+        }
+    }
+
+    [Fact]
+    public void ASignedDayIsClaimedCreditedAndShownOnceAndALaterDayIsNot()
+    {
+        using (Open())
+        {
+            Assert.Equal("1/7", Text("ActivityHualunSmallPanel(Clone)/SignNum"));
+            SignItem[] days = UnityEngine.Object.FindObjectsOfType<SignItem>();
+            int golds = Player.playerGolds;
+            days[1].btn.onClick.Invoke();
+            Engine.Run(30);
+            Assert.Equal(1, days[1].data.State);
+            Tap("SignItem(Clone)/btn");
+            Assert.Equal(golds + 100, Player.playerGolds);
+            Assert.Equal("金币 x100", Text("CanvasChoose/AwardPanel/Award_11"));
+            Assert.Equal(3, days[0].data.State);
+            Assert.True(days[0].FinishIcon.activeSelf);
+            Assert.False(Badge("ActivityGroupHualunItem"));
+        }
+    }
+
+    [Fact]
+    public void AReachedLoginDayIsClaimedAndALaterOneIsLocked()
+    {
+        using (Open())
+        {
+            Tap("ActivityGroupDailyLoginItem(Clone)/btn");
+            int golds = Player.playerGolds;
+            Tap("Day1/btn");
+            Assert.Equal(golds + 200, Player.playerGolds);
+            Assert.Equal("金币 x200", Text("PlayerInfoUICanvas/AwardPanel/Award_11"));
+            Assert.True(GameObject.Find("Day1/FinishIcon").activeSelf);
+            Assert.Null(GameObject.Find("Day1/btn"));
+            Assert.Null(GameObject.Find("Day2/btn"));
+            Assert.True(GameObject.Find("Day2/UnFinishGO").activeSelf);
+        }
+    }
+
+    [Fact]
+    public void WithoutAMonthCardTheButtonGoesToTheShopAndWithOneItsFirstRewardIsClaimed()
+    {
+        using (Open())
+        {
+            Tap("ActivityGroupMonthlyItem(Clone)/btn");
+            Tap("ActivityMonthlySmallPanel(Clone)/btn");
+            Assert.Null(GameObject.Find("ActivityCenter(Clone)"));
+            Assert.NotNull(GameObject.Find("CanvasMainMap/VipShopMain(Clone)"));
+        }
+        using (Open(seed => seed.Replace("\"monthCard\": [\"\", \"\"]", "\"monthCard\": [\"30\", \"\"]")))
+        {
+            Tap("ActivityGroupMonthlyItem(Clone)/btn");
+            Assert.Equal("领取奖励", Text("ActivityMonthlySmallPanel(Clone)/btn/btnText"));
+            int diamonds = Player.playerDiamonds;
+            Tap("ActivityMonthlySmallPanel(Clone)/btn");
+            Assert.Equal(diamonds + 30, Player.playerDiamonds);
+            Assert.Null(GameObject.Find("ActivityMonthlySmallPanel(Clone)/btn"));
+            Assert.True(GameObject.Find("ActivityMonthlySmallPanel(Clone)/DisEnablebtn").activeSelf);
+        }
+    }
+
+    [Fact]
+    public void AFinishedTaskIsClaimedCreditedAndShownAndAnUnfinishedOneIsNot()
+    {
+        using (Open())
+        {
+            Tap("ActivityGroupTaskItem(Clone)/btn");
+            int golds = Player.playerGolds;
+            int diamonds = Player.playerDiamonds;
+            Tap("TaskItem(Clone)/btn", 1);
+            Assert.Equal("领取成功", Prompt());
+            Engine.Run(30);
+            Assert.Equal(golds + 100, Player.playerGolds);
+            Assert.Equal("金币 x100", Text("CanvasMainMap/AwardPanel/Award_11"));
+            Assert.True(GameObject.Find("TaskItem(Clone)/FinishIcon").activeSelf);
+
+            UnityEngine.Object.FindObjectsOfType<TaskItem>()[1].btn.onClick.Invoke();
+            Tap("TaskFristItem/btn", 1);
+            Assert.Equal("task not finished", Prompt());
+            Engine.Run(30);
+            Assert.Equal(golds + 100, Player.playerGolds);
+            Assert.Equal(diamonds, Player.playerDiamonds);
+            Assert.Equal(1, GameObject.Find("TaskFristItem").GetComponent<TaskFristItem>().data.CurStart);
+        }
+    }
+
+    [Fact]
+    public void TheChengqiPanelShowsItsDescription()
+    {
+        using (Open())
+        {
+            Tap("ActivityGroupChengqiItem(Clone)/btn");
+            Assert.Equal("登录第二天领成长大礼", Text("ActivityChengqiSmallPanel(Clone)/Description"));
+        }
+    }
+
+    [Fact]
+    public void TheTopUpEventShowsProgressAndTakesThePhoneNumberOnceReached()
+    {
+        using (Open())
+        {
+            Tap("ActivityGroupRechargeItem(Clone)/btn");
+            Assert.Equal("0/168", Text("ActivityRecharge(Clone)/Money"));
+            Tap("ActivityRecharge(Clone)/RechargeButton");
+            Assert.NotNull(GameObject.Find("PlayerInfoUICanvas/VipShopMain(Clone)"));
+        }
+        using (Open(seed => seed.Replace("\"vipAmount\": 0", "\"vipAmount\": 200")))
+        {
+            Tap("ActivityGroupRechargeItem(Clone)/btn");
+            Assert.True(GameObject.Find("ActivityRecharge(Clone)/AccumulatedYes").activeSelf);
+            Tap("ActivityRecharge(Clone)/SubmitButton");
+            ActivityRechargeSmallPanelPrefabs form = GameObject.Find("ActivityRechargeSmallPanelPrefabs(Clone)").GetComponent<ActivityRechargeSmallPanelPrefabs>();
+            form.Photo1.text = "1380000000";
+            form.Photo2.text = "13800000000";
+            Tap("ActivityRechargeSmallPanelPrefabs(Clone)/SubmitButton", 1);
+            Assert.Contains("请输入11位数字", form.Tips.text);
+            form.Photo1.text = "13800000001";
+            Tap("ActivityRechargeSmallPanelPrefabs(Clone)/SubmitButton", 1);
+            Assert.Equal("输入错误，请输入正确的手机号码", Prompt());
+            Assert.True(string.IsNullOrEmpty(form.Photo1.text));
+            form.Photo1.text = "13800000000";
+            form.Photo2.text = "13800000000";
+            Tap("ActivityRechargeSmallPanelPrefabs(Clone)/SubmitButton", 1);
+            Assert.Equal("您已经成功提交,请静候佳音", Prompt());
+            Engine.Run(30);
+            Assert.Null(GameObject.Find("ActivityRechargeSmallPanelPrefabs(Clone)"));
+            Assert.Equal(2, GameObject.Find("ActivityRecharge(Clone)").GetComponent<ActivityRechargeSmallPanel>().typle);
+        }
+    }
+
+    [Fact]
+    public void AShakeUsesAFreeTurnThenPaidOnesAndShowsTheRewardAndARefusedOneCostsNothing()
+    {
+        using (Open(seed => seed.Replace("\"free\": 5", "\"free\": 1")))
+        {
+            Tap("ActivityGroupShakeTreeItem(Clone)/btn");
+            Tap("Freebtn", 120);
+            Assert.Equal("4/5", Text("ActivityShakeTree(Clone)/FreeNumText"));
+            Assert.Equal("x2", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Multiple"));
+            Assert.Equal("200", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Reward"));
+
+            ActivityShakeTreeSmallPanel panel = GameObject.Find("ActivityShakeTree(Clone)").GetComponent<ActivityShakeTreeSmallPanel>();
+            Player.ShakeTreeFreeNumber = 0;
+            Player.playerDiamonds = 5;
+            panel.ShakeTreeCallBack();
+            Assert.Equal("钻石不足请及时充值", Prompt());
+            Player.playerDiamonds = 50;
+            panel.ShakeTreeCallBack();
+            Assert.Equal("本日兑换次数已用光", Prompt());
+            Player.ShakeTreeNumber = 1;
+            panel.ShakeTreeCallBack();
+            Engine.Run(30);
+            Assert.Equal("本日兑换次数已用光", Prompt());
+            Assert.Equal(1, Player.ShakeTreeNumber);
+            Assert.Null(GameObject.Find("NetLoading"));
+        }
+    }
+
+    [Fact]
+    public void AnOfferForMoneyIsLeftUnpaidAndOneForDiamondsIsBoughtOnTheServer()
+    {
+        using (Open())
+        {
+            ActivityGroup group = GameObject.Find("ActivityGroup").GetComponent<ActivityGroup>();
+            int diamonds = Player.playerDiamonds;
+            int energy = Player.playerRemainEnergy;
+            group.groupItems[9].btn.onClick.Invoke();
+            Engine.Run(1);
+            Tap("ActivityShopSmallPanel(Clone)/btn", 1);
+            Assert.Equal("支付失败", Prompt());
+            Assert.Equal(diamonds, Player.playerDiamonds);
+            Assert.Equal(energy, Player.playerRemainEnergy);
+
+            group.groupItems[8].btn.onClick.Invoke();
+            Engine.Run(1);
+            Tap("ActivityShopSmallPanel(Clone)/btn");
+            Assert.Equal(diamonds - 50, Player.playerDiamonds);
+            Assert.NotNull(GameObject.Find("ActivityCenter(Clone)"));
+            Assert.Equal(10, group.groupItems.Length);
         }
     }
 }

@@ -1202,7 +1202,13 @@ namespace GameServer
             {
                 state.Grant(prop.propID, prop.propNum);
             }
-            return Ok(ArrOf(state.cardReward, PropJson));
+            return Ok(ArrOf(state.cardReward, prop =>
+            {
+                JsonData one = Obj();
+                one["propID"] = S(prop.propID);
+                one["propNum"] = S(prop.propNum);
+                return one;
+            }));
         }
 
         static JsonData Status(int status)
