@@ -133,6 +133,10 @@ public static class Program
                 Input.SimulateKeyUp(Enum.Parse<KeyCode>(arg));
                 Engine.Frame();
                 break;
+            case "type":
+                // "type NAME TEXT": the text typed into that field (its Text).
+                GameObject.Find(arg.Split(' ')[0]).GetComponent<Text>().text = arg.Substring(arg.IndexOf(' ') + 1);
+                break;
             case "logout":
                 GameObject.Find("NativeManager").SendMessage("OnLogout", string.Empty);
                 break;
@@ -140,7 +144,7 @@ public static class Program
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, board, key NAME, logout, quit");
+                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, board, key NAME, type NAME TEXT, logout, quit");
                 break;
         }
     }
