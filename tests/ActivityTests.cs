@@ -297,4 +297,30 @@ public class ActivityTests
             Assert.Equal(10, group.groupItems.Length);
         }
     }
+
+    [Fact]
+    public void TheShopListsItsGoodsWithinTheirLimitsAndAMoneyGoodIsLeftUnpaidUntilThePhonePays()
+    {
+        using (Open())
+        {
+            Tap("ActivityGroupRechargeItem(Clone)/btn");
+            Tap("ActivityRecharge(Clone)/RechargeButton");
+            Assert.Equal("60钻石 6", Text("VipShopMain(Clone)/goodsParent/Goods_5"));
+            int diamonds = Player.playerDiamonds;
+            Tap("Goods_5", 1);
+            Assert.Equal("支付失败", Prompt());
+            Engine.Run(30);
+            Assert.Equal(diamonds, Player.playerDiamonds);
+            GameObject.Find("NativeManager").GetComponent<SinaGameManager>().SMSPaySuccess("sms-order-1");
+            Engine.Run(30);
+            Assert.Equal(diamonds + 60, Player.playerDiamonds);
+        }
+        using (Open(seed => seed.Replace("\"Money\": 600,", "\"Money\": 600, \"Purchase\": 1, \"bought\": 1,")))
+        {
+            Tap("ActivityGroupRechargeItem(Clone)/btn");
+            Tap("ActivityRecharge(Clone)/RechargeButton");
+            Assert.NotNull(GameObject.Find("VipShopMain(Clone)/goodsParent"));
+            Assert.Null(GameObject.Find("Goods_5"));
+        }
+    }
 }

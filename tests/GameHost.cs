@@ -111,18 +111,12 @@ static class GameHost
         string seed = Path.Combine(Application.persistentDataPath, "seed-" + port + ".json");
         string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"));
         File.WriteAllText(seed, edit == null ? text : edit(text));
+        int started = GameServer.Program.Started;
         new Thread(() => GameServer.Program.Main(new[] { port.ToString(), seed })) { IsBackground = true }.Start();
-        while (true)
+        // Waits for the listener: a connection made while it starts can crash it.
+        while (GameServer.Program.Started == started)
         {
-            try
-            {
-                new TcpClient("127.0.0.1", port).Dispose();
-                break;
-            }
-            catch (SocketException)
-            {
-                Thread.Sleep(50);
-            }
+            Thread.Sleep(10);
         }
         Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
         return new Online();

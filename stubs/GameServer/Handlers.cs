@@ -70,6 +70,7 @@ namespace GameServer
             actions["PlayerActivityUserAction/getActivityUserStatus"] = f => Ok(Status(state.player.prizeMobile == string.Empty ? 1 : 2));
             actions["PlayerActivityUserAction/addActivityUser"] = AddActivityUser;
             actions["PlayerLuckDrawAction/luckDraw"] = LuckDraw;
+            actions["PlayerPayAction/smsPay"] = f => f.ContainsKey("smsData") ? SmsPay(f) : StarBox(f);
         }
 
         // The reply for a path, or null when no handler knows it.
@@ -1254,6 +1255,17 @@ namespace GameServer
             data["multiple"] = multiple;
             data["reward"] = state.luckDraw.gold * multiple;
             return Ok(data);
+        }
+    
+        // Text-message payment reports the client queued: kept; no payment is granted here.
+        JsonData SmsPay(Form f)
+        {
+            JsonData reports = JsonMapper.ToObject(Get(f, "smsData"));
+            for (int i = 0; i < reports.Count; i++)
+            {
+                state.smsPays.Add((string)reports[i]);
+            }
+            return Ok(Obj());
         }
     }
 }

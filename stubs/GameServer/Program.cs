@@ -14,6 +14,9 @@ namespace GameServer
         static State state;
         static string statePath;
 
+        // Servers listening so far (one process may start several, as the tests do).
+        public static volatile int Started;
+
         // GameServer [port] [seed file]; the port may also come from GAME_SERVER_PORT. GAME_SERVER_STATE names the
         // file the state is saved to after each request and loaded from at start when it exists (unset: memory only).
         public static void Main(string[] args)
@@ -31,6 +34,7 @@ namespace GameServer
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
+            Started++;
             Console.WriteLine("game server on http://127.0.0.1:" + port + "/ with " + seed);
             while (true)
             {

@@ -246,6 +246,7 @@ namespace GameServer
         public CopyReward copyReward = new CopyReward();
         public List<PropCount> cardReward = new List<PropCount>();
         public LuckDraw luckDraw = new LuckDraw();
+        public List<string> smsPays = new List<string>();
         public Dictionary<string, int> flags = new Dictionary<string, int>();
 
         public static State Load(string path)
