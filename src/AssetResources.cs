@@ -62,13 +62,13 @@ public class AssetResources
 
     /// <summary>
     /// Releases one use of each name in use that starts with this one ("activity" releases
-    /// "activity/Activity").
+    /// "activity/Activity"); an empty name (no map music yet) releases none.
     /// </summary>
     public void RemoveUseAsseteName(string name)
     {
         foreach (string used in new List<string>(useCounts.Keys))
         {
-            if (!used.StartsWith(name))
+            if (name.Length == 0 || !used.StartsWith(name))
             {
                 continue;
             }
