@@ -249,13 +249,14 @@ public class ActivityTests
     [Fact]
     public void AShakeUsesAFreeTurnThenPaidOnesAndShowsTheRewardAndARefusedOneCostsNothing()
     {
-        using (Open(seed => seed.Replace("\"free\": 5", "\"free\": 1")))
+        using (Open(seed => seed.Replace("\"free\": 5", "\"free\": 1").Replace("\"luckDrawNum\": 0", "\"luckDrawNum\": 1")))
         {
             Tap("ActivityGroupShakeTreeItem(Clone)/btn");
             Tap("Freebtn", 120);
             Assert.Equal("4/5", Text("ActivityShakeTree(Clone)/FreeNumText"));
             Assert.Equal("x2", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Multiple"));
             Assert.Equal("200", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Reward"));
+            Tap("ShakeRewardPrefabs(Clone)/CloseButton");
 
             ActivityShakeTreeSmallPanel panel = GameObject.Find("ActivityShakeTree(Clone)").GetComponent<ActivityShakeTreeSmallPanel>();
             Player.ShakeTreeFreeNumber = 0;
@@ -263,6 +264,11 @@ public class ActivityTests
             panel.ShakeTreeCallBack();
             Assert.Equal("钻石不足请及时充值", Prompt());
             Player.playerDiamonds = 50;
+            Assert.Equal(1, Player.ShakeTreeNumber);
+            panel.ShakeTreeCallBack();
+            Engine.Run(120);
+            Assert.Equal(0, Player.ShakeTreeNumber);
+            Assert.Equal("x1", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Multiple"));
             panel.ShakeTreeCallBack();
             Assert.Equal("本日兑换次数已用光", Prompt());
             Player.ShakeTreeNumber = 1;
