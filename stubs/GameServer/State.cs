@@ -60,6 +60,8 @@ namespace GameServer
         public string hourEnergy = string.Empty;
         public string dayEnergy = string.Empty;
         public int friendStatus = 1;
+        public int luckDrawFreeUsed;
+        public string prizeMobile = string.Empty;
     }
 
     public class PropCount
@@ -215,6 +217,16 @@ namespace GameServer
         public PropCount reward10 = new PropCount();
     }
 
+    // The lucky draw: free draws a day, the diamonds of a paid one, the gold won times the multiple that comes round.
+    public class LuckDraw
+    {
+        public int free = 5;
+        public int cost = 10;
+        public int gold = 100;
+        public List<int> multiples = new List<int>();
+        public int draws;
+    }
+
     public class State
     {
         const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
@@ -241,6 +253,9 @@ namespace GameServer
         public List<LoginReward> loginRewards = new List<LoginReward>();
         public CopyReward copyReward = new CopyReward();
         public List<RedeemCode> redeemCodes = new List<RedeemCode>();
+        public List<PropCount> cardReward = new List<PropCount>();
+        public LuckDraw luckDraw = new LuckDraw();
+        public List<string> smsPays = new List<string>();
         public Dictionary<string, int> flags = new Dictionary<string, int>();
 
         public static State Load(string path)
@@ -360,6 +375,7 @@ namespace GameServer
         {
             player.lastLoginDate = Today();
             player.loginDayNum++;
+            player.luckDrawFreeUsed = 0;
             sign.signDayNum = Math.Min(sign.signDayNum + 1, sign.rewards.Count);
             foreach (DailyTask task in tasks)
             {
