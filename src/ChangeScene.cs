@@ -23,6 +23,19 @@ public class BigScene : MonoBehaviour
     void Start()
     {
         LinesGameHttpByPhp.GetInstance().CheckServelMessage(null);
+        LinesGameHttpByPhp.GetInstance().GetFriendListByPHP(FriendListCome);
+    }
+
+    /// <summary>
+    /// The friends' heads on a loaded map follow the friend rank list when it arrives.
+    /// </summary>
+    void FriendListCome(bool isSuccess)
+    {
+        if (isSuccess && ChangeScene.GetMainMapCell() != null)
+        {
+            HeadInfoManager.Instance.CompareFriend();
+            HeadInfoManager.Instance.UpdateHeadInfo(LevelRecordDataList.GetInstance().GetMaxOpenLevel());
+        }
     }
 
     // Update is called once per frame

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,9 +10,18 @@ public class FriendMailItem : MonoBehaviour
     public Button IgnoreBtn;
     public Button GetBtn;
     public Button AgreeBtn;
+    public Text Name;
+    public Text Content;
 
+    /// <summary>
+    /// Energy a friend sent can be received; a friend's request for energy can be agreed to.
+    /// </summary>
     public void InitItemData(FriendMailData data)
     {
-        throw new NotImplementedException();
+        this.data = data;
+        Name.text = data.Friend.Item_Name;
+        Content.text = data.Item_MailContent;
+        GetBtn.gameObject.SetActive(data.Item_MailStatus == MailData.MailState.State_SendMe);
+        AgreeBtn.gameObject.SetActive(data.Item_MailStatus == MailData.MailState.State_RequestMe);
     }
 }

@@ -2079,12 +2079,12 @@ public class LinesGameHttpByPhp
         {
             JsonData resultData = JsonMapper.ToObject(result);
             int status = (int)resultData["status"];
-            if (status == 1)
+            if (status != 1)
             {
-                JsonData data = resultData["data"];
+                isSuccess = false;
             }
         }
-        else
+        if (!isSuccess)
         {
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("获取附件失败", "PlayerInfoUICanvas");
             isSuccess = false;

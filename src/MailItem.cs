@@ -1,6 +1,6 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
+using WelroTro;
 
 /// <summary>
 /// One row of the system mail list.
@@ -9,10 +9,16 @@ public class MailItem : MonoBehaviour
 {
     public MailData data;
     public Button btn;
+    public Text Title;
+    public Text Time;
+    public Image Icon;
 
     public void InitItemData(MailData data)
     {
-        throw new NotImplementedException();
+        this.data = data;
+        Title.text = data.Item_MailTitle;
+        Time.text = data.Item_CreateTime;
+        Icon.sprite = WelrotroSprite.LoadSprite(data.GetIconFileName());
     }
 
     /// <summary>
@@ -29,5 +35,6 @@ public class MailItem : MonoBehaviour
         {
             data.Item_MailStatus = MailData.MailState.State_AddOpen;
         }
+        Icon.sprite = WelrotroSprite.LoadSprite(data.GetIconFileName());
     }
 }

@@ -91,6 +91,15 @@ public class MainMap_Change : MonoBehaviour
         CopyBattleManager.GetInstance().EnterCopyLevel();
     }
 
+    /// <summary>
+    /// The mail panel over the map (the map's mail button); the panel clears bigmapminyesorno when it closes.
+    /// </summary>
+    public void OpenMailPanel()
+    {
+        bigmapminyesorno = true;
+        MailPanel.OpenMailPanel(MailPanel.MailType.Type_System);
+    }
+
     public void Tomap()
     {
         throw new NotImplementedException();
