@@ -24,8 +24,7 @@ public class SocialTests
 
     static void OpenMail(int id)
     {
-        Object.FindObjectsOfType<MailItem>().First(m => m.data != null && m.data.Item_ID == id).btn.onClick.Invoke();
-        Engine.Run(30);
+        Press(Object.FindObjectsOfType<MailItem>().First(m => m.data != null && m.data.Item_ID == id).btn);
     }
 
     // The map's button box unfolded, as on the character guide step.
@@ -76,6 +75,47 @@ public class SocialTests
             Tap("MailPanel(Clone)/CloseButton");
             Assert.Null(GameObject.Find("MailPanel(Clone)"));
             Assert.False(MainMap_Change.changeInstance.bigmapminyesorno);
+        }
+    }
+
+    static FriendMailItem FriendMail(int id)
+    {
+        return Object.FindObjectsOfType<FriendMailItem>().First(m => m.data != null && m.data.Item_ID == id);
+    }
+
+    static void Press(Button button)
+    {
+        button.onClick.Invoke();
+        Engine.Run(30);
+    }
+
+    [Fact]
+    public void FriendMailIsListedIgnoredAgreedToAndItsEnergyReceivedOneByOneAndAllAtOnce()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(s => s.Replace("\"mailContent\": \"向你索要1点体力\" }", "\"mailContent\": \"向你索要1点体力\" },\n" +
+            "{ \"id\": 3, \"senderSuid\": 1000000003, \"friendType\": 1, \"mailContent\": \"送你1点体力\" }, { \"id\": 4, \"senderSuid\": 1000000002, \"friendType\": 1, \"mailContent\": \"送你1点体力\" },\n" +
+            "{ \"id\": 5, \"senderSuid\": 1000000003, \"friendType\": 2, \"mailContent\": \"向你索要1点体力\" }")))
+        {
+            BootAndUnfold();
+            PlayerData player = PlayerInfo.instance.playerData;
+            int energy = player.playerRemainEnergy;
+            Tap("MailButton");
+            Tap("FriendTab");
+            Assert.Equal(5, Rows("FriderGridPanel/Grid"));
+            Assert.Null(GameObject.Find("SystemGridPanel"));
+            FriendMailItem first = FriendMail(1);
+            Assert.Equal("小红", first.Name.text);
+            Assert.False(first.AgreeBtn.gameObject.activeSelf);
+            Press(first.GetBtn);
+            Assert.Equal(energy + 1, player.playerRemainEnergy);
+            Press(FriendMail(2).AgreeBtn);
+            Press(FriendMail(5).IgnoreBtn);
+            Assert.Equal(2, Rows("FriderGridPanel/Grid"));
+            Tap("GetAllEnergyButton");
+            Assert.Equal(energy + 3, player.playerRemainEnergy);
+            Assert.Equal(0, Rows("FriderGridPanel/Grid"));
+            Assert.Null(GameObject.Find("FriendTab/FriendMailRedTag"));
         }
     }
 }
