@@ -1,7 +1,7 @@
 // The host: does what the Unity player does for the game. It loads the first scene ("StartScene": the boot),
 // answers scene loads ("MainScene": the main scene's objects; "MapScene_N": the map of chapter N), runs frames
 // and turns typed commands into input: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts,
-// board (the battle as a player sees it), key NAME (a key pressed and let go: Escape is the phone's back key), logout (the sign-in SDK signs the player out), quit.
+// board (the battle as a player sees it), type NAME TEXT (into an input field), key NAME (a key pressed and let go: Escape is the phone's back key), logout (the sign-in SDK signs the player out), quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,6 +129,11 @@ public static class Program
             case "board":
                 Board();
                 break;
+            case "type":
+                // "type NAME TEXT": the text typed into that input field.
+                string[] typed = arg.Split(' ', 2);
+                GameObject.Find(typed[0]).GetComponent<InputField>().text = typed.Length > 1 ? typed[1] : string.Empty;
+                break;
             case "key":
                 Input.SimulateKeyUp(Enum.Parse<KeyCode>(arg));
                 Engine.Frame();
@@ -140,7 +145,7 @@ public static class Program
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., frames N, pause, resume, tree, texts, board, key NAME, logout, quit");
+                Console.WriteLine("commands: tap NAME|PATH, drag x,y x,y ..., type NAME TEXT, frames N, pause, resume, tree, texts, board, key NAME, logout, quit");
                 break;
         }
     }

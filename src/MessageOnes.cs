@@ -76,8 +76,6 @@ public class MessageOnes : ScrollCell {
 			{
 				helpTrans.gameObject.SetActive(true);
 			}
-			// helpType is never hidden by ReloadCreateState, so a recycled row keeps it visible
-			// after switching to another type.
 			helpType.gameObject.SetActive(true);
 		}
 		
@@ -91,9 +89,8 @@ public class MessageOnes : ScrollCell {
 		
 		if(messageData.messageType == WelroTro.HttpCommand.Data.HttpMessageData.MESSAGE_TYPE.ADD_FRIEND)
 		{
-			// Friend requests leave content unchanged, so a recycled row may still show the
-			// previous message's text.
 			playerName.text = ""+messageData.messageAddFriend.playerName ;
+			content.text = string.Empty;
 			playerID.text = "playerID:"+messageData.messageAddFriend.playerID;
 			sureBtn.gameObject.SetActive(true);
 			noBtn.gameObject.SetActive(true);
@@ -110,6 +107,7 @@ public class MessageOnes : ScrollCell {
 		notGiveTrans.gameObject.SetActive(false);
 		sureBtn.gameObject.SetActive(false);
 		noBtn.gameObject.SetActive(false);
+		helpType.gameObject.SetActive(false);
 	}
 	
 	/// <summary>

@@ -118,4 +118,97 @@ public class SocialTests
             Assert.Null(GameObject.Find("FriendTab/FriendMailRedTag"));
         }
     }
+
+    static T[] Shown<T>(string grid) where T : Component
+    {
+        return GameObject.Find(grid).GetComponentsInChildren<T>().Where(c => c.gameObject.activeSelf).ToArray();
+    }
+
+    [Fact]
+    public void MapSocialListsFriendsAddsOneByIdAsksForHelpAndGiftsWhileCountsLastAndShowsRecommendedAndInvitedPlayers()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            BootAndUnfold();
+            PlayerData player = PlayerInfo.instance.playerData;
+            Tap("FriendButton");
+            Tap("FriendListButton");
+            Assert.Equal(new[] { "小红", "小明" }, Shown<FriendOnes>("FriendList/Grid").Select(f => f.playerName.text));
+            Assert.Equal(3, player.seekHelpFriendNum);
+            Program.Command("type", "FriendList/inputField 10005");
+            Tap("AddFriendButton");
+            Assert.Equal(3, Shown<FriendOnes>("FriendList/Grid").Length);
+            Assert.Equal("level:12", Shown<FriendOnes>("FriendList/Grid")[2].levelID.text);
+
+            for (int i = 0; i < 3; i++)
+            {
+                Tap("FriendList/Grid/FriendOnes(Clone)/HelpButton");
+            }
+            Assert.Equal(0, player.seekHelpFriendNum);
+            Tap("FriendList/Grid/FriendOnes(Clone)/HelpButton");
+            Assert.Equal("次数已用尽!", Text("OneBtnBox"));
+            Tap("OneBtnBox/OkBtn");
+            Tap("FriendList/Grid/FriendOnes(Clone)/RequestButton");
+            Assert.Equal(2, player.requestFriendNum);
+            player.requestFriendNum = -1;
+            Tap("FriendList/Grid/FriendOnes(Clone)/RequestButton");
+            Assert.Equal("请链接网络!", Text("OneBtnBox"));
+            Tap("OneBtnBox/OkBtn");
+
+            Tap("RecommendButton");
+            Assert.Equal("请求添加playerID:10004为好友", Shown<RecommendFriendOnes>("ScrollGril").Single().promptInfo.text);
+            Tap("ScrollGril/ScrollCell(Clone)/InviteFriendButton");
+            Tap("FriendList/ReloadButton");
+            Assert.Equal(4, Shown<FriendOnes>("FriendList/Grid").Length);
+
+            Tap("InviteFriendListButton");
+            InviteFriendOnes[] invited = Shown<InviteFriendOnes>("InviteFriendList/Grid");
+            Assert.Equal(new[] { "30关", "60关", "未完成" }, new[] { invited[1].reward0, invited[1].reward1, invited[1].reward2 }.Select(r => r.condition.text));
+            Assert.Equal("未完成", invited[0].reward0.condition.text);
+        }
+    }
+
+    static MessageOnes Message(int type)
+    {
+        return Shown<MessageOnes>("MessageList/Grid").First(m => (int)m.messageData.messageType == type);
+    }
+
+    [Fact]
+    public void TheInboxIsMarkedReadAndItsGiftsRequestsAndHelpAreAnsweredOnRecycledRowsThatKeepNothingOld()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            BootAndUnfold();
+            PlayerData player = PlayerInfo.instance.playerData;
+            int energy = player.playerRemainEnergy;
+            Tap("FriendButton");
+            Tap("MessageListButton");
+            Assert.Equal(4, Shown<MessageOnes>("MessageList/Grid").Length);
+            Press(Message(0).giveTrans);
+            Assert.Equal(0, WelroTro.HttpCommand.Data.HttpMessageDataList.GetInstance().newMessageNum);
+            Press(Message(2).rewardTrans);
+            Assert.Equal(energy + 1, player.playerRemainEnergy);
+            MessageOnes[] rows = Shown<MessageOnes>("MessageList/Grid");
+            Assert.Equal(2, rows.Length);
+            Assert.Equal("小雨", rows[1].playerName.text);
+            Assert.Equal(string.Empty, rows[1].content.text);
+
+            Press(Message(1).helpTrans);
+            Assert.Equal(WelroTro.Data.Customs.CustomsDataList.LEVEL_TYPE.HELP_LEVEL, GameObject.Find("Canvas/NewCheckpointDialogPrefabs(Clone)").GetComponent<NewCheckpointDialog>().levelType);
+            Assert.Equal(2, player.helpFriendNum);
+            Object.Destroy(GameObject.Find("NewCheckpointDialogPrefabs(Clone)"));
+            Press(Message(1).helpType.Find("YesButton").GetComponent<Button>());
+            Assert.True(Message(1).helpAgainTrans.gameObject.activeSelf);
+            Press(Message(1).helpType.Find("IgnoreButton").GetComponent<Button>());
+            Assert.Equal("小雨", rows[0].playerName.text);
+            Assert.False(rows[0].helpType.gameObject.activeSelf);
+            Press(rows[0].sureBtn);
+            Assert.Empty(Shown<MessageOnes>("MessageList/Grid"));
+
+            Tap("FriendListButton");
+            Assert.Equal(3, Shown<FriendOnes>("FriendList/Grid").Length);
+        }
+    }
 }

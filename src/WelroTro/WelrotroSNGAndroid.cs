@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 namespace WelroTro
 {
@@ -13,9 +13,13 @@ namespace WelroTro
             return _instance;
         }
 
+        /// <summary>
+        /// The SDK's invite screen, where the player picks friends to invite.
+        /// </summary>
         public void invateUI(string title, string content)
         {
-            throw new NotImplementedException();
+            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            jc.GetStatic<AndroidJavaObject>("currentActivity").Call("invateUI", title, content);
         }
     }
 }

@@ -65,6 +65,20 @@ namespace GameServer
             actions["LinesGame/updatalevelOverData"] = LevelOver;
             actions["PlayerLevelAction/getLevelShareReward"] = ShareRewardStatus;
             actions["PlayerLevelAction/addLevelShareReward"] = ShareReward;
+            actions["LinesGame/getFriendList"] = f => SocialCounts(Obj(), "friendList", SocialPlayersJson(p => p.friend));
+            actions["LinesGame/addFriend"] = AddSocialFriend;
+            actions["LinesGame/inviteFriendSucess"] = InviteFriendSucess;
+            actions["LinesGame/helpForFriend"] = f => AskFriend(f, ref state.social.seekHelpFriendNum);
+            actions["LinesGame/askForGift"] = f => AskFriend(f, ref state.social.requestFriendNum);
+            actions["LinesGame/getInviteFriend"] = f => Ok(ArrOf(state.social.players.FindAll(p => p.invited), p => SocialPlayerJson(p, "maxLevel")));
+            actions["LinesGame/getAddFriend"] = f => Ok(SocialPlayersJson(p => !p.friend));
+            actions["LinesGame/requestMessage"] = f => SocialCounts(MessagesJson());
+            actions["LinesGame/reloadMessageState"] = ReloadMessageState;
+            actions["LinesGame/inspectionHelpCodeState"] = InspectionHelpCode;
+            actions["LinesGame/receiveGift"] = ReceiveGift;
+            actions["LinesGame/askForGiftProcessMode"] = f => AnswerMessage(f, 0, m => state.social.messages.Remove(m));
+            actions["LinesGame/addFriendProcessing"] = f => AnswerMessage(f, 3, m => AcceptFriend(m, Int(f, "mode") == 0));
+            actions["LinesGame/helpResult"] = f => AnswerMessage(f, 1, m => HelpResult(m, Int(f, "result")));
         }
 
         // The reply for a path, or null when no handler knows it.
@@ -1172,6 +1186,175 @@ namespace GameServer
         {
             int value;
             return int.TryParse(Get(f, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
+        }
+
+        // ---- the older social server (LinesGame/...) ----
+
+        JsonData SocialPlayerJson(SocialPlayer p, string levelName)
+        {
+            JsonData one = Obj();
+            one["playerID"] = p.playerID;
+            one["playerName"] = p.playerName;
+            one[levelName] = p.playerLevel;
+            one["petNum"] = p.petNum;
+            return one;
+        }
+
+        JsonData SocialPlayersJson(Predicate<SocialPlayer> which)
+        {
+            return ArrOf(state.social.players.FindAll(which), p => SocialPlayerJson(p, "playerLevel"));
+        }
+
+        SocialPlayer SocialPlayer(Form f, string name)
+        {
+            long id;
+            long.TryParse(Get(f, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out id);
+            return state.social.players.Find(p => p.playerID == id);
+        }
+
+        // The reply data with the day's remaining counts added.
+        JsonData SocialCounts(JsonData data, string name = null, JsonData value = null)
+        {
+            if (name != null)
+            {
+                data[name] = value;
+            }
+            data["seekHelpFriendNum"] = state.social.seekHelpFriendNum;
+            data["requestFriendNum"] = state.social.requestFriendNum;
+            data["helpFriendNum"] = state.social.helpFriendNum;
+            return Ok(data);
+        }
+
+        JsonData AddSocialFriend(Form f)
+        {
+            SocialPlayer player = SocialPlayer(f, "friendID");
+            if (player == null || player.friend)
+            {
+                return Fail(0, player == null ? "没有这个玩家" : "已经是好友");
+            }
+            player.friend = true;
+            return Ok(Obj());
+        }
+
+        // The player who invited this one, reported once.
+        JsonData InviteFriendSucess(Form f)
+        {
+            SocialPlayer inviter = SocialPlayer(f, "inviterID");
+            if (inviter == null || state.social.inviterID != 0)
+            {
+                return Fail(0, inviter == null ? "没有这个玩家" : "已经填写过邀请人");
+            }
+            state.social.inviterID = inviter.playerID;
+            return Ok(Obj());
+        }
+
+        // A help or gift request sent to a friend uses one of the day's count.
+        JsonData AskFriend(Form f, ref int left)
+        {
+            SocialPlayer friend = SocialPlayer(f, "friendID");
+            if (friend == null || !friend.friend || left <= 0)
+            {
+                return Fail(0, friend == null || !friend.friend ? "不是好友" : "次数已用尽");
+            }
+            left--;
+            return SocialCounts(Obj());
+        }
+
+        JsonData MessagesJson()
+        {
+            JsonData data = Obj();
+            data["newMessageNum"] = state.social.messages.FindAll(m => !m.read).Count;
+            data["messageList"] = ArrOf(state.social.messages, m =>
+            {
+                SocialPlayer sender = state.social.players.Find(p => p.playerID == m.playerID);
+                JsonData one = Obj();
+                one["messageCode"] = m.messageCode;
+                one["messageType"] = m.messageType;
+                one["playerID"] = m.playerID;
+                one["playerName"] = sender == null ? string.Empty : sender.playerName;
+                one["giftCode"] = m.giftCode;
+                one["levelID"] = m.levelID;
+                one["helpNum"] = m.helpNum;
+                return one;
+            });
+            return data;
+        }
+
+        // messageState: the codes of the messages the player has seen, 4 bytes big-endian each, in base64.
+        JsonData ReloadMessageState(Form f)
+        {
+            byte[] codes = Convert.FromBase64String(Get(f, "messageState"));
+            for (int i = 0; i + 3 < codes.Length; i += 4)
+            {
+                int code = codes[i] << 24 | codes[i + 1] << 16 | codes[i + 2] << 8 | codes[i + 3];
+                state.social.messages.FindAll(m => m.messageCode == code).ForEach(m => m.read = true);
+            }
+            return Ok(Obj());
+        }
+
+        Message Message(Form f, int type)
+        {
+            return state.social.messages.Find(m => m.messageCode == Int(f, "messageCode") && m.messageType == type);
+        }
+
+        // A friend's help request can be played while the day's helps last.
+        JsonData InspectionHelpCode(Form f)
+        {
+            if (Message(f, 1) == null || state.social.helpFriendNum <= 0)
+            {
+                return Fail(0, Message(f, 1) == null ? "求助已失效" : "次数已用尽");
+            }
+            state.social.helpFriendNum--;
+            return SocialCounts(Obj());
+        }
+
+        JsonData ReceiveGift(Form f)
+        {
+            Message gift = Message(f, 2);
+            if (gift == null)
+            {
+                return Fail(0, "礼物已领取");
+            }
+            state.social.messages.Remove(gift);
+            PropCount prop = new PropCount();
+            prop.propID = gift.giftCode == 0 ? state.currencyProps.energy : gift.giftCode;
+            prop.propNum = 1;
+            state.Grant(prop.propID, prop.propNum);
+            return Ok(PropJson(prop));
+        }
+
+        JsonData AnswerMessage(Form f, int type, Action<Message> answer)
+        {
+            Message message = Message(f, type);
+            if (message == null)
+            {
+                return Fail(0, "消息已处理");
+            }
+            answer(message);
+            return Ok(Obj());
+        }
+
+        void AcceptFriend(Message request, bool accept)
+        {
+            SocialPlayer sender = state.social.players.Find(p => p.playerID == request.playerID);
+            if (accept && sender != null)
+            {
+                sender.friend = true;
+            }
+            state.social.messages.Remove(request);
+        }
+
+        // result 0: the level was played through for the friend (the request stays, helped once more); else it goes.
+        void HelpResult(Message help, int result)
+        {
+            if (result == 0)
+            {
+                help.helpNum++;
+            }
+            else
+            {
+                state.social.messages.Remove(help);
+            }
         }
     }
 }

@@ -207,6 +207,42 @@ namespace GameServer
         public PropCount reward10 = new PropCount();
     }
 
+    // The older social server ("LinesGame/..."): players known by game ID (friends, players this one invited), the
+    // inbox and the day's remaining help requests, gift requests and helps (daily each).
+    public class Social
+    {
+        public int daily = 3;
+        public int seekHelpFriendNum;
+        public int requestFriendNum;
+        public int helpFriendNum;
+        public long inviterID;
+        public List<SocialPlayer> players = new List<SocialPlayer>();
+        public List<Message> messages = new List<Message>();
+    }
+
+    public class SocialPlayer
+    {
+        public long playerID;
+        public string playerName = string.Empty;
+        public int playerLevel;
+        public int petNum;
+        public bool friend;
+        public bool invited;
+    }
+
+    // messageType 0: a friend asks for a gift; 1: a friend asks for help on levelID; 2: a friend's gift (giftCode 0 is
+    // one energy, else one of that item); 3: a friend request.
+    public class Message
+    {
+        public int messageCode;
+        public int messageType;
+        public long playerID;
+        public int giftCode;
+        public int levelID;
+        public int helpNum;
+        public bool read;
+    }
+
     public class State
     {
         const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
@@ -232,6 +268,7 @@ namespace GameServer
         public Sign sign = new Sign();
         public List<LoginReward> loginRewards = new List<LoginReward>();
         public CopyReward copyReward = new CopyReward();
+        public Social social = new Social();
         public Dictionary<string, int> flags = new Dictionary<string, int>();
 
         public static State Load(string path)
@@ -359,6 +396,7 @@ namespace GameServer
             }
             CountTask("login", 1);
             friendMarks.RemoveAll(m => m.date != player.lastLoginDate);
+            social.seekHelpFriendNum = social.requestFriendNum = social.helpFriendNum = social.daily;
             copyLevels.Clear();
             sharedToday.Clear();
         }

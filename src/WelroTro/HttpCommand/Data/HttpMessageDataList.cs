@@ -1,5 +1,5 @@
-using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace WelroTro.HttpCommand.Data
 {
@@ -24,9 +24,19 @@ namespace WelroTro.HttpCommand.Data
         public DataInitOver initOver;
         public StartShowLevel showLevel;
 
+        /// <summary>
+        /// The codes of the listed messages, each as 4 bytes big-endian, for the server to mark them read.
+        /// </summary>
         public byte[] GetMessageBytes()
         {
-            throw new NotImplementedException();
+            List<byte> bytes = new List<byte>();
+            foreach (HttpMessageData message in messageList)
+            {
+                int code = message.messageHelp != null ? message.messageHelp.messageCode
+                    : message.messageAddFriend != null ? message.messageAddFriend.messageCode : message.messageGift.messageCode;
+                bytes.AddRange(new byte[] { (byte)(code >> 24), (byte)(code >> 16), (byte)(code >> 8), (byte)code });
+            }
+            return bytes.ToArray();
         }
     }
 }
