@@ -64,7 +64,8 @@ public static class Program
             GameObject button = cell.mapButtonNormal[i];
             button.name = (cell.mapRootIndex + i).ToString();
             button.tag = "Customs";
-            button.AddComponent<BoxCollider>();
+            // Lower than the row spacing, so a friend's head standing above a level is clicked itself.
+            button.AddComponent<BoxCollider>().size = new Vector3(1f, 0.6f, 1f);
             button.transform.position = new Vector3(i % 6 * 1.5f - 3.75f, i / 6 - 4.5f, 10f);
             cell.mapButtonLock[i].name = "lock" + button.name;
         }

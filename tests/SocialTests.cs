@@ -211,4 +211,25 @@ public class SocialTests
             Assert.Equal(3, Shown<FriendOnes>("FriendList/Grid").Length);
         }
     }
+
+    [Fact]
+    public void FriendsHeadsStandOnTheLevelTheyReachedAndATapListsTheFriendsThere()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(s => s.Replace("\"level\": 2,", "\"level\": 6,").Replace("\"level\": 5,", "\"level\": 6,")))
+        {
+            GameHost.Boot();
+            Assert.Null(GameObject.Find("MapScene/2/HeadBoard1(Clone)"));
+            HeadBoard head = GameObject.Find("MapScene/6/HeadBoard1(Clone)").GetComponent<HeadBoard>();
+            Assert.Equal("1000000002", head.suid);
+            Assert.Equal(180, head.GetComponentInChildren<SpriteRenderer>().sprite.rect.width);
+            Tap("6/HeadBoard1(Clone)/HeadBoardIcon");
+            HeadInfoItem[] items = GameObject.Find("CanvasMainMap/HeadInfo2(Clone)").GetComponentsInChildren<HeadInfoItem>();
+            Assert.Equal(new[] { "1.小红12", "2.小明4" }, items.Select(i => i.Index.text + i.Name.text + i.Num.text));
+            Assert.True(HeadInfoManager.Instance.isClickHead);
+            Tap("HeadInfo2(Clone)/CloseButton");
+            Assert.False(HeadInfoManager.Instance.isClickHead);
+            Assert.Null(GameObject.Find("HeadInfo2(Clone)"));
+        }
+    }
 }

@@ -48,6 +48,12 @@ namespace GameServer
                 ServeBundle(context, path);
                 return;
             }
+            // A player's picture on the avatar host: the one stand-in picture beside the server, for everybody.
+            if (path.StartsWith("avatar/", StringComparison.Ordinal))
+            {
+                ServeBundle(context, "bundles/avatar.png");
+                return;
+            }
             int code = 200;
             string status;
             JsonData reply;
