@@ -12,6 +12,7 @@ public class FriendMailItem : MonoBehaviour
     public Button AgreeBtn;
     public Text Name;
     public Text Content;
+    public PlayerIcon Icon;
 
     /// <summary>
     /// Energy a friend sent can be received; a friend's request for energy can be agreed to.
@@ -21,6 +22,7 @@ public class FriendMailItem : MonoBehaviour
         this.data = data;
         Name.text = data.Friend.Item_Name;
         Content.text = data.Item_MailContent;
+        Icon.ShowPlayerIcon(data.Friend.Item_Suid.ToString(), data.Friend.Item_IconFileName);
         GetBtn.gameObject.SetActive(data.Item_MailStatus == MailData.MailState.State_SendMe);
         AgreeBtn.gameObject.SetActive(data.Item_MailStatus == MailData.MailState.State_RequestMe);
     }

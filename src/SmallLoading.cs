@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -12,13 +11,21 @@ public class SmallLoading
         return _instance;
     }
 
+    private GameObject loading;
+
     public void ShowLoading(Transform parent)
     {
-        throw new NotImplementedException();
+        EndLoading();
+        loading = new GameObject("SmallLoading");
+        loading.transform.SetParent(parent, false);
     }
 
     public void EndLoading()
     {
-        throw new NotImplementedException();
+        if (loading != null)
+        {
+            Object.Destroy(loading);
+            loading = null;
+        }
     }
 }

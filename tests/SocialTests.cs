@@ -232,4 +232,54 @@ public class SocialTests
             Assert.Null(GameObject.Find("HeadInfo2(Clone)"));
         }
     }
+
+    static string[] RankNames(string parent)
+    {
+        return Shown<RankItem>(parent).Select(r => r.Rank.text + r.Name.text).ToArray();
+    }
+
+    [Fact]
+    public void TheFailBoardsRankBoardShowsTheLevelsFriendAndCountryRanksWithThePlayersOwn()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            BattleLogic logic = GameHost.EnterBattle(4);
+            logic.levelMoves = 1;
+            GameHost.Drag(GameHost.LongestChain().Take(2).ToArray());
+            Tap("GiveUpButton", 60);
+            Assert.Equal(new[] { "1小红", "2玩家10001", "3小明" }, RankNames("RankBoard/ObjFriend/FriendItemParent"));
+            Assert.Equal("2", Text("RankBoard/rank"));
+            Tap("RankBoard/CountryTab");
+            Assert.Null(GameObject.Find("RankBoard/ObjFriend"));
+            Assert.Equal(new[] { "1阿飞", "2小雨", "3小红", "4玩家10001", "5小明" }, RankNames("RankBoard/ObjCountry/CountryItemParent"));
+            Assert.Null(GameObject.Find("RankBoard/rank"));
+        }
+    }
+
+    static PlayerIconManager IconsAfterRestart()
+    {
+        typeof(PlayerIconManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        return PlayerIconManager.GetInstance();
+    }
+
+    [Fact]
+    public void AvatarsAreDownloadedOnceKeptAtMostFiveHundredAndTheSavedListReloads()
+    {
+        GameRestart.Run(true);
+        WelroTro.WelrotroSave.SetString("SOCIAL_HEAD_SAVE", string.Join(";", Enumerable.Range(0, 500).Select(i => "p" + i + ",http://tva1.sinaimg.cn/avatar/p" + i + ".png,0,0")), true);
+        IconsAfterRestart();
+        using (GameHost.StartServer())
+        {
+            BootAndUnfold();
+            Tap("MailButton");
+            Tap("FriendTab");
+            Assert.Equal(180, FriendMail(1).Icon.image.sprite.rect.width);
+        }
+        PlayerIconManager icons = IconsAfterRestart();
+        Assert.Equal(500, icons.list.Count);
+        Assert.Equal(new[] { "p2", "1000000002" }, new[] { icons.list[0].playerID, icons.list[498].playerID });
+        Assert.Equal(LinesDefine.LINE_INT_BOOL_TRUE, icons.list[498].iconHasDownLoad);
+        Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/1000000002.png "));
+    }
 }

@@ -691,7 +691,16 @@ namespace GameServer
                 }
             }
             entries.Add(me);
+            // scope 1: the national list, also holding the other players the server knows.
+            if (Get(f, "scope") == "1")
+            {
+                entries.AddRange(state.social.players.FindAll(p => !p.friend).ConvertAll(p => new Friend { suid = p.playerID, name = p.playerName, level = p.playerLevel }));
+            }
             entries.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : b.score.CompareTo(a.score));
+            if (Int(f, "count") > 0 && entries.Count > Int(f, "count"))
+            {
+                entries.RemoveRange(Int(f, "count"), entries.Count - Int(f, "count"));
+            }
             JsonData ranks = Arr();
             JsonData reply = Obj();
             for (int i = 0; i < entries.Count; i++)
@@ -713,6 +722,7 @@ namespace GameServer
                 }
             }
             reply["ranks"] = ranks;
+            reply["total_number"] = ranks.Count;
             return reply;
         }
 
