@@ -126,6 +126,15 @@ public class MainMap_Change : MonoBehaviour
     }
 
     /// <summary>
+    /// The mail panel over the map (the map's mail button); the panel clears bigmapminyesorno when it closes.
+    /// </summary>
+    public void OpenMailPanel()
+    {
+        bigmapminyesorno = true;
+        MailPanel.OpenMailPanel(MailPanel.MailType.Type_System);
+    }
+
+    /// <summary>
     /// Back to the map from a screen that hid it (BigScene's button).
     /// </summary>
     public void Tomap()
