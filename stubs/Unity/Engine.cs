@@ -129,6 +129,7 @@ namespace UnityEngine
             s_Destroys.Clear();
             s_Posted.Clear();
             Time.Reset();
+            Random.Reset();
             Resources.Clear();
             PlayerPrefs.Load();
             AndroidJavaObject.ResetDevice();

@@ -42,6 +42,12 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random(20160101);
 
+        // A new start of the app draws the same numbers again.
+        internal static void Reset()
+        {
+            generator = new System.Random(20160101);
+        }
+
         // Upper bound excluded, as in Unity; an empty range returns min.
         public static int Range(int min, int max)
         {

@@ -17,6 +17,7 @@ namespace UnityEngine
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static readonly List<Task> s_Pending = new List<Task>();
+        static Task s_Last = Task.CompletedTask;
 
         volatile bool m_Done;
         byte[] m_Bytes = new byte[0];
@@ -133,7 +134,9 @@ namespace UnityEngine
             string target = server.TrimEnd('/') + uri.PathAndQuery;
             lock (s_Pending)
             {
-                s_Pending.Add(Task.Run(() => Request(target, postData, headers)));
+                // One at a time, in the order sent, so the server sees the same order on every run.
+                s_Last = s_Last.ContinueWith(t => Request(target, postData, headers));
+                s_Pending.Add(s_Last);
             }
         }
 
