@@ -16,10 +16,11 @@ namespace UnityEngine
     public class WWW : IEnumerator
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-        static readonly List<Task> s_Pending = new List<Task>();
+        static readonly List<WWW> s_Pending = new List<WWW>();
         static Task s_Last = Task.CompletedTask;
 
         volatile bool m_Done;
+        Task m_Request;
         byte[] m_Bytes = new byte[0];
         string m_Error;
         AssetBundle m_Bundle;
@@ -135,8 +136,8 @@ namespace UnityEngine
             lock (s_Pending)
             {
                 // One at a time, in the order sent, so the server sees the same order on every run.
-                s_Last = s_Last.ContinueWith(t => Request(target, postData, headers));
-                s_Pending.Add(s_Last);
+                s_Last = m_Request = s_Last.ContinueWith(t => Request(target, postData, headers));
+                s_Pending.Add(this);
             }
         }
 
@@ -173,7 +174,8 @@ namespace UnityEngine
             {
                 error = e.InnerException != null ? e.InnerException.Message : e.Message;
             }
-            Finish(body, error);
+            m_Bytes = body ?? new byte[0];
+            m_Error = error;
         }
 
         void Finish(byte[] body, string error)
@@ -185,13 +187,18 @@ namespace UnityEngine
 
         internal static void WaitForPending()
         {
-            Task[] pending;
+            WWW[] pending;
             lock (s_Pending)
             {
                 pending = s_Pending.ToArray();
                 s_Pending.Clear();
             }
-            Task.WaitAll(pending);
+            // Replies are seen only from here on, never earlier in the frame that sent them.
+            foreach (WWW www in pending)
+            {
+                www.m_Request.Wait();
+                www.m_Done = true;
+            }
         }
 
         static bool ImageSize(byte[] b, out int width, out int height)
