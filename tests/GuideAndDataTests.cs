@@ -89,7 +89,7 @@ public class GuideAndDataTests
         Tap("NewFunctionCharacter(Clone)/SureButton");
         Assert.Null(GameObject.Find("DownScene"));
         Assert.Equal((int)Step.ClickFunctionCharacter, Current());
-        Assert.Equal("10关开启", GameObject.Find("guideMainCanvas/functionButtonsUnableTexts_1").GetComponent<Text>().text);
+        Assert.Equal("10关开启", GameObject.Find("guideMainCanvas/functionButtonsUnables_1/Text").GetComponent<Text>().text);
         Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_1"));
         Canvas lifted = GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>();
         Assert.True(lifted.overrideSorting && GameObject.Find("guideMainCanvas/GuideUIBackground") != null);
