@@ -9,11 +9,9 @@ public class ActivityChengqiSmallPanel : MonoBehaviour
 {
     public Image bg;
     public Text Description;
-    public ActivityChengqiData data;
 
     public void Init(ActivityChengqiData data)
     {
-        this.data = data;
         bg.sprite = WelrotroSprite.LoadSprite(data.Activity_ImageFileName, "ActivityBg");
         Description.text = data.Activity_Description;
         TalkDataManager.getInstance().TalkData(data.Activity_Name, TalkDataManager.ShowActivityPage, 1);

@@ -11,11 +11,6 @@ public class HttpFormData
         form.AddField(fieldName, value);
     }
 
-    public void AddField(string fieldName, int value)
-    {
-        form.AddField(fieldName, value);
-    }
-
     public void AddField(string fieldName, long value)
     {
         form.AddField(fieldName, value.ToString());

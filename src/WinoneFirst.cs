@@ -132,7 +132,7 @@ public class WinoneFirst : MonoBehaviour
         TalkDataManager.getInstance().TalkData(TalkDataManager.ShowTranscendShare, TalkDataManager.ShowTranscendShareEvent, 1);
     }
     /// <summary>
-    /// Sends the transcend share event even though this button passes 6 to WeixinTips.
+    /// Shares the first-place board (WeixinTips 6) and sends the first-place share event.
     /// </summary>
     public void OnClickWeixin1()//元年的微信分享按钮
     {
