@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -16,9 +15,9 @@ using WelroTro.HttpCommand;
 public class AssetResources
 {
     /// <summary>
-    /// Where bundles are downloaded from; GAME_BUNDLE_URL overrides it.
+    /// Where bundles are downloaded from.
     /// </summary>
-    public static string bundleURL = Environment.GetEnvironmentVariable("GAME_BUNDLE_URL") ?? "http://bundle.lines.example/bundles/";
+    public static string bundleURL = "http://bundle.lines.example/bundles/";
 
     public static AssetResources instance = new AssetResources();
 
