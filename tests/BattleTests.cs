@@ -22,16 +22,6 @@ public class BattleTests
         return Board.blocks.Where(b => b != null && b.blockData.category == category);
     }
 
-    // Links chains until the current monster has the given index (or the level is won).
-    static void FightUntilMonster(BattleLogic logic, int index)
-    {
-        for (int round = 0; round < 20 && logic.battleMoster.GetBattleMoster() != logic.battleMoster.mosterList[index] && !logic.targetComplete; round++)
-        {
-            GameHost.Drag(GameHost.LongestChain());
-            Engine.Run(90);
-        }
-    }
-
     [Fact]
     public void EnteringALevelSpendsItsEnergyAndSetsUpTheBoardTheMovesAndTheMonsters()
     {

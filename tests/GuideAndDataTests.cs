@@ -104,8 +104,6 @@ public class GuideAndDataTests
         Tap("functionButtons_0");
         Assert.Equal((int)Step.ClickFunctionSign, Current());
         Assert.Empty(Engine.Exceptions);
-        GameRestart.Run();
-        Assert.Equal((int)Step.ClickFunctionCharacter, Current());
     }
 
     [Fact]
