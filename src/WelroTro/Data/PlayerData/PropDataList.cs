@@ -17,7 +17,7 @@ namespace WelroTro.Data.PlayerData
         {
             Proplist = new ArrayList();
 
-            InitLocalData();
+            InitData(WelrotroCSVFile.GetInstance().LoadFile(CSVName));
         }
 
         private static PropDataList _instace = null;
@@ -32,40 +32,12 @@ namespace WelroTro.Data.PlayerData
             return _instace;
         }
 
-        /// <summary>
-        /// 初始化本地数据
-        /// </summary>
-        public void InitLocalData()
-        {
-            string data = null;
-
-            //AB包形式
-            string tempName = CSVName.Substring(0, CSVName.IndexOf("."));
-
-            if (AssetResources.instance.GetAssetByName(tempName) != null)
-            {
-                data = AssetResources.instance.GetContents<Object>(tempName, string.Empty).ToString();
-            }
-            //非AB包形式
-            else
-            {
-                data = WelrotroCSVFile.GetInstance().LoadFile(CSVName);
-            }
-
-            InitData(data);
-        }
-
         //初始化数据
-        public void InitData(string data)
+        private void InitData(string data)
         {
             if (data.Equals(string.Empty))
             {
                 Debug.Log("PropDataList InitData : Data initialization failed!");
-                return;
-            }
-
-            if (Proplist.Count > 0)
-            {
                 return;
             }
 
