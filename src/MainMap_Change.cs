@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using WelroTro.Data.Customs;
 
 /// <summary>
 /// Root of the main map: switches between the map, the stage dialog and the battle scene.
@@ -69,7 +68,6 @@ public class MainMap_Change : MonoBehaviour
         dialog.transform.SetParent(parent);
         dialog.transform.localPosition = Vector3.zero;
         dialog.transform.localScale = Vector3.one;
-        dialog.GetComponent<NewCheckpointDialog>().Checkpoint(CustomsDataList.GetInstance().levelData, CustomsDataList.GetInstance()._levelType);
     }
 
     public void Map1()
