@@ -1,11 +1,9 @@
-using System;
-
 public static class PlayerDataDefine
 {
     public static string ServerAddress = string.Empty;
 
     /// <summary>
-    /// Address server asked first for ServerAddress; GAME_ADDRESS_URL overrides it.
+    /// Address server asked first for ServerAddress.
     /// </summary>
-    public static string AddressServerUrl = Environment.GetEnvironmentVariable("GAME_ADDRESS_URL") ?? "http://address.lines.example/GameAddress/getServerAddress/";
+    public static string AddressServerUrl = "http://address.lines.example/GameAddress/getServerAddress/";
 }
