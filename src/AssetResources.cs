@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using WelroTro;
-using WelroTro.HttpCommand;
 
 /// <summary>
 /// Asset bundles by name (for example "common/Win"): read from the download cache under
@@ -89,7 +88,7 @@ public class AssetResources
             return;
         }
         loading.Add(name);
-        HttpCommandRunner.GetInstance().StartCoroutine(LoadBundle(name));
+        WelrotroEngineOld.GetInstance().StartCoroutine(LoadBundle(name));
     }
 
     /// <summary>

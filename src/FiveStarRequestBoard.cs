@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using WelroTro.Data.PlayerData;
-using WelroTro.HttpCommand;
+using WelroTro;
 
 /// <summary>
 /// The board that asks the player to rate the game, for a reward; the server's badge check says
@@ -24,7 +24,7 @@ public class FiveStarRequestBoard : MonoBehaviour
         {
             return false;
         }
-        HttpCommandRunner.GetInstance().StartCoroutine(LoadBoard());
+        WelrotroEngineOld.GetInstance().StartCoroutine(LoadBoard());
         return true;
     }
 

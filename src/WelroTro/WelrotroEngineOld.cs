@@ -3,15 +3,22 @@ using UnityEngine;
 namespace WelroTro
 {
     /// <summary>
-    /// Scene object that runs coroutines for plain classes.
+    /// Hidden object kept across scenes that runs coroutines for plain classes (requests, bundle loads, icons).
     /// </summary>
     public class WelrotroEngineOld : MonoBehaviour
     {
         public static WelrotroEngineOld instancer;
 
-        void Awake()
+        public static WelrotroEngineOld GetInstance()
         {
-            instancer = this;
+            if (instancer == null)
+            {
+                GameObject obj = new GameObject("WelrotroEngineOld");
+                obj.hideFlags = HideFlags.HideInHierarchy;
+                DontDestroyManager.AddDontDestroy(obj);
+                instancer = obj.AddComponent<WelrotroEngineOld>();
+            }
+            return instancer;
         }
     }
 }

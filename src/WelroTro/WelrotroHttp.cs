@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using WelroTro.HttpCommand;
 
 namespace WelroTro
 {
@@ -19,7 +18,7 @@ namespace WelroTro
 
         public void send(string url, WWWForm form, Action<bool, string, string> callBack, object userData, bool extra = true)
         {
-            HttpCommandRunner.GetInstance().StartCoroutine(WaitForResult(form == null ? new WWW(url) : new WWW(url, form), callBack));
+            WelrotroEngineOld.GetInstance().StartCoroutine(WaitForResult(form == null ? new WWW(url) : new WWW(url, form), callBack));
         }
 
         private IEnumerator WaitForResult(WWW www, Action<bool, string, string> callBack)

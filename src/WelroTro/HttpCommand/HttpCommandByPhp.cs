@@ -19,7 +19,7 @@ namespace WelroTro.HttpCommand
         private void SendForm(string url, HttpFormData httpFormData, CommandDelegateServerBackResult serverBackResult, CommandDelegateGameCallBack gameEventCallBack)
         {
             httpFormData.AddField("signatureValue", HttpFormData.signatureValue);
-            HttpCommandRunner.GetInstance().StartCoroutine(WaitForResult(new WWW(url, httpFormData.form), serverBackResult, gameEventCallBack));
+            WelrotroEngineOld.GetInstance().StartCoroutine(WaitForResult(new WWW(url, httpFormData.form), serverBackResult, gameEventCallBack));
         }
 
         private IEnumerator WaitForResult(WWW www, CommandDelegateServerBackResult serverBackResult, CommandDelegateGameCallBack gameEventCallBack)
