@@ -60,7 +60,6 @@ namespace GameServer
             actions["PlayerLevelAction/resetCopyLevel"] = ResetCopyLevel;
             actions["PlayerLevelAction/getCopyLevelReward"] = CopyLevelReward;
             actions["PlayerAction/fiveStep"] = FiveStep;
-            actions["PlayerPayAction/smsPay"] = StarBox;
             actions["PlayerAction/fiveStar"] = FiveStar;
             actions["LinesGame/updatalevelOverData"] = LevelOver;
             actions["PlayerLevelAction/getLevelShareReward"] = ShareRewardStatus;
@@ -269,20 +268,11 @@ namespace GameServer
             {
                 return;
             }
-            string ids = firstThreeStars ? row["firstThreeStar"] : row["normalWin"];
-            string counts = firstThreeStars ? row["firstThreeStarCount"] : row["normalWinCount"];
-            string[] idList = ids.Split('|');
-            string[] countList = counts.Split('|');
-            for (int i = 0; ids != string.Empty && i < idList.Length; i++)
-            {
-                state.Grant(int.Parse(idList[i]), int.Parse(countList[i]));
-            }
+            Grant(firstThreeStars ? row["firstThreeStar"] : row["normalWin"], firstThreeStars ? row["firstThreeStarCount"] : row["normalWinCount"], 1);
             int roleID = int.Parse(row["roleId"]);
-            if (roleID > 0 && !state.roles.Exists(r => r.roleID == roleID))
+            if (roleID > 0)
             {
-                Role role = new Role();
-                role.roleID = roleID;
-                state.roles.Add(role);
+                AddRole(roleID);
             }
         }
 
@@ -369,13 +359,18 @@ namespace GameServer
             {
                 return Fail(0, "no such role");
             }
+            AddRole(roleID);
+            return Ok(Obj());
+        }
+
+        void AddRole(int roleID)
+        {
             if (!state.roles.Exists(r => r.roleID == roleID))
             {
                 Role role = new Role();
                 role.roleID = roleID;
                 state.roles.Add(role);
             }
-            return Ok(Obj());
         }
 
         JsonData ChangeFightRole(Form f)
@@ -486,6 +481,25 @@ namespace GameServer
             return ReadTable("Character_Basic_Data.csv").Find(r => r["id"] == roleID.ToString(CultureInfo.InvariantCulture));
         }
 
+        void Grant(List<PropCount> props)
+        {
+            foreach (PropCount prop in props)
+            {
+                state.Grant(prop.propID, prop.propNum);
+            }
+        }
+
+        // The items of a '|'-separated id list (empty: none), each with the matching count of counts times times.
+        void Grant(string ids, string counts, int times)
+        {
+            string[] idList = ids.Split('|');
+            string[] countList = counts.Split('|');
+            for (int i = 0; ids != string.Empty && i < idList.Length; i++)
+            {
+                state.Grant(int.Parse(idList[i]), int.Parse(countList[i]) * times);
+            }
+        }
+
         // A ';'-separated game table with a header line, as the client reads it; each row maps column name to text.
         List<Dictionary<string, string>> ReadTable(string name)
         {
@@ -561,11 +575,8 @@ namespace GameServer
             List<PropCount> received = new List<PropCount>();
             foreach (Mail mail in taken)
             {
-                foreach (PropCount prop in mail.attachment)
-                {
-                    state.Grant(prop.propID, prop.propNum);
-                    received.Add(prop);
-                }
+                Grant(mail.attachment);
+                received.AddRange(mail.attachment);
                 state.mails.Remove(mail);
             }
             JsonData data = Obj();
@@ -811,12 +822,7 @@ namespace GameServer
             state.player.golds -= golds;
             for (int i = 0; i < goods.Count; i++)
             {
-                string[] propIDs = goods[i].PropID.Split('|');
-                string[] propCounts = goods[i].PropCount.Split('|');
-                for (int p = 0; p < propIDs.Length; p++)
-                {
-                    state.Grant(int.Parse(propIDs[p]), int.Parse(propCounts[p]) * nums[i]);
-                }
+                Grant(goods[i].PropID, goods[i].PropCount, nums[i]);
                 goods[i].bought += nums[i];
             }
             return Ok(Obj());
@@ -966,10 +972,7 @@ namespace GameServer
                 return Fail(0, "reward already received");
             }
             reward.status = 2;
-            foreach (PropCount prop in reward.reward)
-            {
-                state.Grant(prop.propID, prop.propNum);
-            }
+            Grant(reward.reward);
             return Ok(Obj());
         }
 
@@ -1104,12 +1107,7 @@ namespace GameServer
             {
                 return Fail(0, "星星不足");
             }
-            string[] ids = row["propIDs"].Split('|');
-            string[] nums = row["propNums"].Split('|');
-            for (int i = 0; i < ids.Length; i++)
-            {
-                state.Grant(int.Parse(ids[i]), int.Parse(nums[i]));
-            }
+            Grant(row["propIDs"], row["propNums"], 1);
             state.starBoxes.Add(boxID);
             return Ok(Obj());
         }
@@ -1222,10 +1220,7 @@ namespace GameServer
                 return Fail(0, "兑换码已使用");
             }
             code.used = 1;
-            foreach (PropCount prop in code.reward)
-            {
-                state.Grant(prop.propID, prop.propNum);
-            }
+            Grant(code.reward);
             return Ok(PropsJson(code.reward));
         }
     
@@ -1248,10 +1243,7 @@ namespace GameServer
                 return Fail(0, CardStatus() == 1 ? "no month card" : "reward already received");
             }
             state.flags["firstCardReward"] = 1;
-            foreach (PropCount prop in state.cardReward)
-            {
-                state.Grant(prop.propID, prop.propNum);
-            }
+            Grant(state.cardReward);
             return Ok(ArrOf(state.cardReward, prop =>
             {
                 JsonData one = Obj();
