@@ -300,13 +300,7 @@ namespace GameServer
             vip["amount"] = S(p.vipAmount);
             vip["vipStatus"] = ArrOf(p.vipStatus, status => S(status));
             data["vip"] = vip;
-            data["prop"] = ArrOf(state.props, item =>
-            {
-                JsonData one = Obj();
-                one["propID"] = S(item.propID);
-                one["propNum"] = S(item.propNum);
-                return one;
-            });
+            data["prop"] = ArrOf(state.props, PropTextJson);
             data["level"] = ArrOf(state.levels, record =>
             {
                 JsonData one = Obj();
@@ -1148,6 +1142,15 @@ namespace GameServer
             return one;
         }
 
+        // The same with the numbers as text.
+        static JsonData PropTextJson(PropCount prop)
+        {
+            JsonData one = Obj();
+            one["propID"] = S(prop.propID);
+            one["propNum"] = S(prop.propNum);
+            return one;
+        }
+
         static JsonData PropsJson(List<PropCount> props)
         {
             return ArrOf(props, PropJson);
@@ -1244,13 +1247,7 @@ namespace GameServer
             }
             state.flags["firstCardReward"] = 1;
             Grant(state.cardReward);
-            return Ok(ArrOf(state.cardReward, prop =>
-            {
-                JsonData one = Obj();
-                one["propID"] = S(prop.propID);
-                one["propNum"] = S(prop.propNum);
-                return one;
-            }));
+            return Ok(ArrOf(state.cardReward, PropTextJson));
         }
 
         static JsonData Status(int status)
