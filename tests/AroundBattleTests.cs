@@ -128,9 +128,9 @@ public class AroundBattleTests
     public void TakingFirstPlaceAmongFriendsOffersASharePaidOnceADayAndTheShowOffShareToo()
     {
         GameRestart.Run(true);
-        using (GameHost.StartServer(seed => GameHost.Passed(5)(seed).Replace("\"isShare\": 0", "\"isShare\": 1")))
+        using (GameHost.StartServer(seed => GameHost.Passed(4)(seed).Replace("\"isShare\": 0", "\"isShare\": 1")))
         {
-            BattleLogic logic = GameHost.EnterBattle(6);
+            BattleLogic logic = GameHost.EnterBattle(5);
             Assert.Equal(2, (int)PlayerInfo.instance.playerData.myLevelRankeObject.GetField("order").n);
             Win(logic);
             int golds = PlayerInfo.instance.playerData.playerGolds;

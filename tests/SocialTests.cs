@@ -248,11 +248,11 @@ public class SocialTests
             logic.levelMoves = 1;
             GameHost.Drag(GameHost.LongestChain().Take(2).ToArray());
             Tap("GiveUpButton", 60);
-            Assert.Equal(new[] { "1小红", "2玩家10001", "3小明" }, RankNames("RankBoard/ObjFriend/FriendItemParent"));
+            Assert.Equal(new[] { "1小红", "2玩家10001" }, RankNames("RankBoard/ObjFriend/FriendItemParent"));
             Assert.Equal("2", Text("RankBoard/rank"));
             Tap("RankBoard/CountryTab");
             Assert.Null(GameObject.Find("RankBoard/ObjFriend"));
-            Assert.Equal(new[] { "1阿飞", "2小雨", "3小红", "4玩家10001", "5小明" }, RankNames("RankBoard/ObjCountry/CountryItemParent"));
+            Assert.Equal(new[] { "1阿飞", "2小雨", "3小红", "4玩家10001" }, RankNames("RankBoard/ObjCountry/CountryItemParent"));
             Assert.Null(GameObject.Find("RankBoard/rank"));
         }
     }

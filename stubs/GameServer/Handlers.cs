@@ -683,12 +683,15 @@ namespace GameServer
             return Ok(Obj());
         }
 
-        // The Weibo rank lists: the player and the friends, highest level first. score is the level followed by
-        // six digits of that level's score; ex is the stars.
+        // The Weibo rank lists: the player and the friends. rank_key 1 ranks the level rank_group by its score (those
+        // who played it, and the player); otherwise highest level first, score being the level followed by six
+        // digits of that level's score. ex is the stars.
         JsonData Rank(Form f)
         {
+            int level = Get(f, "rank_key") == "1" ? Int(f, "rank_group") : 0;
             List<Friend> entries = new List<Friend>(state.friends);
             Friend me = new Friend();
+            me.levels = state.levels;
             if (!long.TryParse(state.player.suid, NumberStyles.Integer, CultureInfo.InvariantCulture, out me.suid))
             {
                 me.suid = state.player.playerID;
@@ -708,7 +711,19 @@ namespace GameServer
             // scope 1: the national list, also holding the other players the server knows.
             if (Get(f, "scope") == "1")
             {
-                entries.AddRange(state.social.players.FindAll(p => !p.friend).ConvertAll(p => new Friend { suid = p.playerID, name = p.playerName, level = p.playerLevel }));
+                entries.AddRange(state.social.players.FindAll(p => !p.friend).ConvertAll(p => new Friend { suid = p.playerID, name = p.playerName, level = p.playerLevel, levels = p.levels }));
+            }
+            if (level > 0)
+            {
+                Friend mine = null;
+                entries = entries.FindAll(e => e == me || e.levels.Exists(r => r.levelID == level)).ConvertAll(e =>
+                {
+                    LevelRecord record = e.levels.Find(r => r.levelID == level) ?? new LevelRecord();
+                    Friend one = new Friend { suid = e.suid, name = e.name, avatar = e.avatar, level = level, score = record.levelScore, star = record.levelStar };
+                    mine = e == me ? one : mine;
+                    return one;
+                });
+                me = mine;
             }
             entries.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : b.score.CompareTo(a.score));
             if (Int(f, "count") > 0 && entries.Count > Int(f, "count"))
@@ -728,7 +743,7 @@ namespace GameServer
                 one["user"] = user;
                 one["order"] = i + 1;
                 one["ex"] = S(entry.star);
-                one["score"] = (entry.level * 1000000L + Math.Min(entry.score, 999999)).ToString(CultureInfo.InvariantCulture);
+                one["score"] = (level > 0 ? entry.score : entry.level * 1000000L + Math.Min(entry.score, 999999)).ToString(CultureInfo.InvariantCulture);
                 ranks.Add(one);
                 if (entry == me)
                 {

@@ -116,6 +116,8 @@ namespace GameServer
         public int level;
         public int score;
         public int star;
+        // The levels played, for the level ranks.
+        public List<LevelRecord> levels = new List<LevelRecord>();
     }
 
     public class FriendMail
@@ -248,6 +250,7 @@ namespace GameServer
         public int petNum;
         public bool friend;
         public bool invited;
+        public List<LevelRecord> levels = new List<LevelRecord>();
     }
 
     // messageType 0: a friend asks for a gift; 1: a friend asks for help on levelID; 2: a friend's gift (giftCode 0 is
