@@ -37,10 +37,11 @@ public class CopyBattleTests
             Assert.Null(GameObject.Find("CopyBattle(Clone)"));
         }
         GameRestart.Run(true);
-        using (GameHost.StartServer(GameHost.Passed(40)))
+        using (GameHost.StartServer(GameHost.Passed(35)))
         {
             GameHost.Boot();
             Tap("functionButtons_4");
+            Assert.NotNull(GameObject.Find("CopyBattle(Clone)"));
             Assert.Equal(1001, CopyBattleManager.GetInstance().curLevel);
             Tap("Stage2");
             Assert.Null(GameObject.Find("EnterCopyDialogPrefab(Clone)"));
