@@ -53,8 +53,12 @@ public class CopyBattleTests
 
             WinOrLose(false);
             Tap("DuplicateLosePrefabs(Clone)/RetryButton");
+            PlayerData player = PlayerInfo.instance.playerData;
+            (int golds, int energy) = (player.playerGolds, player.playerRemainEnergy);
             WinOrLose(true);
             Assert.Equal(1002, LevelRecordDataList.GetInstance().GetCopyPassMaxLevel());
+            // The server grants the stage's 200 gold and charges its 5 energy: the sync after the win keeps both.
+            Assert.Equal((golds + 200, energy - 5), (player.playerGolds, player.playerRemainEnergy));
             Tap("DuplicateWinPrefabs(Clone)/NextButton");
             Assert.Equal(1002, BlockManager.GetBlockManager().battleLogic.currentLevelData.levelManager.levelID);
             WinOrLose(false);
