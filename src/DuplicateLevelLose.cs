@@ -10,11 +10,13 @@ public class DuplicateLevelLose : MonoBehaviour
 
     public void OnClickRetry()
     {
+        Destroy(gameObject);
         battlelogic.RestartCopyLevelBattle();
     }
 
     public void OnClickBack()
     {
+        Destroy(gameObject);
         MainMap_Change.DestoryBattleScene();
         battlelogic.RemoveUseAssetName();
         LinesDefine.GameState = 0;

@@ -27,11 +27,13 @@ public class DuplicateLevelWin : MonoBehaviour
 
     public void OnClickNext()
     {
+        Destroy(gameObject);
         battlelogic.RestartNextLevelBattle();
     }
 
     public void OnClickBack()
     {
+        Destroy(gameObject);
         MainMap_Change.DestoryBattleScene();
         battlelogic.RemoveUseAssetName();
         LinesDefine.GameState = 0;

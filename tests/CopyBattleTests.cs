@@ -64,6 +64,7 @@ public class CopyBattleTests
             WinOrLose(false);
             Tap("DuplicateLosePrefabs(Clone)/BackButton");
             Assert.Null(GameObject.Find("DownScene"));
+            Assert.Empty(Object.FindObjectsOfType<DuplicateLevelWin>().Concat<Component>(Object.FindObjectsOfType<DuplicateLevelLose>()));
             Assert.Equal(1002, CopyBattleManager.GetInstance().curLevel);
 
             Tap("ResetButton");
