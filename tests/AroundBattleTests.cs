@@ -128,7 +128,7 @@ public class AroundBattleTests
     public void TakingFirstPlaceAmongFriendsOffersASharePaidOnceADayAndTheShowOffShareToo()
     {
         GameRestart.Run(true);
-        using (GameHost.StartServer(seed => GameHost.Passed(4)(seed).Replace("\"isShare\": 0", "\"isShare\": 1")))
+        using (GameHost.StartServer(GameHost.Passed(4)))
         {
             BattleLogic logic = GameHost.EnterBattle(5);
             Assert.Equal(2, (int)PlayerInfo.instance.playerData.myLevelRankeObject.GetField("order").n);
