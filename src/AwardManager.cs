@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using WelroTro.Data.PlayerData;
 
 /// <summary>
-/// Shows the panel listing the items just received, under the given parent.
+/// Shows the panel listing the items just received, under the given parent; a tap on it closes it.
 /// </summary>
 public class AwardManager
 {
@@ -19,6 +19,7 @@ public class AwardManager
     {
         GameObject panel = new GameObject("AwardPanel");
         panel.transform.SetParent(parent, false);
+        panel.AddComponent<Button>().onClick.AddListener(panel.AddComponent<CloseSelfUI>().CloseSelf);
         foreach (AwardData award in awardList)
         {
             GameObject item = new GameObject("Award_" + award.PropID);
