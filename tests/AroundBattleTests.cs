@@ -144,4 +144,35 @@ public class AroundBattleTests
             Assert.Equal(golds + 1000, PlayerInfo.instance.playerData.playerGolds);
         }
     }
+
+    [Fact]
+    public void AMonstersRewardPopUpsTheEnergyBoardAndAnAwardPanelShowTheirTextAndGo()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(GameHost.Passed(5)))
+        {
+            BattleLogic logic = GameHost.EnterBattle(6);
+            logic.battleMoster.mosterList[0].mosterHP = 10;
+            GameHost.Drag(GameHost.LongestChain());
+            MosterReward reward = Object.FindObjectsOfType<MosterReward>().First();
+            Assert.Equal("3", reward.rewardVirusNum.text);
+            Engine.Run(60);
+            Assert.Empty(Object.FindObjectsOfType<MosterReward>());
+
+            PlayerInfo.instance.playerData.playerRemainEnergy = 2;
+            Tap("PauseButton");
+            Tap("PauseDialog/RestartButton");
+            Assert.Equal("体力不足，等体力恢复后再来吧", GameObject.Find("EnergyBoard(Clone)/Tip").GetComponent<Text>().text);
+            Tap("EnergyBoard(Clone)/CloseButton");
+            Assert.Null(GameObject.Find("EnergyBoard(Clone)"));
+
+            Tap("PauseDialog/BackButton");
+            Tap("ActivityButton");
+            Tap("SignItem(Clone)/btn");
+            Assert.Equal("金币 x100", GameObject.Find("CanvasChoose/AwardPanel/Award_11").GetComponent<Text>().text);
+            Tap("AwardPanel");
+            Assert.Null(GameObject.Find("AwardPanel"));
+            Assert.NotNull(GameObject.Find("ActivityCenter(Clone)"));
+        }
+    }
 }
