@@ -50,6 +50,7 @@ public class NewCheckpointDialog : MonoBehaviour
     /// </summary>
     void Start()
     {
+        KeyManager.GetInstance().PushEscapeDelegate(Close);
         GuideDataManager.MainGuideStep step;
         if (System.Enum.TryParse("EnterMapLevel" + levelData.levelManager.levelID, out step))
         {
@@ -59,11 +60,21 @@ public class NewCheckpointDialog : MonoBehaviour
 
     void OnDestroy()
     {
+        KeyManager.GetInstance().PopEscapeDelegate(Close);
         GuideDataManager.MainGuideStep step;
         if (System.Enum.TryParse("EnterMapLevel" + levelData.levelManager.levelID, out step))
         {
             GuideViewManager.RemoveGuideObject(GuideDataManager.GuideType.MainGuide, (int)step);
         }
+    }
+
+    /// <summary>
+    /// The close button and the back key: the dialog goes and the map camera, off while it shows, is on again.
+    /// </summary>
+    public void Close()
+    {
+        Destroy(gameObject);
+        Big_Map_Main.big_Map_Main.sakuraCamera.gameObject.SetActive(true);
     }
 
     public void Checkpoint(LevelData data, CustomsDataList.LEVEL_TYPE type)

@@ -198,7 +198,7 @@ public class SocialTests
             Press(Message(1).helpTrans);
             Assert.Equal(WelroTro.Data.Customs.CustomsDataList.LEVEL_TYPE.HELP_LEVEL, GameObject.Find("Canvas/NewCheckpointDialogPrefabs(Clone)").GetComponent<NewCheckpointDialog>().levelType);
             Assert.Equal(2, player.helpFriendNum);
-            Object.Destroy(GameObject.Find("NewCheckpointDialogPrefabs(Clone)"));
+            Tap("NewCheckpointDialogPrefabs(Clone)/CloseButton");
             Press(Message(1).helpType.Find("YesButton").GetComponent<Button>());
             Assert.True(Message(1).helpAgainTrans.gameObject.activeSelf);
             Press(Message(1).helpType.Find("IgnoreButton").GetComponent<Button>());

@@ -57,6 +57,14 @@ public class StartAndMapTests
         GameHost.TapLevel(4);
         Assert.NotNull(GameObject.Find(Dialog));
         Assert.Equal(4, CustomsDataList.GetInstance().levelData.levelManager.levelID);
+        Program.Command("key", "Escape");
+        Engine.Run(1);
+        Assert.Null(GameObject.Find(Dialog));
+        GameHost.TapLevel(4);
+        Program.Command("tap", "CloseButton");
+        Engine.Run(1);
+        Assert.Null(GameObject.Find(Dialog));
+        Assert.True(Big_Map_Main.big_Map_Main.sakuraCamera.gameObject.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
