@@ -5,8 +5,8 @@ using WelroTro.Data.PlayerData;
 
 /// <summary>
 /// A pre-battle item slot of the entry dialog. A slot not open yet (ItemPosOpen) shows the tip of
-/// when the slots open; an open one takes the level's pre-battle item, or asks to buy it when
-/// none is held.
+/// when the slots open; an open one takes the level's pre-battle item unless a slot holds it
+/// already, or asks to buy it when none is held.
 /// </summary>
 public class PropsCk : MonoBehaviour
 {
@@ -29,6 +29,10 @@ public class PropsCk : MonoBehaviour
         int levelID = WelroTro.Data.Customs.CustomsDataList.GetInstance().levelData.levelManager.levelID;
         PropBattleData data = new PropBattleData();
         data.ItemData = PropDataList.GetInstance().GetPropdata(int.Parse(LevelScoreAndDropsDataList.GetInstance().GetLevelScoreDataForLevelId(levelID).battlePreItem));
+        if (BattlePreDataManager.Instance.GetBattlePreList().Exists(pre => pre.ItemId == data.ItemData.Item_ID))
+        {
+            return;
+        }
         if (PropCkDataList.GetInstance().GetBuyNumber(data.ItemData.Item_ID) > 0)
         {
             usePropPrefabs.check(data);

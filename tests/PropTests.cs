@@ -23,7 +23,7 @@ public class PropTests
     }
 
     [Fact]
-    public void TheEntryDialogsSlotsShowWhenTheyOpenBuyAMissingItemAndTakeItIntoTheBattle()
+    public void TheEntryDialogsSlotsShowWhenTheyOpenBuyAMissingItemAndTakeItIntoTheBattleOnce()
     {
         GameRestart.Run(true);
         using (GameHost.StartServer(GameHost.Passed(9)))
@@ -39,6 +39,8 @@ public class PropTests
 
                 Tap("Slot1");
                 Tap("BuyBroweProp(Clone)/SureBtn");
+                Tap("Slot2");
+                Assert.Null(GameObject.Find("BuyBroweProp(Clone)"));
                 Assert.Equal(30, PlayerInfo.instance.playerData.playerDiamonds);
                 Assert.Equal(7, Assert.Single(BattlePreDataManager.Instance.GetBattlePreList()).ItemId);
             });
