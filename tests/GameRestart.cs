@@ -14,7 +14,7 @@ static class GameRestart
             PlayerPrefs.Save();
         }
         Engine.Reset();
-        foreach (Type t in new[] { typeof(LevelRecordDataList), typeof(GuideDataManager), typeof(SynchronousDataManager), typeof(PropCkDataList) })
+        foreach (Type t in new[] { typeof(LevelRecordDataList), typeof(GuideDataManager), typeof(SynchronousDataManager), typeof(PropCkDataList), typeof(KeyManager) })
         {
             t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
