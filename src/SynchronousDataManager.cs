@@ -87,13 +87,21 @@ public class SynchronousDataManager
     }
 
     /// <summary>
-    /// The waiting entries followed by the item use not yet reported; the entry count is kept in
-    /// lastSynchronousIndex for SynchronousOver.
+    /// The waiting entries followed by the energy and item use not yet reported; the entry count
+    /// is kept in lastSynchronousIndex for SynchronousOver.
     /// </summary>
     public ArrayList GetSynchronousData()
     {
         ArrayList data = new ArrayList(synchronousList);
         lastSynchronousIndex = synchronousList.Count;
+        int usedEnergy = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerUsedEnergy;
+        if (usedEnergy > 0)
+        {
+            Dictionary<string, object> energy = new Dictionary<string, object>();
+            energy["type"] = "energy";
+            energy["energyNum"] = usedEnergy;
+            data.Add(energy);
+        }
         ArrayList propCkList = PropCkDataList.GetInstance().PropCkList;
         for (int i = 0; i < propCkList.Count; i++)
         {

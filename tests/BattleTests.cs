@@ -23,11 +23,15 @@ public class BattleTests
     }
 
     [Fact]
-    public void EnteringALevelSpendsItsEnergyAndSetsUpTheBoardTheMovesAndTheMonsters()
+    public void EnteringALevelSpendsItsEnergyOnTheServerTooAndSetsUpTheBoardTheMovesAndTheMonsters()
     {
         GameRestart.Run(true);
         PropCkDataList.GetInstance().SetBuyNum(7, 1);
-        BattleLogic logic = GameHost.EnterBattle(4, -1, () => Program.Command("tap", "Slot1"));
+        BattleLogic logic;
+        using (GameHost.StartServer())
+        {
+            logic = GameHost.EnterBattle(4, -1, () => Program.Command("tap", "Slot1"));
+        }
 
         Assert.Equal((25, 0), (PlayerInfo.instance.playerData.playerRemainEnergy, PropCkDataList.GetInstance().GetBuyNumber(7)));
         Assert.Equal(("30", "30"), (logic.numbtext1.text, logic.roundText.numText.text));

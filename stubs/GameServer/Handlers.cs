@@ -200,6 +200,10 @@ namespace GameServer
                 {
                     AddLevelResult(entry);
                 }
+                else if (type == "energy")
+                {
+                    state.SetEnergy(state.player.energy - N(entry["energyNum"]));
+                }
                 else if (type == "copyLevel")
                 {
                     int levelID = N(entry["levelID"]);
@@ -236,7 +240,6 @@ namespace GameServer
         void AddLevelResult(JsonData entry)
         {
             Player player = state.player;
-            state.SetEnergy(player.energy - N(entry["energyNum"]));
             player.golds += N(entry["rewardGold"]);
             player.germs += N(entry["rewardGerms"]);
             player.mould += N(entry["rewardVirus"]);

@@ -107,7 +107,7 @@ namespace WelroTro.Data.PlayerData
 
         /// <summary>
         /// Adds (or with a negative value spends) energy; limitMax keeps the result at most
-        /// playerMaxEnergy, and a spend counts useCount uses.
+        /// playerMaxEnergy, and a spend adds to playerUsedEnergy, which the next sync reports.
         /// </summary>
         public void addPlayerRemainEnergy(int energy, bool limitMax, int useCount)
         {
@@ -118,7 +118,7 @@ namespace WelroTro.Data.PlayerData
             }
             if (energy < 0)
             {
-                playerUsedEnergy += useCount;
+                playerUsedEnergy -= energy;
             }
         }
 
