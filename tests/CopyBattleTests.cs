@@ -57,8 +57,8 @@ public class CopyBattleTests
             (int golds, int energy) = (player.playerGolds, player.playerRemainEnergy);
             WinOrLose(true);
             Assert.Equal(1002, LevelRecordDataList.GetInstance().GetCopyPassMaxLevel());
-            // The server grants the stage's 200 gold and charges its 5 energy: the sync after the win keeps both.
-            Assert.Equal((golds + 200, energy - 5), (player.playerGolds, player.playerRemainEnergy));
+            // The server grants the stage's 200 gold and takes its energy once, when the retry spent it: the sync after the win keeps both.
+            Assert.Equal((golds + 200, energy), (player.playerGolds, player.playerRemainEnergy));
             Tap("DuplicateWinPrefabs(Clone)/NextButton");
             Assert.Equal(1002, BlockManager.GetBlockManager().battleLogic.currentLevelData.levelManager.levelID);
             WinOrLose(false);

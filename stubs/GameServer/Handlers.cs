@@ -207,8 +207,6 @@ namespace GameServer
                 else if (type == "copyLevel")
                 {
                     int levelID = N(entry["levelID"]);
-                    Dictionary<string, string> level = ReadTable("Level_Data.csv").Find(r => r["levelID"] == levelID.ToString(CultureInfo.InvariantCulture));
-                    state.SetEnergy(state.player.energy - int.Parse(level["levelCostEnergy"]));
                     if (N(entry["winStatus"]) == 1 && !state.copyLevels.Exists(c => c.levelID == levelID))
                     {
                         GrantLevelDrops(levelID, false);
