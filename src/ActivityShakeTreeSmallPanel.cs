@@ -163,6 +163,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
         {
             PlayerInfo.instance.playerData.ShakeTreeNumber--;
         }
+        PlayerInfo.instance.AddInfoDataByPropID(12, -PlayerInfo.instance.playerData.ShakeTreeNeedDimond);
         NetLoading.GetInstance().EndLoading();
         ButtonUpdate();
         numberimagescale();
@@ -225,6 +226,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
                     beishu = ss;
                     rewardNum = sss;
                     awardList.Add(new AwardData(11, rewardNum));
+                    PlayerInfo.instance.AddInfoDataByPropID(11, rewardNum);
                 }
             }
             else

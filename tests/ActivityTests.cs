@@ -252,7 +252,9 @@ public class ActivityTests
         using (Open(seed => seed.Replace("\"free\": 5", "\"free\": 1").Replace("\"luckDrawNum\": 0", "\"luckDrawNum\": 1")))
         {
             Tap("ActivityGroupShakeTreeItem(Clone)/btn");
+            int golds = Player.playerGolds;
             Tap("Freebtn", 120);
+            Assert.Equal(golds + 200, Player.playerGolds);
             Assert.Equal("4/5", Text("ActivityShakeTree(Clone)/FreeNumText"));
             Assert.Equal("x2", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Multiple"));
             Assert.Equal("200", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Reward"));
@@ -269,6 +271,8 @@ public class ActivityTests
             Engine.Run(120);
             Assert.Equal(0, Player.ShakeTreeNumber);
             Assert.Equal("x1", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Multiple"));
+            Assert.Equal(golds + 300, Player.playerGolds);
+            Assert.Equal(40, Player.playerDiamonds);
             panel.ShakeTreeCallBack();
             Assert.Equal("本日兑换次数已用光", Prompt());
             Player.ShakeTreeNumber = 1;
