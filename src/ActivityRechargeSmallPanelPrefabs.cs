@@ -101,6 +101,7 @@ public class ActivityRechargeSmallPanelPrefabs : MonoBehaviour {
         // takes effect at the end of the frame, so activel can still be used here.
         DestiryThis();
         activel.typle = 2;
+        activel.data.Activity_IsFinish = 2;
         activel.UIChange();
         SystemPopUpBox.GetInstance().ShowPromptInfoBg("您已经成功提交,请静候佳音", "PlayerInfoUICanvas");
     }

@@ -169,9 +169,11 @@ public class ActivityTests
         {
             Tap("ActivityGroupMonthlyItem(Clone)/btn");
             Assert.Equal("领取奖励", Text("ActivityMonthlySmallPanel(Clone)/btn/btnText"));
+            Assert.True(Badge("ActivityGroupMonthlyItem"));
             int diamonds = Player.playerDiamonds;
             Tap("ActivityMonthlySmallPanel(Clone)/btn");
             Assert.Equal(diamonds + 30, Player.playerDiamonds);
+            Assert.False(Badge("ActivityGroupMonthlyItem"));
             Assert.Null(GameObject.Find("ActivityMonthlySmallPanel(Clone)/btn"));
             Assert.True(GameObject.Find("ActivityMonthlySmallPanel(Clone)/DisEnablebtn").activeSelf);
         }
@@ -226,6 +228,7 @@ public class ActivityTests
         {
             Tap("ActivityGroupRechargeItem(Clone)/btn");
             Assert.True(GameObject.Find("ActivityRecharge(Clone)/AccumulatedYes").activeSelf);
+            Assert.True(Badge("ActivityGroupRechargeItem"));
             Tap("ActivityRecharge(Clone)/SubmitButton");
             ActivityRechargeSmallPanelPrefabs form = GameObject.Find("ActivityRechargeSmallPanelPrefabs(Clone)").GetComponent<ActivityRechargeSmallPanelPrefabs>();
             form.Photo1.text = "1380000000";
@@ -243,6 +246,7 @@ public class ActivityTests
             Engine.Run(30);
             Assert.Null(GameObject.Find("ActivityRechargeSmallPanelPrefabs(Clone)"));
             Assert.Equal(2, GameObject.Find("ActivityRecharge(Clone)").GetComponent<ActivityRechargeSmallPanel>().typle);
+            Assert.False(Badge("ActivityGroupRechargeItem"));
         }
     }
 

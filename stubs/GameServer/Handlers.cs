@@ -851,13 +851,15 @@ namespace GameServer
             return ids.Count == 0 ? Fail(0, "nothing to buy") : Buy(ids, nums);
         }
 
-        // Activities (the sign, task and login-reward ones show a badge while something can be claimed) and the
-        // activity goods (shop type 4).
+        // Activities (the sign, task, login-reward, top-up, month-card and shake-tree ones show a badge while something
+        // can be claimed; the Chengqi and notice pages, holding nothing to claim, the one stored with them; the top-up and
+        // month card are finished once their prize is taken) and the activity goods (shop type 4).
         JsonData ActivityList(Form f)
         {
             JsonData list = ArrOf(state.activities, a =>
             {
                 int status = a.status;
+                bool finished = false;
                 if (a.Type == 2)
                 {
                     status = state.SignClaimable() ? 1 : 0;
@@ -870,6 +872,20 @@ namespace GameServer
                 {
                     status = state.LoginRewardClaimable() ? 1 : 0;
                 }
+                else if (a.Type == 4)
+                {
+                    finished = state.player.prizeMobile != string.Empty;
+                    status = state.player.vipAmount >= 168 && !finished ? 1 : 0;
+                }
+                else if (a.Type == 5)
+                {
+                    finished = CardStatus() == 3;
+                    status = CardStatus() == 2 ? 1 : 0;
+                }
+                else if (a.Type == 7)
+                {
+                    status = state.player.luckDrawFreeUsed < state.luckDraw.free ? 1 : 0;
+                }
                 JsonData one = Obj();
                 one["id"] = S(a.id);
                 one["Type"] = S(a.Type);
@@ -878,7 +894,7 @@ namespace GameServer
                 one["FunButtonText"] = a.FunButtonText;
                 one["OpenURL"] = a.OpenURL;
                 one["status"] = S(status);
-                one["resultStatus"] = S(a.resultStatus);
+                one["resultStatus"] = S(finished ? 2 : 1);
                 one["IconFileName"] = a.IconFileName;
                 return one;
             });

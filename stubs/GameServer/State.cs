@@ -177,7 +177,6 @@ namespace GameServer
         public string OpenURL = string.Empty;
         public string IconFileName = string.Empty;
         public int status;
-        public int resultStatus = 1;
     }
 
     // kind: "login", "playLevel", "winLevel", "useProp" count those events; "all" counts the other finished tasks.
