@@ -84,6 +84,7 @@ public class ActivityTests
             Engine.Run(30);
             Assert.Equal(diamonds - 50, Player.playerDiamonds);
             Assert.Null(GameObject.Find("ActivityCenter(Clone)"));
+            Assert.False(MainMap_Change.changeInstance.backPackTag.gameObject.activeSelf);
         }
     }
 

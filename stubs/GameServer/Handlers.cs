@@ -157,7 +157,9 @@ namespace GameServer
         JsonData CountStatus(Form f)
         {
             JsonData data = Obj();
-            data["JoinShopActivit"] = StatusJson(state.Flag("JoinShopActivit"));
+            // The backpack's badge: an activity offer the player can still buy (within its limit, for diamonds or gold held).
+            data["JoinShopActivit"] = StatusJson(state.goods.Exists(g => g.Type == 4 && (g.Purchase == -1 || g.bought < g.Purchase)
+                && (g.Diamond > 0 || g.Gold > 0) && g.Diamond <= state.player.diamonds && g.Gold <= state.player.golds) ? 1 : 0);
             data["Mail"] = StatusJson(state.mails.Exists(m => m.mailStatus == 1 || m.attachment.Count > 0) ? 1 : 0);
             data["FriendMail"] = StatusJson(state.friendMails.Count > 0 ? 1 : 0);
             data["Activity"] = StatusJson(state.SignClaimable() || state.LoginRewardClaimable() || state.TaskClaimable() ? 1 : 0);
