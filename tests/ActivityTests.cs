@@ -84,6 +84,7 @@ public class ActivityTests
             Engine.Run(30);
             Assert.Equal(diamonds - 50, Player.playerDiamonds);
             Assert.Null(GameObject.Find("ActivityCenter(Clone)"));
+            Assert.False(MainMap_Change.changeInstance.backPackTag.gameObject.activeSelf);
         }
     }
 
@@ -169,9 +170,11 @@ public class ActivityTests
         {
             Tap("ActivityGroupMonthlyItem(Clone)/btn");
             Assert.Equal("领取奖励", Text("ActivityMonthlySmallPanel(Clone)/btn/btnText"));
+            Assert.True(Badge("ActivityGroupMonthlyItem"));
             int diamonds = Player.playerDiamonds;
             Tap("ActivityMonthlySmallPanel(Clone)/btn");
             Assert.Equal(diamonds + 30, Player.playerDiamonds);
+            Assert.False(Badge("ActivityGroupMonthlyItem"));
             Assert.Null(GameObject.Find("ActivityMonthlySmallPanel(Clone)/btn"));
             Assert.True(GameObject.Find("ActivityMonthlySmallPanel(Clone)/DisEnablebtn").activeSelf);
         }
@@ -226,6 +229,7 @@ public class ActivityTests
         {
             Tap("ActivityGroupRechargeItem(Clone)/btn");
             Assert.True(GameObject.Find("ActivityRecharge(Clone)/AccumulatedYes").activeSelf);
+            Assert.True(Badge("ActivityGroupRechargeItem"));
             Tap("ActivityRecharge(Clone)/SubmitButton");
             ActivityRechargeSmallPanelPrefabs form = GameObject.Find("ActivityRechargeSmallPanelPrefabs(Clone)").GetComponent<ActivityRechargeSmallPanelPrefabs>();
             form.Photo1.text = "1380000000";
@@ -243,6 +247,7 @@ public class ActivityTests
             Engine.Run(30);
             Assert.Null(GameObject.Find("ActivityRechargeSmallPanelPrefabs(Clone)"));
             Assert.Equal(2, GameObject.Find("ActivityRecharge(Clone)").GetComponent<ActivityRechargeSmallPanel>().typle);
+            Assert.False(Badge("ActivityGroupRechargeItem"));
         }
     }
 
@@ -252,7 +257,9 @@ public class ActivityTests
         using (Open(seed => seed.Replace("\"free\": 5", "\"free\": 1").Replace("\"luckDrawNum\": 0", "\"luckDrawNum\": 1")))
         {
             Tap("ActivityGroupShakeTreeItem(Clone)/btn");
+            int golds = Player.playerGolds;
             Tap("Freebtn", 120);
+            Assert.Equal(golds + 200, Player.playerGolds);
             Assert.Equal("4/5", Text("ActivityShakeTree(Clone)/FreeNumText"));
             Assert.Equal("x2", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Multiple"));
             Assert.Equal("200", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Reward"));
@@ -269,6 +276,8 @@ public class ActivityTests
             Engine.Run(120);
             Assert.Equal(0, Player.ShakeTreeNumber);
             Assert.Equal("x1", Text("CanvasChoose/ShakeRewardPrefabs(Clone)/Multiple"));
+            Assert.Equal(golds + 300, Player.playerGolds);
+            Assert.Equal(40, Player.playerDiamonds);
             panel.ShakeTreeCallBack();
             Assert.Equal("本日兑换次数已用光", Prompt());
             Player.ShakeTreeNumber = 1;
