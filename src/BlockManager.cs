@@ -75,7 +75,7 @@ public class BlockManager : MonoBehaviour
     /// </summary>
     public void AddLinkBlocks(Vector2 blockPos, bool isSmartLink)
     {
-        if (!PlayerEventEnable || !EventEnable)
+        if (!PlayerEventEnable || !EventEnable || !PlayerEventEnable_UI)
         {
             return;
         }

@@ -40,6 +40,8 @@ public class AroundBattleTests
         BattleLogic logic = GameHost.EnterBattle(4);
         Tap("PauseButton");
         Assert.Equal((0f, false), (Time.timeScale, logic.pauseButton.enabled));
+        GameHost.Drag(GameHost.LongestChain());
+        Assert.Equal((0, 300), (Board.roundIndex, logic.battleMoster.mosterList[0].mosterHP));
         Program.Command("key", "Escape");
         Assert.Null(GameObject.Find("PauseDialog"));
         Assert.Equal((1f, true), (Time.timeScale, logic.pauseButton.enabled));
