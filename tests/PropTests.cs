@@ -112,10 +112,12 @@ public class PropTests
             Assert.Equal(0, PropCkDataList.GetInstance().GetBuyNumber(2));
 
             PlayerInfo.instance.playerData.playerDiamonds = 10;
-            Tap("Prop2");
+            Tap("Prop1");
             Tap("BuyBattleItem(Clone)/BuyButton", 1);
             Assert.Equal("钻石不足", GameObject.Find("PromptInfoBg").GetComponent<Text>().text);
-            Assert.Equal((10, 0), (PlayerInfo.instance.playerData.playerDiamonds, PropCkDataList.GetInstance().GetBuyNumber(2)));
+            Assert.Equal((10, 0), (PlayerInfo.instance.playerData.playerDiamonds, PropCkDataList.GetInstance().GetBuyNumber(1)));
+            GameHost.Boot();
+            Assert.Equal(0, PropCkDataList.GetInstance().GetBuyNumber(2));
         }
     }
 }
