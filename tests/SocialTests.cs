@@ -136,6 +136,9 @@ public class SocialTests
             Tap("FriendListButton");
             Assert.Equal(new[] { "小红", "小明" }, Shown<FriendOnes>("FriendList/Grid").Select(f => f.playerName.text));
             Assert.Equal(3, player.seekHelpFriendNum);
+            // A button whose handler throws (an id that is no number) is logged and the game goes on.
+            Program.Command("set", "FriendList/inputField abc");
+            Tap("AddFriendButton");
             Program.Command("set", "FriendList/inputField 10005");
             Tap("AddFriendButton");
             Assert.Equal(3, Shown<FriendOnes>("FriendList/Grid").Length);

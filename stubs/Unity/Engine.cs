@@ -165,7 +165,7 @@ namespace UnityEngine
             s_Posted.Add(action);
         }
 
-        static void Guard(Action action)
+        internal static void Guard(Action action)
         {
             try
             {

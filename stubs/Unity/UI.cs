@@ -116,7 +116,8 @@ namespace UnityEngine.UI
         {
             if (IsActive() && IsInteractable())
             {
-                onClick.Invoke();
+                // As the engine's event dispatch does, a listener's exception is logged and the game goes on.
+                Engine.Guard(onClick.Invoke);
             }
         }
     }
