@@ -22,7 +22,7 @@ public class BlockGuide : MonoBehaviour
 
     /// <summary>
     /// Only these cells can be linked, and their blocks take the colour of the first, so that
-    /// they can; linking them all ends the guide.
+    /// they can; a link of them ends the guide.
     /// </summary>
     public void StartGuide(List<Vector2> cells, Action over)
     {
@@ -37,11 +37,11 @@ public class BlockGuide : MonoBehaviour
     }
 
     /// <summary>
-    /// A link was played: the guide ends when it went through every guided cell.
+    /// A link was played: it went through guided cells only, so the guide ends.
     /// </summary>
     public void CheckGuideLink(ArrayList linkBlocks)
     {
-        if (isGuide && linkBlocks.Count == guideCells.Count)
+        if (isGuide)
         {
             isGuide = false;
             guideOver();

@@ -240,7 +240,8 @@ public class BattleTests
 
         GameHost.Drag(new Vector2(2, 3), new Vector2(3, 3));
         Assert.Equal(25, MovesLeft(logic));
-        GameHost.Drag(new Vector2(2, 2), new Vector2(3, 2), new Vector2(4, 2));
+        // Two of the three guided cells: the link is played and the guide ends.
+        GameHost.Drag(new Vector2(2, 2), new Vector2(3, 2));
         Assert.Equal((24, false), (MovesLeft(logic), Board.blockGuide.isGuide));
         GameObject.Find("GuideBattle_4(Clone)/SureButton").GetComponent<Button>().onClick.Invoke();
         Engine.Run(5);
