@@ -44,7 +44,6 @@ public class CharacterDetailInfo : MonoBehaviour
         nameText.text = data.basicData.name;
         fighting.SetActive(data.playerCharacterData.isFighting);
         characterInfo.Init(roleID);
-        characterDetailStarUp.Init(data);
         characterLevelUpBoard.init(data);
         CharacterListPanel.instance.RefreshList();
     }

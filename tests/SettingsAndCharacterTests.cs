@@ -178,6 +178,20 @@ public class SettingsAndCharacterTests
     }
 
     [Fact]
+    public void AfterALevelUpTheStarUpChecksTheNewLevel()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(seed => Characters(seed).Replace("\"roleLevel\": 5", "\"roleLevel\": 4")))
+        {
+            OpenCharacter(0);
+            Tap("LevelUpButton");
+            Tap("StarUpButton");
+            Assert.Equal(1, PlayerInfo.instance.characterList.getOneByID(0).starLevel);
+            Assert.Equal(100, PlayerInfo.instance.playerData.playerGolds);
+        }
+    }
+
+    [Fact]
     public void AStarUpOpensTheGoldTipWhenShortCountsAfterTheListClosesAndIsRefusedOffline()
     {
         GameRestart.Run(true);

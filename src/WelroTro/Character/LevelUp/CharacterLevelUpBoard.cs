@@ -10,8 +10,8 @@ namespace WelroTro.Character.LevelUp
 {
     /// <summary>
     /// Level-up board of one character: level, attack, the currencies the next level costs (from
-    /// the character's level table) and its look; it also holds the character's entry in the list
-    /// and opens the evolve board.
+    /// the character's level table) and its look, with the detail's star-up part; it also holds the
+    /// character's entry in the list and opens the evolve board.
     /// </summary>
     public class CharacterLevelUpBoard : MonoBehaviour
     {
@@ -30,6 +30,7 @@ namespace WelroTro.Character.LevelUp
         public void init(CharacterAllData data)
         {
             showData = data;
+            CharacterDetailInfo.Instance.characterDetailStarUp.Init(data);
             levelText.text = "Lv." + data.playerCharacterData.level + "/" + data.basicData.maxLevel;
             attackText.text = data.attack.ToString();
             for (int i = 0; i < needTexts.Length; i++)
