@@ -45,6 +45,7 @@ public class GameStart : MonoBehaviour
         JsonData account = JsonMapper.ToObject(info);
         PlayerInfo.instance.playerData.channelSUID = (string)account["uid"];
         PlayerInfo.instance.playerData.channel = (string)account["token"];
+        PlayerInfo.instance.playerData.channeName = (string)account["name"];
         LinesGameHttpByPhp.GetInstance().LoginGameNoTPByPHP(LoginGameCallBack);
     }
 

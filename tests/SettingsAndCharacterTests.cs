@@ -79,12 +79,13 @@ public class SettingsAndCharacterTests
     }
 
     [Fact]
-    public void ACodeIsRedeemedOnceOnTheServerAndTheLocalTableRefusesAnUnknownOne()
+    public void TheUserTabShowsTheSignInNameACodeIsRedeemedOnceOnTheServerAndTheLocalTableRefusesAnUnknownOne()
     {
         GameRestart.Run(true);
         using (GameHost.StartServer())
         {
             OpenSetting("User");
+            Assert.Equal("玩家10001", Text("ObjUser/PlayerName"));
             int golds = PlayerInfo.instance.playerData.playerGolds;
             Tap("ChangeButton");
             Program.Command("set", "input LINES2026");

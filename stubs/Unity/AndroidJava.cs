@@ -1,7 +1,7 @@
 // Sign-in, billing and device stand-in: AndroidJavaClass/AndroidJavaObject as the phone's native SDK that
 // SinaGameManager calls. Answers come back as the Java side sends them (UnitySendMessage to the
-// "NativeManager" object) on the next frame. Login gives the local test account GAME_TEST_UID/GAME_TEST_TOKEN;
-// Pay answers unpaid ("PayFailed").
+// "NativeManager" object) on the next frame. Login gives the local test account GAME_TEST_UID/GAME_TEST_TOKEN
+// (and its name, GAME_TEST_NAME); Pay answers unpaid ("PayFailed").
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -39,10 +39,15 @@ namespace UnityEngine
             get { return Environment.GetEnvironmentVariable("GAME_TEST_TOKEN") ?? "2.00testtoken"; }
         }
 
-        // The account the SDK hands over on login: {"uid":"…","token":"…"}.
+        static string Name
+        {
+            get { return Environment.GetEnvironmentVariable("GAME_TEST_NAME") ?? "玩家10001"; }
+        }
+
+        // The account the SDK hands over on login: {"uid":"…","token":"…","name":"…"}.
         static string Account()
         {
-            return "{\"uid\":\"" + Uid + "\",\"token\":\"" + Token + "\"}";
+            return "{\"uid\":\"" + Uid + "\",\"token\":\"" + Token + "\",\"name\":\"" + Name + "\"}";
         }
 
         public T GetStatic<T>(string fieldName)
