@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -281,7 +282,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void AnOfferForMoneyIsLeftUnpaidAndOneForDiamondsIsBoughtOnTheServer()
+    public void AnOfferForMoneyGoesToBillingWithItsCountsAndIsLeftUnpaidAndOneForDiamondsIsBoughtOnTheServer()
     {
         using (Open())
         {
@@ -290,7 +291,12 @@ public class ActivityTests
             int energy = Player.playerRemainEnergy;
             group.groupItems[9].btn.onClick.Invoke();
             Engine.Run(1);
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
             Tap("ActivityShopSmallPanel(Clone)/btn", 1);
+            Console.SetOut(console);
+            Assert.Contains("\"pt\":\"8|60|10\"", log.ToString());
             Assert.Equal("支付失败", Prompt());
             Assert.Equal(diamonds, Player.playerDiamonds);
             Assert.Equal(energy, Player.playerRemainEnergy);

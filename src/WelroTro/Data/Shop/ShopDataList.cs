@@ -52,8 +52,8 @@ namespace WelroTro.Data.Shop
 
         /// <summary>
         /// Buys count of the good for price in all: diamond and gold goods through the server once the
-        /// balance is enough, real-money goods through the phone's billing (Pay answers PaySuccess,
-        /// PayFailed or PayCancel). successEventCallBack is raised when the purchase went through.
+        /// balance is enough, real-money goods through the phone's billing with the good's id and item
+        /// counts (an offer's each) as its payload (Pay answers PaySuccess, PayFailed or PayCancel). successEventCallBack is raised when the purchase went through.
         /// </summary>
         public void BuyCallBack(ShopData data, int count, float price, bool isBattle)
         {
@@ -61,8 +61,10 @@ namespace WelroTro.Data.Shop
             if (type == SpendType.Type_Money)
             {
                 GameUser user = new GameUser(PlayerInfo.instance.playerData.playerID.ToString());
+                ActivityShopData pack = data as ActivityShopData;
+                string counts = pack != null ? string.Join("|", Array.ConvertAll(pack.Item_PropCount, n => n * count)) : (data.Item_PropCount * count).ToString();
                 GameProduct product = new GameProduct(string.Empty, data.Item_Id.ToString(), data.Item_Name, data.Item_Description,
-                                                      (long)(price * 100), data.Item_Id + "|" + data.Item_PropCount * count, data.Item_AppleID);
+                                                      (long)(price * 100), data.Item_Id + "|" + counts, data.Item_AppleID);
                 NativeManager.Instance.Pay(user, product, isSuc => { if (isSuc) BuySuccess(data, count, 0); });
                 return;
             }
