@@ -195,7 +195,7 @@ public class ActivityTests
 
             UnityEngine.Object.FindObjectsOfType<TaskItem>()[1].btn.onClick.Invoke();
             Tap("TaskFristItem/btn", 1);
-            Assert.Equal("task not finished", Prompt());
+            Assert.Equal("任务未完成", Prompt());
             Engine.Run(30);
             Assert.Equal(golds + 100, Player.playerGolds);
             Assert.Equal(diamonds, Player.playerDiamonds);

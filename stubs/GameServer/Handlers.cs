@@ -49,8 +49,8 @@ namespace GameServer
             actions["PlayerShopAction/playerBuyGoods"] = f => Buy(new List<int> { Int(f, "shopGoodsID") }, new List<int> { Int(f, "shopGoodsNum") });
             actions["PlayerShopAction/buyRoleUpMaterial"] = BuyMaterial;
             actions["PlayerShopAction/getActivitList"] = ActivityList;
-            actions["PlayerCardAction/buyMonthCard"] = f => Fail(0, "payments are not available");
-            actions["PlayerAction/bugShopMenoyGoods"] = f => Fail(0, "payments are not available");
+            actions["PlayerCardAction/buyMonthCard"] = f => Fail(0, "暂不支持支付");
+            actions["PlayerAction/bugShopMenoyGoods"] = f => Fail(0, "暂不支持支付");
             actions["PlayerAction/getDailyTask"] = f => Ok(TasksJson());
             actions["PlayerAction/getDailyTaskReward"] = TaskReward;
             actions["PlayerActivityAction/getSignReceiveRecrod"] = f => Ok(SignJson());
@@ -190,7 +190,7 @@ namespace GameServer
             }
             catch (JsonException)
             {
-                return Fail(-25, "bad sync data");
+                return Fail(-25, "同步数据有误");
             }
             for (int i = 0; i < entries.Count; i++)
             {
@@ -351,7 +351,7 @@ namespace GameServer
             int roleID = Int(f, "roleID");
             if (BasicRow(roleID) == null)
             {
-                return Fail(0, "no such role");
+                return Fail(0, "没有这个角色");
             }
             AddRole(roleID);
             return Ok(Obj());
@@ -372,7 +372,7 @@ namespace GameServer
             int roleID = Int(f, "roleID");
             if (!state.roles.Exists(r => r.roleID == roleID))
             {
-                return Fail(0, "role not owned");
+                return Fail(0, "未拥有这个角色");
             }
             // One role of a colour fights: the chosen one replaces the others of its colour.
             string color = BasicRow(roleID)["color"];
@@ -391,17 +391,17 @@ namespace GameServer
             Dictionary<string, string> basic = role == null ? null : BasicRow(role.roleID);
             if (basic == null)
             {
-                return Fail(0, "role not owned");
+                return Fail(0, "未拥有这个角色");
             }
             if (role.roleLevel >= int.Parse(basic["maxLevel"]))
             {
-                return Fail(0, "role is at its highest level");
+                return Fail(0, "角色已是最高等级");
             }
             string table = basic["levelDataListId"] == "2" ? "Character_Level_Data_1.csv" : "Character_Level_Data.csv";
             Dictionary<string, string> row = ReadTable(table).Find(r => r["level"] == role.roleLevel.ToString(CultureInfo.InvariantCulture));
             if (row == null)
             {
-                return Fail(0, "no level cost");
+                return Fail(0, "没有这一级的升级消耗");
             }
             string[] goods = row["goods"].Split('|');
             string[] counts = row["goodsNum"].Split('|');
@@ -409,7 +409,7 @@ namespace GameServer
             {
                 if (Currency(int.Parse(goods[i])) < int.Parse(counts[i]))
                 {
-                    return Fail(0, "not enough currency");
+                    return Fail(0, "材料不足");
                 }
             }
             for (int i = 0; i < goods.Length; i++)
@@ -428,16 +428,16 @@ namespace GameServer
             Dictionary<string, string> basic = role == null ? null : BasicRow(role.roleID);
             if (basic == null)
             {
-                return Fail(0, "role not owned");
+                return Fail(0, "未拥有这个角色");
             }
             int star = role.roleStar + 1;
             if (star > Math.Min(4, int.Parse(basic["maxStar"])))
             {
-                return Fail(0, "role is at its highest star");
+                return Fail(0, "角色已是最高星级");
             }
             if (role.roleLevel < star * 5)
             {
-                return Fail(0, "role level too low");
+                return Fail(0, "角色等级不足");
             }
             string[] names = { "one", "two", "three", "four" };
             string[] need = basic[names[star - 1] + "StarUpNum"].Split('|');
@@ -446,7 +446,7 @@ namespace GameServer
             int gold = need.Length > 1 ? int.Parse(need[1]) : 0;
             if (state.PropNum(stoneID) < stones || state.player.golds < gold)
             {
-                return Fail(0, "not enough fragments or gold");
+                return Fail(0, "碎片或金币不足");
             }
             state.Grant(stoneID, -stones);
             state.player.golds -= gold;
@@ -539,7 +539,7 @@ namespace GameServer
             Mail mail = state.mails.Find(m => m.id == Int(f, "id"));
             if (mail == null)
             {
-                return Fail(0, "no such mail");
+                return Fail(0, "没有这封邮件");
             }
             mail.mailStatus = 2;
             JsonData data = Obj();
@@ -559,7 +559,7 @@ namespace GameServer
                 taken = state.mails.FindAll(m => m.id == Int(f, "id") && m.attachment.Count > 0);
                 if (taken.Count == 0)
                 {
-                    return Fail(0, "no attachment to receive");
+                    return Fail(0, "没有可领取的附件");
                 }
             }
             else
@@ -608,7 +608,7 @@ namespace GameServer
             List<FriendMail> mails = state.friendMails.FindAll(m => (wantType == 0 || m.friendType == wantType) && (!f.ContainsKey("MailID") || m.id == Int(f, "MailID")));
             if (mails.Count == 0)
             {
-                return Fail(0, "no such friend mail");
+                return Fail(0, "没有这封好友邮件");
             }
             foreach (FriendMail mail in mails)
             {
@@ -639,11 +639,11 @@ namespace GameServer
             int type = Int(f, "type");
             if (!state.friends.Exists(fr => fr.suid == suid) || (type != 1 && type != 2))
             {
-                return Fail(0, "no such friend");
+                return Fail(0, "没有这个好友");
             }
             if (state.friendMarks.Exists(m => m.accepterSuid == suid && m.type == type && m.date == State.Today()))
             {
-                return Fail(0, "already sent today");
+                return Fail(0, "今天已经送过了");
             }
             FriendMark mark = new FriendMark();
             mark.accepterSuid = suid;
@@ -677,7 +677,7 @@ namespace GameServer
             int type = Int(f, "type");
             if (type != 1 && type != 2)
             {
-                return Fail(0, "bad type");
+                return Fail(0, "类型有误");
             }
             state.player.friendStatus = type;
             return Ok(Obj());
@@ -809,15 +809,15 @@ namespace GameServer
                 Goods g = state.goods.Find(x => x.id == ids[i]);
                 if (g == null || nums[i] <= 0)
                 {
-                    return Fail(0, "no such goods");
+                    return Fail(0, "没有这个商品");
                 }
                 if (g.Purchase != -1 && g.bought + nums[i] > g.Purchase)
                 {
-                    return Fail(0, "purchase limit reached");
+                    return Fail(0, "已达购买上限");
                 }
                 if (g.Diamond <= 0 && g.Gold <= 0 && g.Money > 0)
                 {
-                    return Fail(0, "payments are not available");
+                    return Fail(0, "暂不支持支付");
                 }
                 diamonds += g.Diamond * nums[i];
                 golds += g.Gold * nums[i];
@@ -825,7 +825,7 @@ namespace GameServer
             }
             if (diamonds > state.player.diamonds || golds > state.player.golds)
             {
-                return Fail(0, "not enough diamonds or gold");
+                return Fail(0, "钻石或金币不足");
             }
             state.player.diamonds -= diamonds;
             state.player.golds -= golds;
@@ -848,7 +848,7 @@ namespace GameServer
                 ids.Add(N(items[i]["shopID"]));
                 nums.Add(N(items[i]["shopNum"]));
             }
-            return ids.Count == 0 ? Fail(0, "nothing to buy") : Buy(ids, nums);
+            return ids.Count == 0 ? Fail(0, "没有要购买的商品") : Buy(ids, nums);
         }
 
         // Activities (the sign, task and login-reward ones show a badge while something can be claimed) and the
@@ -910,11 +910,11 @@ namespace GameServer
             DailyTask task = state.tasks.Find(t => t.taskID == Int(f, "taskID"));
             if (task == null || !State.TaskDone(task))
             {
-                return Fail(0, "task not finished");
+                return Fail(0, "任务未完成");
             }
             if (task.rewardStatus != 1)
             {
-                return Fail(0, "reward already received");
+                return Fail(0, "奖励已领取");
             }
             task.rewardStatus = 2;
             state.Grant(task.propID, task.propNum);
@@ -943,11 +943,11 @@ namespace GameServer
             SignReward reward = state.sign.rewards.Find(r => r.signNum == Int(f, "signNum"));
             if (reward == null || reward.signNum > state.sign.signDayNum)
             {
-                return Fail(0, "not signed for that day yet");
+                return Fail(0, "这一天还没有签到");
             }
             if (reward.status != 1)
             {
-                return Fail(0, "reward already received");
+                return Fail(0, "奖励已领取");
             }
             reward.status = 2;
             state.Grant(reward.propID, reward.propNum);
@@ -974,11 +974,11 @@ namespace GameServer
             LoginReward reward = state.loginRewards.Find(r => r.id == Int(f, "dayNum"));
             if (reward == null || reward.id > state.player.loginDayNum)
             {
-                return Fail(0, "not enough login days");
+                return Fail(0, "登录天数不足");
             }
             if (reward.status != 1)
             {
-                return Fail(0, "reward already received");
+                return Fail(0, "奖励已领取");
             }
             reward.status = 2;
             Grant(reward.reward);
@@ -992,7 +992,7 @@ namespace GameServer
             int ticket = state.config.copyResetPropID;
             if (state.PropNum(ticket) <= 0)
             {
-                return Fail(0, "no reset ticket");
+                return Fail(0, "没有重置券");
             }
             state.Grant(ticket, -1);
             state.copyLevels.Clear();
@@ -1016,7 +1016,7 @@ namespace GameServer
         {
             if (state.player.diamonds < 20)
             {
-                return Fail(0, "not enough diamonds");
+                return Fail(0, "钻石不足");
             }
             state.player.diamonds -= 20;
             return Ok(Obj());
@@ -1027,7 +1027,7 @@ namespace GameServer
         {
             if (state.player.fiveStar != 0)
             {
-                return Fail(0, "already received");
+                return Fail(0, "已领取");
             }
             state.player.fiveStar = 1;
             state.Grant(state.currencyProps.diamonds, 20);
@@ -1258,7 +1258,7 @@ namespace GameServer
         {
             if (CardStatus() != 2)
             {
-                return Fail(0, CardStatus() == 1 ? "no month card" : "reward already received");
+                return Fail(0, CardStatus() == 1 ? "没有月卡" : "奖励已领取");
             }
             state.flags["firstCardReward"] = 1;
             Grant(state.cardReward);
@@ -1278,7 +1278,7 @@ namespace GameServer
             string mobile = Get(f, "mobile");
             if (state.player.vipAmount < 168 || mobile.Length != 11 || mobile != Get(f, "verifyMobile") || !long.TryParse(mobile, out long _))
             {
-                return Fail(0, "wrong mobile number or top-up not reached");
+                return Fail(0, "手机号有误或充值未满168元");
             }
             state.player.prizeMobile = mobile;
             return Ok(Obj());
