@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -197,7 +198,7 @@ public class ActivityTests
 
             UnityEngine.Object.FindObjectsOfType<TaskItem>()[1].btn.onClick.Invoke();
             Tap("TaskFristItem/btn", 1);
-            Assert.Equal("task not finished", Prompt());
+            Assert.Equal("任务未完成", Prompt());
             Engine.Run(30);
             Assert.Equal(golds + 100, Player.playerGolds);
             Assert.Equal(diamonds, Player.playerDiamonds);
@@ -290,7 +291,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void AnOfferForMoneyIsLeftUnpaidAndOneForDiamondsIsBoughtOnTheServer()
+    public void AnOfferForMoneyGoesToBillingWithItsCountsAndIsLeftUnpaidAndOneForDiamondsIsBoughtOnTheServer()
     {
         using (Open())
         {
@@ -299,7 +300,12 @@ public class ActivityTests
             int energy = Player.playerRemainEnergy;
             group.groupItems[9].btn.onClick.Invoke();
             Engine.Run(1);
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
             Tap("ActivityShopSmallPanel(Clone)/btn", 1);
+            Console.SetOut(console);
+            Assert.Contains("\"pt\":\"8|60|10\"", log.ToString());
             Assert.Equal("支付失败", Prompt());
             Assert.Equal(diamonds, Player.playerDiamonds);
             Assert.Equal(energy, Player.playerRemainEnergy);

@@ -79,12 +79,13 @@ public class SettingsAndCharacterTests
     }
 
     [Fact]
-    public void ACodeIsRedeemedOnceOnTheServerAndTheLocalTableRefusesAnUnknownOne()
+    public void TheUserTabShowsTheSignInNameACodeIsRedeemedOnceOnTheServerAndTheLocalTableRefusesAnUnknownOne()
     {
         GameRestart.Run(true);
         using (GameHost.StartServer())
         {
             OpenSetting("User");
+            Assert.Equal("玩家10001", Text("ObjUser/PlayerName"));
             int golds = PlayerInfo.instance.playerData.playerGolds;
             Tap("ChangeButton");
             Program.Command("set", "input LINES2026");
@@ -174,6 +175,20 @@ public class SettingsAndCharacterTests
             Tap("GrowUpButton");
             Tap("growUpButton", 1);
             Assert.Equal("请收集到足够的材料再进化!", Text("PromptInfoBg"));
+        }
+    }
+
+    [Fact]
+    public void AfterALevelUpTheStarUpChecksTheNewLevel()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(seed => Characters(seed).Replace("\"roleLevel\": 5", "\"roleLevel\": 4")))
+        {
+            OpenCharacter(0);
+            Tap("LevelUpButton");
+            Tap("StarUpButton");
+            Assert.Equal(1, PlayerInfo.instance.characterList.getOneByID(0).starLevel);
+            Assert.Equal(100, PlayerInfo.instance.playerData.playerGolds);
         }
     }
 
