@@ -18,7 +18,7 @@ public class AroundBattleTests
     }
 
     // Links chains until the level's targets are met, then lets the leftover moves fly and the win board open.
-    static MapLevelWin Win(BattleLogic logic)
+    internal static MapLevelWin Win(BattleLogic logic)
     {
         foreach (BattleMosterData monster in logic.battleMoster.mosterList)
         {

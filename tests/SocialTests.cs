@@ -213,6 +213,28 @@ public class SocialTests
     }
 
     [Fact]
+    public void AHelpCountsForItsOneBattleAndALaterWinOfALevelFromTheMapIsANormalOne()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(s => s.Replace("\"levelID\": 2 }", "\"levelID\": 3 }")))
+        {
+            BootAndUnfold();
+            Tap("FriendButton");
+            Tap("MessageListButton");
+            Press(Message(1).helpTrans);
+            Tap("NewCheckpointDialogPrefabs(Clone)/StartButton", 60);
+            AroundBattleTests.Win(BlockManager.GetBlockManager().battleLogic);
+            Tap("CloseButton");
+            GameHost.TapLevel(3);
+            Tap("StartButton", 60);
+            AroundBattleTests.Win(BlockManager.GetBlockManager().battleLogic);
+            Tap("CloseButton");
+            Tap("MessageList/ReloadButton");
+            Assert.Equal(1, Message(1).messageData.messageHelp.helpNum);
+        }
+    }
+
+    [Fact]
     public void FriendsHeadsStandOnTheLevelTheyReachedAndATapListsTheFriendsThere()
     {
         GameRestart.Run(true);

@@ -73,7 +73,8 @@ namespace WelroTro.Data.Customs
 
         /// <summary>
         /// Makes levelData the level with this ID, read fresh from its row so a restart starts
-        /// from the table values. An unknown ID leaves levelData as it was.
+        /// from the table values, as a normal level (a help level sets its type after this). An
+        /// unknown ID leaves levelData as it was.
         /// </summary>
         public void ReadLevelData(int levelID)
         {
@@ -89,6 +90,7 @@ namespace WelroTro.Data.Customs
                 data.levelManager = CreateLevelManagerData(contens);
                 data.levelMoster = CreateLevelMoster(contens[37]);
                 levelData = data;
+                _levelType = LEVEL_TYPE.NORMAL_LEVEL;
                 return;
             }
             WelrotroLog.Debug("CustomsDataList ReadLevelData : no level " + levelID);
