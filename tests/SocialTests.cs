@@ -297,6 +297,10 @@ public class SocialTests
             Tap("MailButton");
             Tap("FriendTab");
             Assert.Equal(180, FriendMail(1).Icon.image.sprite.rect.width);
+            Tap("MailPanel(Clone)/CloseButton");
+            Tap("MailButton");
+            Tap("FriendTab");
+            Assert.Equal(180, FriendMail(1).Icon.image.sprite.rect.width);
         }
         PlayerIconManager icons = IconsAfterRestart();
         Assert.Equal(500, icons.list.Count);

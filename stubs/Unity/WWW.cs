@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.WWW and WWWForm (engine stand-in, see README): real HTTP. GAME_SERVER (e.g.
 // http://127.0.0.1:8765) replaces the scheme, host and port of every http(s) URL; without it nothing is
-// sent and the error is "offline". file:// URLs read the local file. A request sent in one frame has
-// its reply by the start of the next (Engine.Frame waits for it), so runs repeat.
+// sent and the error is "offline". file:// URLs read the local file at the path as given. A request sent in
+// one frame has its reply by the start of the next (Engine.Frame waits for it), so runs repeat.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -122,7 +122,7 @@ namespace UnityEngine
             }
             if (uri.Scheme == "file")
             {
-                string path = uri.LocalPath;
+                string path = url.Substring("file://".Length);
                 Finish(File.Exists(path) ? File.ReadAllBytes(path) : null, File.Exists(path) ? null : "Couldn't open file " + path);
                 return;
             }
