@@ -264,7 +264,8 @@ public class SocialTests
     public void TheFailBoardsRankBoardShowsTheLevelsFriendAndCountryRanksWithThePlayersOwn()
     {
         GameRestart.Run(true);
-        using (GameHost.StartServer())
+        // 小雨 added as a friend in the game stays in the country rank.
+        using (GameHost.StartServer(s => s.Replace("\"petNum\": 1, \"levels\"", "\"petNum\": 1, \"friend\": true, \"levels\"")))
         {
             BattleLogic logic = GameHost.EnterBattle(4);
             logic.levelMoves = 1;

@@ -708,10 +708,10 @@ namespace GameServer
                 }
             }
             entries.Add(me);
-            // scope 1: the national list, also holding the other players the server knows.
+            // scope 1: the national list, also holding the players the server knows (the player's friends among them).
             if (Get(f, "scope") == "1")
             {
-                entries.AddRange(state.social.players.FindAll(p => !p.friend).ConvertAll(p => new Friend { suid = p.playerID, name = p.playerName, level = p.playerLevel, levels = p.levels }));
+                entries.AddRange(state.social.players.ConvertAll(p => new Friend { suid = p.playerID, name = p.playerName, level = p.playerLevel, levels = p.levels }));
             }
             if (level > 0)
             {
