@@ -95,7 +95,7 @@ public class SocialTests
         GameRestart.Run(true);
         using (GameHost.StartServer(s => s.Replace("\"mailContent\": \"向你索要1点体力\" }", "\"mailContent\": \"向你索要1点体力\" },\n" +
             "{ \"id\": 3, \"senderSuid\": 1000000003, \"friendType\": 1, \"mailContent\": \"送你1点体力\" }, { \"id\": 4, \"senderSuid\": 1000000002, \"friendType\": 1, \"mailContent\": \"送你1点体力\" },\n" +
-            "{ \"id\": 5, \"senderSuid\": 1000000003, \"friendType\": 2, \"mailContent\": \"向你索要1点体力\" }")))
+            "{ \"id\": 5, \"senderSuid\": 1000000003, \"friendType\": 2, \"mailContent\": \"向你索要1点体力\" }, { \"id\": 6, \"senderSuid\": 1000000009, \"friendType\": 1, \"mailContent\": \"送你1点体力\" }")))
         {
             BootAndUnfold();
             PlayerData player = PlayerInfo.instance.playerData;
@@ -110,10 +110,11 @@ public class SocialTests
             Press(first.GetBtn);
             Assert.Equal(energy + 1, player.playerRemainEnergy);
             Press(FriendMail(2).AgreeBtn);
-            Press(FriendMail(5).IgnoreBtn);
-            Assert.Equal(2, Rows("FriderGridPanel/Grid"));
+            Assert.Equal(3, Rows("FriderGridPanel/Grid"));
+            // Only the friends' gifts shown: the request stays and a stranger's mail 6 gives nothing.
             Tap("GetAllEnergyButton");
             Assert.Equal(energy + 3, player.playerRemainEnergy);
+            Press(FriendMail(5).IgnoreBtn);
             Assert.Equal(0, Rows("FriderGridPanel/Grid"));
             Assert.Null(GameObject.Find("FriendTab/FriendMailRedTag"));
         }

@@ -623,9 +623,11 @@ namespace GameServer
 
         JsonData ReceiveAndReturn(Form f)
         {
-            int energy = state.friendMails.FindAll(m => m.friendType == 1).Count;
+            // The friends' energy gifts, as the list shows them; requests and other senders' mail stay.
+            List<FriendMail> gifts = state.friendMails.FindAll(m => m.friendType == 1 && state.friends.Exists(fr => fr.suid == m.senderSuid));
+            int energy = gifts.Count;
             state.Grant(state.currencyProps.energy, energy);
-            state.friendMails.Clear();
+            state.friendMails.RemoveAll(gifts.Contains);
             JsonData data = Obj();
             data["MailList"] = FriendMailListJson();
             data["Num"] = energy;
