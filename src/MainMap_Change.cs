@@ -16,18 +16,21 @@ public class MainMap_Change : MonoBehaviour
     public bool bigmapminyesorno;
     public ReadTag backPackTag;
     public ReadTag activityTag;
+    public ReadTag mailTag;
 
     void Awake()
     {
         changeInstance = this;
         LinesGameHttpByPhp.GetInstance().PackageCheckCallBack += backPackTag.IsActivation;
         LinesGameHttpByPhp.GetInstance().ActivityCheckCallBack += activityTag.IsActivation;
+        LinesGameHttpByPhp.GetInstance().MailCheckCallBack += mailTag.IsActivation;
     }
 
     void OnDestroy()
     {
         LinesGameHttpByPhp.GetInstance().PackageCheckCallBack -= backPackTag.IsActivation;
         LinesGameHttpByPhp.GetInstance().ActivityCheckCallBack -= activityTag.IsActivation;
+        LinesGameHttpByPhp.GetInstance().MailCheckCallBack -= mailTag.IsActivation;
     }
 
     public static void GotoBattleScene(GameObject scene)

@@ -42,6 +42,7 @@ public class SocialTests
         {
             BootAndUnfold();
             PlayerData player = PlayerInfo.instance.playerData;
+            Assert.NotNull(GameObject.Find("MailButton/ReadTag"));
             Tap("MailButton");
             Assert.True(MainMap_Change.changeInstance.bigmapminyesorno);
             Assert.NotNull(GameObject.Find("SystemTab/SystemMailRedTag"));
