@@ -42,6 +42,7 @@ public class SocialTests
         {
             BootAndUnfold();
             PlayerData player = PlayerInfo.instance.playerData;
+            Assert.NotNull(GameObject.Find("MailButton/ReadTag"));
             Tap("MailButton");
             Assert.True(MainMap_Change.changeInstance.bigmapminyesorno);
             Assert.NotNull(GameObject.Find("SystemTab/SystemMailRedTag"));
@@ -95,7 +96,7 @@ public class SocialTests
         GameRestart.Run(true);
         using (GameHost.StartServer(s => s.Replace("\"mailContent\": \"向你索要1点体力\" }", "\"mailContent\": \"向你索要1点体力\" },\n" +
             "{ \"id\": 3, \"senderSuid\": 1000000003, \"friendType\": 1, \"mailContent\": \"送你1点体力\" }, { \"id\": 4, \"senderSuid\": 1000000002, \"friendType\": 1, \"mailContent\": \"送你1点体力\" },\n" +
-            "{ \"id\": 5, \"senderSuid\": 1000000003, \"friendType\": 2, \"mailContent\": \"向你索要1点体力\" }")))
+            "{ \"id\": 5, \"senderSuid\": 1000000003, \"friendType\": 2, \"mailContent\": \"向你索要1点体力\" }, { \"id\": 6, \"senderSuid\": 1000000009, \"friendType\": 1, \"mailContent\": \"送你1点体力\" }")))
         {
             BootAndUnfold();
             PlayerData player = PlayerInfo.instance.playerData;
@@ -110,10 +111,11 @@ public class SocialTests
             Press(first.GetBtn);
             Assert.Equal(energy + 1, player.playerRemainEnergy);
             Press(FriendMail(2).AgreeBtn);
-            Press(FriendMail(5).IgnoreBtn);
-            Assert.Equal(2, Rows("FriderGridPanel/Grid"));
+            Assert.Equal(3, Rows("FriderGridPanel/Grid"));
+            // Only the friends' gifts shown: the request stays and a stranger's mail 6 gives nothing.
             Tap("GetAllEnergyButton");
             Assert.Equal(energy + 3, player.playerRemainEnergy);
+            Press(FriendMail(5).IgnoreBtn);
             Assert.Equal(0, Rows("FriderGridPanel/Grid"));
             Assert.Null(GameObject.Find("FriendTab/FriendMailRedTag"));
         }
@@ -216,6 +218,28 @@ public class SocialTests
     }
 
     [Fact]
+    public void AHelpCountsForItsOneBattleAndALaterWinOfALevelFromTheMapIsANormalOne()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(s => s.Replace("\"levelID\": 2 }", "\"levelID\": 3 }")))
+        {
+            BootAndUnfold();
+            Tap("FriendButton");
+            Tap("MessageListButton");
+            Press(Message(1).helpTrans);
+            Tap("NewCheckpointDialogPrefabs(Clone)/StartButton", 60);
+            AroundBattleTests.Win(BlockManager.GetBlockManager().battleLogic);
+            Tap("CloseButton");
+            GameHost.TapLevel(3);
+            Tap("StartButton", 60);
+            AroundBattleTests.Win(BlockManager.GetBlockManager().battleLogic);
+            Tap("CloseButton");
+            Tap("MessageList/ReloadButton");
+            Assert.Equal(1, Message(1).messageData.messageHelp.helpNum);
+        }
+    }
+
+    [Fact]
     public void FriendsHeadsStandOnTheLevelTheyReachedAndATapListsTheFriendsThere()
     {
         GameRestart.Run(true);
@@ -245,7 +269,8 @@ public class SocialTests
     public void TheFailBoardsRankBoardShowsTheLevelsFriendAndCountryRanksWithThePlayersOwn()
     {
         GameRestart.Run(true);
-        using (GameHost.StartServer())
+        // 小雨 added as a friend in the game stays in the country rank.
+        using (GameHost.StartServer(s => s.Replace("\"petNum\": 1, \"levels\"", "\"petNum\": 1, \"friend\": true, \"levels\"")))
         {
             BattleLogic logic = GameHost.EnterBattle(4);
             logic.levelMoves = 1;
@@ -275,6 +300,10 @@ public class SocialTests
         using (GameHost.StartServer())
         {
             BootAndUnfold();
+            Tap("MailButton");
+            Tap("FriendTab");
+            Assert.Equal(180, FriendMail(1).Icon.image.sprite.rect.width);
+            Tap("MailPanel(Clone)/CloseButton");
             Tap("MailButton");
             Tap("FriendTab");
             Assert.Equal(180, FriendMail(1).Icon.image.sprite.rect.width);

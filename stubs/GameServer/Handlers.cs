@@ -629,9 +629,11 @@ namespace GameServer
 
         JsonData ReceiveAndReturn(Form f)
         {
-            int energy = state.friendMails.FindAll(m => m.friendType == 1).Count;
+            // The friends' energy gifts, as the list shows them; requests and other senders' mail stay.
+            List<FriendMail> gifts = state.friendMails.FindAll(m => m.friendType == 1 && state.friends.Exists(fr => fr.suid == m.senderSuid));
+            int energy = gifts.Count;
             state.Grant(state.currencyProps.energy, energy);
-            state.friendMails.Clear();
+            state.friendMails.RemoveAll(gifts.Contains);
             JsonData data = Obj();
             data["MailList"] = FriendMailListJson();
             data["Num"] = energy;
@@ -714,10 +716,10 @@ namespace GameServer
                 }
             }
             entries.Add(me);
-            // scope 1: the national list, also holding the other players the server knows.
+            // scope 1: the national list, also holding the players the server knows (the player's friends among them).
             if (Get(f, "scope") == "1")
             {
-                entries.AddRange(state.social.players.FindAll(p => !p.friend).ConvertAll(p => new Friend { suid = p.playerID, name = p.playerName, level = p.playerLevel, levels = p.levels }));
+                entries.AddRange(state.social.players.ConvertAll(p => new Friend { suid = p.playerID, name = p.playerName, level = p.playerLevel, levels = p.levels }));
             }
             if (level > 0)
             {
