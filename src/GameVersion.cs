@@ -11,4 +11,9 @@ public class GameVersion : MonoBehaviour
     {
         downloadURL = url;
     }
+
+    public void OnClickDownload()
+    {
+        Application.OpenURL(downloadURL);
+    }
 }

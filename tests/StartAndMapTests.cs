@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -127,9 +129,15 @@ public class StartAndMapTests
         {
             GameHost.Boot();
         }
-        Assert.Equal("http://download.example/new.apk", GameObject.Find("GameVersion(Clone)").GetComponent<GameVersion>().downloadURL);
+        Assert.Equal("发现新版本，请下载安装后再进入游戏", GameObject.Find("GameVersion(Clone)/Tip").GetComponent<Text>().text);
         Assert.Null(GameObject.Find("Map_Change"));
         Assert.False(PlayerInfo.instance.IsLogin);
+        StringWriter printed = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(printed);
+        Program.Command("tap", "DownloadButton");
+        Console.SetOut(console);
+        Assert.Contains("OpenURL: http://download.example/new.apk", printed.ToString());
     }
 
     [Fact]
