@@ -27,6 +27,33 @@ public class CharacterDetailInfo : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// The level-up board opens with the detail, so the tutorial goes on from opening it (ClickCharacterDetailUpID0,
+    /// ClickCharacterLevelUpID0) to its level-up button (ClickLevelUpSureID0) and to the close button
+    /// (ClickLevelUpBackID0), which closes the detail too (ClickCharactercloseID0).
+    /// </summary>
+    void Start()
+    {
+        GuideViewManager.SetGuideObject(GuideSelectObject.GuideSelectObjectType.UIObject, characterLevelUpBoard.transform.Find("LevelUpButton").gameObject,
+            GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickLevelUpSureID0);
+        GuideViewManager.SetGuideObject(GuideSelectObject.GuideSelectObjectType.UIObject, transform.Find("CloseButton").gameObject,
+            GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickLevelUpBackID0);
+        SkipGuideStep(GuideDataManager.MainGuideStep.ClickCharacterDetailUpID0, GuideDataManager.MainGuideStep.ClickLevelUpSureID0);
+    }
+
+    void OnDestroy()
+    {
+        SkipGuideStep(GuideDataManager.MainGuideStep.ClickCharactercloseID0, GuideDataManager.MainGuideStep.ClickCharacterBackMap);
+    }
+
+    void SkipGuideStep(GuideDataManager.MainGuideStep from, GuideDataManager.MainGuideStep to)
+    {
+        if (GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide) == (int)from)
+        {
+            GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)to);
+        }
+    }
+
     public void Init(CharacterInListPanel item)
     {
         roleID = item.basicData.id;

@@ -24,7 +24,8 @@ public class CharacterListPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// The player's characters, colour by colour in table order.
+    /// The player's characters, colour by colour in table order. Character 0 and the close button are the
+    /// tutorial's targets of the steps that open its detail and go back to the map.
     /// </summary>
     void Start()
     {
@@ -39,6 +40,10 @@ public class CharacterListPanel : MonoBehaviour
                 }
             }
         }
+        GuideViewManager.SetGuideObject(GuideSelectObject.GuideSelectObjectType.UIObject, listParent.Find("Character_0").gameObject,
+            GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickCharacterID0);
+        GuideViewManager.SetGuideObject(GuideSelectObject.GuideSelectObjectType.UIObject, transform.Find("CloseButton").gameObject,
+            GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickCharacterBackMap);
     }
 
     /// <summary>

@@ -102,13 +102,33 @@ public class GuideAndDataTests
 
         Tap("functionButtons_0");
         Assert.Equal((int)Step.ClickCharacterID0, Current());
-        Assert.Null(GameObject.Find("GuideUIBackground"));
+        Assert.Null(GameObject.Find("guideMainCanvas/GuideUIBackground"));
         Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>());
         // A later step's target is lifted: the character button no longer completes it.
         GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.ClickFunctionSign);
         Tap("functionButtons_0");
         Assert.Equal((int)Step.ClickFunctionSign, Current());
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void TheCharacterScreensButtonsLeadTheGuideThroughCharacter0sLevelUpBackToTheMap()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.ClickFunctionCharacter);
+            Tap("functionButtons_0");
+            foreach (string target in new[] { "List/Character_0", "LevelUpButton", "CharacterDetailInfo(Clone)/CloseButton", "CharacterListPanel(Clone)/CloseButton" })
+            {
+                Assert.NotNull(GameObject.Find(target).GetComponent<Canvas>());
+                Tap(target);
+            }
+            Assert.Equal((int)Step.EnterMapLevel4, Current());
+            Assert.Equal(2, PlayerInfo.instance.characterList.getOneByID(0).level);
+            Assert.Empty(Engine.Exceptions);
+        }
     }
 
     [Fact]
