@@ -90,7 +90,7 @@ public class AroundBattleTests
     }
 
     [Fact]
-    public void TheWinBoardShowsTheStarsAndRewardsRecordsTheLevelUnlocksItsCharacterAndGoesOn()
+    public void TheWinBoardShowsTheStarsAndRewardsRecordsTheLevelAndGoesOn()
     {
         GameRestart.Run(true);
         using (GameHost.StartServer())
@@ -102,8 +102,8 @@ public class AroundBattleTests
             Assert.Equal("钻石 x5", GameObject.Find("Rewards/Reward_12").GetComponent<Text>().text);
             Assert.Equal(diamonds + 5, PlayerInfo.instance.playerData.playerDiamonds);
             Assert.Equal(3, LevelRecordDataList.GetInstance().GetBestRecordDataByLevelID(3).LevelStar);
-            Assert.NotNull(GameObject.Find("CGetRole(Clone)"));
-            Assert.NotNull(PlayerInfo.instance.characterList.getOneByID(1));
+            // Character 1 comes with its story before level 5, not as a drop of level 3.
+            Assert.Null(GameObject.Find("CGetRole(Clone)"));
 
             Tap("NextButton");
             Assert.Null(GameObject.Find("DownScene"));

@@ -78,7 +78,7 @@ public class GuideAndDataTests
     public void TheUnlockPopupAfterTheLevel3WinLeadsToTheCharacterButtonAndItsTapCompletesTheStep()
     {
         GameRestart.Run(true);
-        // The server's player has passed levels 1 and 2.
+        // The server's player has passed levels 1 and 2; the win board asks it for the level's rank.
         using IDisposable server = GameHost.StartServer(seed => seed.Replace("},\n    { \"levelID\": 3, \"levelScore\": 3900, \"levelStar\": 2 }", "}"));
         BattleLogic logic = GameHost.EnterBattle(3, (int)Step.PlayedGuideLevel3);
         logic.battleMoster.mosterList.ForEach(m => m.mosterHP = 10);
@@ -89,8 +89,6 @@ public class GuideAndDataTests
         }
         Engine.Run(400);
         Assert.NotNull(GameObject.Find("GuideUIBackground"));
-        // Character 1 comes with its story before level 5, not as a drop of level 3.
-        Assert.Null(GameObject.Find("CGetRole(Clone)"));
         Tap("NewFunctionCharacter(Clone)/SureButton");
         Assert.Null(GameObject.Find("DownScene"));
         Assert.Equal((int)Step.ClickFunctionCharacter, Current());
