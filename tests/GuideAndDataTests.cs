@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -77,6 +78,8 @@ public class GuideAndDataTests
     public void TheUnlockPopupAfterTheLevel3WinLeadsToTheCharacterButtonAndItsTapCompletesTheStep()
     {
         GameRestart.Run(true);
+        // The server's player has passed levels 1 and 2; the win board asks it for the level's rank.
+        using IDisposable server = GameHost.StartServer(seed => seed.Replace("},\n    { \"levelID\": 3, \"levelScore\": 3900, \"levelStar\": 2 }", "}"));
         BattleLogic logic = GameHost.EnterBattle(3, (int)Step.PlayedGuideLevel3);
         logic.battleMoster.mosterList.ForEach(m => m.mosterHP = 10);
         for (int round = 0; round < 5 && !logic.targetComplete; round++)
@@ -97,13 +100,33 @@ public class GuideAndDataTests
 
         Tap("functionButtons_0");
         Assert.Equal((int)Step.ClickCharacterID0, Current());
-        Assert.Null(GameObject.Find("GuideUIBackground"));
+        Assert.Null(GameObject.Find("guideMainCanvas/GuideUIBackground"));
         Assert.Null(GameObject.Find("guideMainCanvas/functionButtons_0").GetComponent<Canvas>());
         // A later step's target is lifted: the character button no longer completes it.
         GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.ClickFunctionSign);
         Tap("functionButtons_0");
         Assert.Equal((int)Step.ClickFunctionSign, Current());
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void TheCharacterScreensButtonsLeadTheGuideThroughCharacter0sLevelUpBackToTheMap()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)Step.ClickFunctionCharacter);
+            Tap("functionButtons_0");
+            foreach (string target in new[] { "List/Character_0", "LevelUpButton", "CharacterDetailInfo(Clone)/CloseButton", "CharacterListPanel(Clone)/CloseButton" })
+            {
+                Assert.NotNull(GameObject.Find(target).GetComponent<Canvas>());
+                Tap(target);
+            }
+            Assert.Equal((int)Step.EnterMapLevel4, Current());
+            Assert.Equal(2, PlayerInfo.instance.characterList.getOneByID(0).level);
+            Assert.Empty(Engine.Exceptions);
+        }
     }
 
     [Fact]
