@@ -53,7 +53,8 @@ namespace WelroTro.Data.Shop
         /// <summary>
         /// Buys count of the good for price in all: diamond and gold goods through the server once the
         /// balance is enough, real-money goods through the phone's billing with the good's id and item
-        /// counts (an offer's each) as its payload (Pay answers PaySuccess, PayFailed or PayCancel). successEventCallBack is raised when the purchase went through.
+        /// counts (an offer's each) as its payload (Pay answers PaySuccess, PayFailed or PayCancel).
+        /// successEventCallBack is raised when the purchase went through.
         /// </summary>
         public void BuyCallBack(ShopData data, int count, float price, bool isBattle)
         {
