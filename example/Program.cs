@@ -96,6 +96,12 @@ public static class Program
                     }
                     parts = parts.Skip(1).ToArray();
                 }
+                string bad = parts.FirstOrDefault(p => p.Split(',').Length != 2 || !p.Split(',').All(n => float.TryParse(n, out _)));
+                if (parts.Length == 0 || bad != null)
+                {
+                    Console.WriteLine(bad == null ? "cannot drag: no point given" : "cannot drag: bad point " + bad);
+                    break;
+                }
                 Vector2[] points = parts.Select(p => p.Split(',')).Select(p => new Vector2(float.Parse(p[0]), float.Parse(p[1]))).ToArray();
                 // The finger glides from point to point over four frames each, rests a frame on the last one and is lifted.
                 Input.SimulateTouch(0, points[0]);
@@ -115,6 +121,11 @@ public static class Program
                 // "set NAME VALUE": the text typed into an input field (or text), or a slider moved to the value.
                 string[] set = arg.Split(' ', 2);
                 GameObject field = GameObject.Find(set[0]);
+                if (field == null || set.Length < 2 || (field.GetComponent<Slider>() != null ? !float.TryParse(set[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _) : field.GetComponent<InputField>() == null && field.GetComponent<Text>() == null))
+                {
+                    Console.WriteLine("cannot set " + arg + (field == null ? ": no active object " + set[0] : string.Empty));
+                    break;
+                }
                 if (field.GetComponent<Slider>() != null)
                 {
                     field.GetComponent<Slider>().value = float.Parse(set[1], System.Globalization.CultureInfo.InvariantCulture);

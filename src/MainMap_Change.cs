@@ -50,7 +50,7 @@ public class MainMap_Change : MonoBehaviour
 
     public void AttackPrepare(int number)
     {
-        Big_Map_Main.big_Map_Main.CreateAttackPrepare(number);
+        Big_Map_Main.big_Map_Main.AttackPrepare(number);
     }
 
     public void LoadNewCheckpointDialogPrefabs(string assetName, string prefabName, Transform parent, Big_Map_Main bigMapMain)

@@ -75,6 +75,26 @@ public class GuideAndDataTests
     }
 
     [Fact]
+    public void NextAfterTheLevel2WinShowsTheStoryBeforeLevel3NotItsDialog()
+    {
+        GameRestart.Run(true);
+        // The server's player has passed level 1 only; the win board asks it for the level's rank.
+        using IDisposable server = GameHost.StartServer(seed => System.Text.RegularExpressions.Regex.Replace(seed, "\\},\n    \\{ \"levelID\": 2[^\\]]*\\]", "}\n  ]"));
+        BattleLogic logic = GameHost.EnterBattle(2, (int)Step.OpenLevel3);
+        for (int round = 0; round < 12 && !logic.targetComplete; round++)
+        {
+            GameHost.Drag(GameHost.LongestChain());
+            Engine.Run(150);
+        }
+        Engine.Run(400);
+        Assert.Equal((int)Step.StoryHamsters, Current());
+        Tap("Win(Clone)/NextButton", 60);
+        Assert.NotNull(GameObject.Find("Guide_MainGuide_StoryHamsters(Clone)"));
+        Assert.Null(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TheUnlockPopupAfterTheLevel3WinLeadsToTheCharacterButtonAndItsTapCompletesTheStep()
     {
         GameRestart.Run(true);
