@@ -140,7 +140,12 @@ public static class Program
                 }
                 break;
             case "frames":
-                Engine.Run(int.Parse(arg));
+                if (!int.TryParse(arg, out int frames))
+                {
+                    Console.WriteLine("cannot run frames: not a number " + arg);
+                    break;
+                }
+                Engine.Run(frames);
                 break;
             case "pause":
                 Engine.Pause(true);
@@ -159,7 +164,12 @@ public static class Program
                 Board();
                 break;
             case "key":
-                Input.SimulateKeyUp(Enum.Parse<KeyCode>(arg));
+                if (!Enum.TryParse(arg, out KeyCode key))
+                {
+                    Console.WriteLine("cannot press: no key " + arg);
+                    break;
+                }
+                Input.SimulateKeyUp(key);
                 Engine.Frame();
                 break;
             case "logout":
