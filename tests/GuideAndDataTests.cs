@@ -242,4 +242,37 @@ public class GuideAndDataTests
         Assert.Equal(WelrotroVersionUpdate.VERSION_TYPE.UPDATED_DEFEATED, WelrotroVersionUpdate.versionType);
         Assert.Equal("资料已更新", WelrotroTextList.GetString("Update_Title"));
     }
+
+    [Fact]
+    public void AChangedBundleWithADottedVersionIsFetchedAndAFailedFetchEndsTheUpdateAsFailed()
+    {
+        string list = Path.Combine(Application.persistentDataPath, "bundleUpdata.csv");
+        string url = WelrotroVersionUpdate.URL0;
+        WelrotroVersionUpdate.URL0 = "file://" + list;
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            foreach (string bundle in new[] { "none.unity3d", "avatar.png" })
+            {
+                File.WriteAllText(list, "fileName;type;skipLine;version;language;multiScreen;channel;URL;prompt;localPath\nLines;APK;0;1.0.4;x;x;x;x;1;x\n"
+                    + "avatar;assetbundle;0;1.0.3;x;x;x;https://update.example/bundles/" + bundle + ";1;x\n");
+                Program.Command("pause", "");
+                Program.Command("resume", "");
+                Engine.Run(60);
+                Assert.Equal(bundle == "none.unity3d" ? WelrotroVersionUpdate.VERSION_TYPE.UPDATED_DEFEATED : WelrotroVersionUpdate.VERSION_TYPE.UPDATED_SUCCEED, WelrotroVersionUpdate.versionType);
+            }
+        }
+        WelrotroVersionUpdate.URL0 = url;
+        File.Delete(Path.Combine(Application.persistentDataPath, "welrotroVersion.csv"));
+        WelrotroVersionDataList.GetInstance().oldVersion();
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ARemoteListWithAHigherMajorVersionAsksForTheNewApp()
+    {
+        WelrotroVersionDataList versions = WelrotroVersionDataList.GetInstance();
+        versions.InitNewVersionData("fileName;type;skipLine;version;language;multiScreen;channel;URL;prompt;localPath\nLines;APK;0;2.0.0;x;x;x;x;1;x\n");
+        Assert.True(versions.CheckAPKVersion());
+    }
 }

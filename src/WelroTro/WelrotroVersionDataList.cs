@@ -144,7 +144,7 @@ namespace WelroTro
 
 			string[] va1 = v1.Split('.');
 			string[] va2 = v2.Split('.');
-			if(int.Parse(va1[0]) > int.Parse(va2[0])){
+			if(int.Parse(va1[0]) < int.Parse(va2[0])){
 				return true;
 			}
 			return false;

@@ -32,9 +32,9 @@ namespace WelroTro
         ArrayList changeFileList;
 
         //获取远程配置的文件
-        public static string URL0 = "http://update.example/Apps/ArmyClicker/Server0/v0.0.1/Update/versionUpdata.csv";
-		public static string URL1 = "http://update.example/Apps/ArmyClicker/Server1/v0.0.1/Update/versionUpdata.csv";
-        public static string URL2 = "http://update.example/Apps/ArmyClicker/Server2/v0.0.1/Update/versionUpdata.csv";
+        public static string URL0 = "https://update.example/Apps/ArmyClicker/Server0/v0.0.1/Update/versionUpdata.csv";
+		public static string URL1 = "https://update.example/Apps/ArmyClicker/Server1/v0.0.1/Update/versionUpdata.csv";
+        public static string URL2 = "https://update.example/Apps/ArmyClicker/Server2/v0.0.1/Update/versionUpdata.csv";
 
         //使用下来的是最新的文件数据
         private static string newData = null;
@@ -168,7 +168,11 @@ namespace WelroTro
 			yield return www;
 			
 			if (www.error != null)
-				throw new Exception("WWW download had an errow:" + www.error);
+			{
+				WelrotroLog.Debug("WelrotroVersionUpdate: Download Resource Error " + www.error);
+				versionType = VERSION_TYPE.UPDATED_DEFEATED;
+				yield break;
+			}
 
 			changeFileList.RemoveAt(0);
 			downloadFile();
@@ -176,7 +180,8 @@ namespace WelroTro
 			
 			//解决内存问题
 			AssetBundle bundle = www.assetBundle;
-			bundle.Unload (false);
+			if (bundle != null)
+				bundle.Unload (false);
 			Resources.UnloadUnusedAssets ();
             GC.Collect();
 		}
@@ -207,7 +212,7 @@ namespace WelroTro
 			WelrotroLog.Debug("downloadFile : versionData  ====  " + v.fileName);
 
 			if(v.fileType != WelrotroVersionData.VESION_FILE_TYPE.CSV){
-				StartCoroutine(DownloadResource(v.URL,int.Parse(v.version)));
+				StartCoroutine(DownloadResource(v.URL,int.Parse(v.version.Replace(".", ""))));
             }else{
                 WelrotroHttp.instance().send(v.URL,null, downloadFileCallback,null,false);
             }
