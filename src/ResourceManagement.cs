@@ -10,9 +10,9 @@ public class ResourceManagement
 {
 
     /// <summary>
-    /// Built as an Android jar URL, this path is passed straight to FileInfo.
+    /// The assets folder under the data folder, read through FileInfo.
     /// </summary>
-    string filepath = "jar:file://" + Application.persistentDataPath + "!/assets/";
+    string filepath = Application.persistentDataPath + "/assets/";
 
     static Dictionary<string, AssetBundle> resourceManagement = new Dictionary<string, AssetBundle>();
 
@@ -57,12 +57,13 @@ public class ResourceManagement
            }
            else
            {
-                FileStream fsRead = info.OpenRead();
-               
+                using (FileStream fsRead = info.OpenRead())
+                {
                 byte[] byteInfo = new byte[fsRead.Length];
                 // The file is read in one call, so its length must fit in an int.
                 fsRead.Read(byteInfo, 0, int.Parse(fsRead.Length.ToString()));
                assetbunld1 = AssetBundle.CreateFromMemoryImmediate(byteInfo);
+                }
            }
              // A missing file or a failed bundle load returns false and caches nothing, so the
              // next call tries again.

@@ -17,6 +17,24 @@ public class WelroTroCoreTests
         Assert.Equal("玩家;1", WelrotroSave.GetString("NAME"));
         WelrotroSave.DeleteKey("LEVEL");
         Assert.False(WelrotroSave.HasKey("LEVEL"));
+        WelrotroSave.DeleteAll();
+        Engine.Reset();
+        Assert.False(WelrotroSave.HasKey("NAME"));
+    }
+
+    [Fact]
+    public void TextsAreReadOnTheFirstGetString()
+    {
+        typeof(WelrotroTextList).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        Assert.NotNull(WelrotroTextList.GetString("Update_Title"));
+    }
+
+    [Fact]
+    public void ABundleFileInTheAssetsFolderLoads()
+    {
+        System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/assets");
+        System.IO.File.WriteAllText(Application.persistentDataPath + "/assets/Loaded.bytes.unity3d", "Loaded");
+        Assert.True(WelrotroAssetBundleManager.LoadAssetBunld("Loaded"));
     }
 
     [Fact]

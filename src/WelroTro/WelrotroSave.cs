@@ -44,7 +44,7 @@ namespace WelroTro{
 		}
 		
 		public static void DeleteAll(bool immediateSave = true){
-			
+			PlayerPrefs.DeleteAll();
 			if(immediateSave){
 				Save();
 			}

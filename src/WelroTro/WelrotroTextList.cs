@@ -23,7 +23,7 @@ namespace WelroTro{
 		}
         public static string GetString(string key)
         {
-            return _instance.getTextInSystemLanguage(key);
+            return instance().getTextInSystemLanguage(key);
         }
 		
 		#endregion

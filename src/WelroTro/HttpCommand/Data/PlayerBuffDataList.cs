@@ -48,7 +48,7 @@ namespace WelroTro.HttpCommand.Data
                 list.Add(data);
             }
 
-            return false;
+            return true;
         }
 
         /// <summary>
