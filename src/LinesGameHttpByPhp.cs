@@ -2195,6 +2195,11 @@ public class LinesGameHttpByPhp
                     WelrotroLog.Debug(e.ToString());
                 }
             }
+            else
+            {
+                isSuccess = false;
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg((string)resultData["info"]["message"], "PlayerInfoUICanvas");
+            }
         }
         else
         {
@@ -3029,11 +3034,9 @@ public class LinesGameHttpByPhp
         httpFormData.AddField("playerID", PlayerInfo.instance.playerData.playerID);
         httpFormData.AddField("roleID", roleID);
         HttpCommand.HttpCommandByPhp httpCommand = new HttpCommandByPhp();
-        // This posts to the same endpoint as ChooseRoleByPHP with a null caller callback, so the
-        // callback parameter is never invoked.
         httpCommand.HttpCommandByPHP(new CommandDelegateServerBackResult(RoleStarUpByPHPCallBack),
-                                     null,
-                                     "PlayerRoleAction/changeFightRole/",
+                                     gameEventCallBack,
+                                     "PlayerRoleAction/starUpLevel/",
                                      httpFormData);
     }
     /// <summary>
@@ -3411,7 +3414,7 @@ public class LinesGameHttpByPhp
                         break;
                     }
                 }
-                if (ad != null)
+                if (ad != null && ad.Activity_Type == ActivityData.ActivityType.Type_Hualun)
                 {
                     ActivityHualunData ahd = (ActivityHualunData)(ad);
                     ahd.SignRewardDatas.Clear();
@@ -3711,7 +3714,7 @@ public class LinesGameHttpByPhp
                         break;
                     }
                 }
-                if (ad != null)
+                if (ad != null && ad.Activity_Type == ActivityData.ActivityType.Type_Login)
                 {
                     ActivityLoginRewardData ahd = (ActivityLoginRewardData)(ad);
                     ahd.LoginRewardDatas.Clear();
@@ -3890,7 +3893,7 @@ public class LinesGameHttpByPhp
                         break;
                     }
                 }
-                if (ad != null)
+                if (ad != null && ad.Activity_Type == ActivityData.ActivityType.Type_Monthly)
                 {
                     ActivityMonthlyData amd = (ActivityMonthlyData)(ad);
                     // The status string is stored unchanged on the monthly activity, which must

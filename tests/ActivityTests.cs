@@ -73,6 +73,24 @@ public class ActivityTests
     }
 
     [Fact]
+    public void SignInLoginAndMonthCardRepliesAnswerWhenTheListLacksTheirActivity()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            ActivityDataList.GetInstance().ActivityList.Clear();
+            ActivityDataList.GetInstance().ActivityList.Add(new ActivityTaskData { Activity_Type = ActivityData.ActivityType.Type_Task });
+            int answers = 0;
+            LinesGameHttpByPhp.GetInstance().GetActivitySignListByPhp(ok => answers++);
+            LinesGameHttpByPhp.GetInstance().GetLoginRewardByPHP(ok => answers++);
+            LinesGameHttpByPhp.GetInstance().GetActivityMonthlyTigByPHP(ok => answers++);
+            Engine.Run(30);
+            Assert.Equal(3, answers);
+        }
+    }
+
+    [Fact]
     public void TheBackpackShowsTheGoodsOnlyAndABuyClosesIt()
     {
         using (Open(null, "BackPackButton"))

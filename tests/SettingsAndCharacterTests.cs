@@ -150,6 +150,23 @@ public class SettingsAndCharacterTests
     }
 
     [Fact]
+    public void RoleStarUpByPHPRaisesTheStarOnTheServerAndAnswersTheCaller()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(Characters))
+        {
+            GameHost.Boot();
+            bool? answer = null;
+            LinesGameHttpByPhp.GetInstance().RoleStarUpByPHP(0, ok => answer = ok);
+            Engine.Run(30);
+            Assert.True(answer);
+            GameRestart.Run();
+            GameHost.Boot();
+            Assert.Equal(1, PlayerInfo.instance.characterList.getOneByID(0).starLevel);
+        }
+    }
+
+    [Fact]
     public void ALevelUpAndAnEvolveTakeTheirTableCostsAndAreRefusedWhenShort()
     {
         GameRestart.Run(true);
