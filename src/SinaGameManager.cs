@@ -379,7 +379,8 @@ public class SinaGameManager : MonoBehaviour
             }
             else
             {
-                // Screen is read during the coroutine's first step, not at end of frame.
+                // ReadPixels needs the frame fully rendered, so wait for end of frame first.
+                yield return new WaitForEndOfFrame();
                 _form.AddBinaryData("pic", CaptureScreenshot2());
             }
 
@@ -462,6 +463,7 @@ public class SinaGameManager : MonoBehaviour
         // If the first JPG was already small enough, no encoder ran and the original bytes are
         // shared.
         byte[] shareBytes = encoder != null ? encoder.GetBytes() : bytes;
+        Destroy(screenShot);
         // The image bytes are passed to Java as a string decoded with the platform default
         // encoding.
         m_activity.Call("shareToWeiXin", title.ToString(), des.ToString(), System.Text.Encoding.Default.GetString(shareBytes), icon.ToString(), type.ToString(), messageeType.ToString());
@@ -482,6 +484,7 @@ public class SinaGameManager : MonoBehaviour
         }
         screenShot.Apply();
         var bytes = screenShot.EncodeToPNG();
+        Destroy(screenShot);
         Debug.Log("CaptureScreenshot2CaptureScreenshot2=" + bytes.Length);
         return bytes;
     }
