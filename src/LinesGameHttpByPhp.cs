@@ -2120,11 +2120,9 @@ public class LinesGameHttpByPhp
     /// <param name="gameEventCallBack"></param>
     public void GetAllMailAttachAndDeleteByPHPCallBack(bool isSuccess, string result, HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
     {
-        // The response is parsed before the transport flag is checked, because the failure branch
-        // also reads info.message from it.
-        JsonData resultData = JsonMapper.ToObject(result);
         if (isSuccess)
         {
+            JsonData resultData = JsonMapper.ToObject(result);
             int status = (int)resultData["status"];
             if (status == 1)
             {
@@ -2203,8 +2201,7 @@ public class LinesGameHttpByPhp
         }
         else
         {
-            string error = (string)resultData["info"]["message"];
-            SystemPopUpBox.GetInstance().ShowPromptInfoBg(error, "PlayerInfoUICanvas");
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg("获取附件失败", "PlayerInfoUICanvas");
             isSuccess = false;
         }
         if (gameEventCallBack != null)
@@ -2235,9 +2232,9 @@ public class LinesGameHttpByPhp
     /// <param name="gameEventCallBack"></param>
     public void GetAllMailDeleteByPHPCallBack(bool isSuccess, string result, HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
     {
-        JsonData resultData = JsonMapper.ToObject(result);
         if (isSuccess)
         {
+            JsonData resultData = JsonMapper.ToObject(result);
             int status = (int)resultData["status"];
             if (status == 1)
             {
