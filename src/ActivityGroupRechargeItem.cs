@@ -67,8 +67,8 @@ public class ActivityGroupRechargeItem : ActivityGruopItem
     public override void PopActivityPanel(ActivityData data)
     {
         // The loading overlay is ended by the coroutine once the bundle is ready.
-        StartCoroutine(LoadSmallPanelPrefabAndShow());
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadSmallPanelPrefabAndShow());
     }
 
     IEnumerator LoadSmallPanelPrefabAndShow()

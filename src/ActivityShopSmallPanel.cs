@@ -47,10 +47,10 @@ public class ActivityShopSmallPanel : MonoBehaviour {
 	public void Init(ActivityShop data) {
 		this.data = data;
 		bg.sprite = WelrotroSprite.LoadSprite(data.activityShopData.Item_ImageFileName, "ActivityBg");
-		StartCoroutine(LoadSpriteAndShow());
 		
 		// Closed in LoadSpriteAndShow after the bundle request is done.
 		NetLoading.GetInstance().ShowLoading();
+		StartCoroutine(LoadSpriteAndShow());
 
         // In the cheat build, the "全开" offer uses its own button art.
         if (LinesDefine.IsCheatVersion)

@@ -320,6 +320,18 @@ public class ActivityTests
     }
 
     [Fact]
+    public void AnOfferOpenedAgainEndsItsLoadingOverlay()
+    {
+        using (Open())
+        {
+            Tap("ActivityGroupShopItem(Clone)/btn");
+            Tap("ActivityGroupChengqiItem(Clone)/btn");
+            Tap("ActivityGroupShopItem(Clone)/btn");
+            Assert.Null(GameObject.Find("NetLoading"));
+        }
+    }
+
+    [Fact]
     public void TheShopListsItsGoodsWithinTheirLimitsAndAMoneyGoodIsLeftUnpaidUntilThePhonePays()
     {
         using (Open())
