@@ -501,9 +501,8 @@ public class GuideDataManager
 		// clamp, the character clamp, and finally the story alignment last.
 		CheckOpenLevelGuide();
 		
-		// With fewer than 4 levels open, the step is forced to OpenLevel4 no matter what was
-		// stored.
-		if(LevelRecordDataList.GetInstance().GetMaxOpenLevel() < 4)
+		// With fewer than 4 levels open, the step is held at OpenLevel4 at most.
+		if(LevelRecordDataList.GetInstance().GetMaxOpenLevel() < 4 && mainGuideStep > (int)MainGuideStep.OpenLevel4)
 		{
 			mainGuideStep = (int)MainGuideStep.OpenLevel4;
 		}

@@ -50,9 +50,10 @@ public class GuideAndDataTests
     public void TheStoryBeforeLevel3TypesOutAdvancesOnTapsAndThenOpensTheLevel()
     {
         GameRestart.Run(true);
+        LevelRecordDataList.GetInstance().AddLevelBestRecordData(1, 2000, 3);
+        WelrotroSave.SetString("GUIDE_DATA_SAVED", ((int)Step.OpenLevel3).ToString());
         GameHost.Boot();
         Assert.Equal((int)Step.OpenLevel3, Current());
-        LevelRecordDataList.GetInstance().AddLevelBestRecordData(1, 2000, 3);
         LevelRecordDataList.GetInstance().AddLevelBestRecordData(2, 2000, 3);
         GameHost.TapLevel(3);
         const string Story = "Guide_MainGuide_StoryHamsters(Clone)";

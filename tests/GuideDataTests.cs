@@ -17,11 +17,15 @@ public class GuideDataTests
     public void StepsCompleteInOrderFollowClearedLevelsAndSurviveARestart()
     {
         GameRestart.Run(true);
-        // Fewer than 4 levels open: the step is held before the first story.
+        // A new player starts at the first story.
+        Assert.Equal((int)Step.StoryMother, Current());
+
+        // Level 1 passed and its guide done: the step waits for level 3 to open.
+        LevelRecordDataList.GetInstance().AddLevelBestRecordData(1, 2000, 3);
+        WelroTro.WelrotroSave.SetString("GUIDE_DATA_SAVED", ((int)Step.OpenLevel3).ToString());
+        GameRestart.Run();
         Assert.Equal((int)Step.OpenLevel3, Current());
         Assert.Equal(-1, GuideDataManager.instance.CompleteGuideStep(Main, (int)Step.StoryHamsters));
-
-        LevelRecordDataList.GetInstance().AddLevelBestRecordData(1, 2000, 3);
         LevelRecordDataList.GetInstance().AddLevelBestRecordData(2, 2000, 3);
         Assert.Equal((int)Step.StoryHamsters, Current());
         Dictionary<string, object> queued = (Dictionary<string, object>)Assert.Single(SynchronousDataManager.GetInstance().GetSynchronousData());

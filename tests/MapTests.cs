@@ -60,6 +60,11 @@ public class MapTests
     public void TheCharacterButtonsGuideStepUnfoldsTheMapsButtonBox()
     {
         GameRestart.Run(true);
+        // A player past the first three levels' guide: the map shows.
+        for (int level = 1; level < 4; level++)
+        {
+            LevelRecordDataList.GetInstance().AddLevelBestRecordData(level, 2000, 3);
+        }
         GameHost.Boot();
         Assert.Null(GameObject.Find("CanvasMainMap/MapBox/SettingButton"));
         GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickFunctionCharacter);
