@@ -40,4 +40,11 @@ public class CharacterDataTests
         Assert.Equal(new[] { (0, 300), (3, 3) }, Goods(maruko.levelData.goodsList));
         Assert.Equal("小丸子技能0", Skill(maruko));
     }
+
+    [Fact]
+    public void ASkillFileEndingInANewlineStillLoads()
+    {
+        CharacterSkillList.GetInstance().InitData(WelroTro.WelrotroCSVFile.GetInstance().LoadFile("Pet_Skill.csv") + "\n");
+        Assert.Equal("小丸子技能0", CharacterSkillList.GetInstance().GetPetSkill(CharacterBasicList.instance.getSkillIDById(0, 0)).skillName);
+    }
 }

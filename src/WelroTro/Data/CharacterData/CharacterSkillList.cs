@@ -42,11 +42,15 @@ namespace WelroTro.Data.CharacterData
             data = data.Replace("\n", "\r");
 
             string[] allLineString = data.Split('\r');
-            // Skips one header line; a blank trailing line makes int.Parse throw.
+            // Skips one header line and blank lines.
             for (int loop = 1; loop < allLineString.Length; loop++)
             {
                 CharacterSkillData petSkillData = new CharacterSkillData();
                 string thouString = allLineString[loop];
+                if (thouString.Equals(string.Empty))
+                {
+                    continue;
+                }
                 string[] thouStringArray = thouString.Split(';');
                 petSkillData.skillID = int.Parse(thouStringArray[0]);
                 petSkillData.skillType = thouStringArray[1];
