@@ -7,7 +7,6 @@ public class GuideMapElementDataList
     string CSVName = "GuideMapElement.csv"; 
     public GuideMapElementDataList()
     {
-        UnityEngine.Caching.CleanCache();
         LoadData(CSVName);
     }
 
