@@ -647,7 +647,7 @@ public class GuideDataManager
 	{
 		int nextStep = -1;
 		
-		if(type == GuideType.MainGuide)
+		if(type != GuideType.MainGuide)
 		{
 			Debuger.LogWarning("wrong guide type to start");
 			return false;
