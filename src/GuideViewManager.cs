@@ -441,9 +441,9 @@ public class GuideViewManager : MonoBehaviour {
 	{
 		this.nowGuideObject = selectObject;
 
-		if(base.gameObject.activeSelf == false && nowGuideObject.guideStep <
-		   10 &&
-		   nowGuideObject.guideStep > 16)
+		if(base.gameObject.activeSelf == false && (nowGuideObject.guideStep <
+		   10 ||
+		   nowGuideObject.guideStep > 16))
         {
         	callStatShowWhenOnShow = true;
         	return;
