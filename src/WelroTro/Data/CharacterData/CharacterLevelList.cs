@@ -44,11 +44,9 @@ namespace WelroTro.Data.CharacterData {
                 int level = int.Parse(strs[1]);
                 string[] goodsStrs = strs[2].Split('|');
                 string[] goodsParamStrs = strs[3].Split('|');
-                // A length mismatch stops loading entirely, so all later rows are lost, not just
-                // this one.
                 if (goodsStrs.Length != goodsParamStrs.Length) {
                     WelrotroLog.error("Character Level Data One Line Has Error! The Line Is \"" + dataLineText + "\"");
-                    return;
+                    continue;
                 }
 
                 CharacterLevelData characterLevelData = new CharacterLevelData(id, level, goodsStrs, goodsParamStrs,1);
