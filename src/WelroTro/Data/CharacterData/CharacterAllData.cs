@@ -51,8 +51,8 @@ namespace WelroTro.Data.CharacterData {
             //角色当前的形象数据
             avatarDataNow = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(playerCharacterData.avatarID);
 
-            // With no row for the current star (for example at the top star), the next-look field
-            // keeps its earlier value.
+            // With no row for the current star (for example at the top star), there is no next look.
+            avatarDataByNextGrowLevel = null;
             if (growDataByLevel != null) {
                 //角色下一个生长级别的形象数据.
                 avatarDataByNextGrowLevel = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(growDataByLevel.avatarId);
