@@ -54,10 +54,6 @@ public class FriendDataList
 		return null;
 	}
 
-	/// <summary>
-	/// If no entry matches, this returns the last entry scanned, or null for an empty list, not
-	/// null.
-	/// </summary>
 	public FriendData GetMyRankDataBySUID (long suid)
 	{
 		FriendData data = null;
@@ -65,11 +61,11 @@ public class FriendDataList
 		for (int i = 0; i < MyRanklist.Count; i++) {
 			data = MyRanklist [i] as FriendData;
 			if (data.Item_Suid == suid) {
-				break;
+				return data;
 			}
 		}
 
-		return data;
+		return null;
 	}
 
 	public List<FriendData> GetFriendDataByLevel (int level)

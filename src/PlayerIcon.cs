@@ -17,8 +17,8 @@ public class PlayerIcon : MonoBehaviour {
 	
 	public void GetShowSprite(bool sucess , Sprite sprite)
 	{
-		// Any exception while setting the sprite, such as a destroyed image, falls back to the
-		// default picture.
+		// Any exception while setting the sprite falls back to the default picture; a destroyed or
+		// unassigned image is left alone.
 		try
 		{
 			if(sucess == true)
@@ -30,7 +30,8 @@ public class PlayerIcon : MonoBehaviour {
 			}
 		}catch
 		{
-			image.sprite = defaultSprite;
+			if(image != null)
+				image.sprite = defaultSprite;
 		}
 	}
 

@@ -114,7 +114,8 @@ public class PlayerIconManager
 
     /// <summary>
     /// Format is "id,url,downloaded,requested" with entries joined by ";". Ids and URLs must not
-    /// contain ',' or ';'.
+    /// contain ',' or ';'. A request still running is saved as not requested, so it starts again
+    /// after a restart.
     /// </summary>
     public void SaveData()
     {
@@ -122,7 +123,7 @@ public class PlayerIconManager
         for (int i = 0; i < list.Count; i++)
         {
             PlayerIconData data = list[i];
-            playerDataString += data.playerID + "," + data.playerHeadUrl + "," + data.iconHasDownLoad + "," + data.iconHasRequest;
+            playerDataString += data.playerID + "," + data.playerHeadUrl + "," + data.iconHasDownLoad + "," + data.iconHasDownLoad;
             if (i != list.Count - 1)
             {
                 playerDataString += ";";

@@ -285,6 +285,14 @@ public class SocialTests
         }
     }
 
+    [Fact]
+    public void MyRankListGivesNoEntryForAPlayerNotInIt()
+    {
+        LinesGameHttpByPhp.GetInstance().GetMyRankByPHPCallBack(true, "{\"ranks\": [{\"user\": {\"id\": 1000000002, \"name\": \"小红\", \"avatar_large\": \"\"}, \"score\": \"5004200\"}]}", null);
+        Assert.Equal("小红", FriendDataList.GetInstance().GetMyRankDataBySUID(1000000002).Item_Name);
+        Assert.Null(FriendDataList.GetInstance().GetMyRankDataBySUID(1000000001));
+    }
+
     static PlayerIconManager IconsAfterRestart()
     {
         typeof(PlayerIconManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
@@ -313,5 +321,47 @@ public class SocialTests
         Assert.Equal(new[] { "p2", "1000000002" }, new[] { icons.list[0].playerID, icons.list[498].playerID });
         Assert.Equal(LinesDefine.LINE_INT_BOOL_TRUE, icons.list[498].iconHasDownLoad);
         Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/1000000002.png "));
+    }
+
+    static System.Collections.IEnumerator NextFrame(System.Action then)
+    {
+        yield return null;
+        then();
+    }
+
+    [Fact]
+    public void AnAvatarStillLoadingWhenAnotherIsSavedLoadsAfterARestart()
+    {
+        GameRestart.Run(true);
+        IconsAfterRestart();
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            WelroTro.WelrotroEngineOld.instancer.StartCoroutine(NextFrame(() => PlayerIconManager.GetInstance().GetPlayerIcon("p2", "http://tva1.sinaimg.cn/avatar/p2.png", null)));
+            PlayerIconManager.GetInstance().GetPlayerIcon("p1", "http://tva1.sinaimg.cn/avatar/p1.png", null);
+            Engine.Run(1);
+            GameHost.Boot();
+            bool shown = false;
+            IconsAfterRestart().GetPlayerIcon("p2", "http://tva1.sinaimg.cn/avatar/p2.png", (ok, sprite) => shown = ok);
+            Engine.Run(2);
+            Assert.True(shown);
+        }
+    }
+
+    [Fact]
+    public void AnAvatarArrivingForAnIconWithoutImageLeavesItsEntryFreeForTheNextRequest()
+    {
+        GameRestart.Run(true);
+        IconsAfterRestart();
+        using (GameHost.StartServer())
+        {
+            GameHost.Boot();
+            new GameObject("icon").AddComponent<PlayerIcon>().ShowPlayerIcon("p1", "http://tva1.sinaimg.cn/avatar/p1.png");
+            Engine.Run(2);
+            bool shown = false;
+            PlayerIconManager.GetInstance().GetPlayerIcon("p1", "http://tva1.sinaimg.cn/avatar/p1.png", (ok, sprite) => shown = ok);
+            Engine.Run(2);
+            Assert.True(shown);
+        }
     }
 }
