@@ -39,6 +39,7 @@ public class Settingtips : MonoBehaviour {
 		if(setting.Exchangereward == 3)
 		{
 			wp2.SetActive(true);
+			wp3.SetActive(true);
 			this.wp1.transform.localPosition=new Vector3(30,58,0);
 			this.wp2.transform.localPosition=new Vector3(30,-3,0);
 			this.wp3.transform.localPosition=new Vector3(30,-68,0);
@@ -62,10 +63,12 @@ public class Settingtips : MonoBehaviour {
 		if(setting.Exchangereward == 4)
 		{
 			wp2.SetActive(true);
+			wp3.SetActive(true);
+			wp4.SetActive(true);
 			this.wp1.transform.localPosition=new Vector3(30,58,0);
 			this.wp2.transform.localPosition=new Vector3(30,-3,0);
 			this.wp3.transform.localPosition=new Vector3(30,-68,0);
-			this.wp4.transform.localPosition=new Vector3(30,-68,0);
+			this.wp4.transform.localPosition=new Vector3(30,-133,0);
 			Shumu2.text = "x" + setting.Exchangeparameter;
 			tips1Wp2.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
 			tips1Wp2.SetNativeSize ();
@@ -73,6 +76,10 @@ public class Settingtips : MonoBehaviour {
 			Shumu3.text = "x" + setting.Exchangeparameter;
 			tips1Wp3.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
 			tips1Wp3.SetNativeSize ();
+
+			Shumu4.text = "x" + setting.Exchangeparameter;
+			tips1Wp4.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+			tips1Wp4.SetNativeSize ();
 		
 			this.anniu.transform.localPosition=new Vector3(-5,-139,0);
 			this.hesebg.transform.localPosition=new Vector3(-3,34,0);

@@ -109,6 +109,19 @@ public class SettingsAndCharacterTests
     }
 
     [Fact]
+    public void ALocalCodeOfFourRewardsShowsTheFourthInItsOwnSlot()
+    {
+        GameRestart.Run(true);
+        OpenSetting("User");
+        Program.Command("set", "CodeBox/Setting PETFRIEND");
+        Tap("CodeBox/OKButton");
+        Settingtips tips = GameObject.Find("兑换码奖励弹出框(Clone)").GetComponent<Settingtips>();
+        Assert.True(tips.wp4.activeSelf);
+        Assert.Equal("x1", tips.Shumu4.text);
+        Assert.NotEqual(tips.wp3.transform.localPosition, tips.wp4.transform.localPosition);
+    }
+
+    [Fact]
     public void TheListShowsThePlayersCharactersTheDetailTheirBioAndAChosenOneFightsForItsColour()
     {
         GameRestart.Run(true);
