@@ -101,6 +101,9 @@ public class HeadInfoManager {
                         // changed.
                         if (!head.suid.Equals(list[0].Item_Suid.ToString()))
                         {
+                            // Shown so its download can start; the caller's UpdateHeadInfo hides
+                            // it again where it should stay hidden.
+                            goList[i].SetActive(true);
                             head.Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
                         }
                     }
@@ -192,9 +195,10 @@ public class HeadInfoManager {
         Debug.Log("=================num=" + num);
         List<FriendData> list = FriendDataList.GetInstance().GetFriendDataByLevel(num);
         int length = list.Count;
-        // An empty level opens no popup.
+        // An empty level opens no popup, and so leaves the flag clear.
         if (length <= 0)
         {
+            isClickHead = false;
             return;
         }
         GameObject go = null;

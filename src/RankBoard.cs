@@ -274,8 +274,12 @@ public class RankBoard : MonoBehaviour
         }
         SmallLoading.GetInstance().EndLoading();
 
-        // Runs even on error, so the rank display is hidden when no data loaded.
-        SetRank(RankType.Type_Friend);
+        // Runs even on error, so the rank display is hidden when no data loaded; only while the
+        // friend tab is shown.
+        if (ObjFriend.activeSelf)
+        {
+            SetRank(RankType.Type_Friend);
+        }
     }
 
     public void CheckToken(string str)
@@ -521,7 +525,10 @@ public class RankBoard : MonoBehaviour
 
         SmallLoading.GetInstance().EndLoading();
 
-        SetRank(RankType.Type_Country);
+        if (ObjCountry.activeSelf)
+        {
+            SetRank(RankType.Type_Country);
+        }
     }
 
     /// <summary>
