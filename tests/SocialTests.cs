@@ -337,6 +337,7 @@ public class SocialTests
         using (GameHost.StartServer())
         {
             GameHost.Boot();
+            // p2 is asked for a frame later, so p1's save finds it still loading; then the app restarts.
             WelroTro.WelrotroEngineOld.instancer.StartCoroutine(NextFrame(() => PlayerIconManager.GetInstance().GetPlayerIcon("p2", "http://tva1.sinaimg.cn/avatar/p2.png", null)));
             PlayerIconManager.GetInstance().GetPlayerIcon("p1", "http://tva1.sinaimg.cn/avatar/p1.png", null);
             Engine.Run(1);
