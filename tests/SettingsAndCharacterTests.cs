@@ -33,6 +33,11 @@ public class SettingsAndCharacterTests
 
     static void OpenSetting(string tab)
     {
+        // A player past the first three levels' guide: the map shows.
+        for (int level = 1; level < 4; level++)
+        {
+            LevelRecordDataList.GetInstance().AddLevelBestRecordData(level, 2000, 3);
+        }
         GameHost.Boot();
         Tap("BoxButton");
         Tap("SettingButton");
@@ -43,11 +48,6 @@ public class SettingsAndCharacterTests
     public void SettingsShowThePlayerKeepTheSwitchesAndTheBackKeyCloses()
     {
         GameRestart.Run(true);
-        // A player past the first three levels' guide: the map shows.
-        for (int level = 1; level < 4; level++)
-        {
-            LevelRecordDataList.GetInstance().AddLevelBestRecordData(level, 2000, 3);
-        }
         OpenSetting("Sound");
         Assert.True(MainMap_Change.changeInstance.bigmapminyesorno);
         Program.Command("set", "MusicSlider 0.3");

@@ -39,7 +39,11 @@ namespace WelroTro
                 if (!same)
                 {
                     AssetResources.instance.bundleFiles.Remove(data.fileName);
-                    File.Delete(Path.Combine(Application.persistentDataPath, "AssetBundles", data.fileName + ".unity3d"));
+                    string file = Path.Combine(Application.persistentDataPath, "AssetBundles", data.fileName + ".unity3d");
+                    if (File.Exists(file))
+                    {
+                        File.Delete(file);
+                    }
                 }
             }
             nowGameAssetsData = newGameAssetsData;
