@@ -247,8 +247,9 @@ public class ChangeScene : MonoBehaviour {
 
     void ToNextScene(bool WillInMap) {
         Debuger.Log("ChangeScene ToNextScene 1");
-        // The loaded scene must contain an object tagged MainMap.
-        mapTransfrom = GameObject.FindGameObjectWithTag("MainMap").transform;
+        // After a failed download no object is tagged MainMap, and no map is set.
+        GameObject mainMap = GameObject.FindGameObjectWithTag("MainMap");
+        mapTransfrom = mainMap != null ? mainMap.transform : null;
         Debuger.Log("ChangeScene ToNextScene 2");
         LoadMapOver(WillInMap);
     }

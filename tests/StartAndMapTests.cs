@@ -88,6 +88,26 @@ public class StartAndMapTests
     }
 
     [Fact]
+    public void AChapterWhoseDownloadFailsEndsTheLoadingAndTheTouchBlock()
+    {
+        GameRestart.Run(true);
+        // Chapter 1 is downloaded again, not read from the cache of an earlier test.
+        string cached = Path.Combine(Application.persistentDataPath, "AssetBundles", "mapScence", "MapScene_1.unity3d");
+        if (File.Exists(cached))
+        {
+            File.Delete(cached);
+        }
+        using (GameHost.StartServer(GameHost.Passed(120)))
+        {
+            GameHost.Boot();
+        }
+        GameObject.Find("CanvasMainMap/LeftButton").GetComponent<Button>().onClick.Invoke();
+        Engine.Run(30);
+        Assert.Equal((2, false, false), (ChangeScene.GetNowSceneIndex(), GameObject.Find("GameLoading") != null, GameObject.Find("touchCut") != null));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TheSessionSavesPlayerDataEachSecondAndAsksForANewLoginWhenTheServerComesBack()
     {
         GameRestart.Run(true);
