@@ -118,12 +118,13 @@ public class CopyBattleManager
 
 	/// <summary>
 	/// The callback runs whether the request succeeded or not; an already loaded map is just shown
-	/// again.
+	/// again, and the loading screen closed.
 	/// </summary>
 	private void EnterCopyLevelCallBack (bool issuc)
 	{
 		if (CopyLevel != null) {
 			CopyLevel.SetActive (true);
+			NetLoading.GetInstance ().EndGameLoading ();
 			return;
 		}
 		MainMap_Change.changeInstance.StartCoroutine (LoadAsset ());

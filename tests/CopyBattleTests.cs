@@ -75,4 +75,19 @@ public class CopyBattleTests
             Assert.Equal("您没有刷新符", GameObject.Find("PromptInfoBg").GetComponent<UnityEngine.UI.Text>().text);
         }
     }
+
+    [Fact]
+    public void TheCopyBattlesOpenedAgainFromTheMapCloseTheLoadingScreen()
+    {
+        GameRestart.Run(true);
+        using (GameHost.StartServer(GameHost.Passed(35)))
+        {
+            GameHost.Boot();
+            Tap("functionButtons_4");
+            Tap("MapButton");
+            Tap("functionButtons_4");
+            Assert.NotNull(GameObject.Find("CopyBattle(Clone)"));
+            Assert.Null(GameObject.Find("GameLoading"));
+        }
+    }
 }
