@@ -120,6 +120,7 @@ public class MapLevelWin : MonoBehaviour
     #region 控制星星动画播放部分
 
     private int starNum = 0;
+    private int rewardFlyNum = 0;   //飞行中的星星奖励数量
 
 
     /// <summary>
@@ -560,7 +561,10 @@ public class MapLevelWin : MonoBehaviour
         if (starNum > levelStar)
         {
             StartLevelStarReward();
-            sendMessage();
+            if (rewardFlyNum == 0)
+            {
+                sendMessage();
+            }
             
             return;
         }
@@ -748,6 +752,7 @@ public class MapLevelWin : MonoBehaviour
             Sprite showSpr = WelrotroSprite.LoadSprite("Viru_Top", "PublicTexture");
             if (virusNum > 0)
             {
+                rewardFlyNum++;
                 CreateLevelFlyReward(startVec3, showSpr, virusImage.transform.position, 0.25f, AddTargetVirusNum);
             }
 
@@ -755,6 +760,7 @@ public class MapLevelWin : MonoBehaviour
             showSpr = WelrotroSprite.LoadSprite("Germ_Top", "PublicTexture");
             if (gremsNum > 0)
             {
+                rewardFlyNum++;
                 CreateLevelFlyReward(startVec3, showSpr, germsImage.transform.position, 0.25f, AddTargetGremsNum);
             }
         }
@@ -765,6 +771,7 @@ public class MapLevelWin : MonoBehaviour
         float f = virusNum * 0.1f;
         f = Mathf.Max(1, f);
         virusTargetNum += (int)f;
+        RewardFlyOver();
     }
 
     public void AddTargetGremsNum()
@@ -772,6 +779,19 @@ public class MapLevelWin : MonoBehaviour
         float f = gremsNum * 0.1f;
         f = Mathf.Max(1, f);
         gremsTargetNum += (int)f;
+        RewardFlyOver();
+    }
+
+    /// <summary>
+    /// The level-over data is sent once the last star reward has landed and added its bonus.
+    /// </summary>
+    void RewardFlyOver()
+    {
+        rewardFlyNum--;
+        if (rewardFlyNum == 0)
+        {
+            sendMessage();
+        }
     }
 
     /// <summary>
