@@ -50,8 +50,7 @@ public class BuyBroweProp : MonoBehaviour {
             //当前场景还原有交互效果
             if (manager!=null)
             {
-                // Both buttons set UI input to false, the same value Start sets.
-                manager.PlayerEventEnable_UI = false;
+                manager.PlayerEventEnable_UI = true;
             }
             //清楚使用的道具
             UsePropPrefabs.my.Clear();
@@ -69,7 +68,7 @@ public class BuyBroweProp : MonoBehaviour {
             //当前消除显示
             if (manager != null)
             {
-                manager.PlayerEventEnable_UI = false;
+                manager.PlayerEventEnable_UI = true;
             }
             //确定按生效果
             GameObject.Destroy(this.gameObject);
