@@ -84,10 +84,13 @@ public class Map_Slide : MonoBehaviour {
             }
             
         }
-        // A release that moved 5 pixels or less keeps isDrag true, so the drag is not ended.
-        if (Input.GetMouseButtonUp(0) && isDrag && Mathf.Abs(starUpData - nowUpData) > 5)
+        // A release that moved 5 pixels or less ends the drag without DragOver.
+        if (Input.GetMouseButtonUp(0) && isDrag)
         {
-            DragOver(v3);
+            if (Mathf.Abs(starUpData - nowUpData) > 5)
+            {
+                DragOver(v3);
+            }
            
             isDrag = false;
         }
@@ -151,14 +154,14 @@ public class Map_Slide : MonoBehaviour {
         WelrotroLog.Debug("滑动结束now" + nowUpData + "     last" + lastUpData);
         if (Mathf.Abs(nowUpData - lastUpData) >= 50)
         {
-            // The inertia distance uses the absolute nowUpData divided by 10, or by 30 for flicks
+            // The inertia distance is the last frame's move divided by 10, or by 30 for flicks
             // between 7 and 50 pixels, signed by state.
-            targetAngle = nowAngle + new Vector3(nowUpData / 10 * -state, 0, 0);
+            targetAngle = nowAngle + new Vector3(Mathf.Abs(nowUpData - lastUpData) / 10 * -state, 0, 0);
             needRoll = true;
         }
         if (Mathf.Abs(nowUpData-lastUpData)<50 && Mathf.Abs(nowUpData - lastUpData) > 7)
         {
-            targetAngle = nowAngle + new Vector3(nowUpData / 30 * -state, 0, 0);
+            targetAngle = nowAngle + new Vector3(Mathf.Abs(nowUpData - lastUpData) / 30 * -state, 0, 0);
             needRoll = true;
         }
         // Overshooting jumps to 20 or -1072, then rolls back toward targetAngle.

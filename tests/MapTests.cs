@@ -92,6 +92,29 @@ public class MapTests
     }
 
     [Fact]
+    public void TheSlideWheelEndsATapAndAFlickGlidesByItsLastMove()
+    {
+        GameRestart.Run(true);
+        Map_Slide slide = new GameObject("slide").AddComponent<Map_Slide>();
+        (slide.canvas, slide.roller, slide.text) = (slide.gameObject.AddComponent<Canvas>(), slide.transform, new GameObject("text").AddComponent<Text>());
+        Input.mousePosition = new Vector3(300, 900, 0);
+        Input.SimulateMouseButton(0, true);
+        Engine.Run(1);
+        Input.SimulateMouseButton(0, false);
+        Engine.Run(1);
+        Assert.False(slide.isDrag);
+        Input.SimulateMouseButton(0, true);
+        Engine.Run(1);
+        Input.mousePosition = new Vector3(300, 850, 0);
+        Engine.Run(1);
+        Input.mousePosition = new Vector3(300, 790, 0);
+        Input.SimulateMouseButton(0, false);
+        Engine.Run(200);
+        // 110 pixels turn the wheel 5.5 degrees, and the last move of 60 pixels glides it 6 more.
+        Assert.Equal(-11.5f, slide.nowAngle.x);
+    }
+
+    [Fact]
     public void TheMapButtonShowsTheMapAgainAfterAScreenHidIt()
     {
         GameRestart.Run(true);
