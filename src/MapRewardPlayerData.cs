@@ -240,13 +240,12 @@ public class MapBoxRewardPlayerDataManager{
 	public void OpenMapBoxBoard(int boxID,GameObject prefab)
 	{
 
-		// GameObject.Find returns null when no object is found, and reading .transform from it
-		// throws before the null check below is reached.
-		Transform parentUI = GameObject.Find("CanvasMainMap").transform;
+		GameObject parentObj = GameObject.Find("CanvasMainMap");
 		
-		if(parentUI == null){
+		if(parentObj == null){
 			return;
 		}
+		Transform parentUI = parentObj.transform;
 		GameObject instanceUI= Object.Instantiate(prefab) as GameObject;
 		
 		instanceUI.transform.SetParent(parentUI);

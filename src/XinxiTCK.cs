@@ -32,15 +32,15 @@ public class XinxiTCK : MonoBehaviour {
 		apData = (PropApearData)PropAppearData.arrlist [1];
 		string txt1 = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip1");
 		string txt2 = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip2");
-		// Gives "2" when only one of the two unlocks applies and "3" when both do; if maxLevel
-		// equals OpenNumber, or neither applies, the text is left as it was.
+		// Gives "2" when only one of the two unlocks applies and "3" when both do; a slot is open
+		// from its OpenNumber on; if neither applies, the text is left as it was.
 		if (PlayerInfo.instance.playerData.maxLevel < ApData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") != 0) {
 			text.text = txt1 + "2" + txt2;
-		} else if (PlayerInfo.instance.playerData.maxLevel > ApData.OpenNumber
+		} else if (PlayerInfo.instance.playerData.maxLevel >= ApData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") == 0) {
 			text.text = txt1 + "2" + txt2;
-		} else if (PlayerInfo.instance.playerData.maxLevel > ApData.OpenNumber
+		} else if (PlayerInfo.instance.playerData.maxLevel >= ApData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") != 0) {
 			text.text = txt1 + "3" + txt2;
 		}
