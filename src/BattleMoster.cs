@@ -711,6 +711,7 @@ public class BattleMoster : MonoBehaviour
         {
 			   mosterSkillOver_ = false;
 		       MonsterSkillOver();
+		       mosterData.ReloadSkillMove();
 		      return;
 		}
         mosterSkillNum++;
@@ -759,11 +760,16 @@ public class BattleMoster : MonoBehaviour
     {
       for (int i = 0; i < mosterData.mosterData.skillNumber; i++)
       {
-        // Unlike the block-dropping skills, running out of mucus targets returns without calling
-        // MonsterSkillOver. It also skips ReloadSkillMove.
+        // Running out of mucus targets ends the throws; with none in flight the skill is over now,
+        // else the last landing ends it. The countdown is reset below.
         if (skillBlockList.Count <= 0)
         {
-            return;
+            if (mosterSkillNum == 0)
+            {
+              mosterSkillOver_ = false;
+              MonsterSkillOver();
+            }
+            break;
 	}
         mosterSkillNum++;
         int index = Random.Range(0, skillBlockList.Count);
@@ -803,7 +809,7 @@ public class BattleMoster : MonoBehaviour
     }
    
 
-    // Resets the skill countdown after casting. The early returns above skip this reset.
+    // Resets the skill countdown after casting.
     mosterData.ReloadSkillMove();
   }
   //添加技能种类

@@ -185,6 +185,23 @@ public class BattleTests
     }
 
     [Fact]
+    public void AMucusSkillWithNoBlockToCoverEndsTheMonstersTurnAndCountsDownAgain()
+    {
+        GameRestart.Run(true);
+        BattleLogic logic = GameHost.EnterBattle(7);
+        WelroTro.Data.Customs.ElementDataList elements = WelroTro.Data.Customs.ElementDataList.GetInstance();
+        foreach (Block block in Board.blocks)
+        {
+            block.SetBlockData(elements.GetBlockForElement(elements.GetElementForID(11)));
+        }
+        BattleMosterData monster = logic.battleMoster.mosterList[0];
+        monster.skillMove = 0;
+        Board.PlayerEventEnable = false;
+        logic.battleMoster.MosterStartSkill(monster);
+        Assert.Equal((true, 3), (Board.PlayerEventEnable, monster.skillMove));
+    }
+
+    [Fact]
     public void AFightingCharacterStandsInTheBattleCastsItsSkillBlocksAndTakesTheWinPose()
     {
         GameRestart.Run(true);
