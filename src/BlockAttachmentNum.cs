@@ -15,10 +15,14 @@ public class BlockAttachmentNum : MonoBehaviour {
 
 	public void ShowNum(int newNum)
 	{
-		sprites.Clear();
-		// The list is emptied before this early return, so an unchanged number leaves no renderers
-		// for SetSortingOrder.
+		// An unchanged number keeps its digits and their renderers for SetSortingOrder.
 		if(nowNum==newNum) return;
+		sprites.Clear();
+		// The old number's digit clones go at once, so numSprite is cloned below without them.
+		for(int i=numSprite.transform.childCount-1;i>=0;i--)
+		{
+			DestroyImmediate(numSprite.transform.GetChild(i).gameObject);
+		}
 		nowNum = newNum;
 		
 		int tempNum = nowNum;

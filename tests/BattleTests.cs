@@ -202,6 +202,20 @@ public class BattleTests
     }
 
     [Fact]
+    public void ABoardNumberShowsOnlyItsOwnDigitsAndKeepsThemForTheSortingOrder()
+    {
+        GameRestart.Run(true);
+        BlockAttachmentNum num = new GameObject("num").AddComponent<BlockAttachmentNum>();
+        num.numSprite = new GameObject("digit").AddComponent<SpriteRenderer>();
+        num.ShowNum(123);
+        num.ShowNum(45);
+        Assert.Equal(1, num.numSprite.transform.childCount);
+        num.ShowNum(45);
+        num.SetSortingOrder(7);
+        Assert.All(num.numSprite.GetComponentsInChildren<SpriteRenderer>(), r => Assert.Equal(7, r.sortingOrder));
+    }
+
+    [Fact]
     public void AFightingCharacterStandsInTheBattleCastsItsSkillBlocksAndTakesTheWinPose()
     {
         GameRestart.Run(true);
