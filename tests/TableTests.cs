@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using WelroTro.Data.Customs;
 using WelroTro.Data.Level;
 using WelroTro.HttpCommand.Data;
@@ -31,6 +32,15 @@ public class TableTests
             (score.levelType, score.maxScore, score.stepSCore, score.firstThreeStarEnum, score.firstThreeStarRewardsCount));
         Assert.Equal(new[] { 1001, 1002, 1003 }, LevelScoreAndDropsDataList.GetInstance().GetLevelByType(LevelScoreAndDropsData.LevelType.Type_CopyLevel)
             .Cast<LevelScoreAndDropsData>().Select(d => d.levelId));
+    }
+
+    [Fact]
+    public void AMonsterRowWithItsBaseScoreKeepsItsSkillIconAndATrailingNewlineIsSkipped()
+    {
+        MosterDataList list = new MosterDataList();
+        typeof(MosterDataList).GetMethod("InitData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { "ID;HP\n3;800;3;Tooth;5;3;3;2;11;1200\n" });
+        MosterData row = (MosterData)Assert.Single(list.mosterList);
+        Assert.Equal((11, 1200), (row.skillIconId, row.baseScore));
     }
 
     [Fact]

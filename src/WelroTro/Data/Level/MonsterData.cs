@@ -102,8 +102,12 @@ namespace WelroTro.Data.Level
 			
 			string[] elements = data.Split ('\r');
 			
-			// Blank lines are not skipped, so a trailing newline makes int.Parse throw.
+			// Blank lines, such as the one after a trailing newline, are skipped.
 			for (int i = 1; i < elements.Length; i++) {
+				
+				if (elements[i].Equals(string.Empty)) {
+					continue;
+				}
 				
 				mosterData = new MosterData();
 				
@@ -144,9 +148,8 @@ namespace WelroTro.Data.Level
 					mosterData.skillNumber = int.Parse(contens[7]);
 				}
 				
-				// Read only when the row has exactly 9 columns, so a 10-column row leaves
-				// skillIconId at 0.
-				if(contens.Length == 9 && contens[8] != string.Empty) {		
+				// Read when the row has the ninth column, with or without the tenth.
+				if(contens.Length >= 9 && contens[8] != string.Empty) {		
 					mosterData.skillIconId = int.Parse(contens[8]);
 				}
 
