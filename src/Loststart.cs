@@ -90,11 +90,11 @@ public class Loststart : MonoBehaviour {
 	/// </summary>
 	public void FiveShop1(){
 		_yesorno=false;
+		_ShopButton=true;
 			if(PlayerInfo.instance.playerData.playerDiamonds<20){
 			return;
 			}
 			else{BuyPhPShopFive(ADDDDD);};
-		_ShopButton=true;
 	}
 	public void ADDDDD(bool fa){
 	}
@@ -123,7 +123,8 @@ public class Loststart : MonoBehaviour {
 	}
 	
 	public void BuyPhPShopFive(CommandDelegateGameCallBack gameEventCallBack) {
-		// _ShopButton blocks a second request while one is in flight; Close sets it back.
+		// _ShopButton blocks a second request while one is in flight; Close or a failed request
+		// sets it back.
 		if(_ShopButton)
 		{_ShopButton=false;
 		NetLoading.GetInstance().ShowLoading();
@@ -147,6 +148,10 @@ public class Loststart : MonoBehaviour {
 			}else{
 				BlockManager.GetBlockManager().battleLogic.ShowLosePreject();
 			}
+		}else{
+			// A failed request ends the loading overlay and lets the player buy again.
+			NetLoading.GetInstance().EndLoading();
+			_ShopButton=true;
 		}
 		
 		// The caller's callback runs whether the request succeeded or not.

@@ -92,6 +92,19 @@ public class AroundBattleTests
     }
 
     [Fact]
+    public void AFailedBuyOfFiveMovesEndsTheLoadingAndCanBeTriedAgain()
+    {
+        GameRestart.Run(true);
+        BattleLogic logic = GameHost.EnterBattle(4);
+        logic.levelMoves = 1;
+        GameHost.Drag(GameHost.LongestChain().Take(2).ToArray());
+        PlayerInfo.instance.playerData.playerDiamonds = 50;
+        Tap("FiveStepButton");
+        Assert.Null(GameObject.Find("NetLoading"));
+        Assert.True(logic.losterstart._ShopButton);
+    }
+
+    [Fact]
     public void TheWinBoardShowsTheStarsAndRewardsRecordsTheLevelAndGoesOn()
     {
         GameRestart.Run(true);
