@@ -86,8 +86,8 @@ public class NewCheckpointDialog : MonoBehaviour
     }
 
     /// <summary>
-    /// Enters the level when the player has the energy (or infinite energy) for it, which is
-    /// spent; else the energy board opens.
+    /// Enters the level when the player has the energy (or infinite energy) for it; the energy is
+    /// spent unless infinite energy is active. Else the energy board opens.
     /// </summary>
     public void StartGame()
     {
@@ -98,7 +98,10 @@ public class NewCheckpointDialog : MonoBehaviour
             StartCoroutine(LoadAsset("common/EnergyBoard"));
             return;
         }
-        player.addPlayerRemainEnergy(-cost, false, 1);
+        if (player.infiniteEneryLeftTime <= 0)
+        {
+            player.addPlayerRemainEnergy(-cost, false, 1);
+        }
         PlayerInfo.instance.Synchronous();
         NetLoading.GetInstance().ShowGameLoading();
         StartCoroutine(LoadAsset("common/BattleScene"));

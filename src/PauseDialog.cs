@@ -97,9 +97,12 @@ public class PauseDialog : MonoBehaviour {
             CustomsDataList.GetInstance().ReadLevelData(battleLogic.currentLevelData.levelManager.levelID);
 
             battleLogic.ResumeGame();
-            // Energy is only deducted once a restart is certain; the energy-board branch charges
-            // nothing.
-            WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.addPlayerRemainEnergy(-lmData.levelCostEnergy, false, 1);
+            // Energy is only deducted once a restart is certain, and not while infinite energy is
+            // active; the energy-board branch charges nothing.
+            if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.infiniteEneryLeftTime <= 0)
+            {
+                WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.addPlayerRemainEnergy(-lmData.levelCostEnergy, false, 1);
+            }
             WelrotroLog.Debug("重新开始按钮");
 
             // The old battle scene is destroyed before the new one loads asynchronously.

@@ -64,6 +64,18 @@ public class AroundBattleTests
     }
 
     [Fact]
+    public void WithInfiniteEnergyARestartSpendsNoEnergy()
+    {
+        GameRestart.Run(true);
+        GameHost.EnterBattle(4);
+        PlayerInfo.instance.playerData.infiniteEneryLeftTime = 3600;
+        PlayerInfo.instance.playerData.playerRemainEnergy = 2;
+        Tap("PauseButton");
+        Tap("PauseDialog/RestartButton");
+        Assert.Equal(2, PlayerInfo.instance.playerData.playerRemainEnergy);
+    }
+
+    [Fact]
     public void OutOfMovesFiveMoreMovesCostTwentyDiamondsOnTheServerOrTheFailBoardLeadsBack()
     {
         GameRestart.Run(true);
