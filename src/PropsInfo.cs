@@ -249,8 +249,14 @@ public class PropsInfo : MonoBehaviour
         }
         else
         {
-            // Without a selected block the use button acts as a cancel.
-            if (BlockManager.GetBlockManager().itemSelectBlock != null)
+            // Skill 1 takes a target block too, so it is refused here when the monster has no
+            // defense type. Without a selected block the use button acts as a cancel.
+            if (this.propdata.Item_Skill_ID == 1 && BlockManager.GetBlockManager().battleLogic.battleMoster.GetDefenseType() == BlockData.BlockCategory.BlockNone)
+            {
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg("没有免疫怪技能,无需使用！", "PlayerInfoUICanvas");
+                ClickCancel();
+            }
+            else if (BlockManager.GetBlockManager().itemSelectBlock != null)
             {
                 BlockManager.GetBlockManager().ConfirmReleaseItem();
             }

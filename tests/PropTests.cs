@@ -84,6 +84,18 @@ public class PropTests
     }
 
     [Fact]
+    public void TheShieldBreakerIsRefusedAndKeptWhenTheMonsterHasNoShield()
+    {
+        GameRestart.Run(true);
+        PropCkDataList.GetInstance().SetBuyNum(1, 1);
+        GameHost.EnterBattle(10);
+        Tap("Prop1");
+        Tap("PropsInfo/useButton", 1);
+        Assert.Equal("没有免疫怪技能,无需使用！", GameObject.Find("PromptInfoBg").GetComponent<Text>().text);
+        Assert.Equal((1, null), (PropCkDataList.GetInstance().GetBuyNumber(1), Board.itemSelectBlock));
+    }
+
+    [Fact]
     public void PepperDoublesTheNextLinksDamageAsManyTimesAsItsValue()
     {
         GameRestart.Run(true);
