@@ -240,6 +240,8 @@ public class BlockEvent : MonoBehaviour {
         // overlap tests in DragTouchOfPosByTrend.
         lastPosTrend = GetBlockCenterPos(posBlockPos);
         lastTouch_blockPos = posBlockPos;
+        // The neighbours' radii are computed again for the new last block.
+        this.surroundCenterPosList.Clear();
 
         lastPosWorld = (Vector3)pos;
         this.blockManager.AddLinkBlocks(posBlockPos, isSmartlink);

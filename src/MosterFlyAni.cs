@@ -105,9 +105,8 @@ public class MosterFlyAni : MoveAni
             battleMoster.MonsterSkillOver();
             battleMoster.skillOver = false;
         }
-        // Cleared per throw, so with several throws in flight the flag goes false when the first
-        // one lands.
-        BlockManager.GetBlockManager().battleLogic.isMonsterThrowing = false;
+        // Cleared only when the last throw in flight has landed.
+        BlockManager.GetBlockManager().battleLogic.isMonsterThrowing = battleMoster.mosterSkillNum > 0;
         // Removes the flying object after it has applied its effect.
         Destroy(transform.gameObject);
     }

@@ -113,8 +113,8 @@ public class MosterHpShow : MonoBehaviour
             missanimation.AnimationName = "shield_huang";
         }
         missanimation.loop = true;
-        // Handler is added on every Miss without removal, so repeated misses stack multiple
-        // handlers.
+        // Removed first, so repeated misses keep a single handler.
+        missanimation.state.Complete -= CompleteDelegate;
         missanimation.state.Complete += CompleteDelegate;
     }
 
