@@ -64,6 +64,18 @@ public class AroundBattleTests
     }
 
     [Fact]
+    public void WithInfiniteEnergyARestartSpendsNoEnergy()
+    {
+        GameRestart.Run(true);
+        GameHost.EnterBattle(4);
+        PlayerInfo.instance.playerData.infiniteEneryLeftTime = 3600;
+        PlayerInfo.instance.playerData.playerRemainEnergy = 2;
+        Tap("PauseButton");
+        Tap("PauseDialog/RestartButton");
+        Assert.Equal(2, PlayerInfo.instance.playerData.playerRemainEnergy);
+    }
+
+    [Fact]
     public void OutOfMovesFiveMoreMovesCostTwentyDiamondsOnTheServerOrTheFailBoardLeadsBack()
     {
         GameRestart.Run(true);
@@ -89,6 +101,19 @@ public class AroundBattleTests
             Assert.Null(GameObject.Find("DownScene"));
             Assert.NotNull(GameObject.Find("NewCheckpointDialogPrefabs2(Clone)"));
         }
+    }
+
+    [Fact]
+    public void AFailedBuyOfFiveMovesEndsTheLoadingAndCanBeTriedAgain()
+    {
+        GameRestart.Run(true);
+        BattleLogic logic = GameHost.EnterBattle(4);
+        logic.levelMoves = 1;
+        GameHost.Drag(GameHost.LongestChain().Take(2).ToArray());
+        PlayerInfo.instance.playerData.playerDiamonds = 50;
+        Tap("FiveStepButton");
+        Assert.Null(GameObject.Find("NetLoading"));
+        Assert.True(logic.losterstart._ShopButton);
     }
 
     [Fact]

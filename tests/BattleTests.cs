@@ -185,6 +185,37 @@ public class BattleTests
     }
 
     [Fact]
+    public void AMucusSkillWithNoBlockToCoverEndsTheMonstersTurnAndCountsDownAgain()
+    {
+        GameRestart.Run(true);
+        BattleLogic logic = GameHost.EnterBattle(7);
+        WelroTro.Data.Customs.ElementDataList elements = WelroTro.Data.Customs.ElementDataList.GetInstance();
+        foreach (Block block in Board.blocks)
+        {
+            block.SetBlockData(elements.GetBlockForElement(elements.GetElementForID(11)));
+        }
+        BattleMosterData monster = logic.battleMoster.mosterList[0];
+        monster.skillMove = 0;
+        Board.PlayerEventEnable = false;
+        logic.battleMoster.MosterStartSkill(monster);
+        Assert.Equal((true, 3), (Board.PlayerEventEnable, monster.skillMove));
+    }
+
+    [Fact]
+    public void ABoardNumberShowsOnlyItsOwnDigitsAndKeepsThemForTheSortingOrder()
+    {
+        GameRestart.Run(true);
+        BlockAttachmentNum num = new GameObject("num").AddComponent<BlockAttachmentNum>();
+        num.numSprite = new GameObject("digit").AddComponent<SpriteRenderer>();
+        num.ShowNum(123);
+        num.ShowNum(45);
+        Assert.Equal(1, num.numSprite.transform.childCount);
+        num.ShowNum(45);
+        num.SetSortingOrder(7);
+        Assert.All(num.numSprite.GetComponentsInChildren<SpriteRenderer>(), r => Assert.Equal(7, r.sortingOrder));
+    }
+
+    [Fact]
     public void AFightingCharacterStandsInTheBattleCastsItsSkillBlocksAndTakesTheWinPose()
     {
         GameRestart.Run(true);
