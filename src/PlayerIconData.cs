@@ -48,16 +48,16 @@ public class PlayerIconData
         {
             iconHasRequest = LinesDefine.LINE_INT_BOOL_TRUE;
             string loadUrl = playerHeadUrl.Replace("\\", string.Empty);
-            WWW www_Inter = new WWW(loadUrl);
-            yield return www_Inter;
+            WWW www = new WWW(loadUrl);
+            yield return www;
             // A null path counts as a failed download, and nothing is written.
-            string ImageRoad = LocalImagePath();
-            if (null == www_Inter.error && ImageRoad != null)
+            string imagePath = LocalImagePath();
+            if (null == www.error && imagePath != null)
             {
-                File.WriteAllBytes(ImageRoad, www_Inter.bytes);
+                File.WriteAllBytes(imagePath, www.bytes);
                 // The rect covers the bottom-left 180x180 pixels, so the picture must be at least
                 // that large or Sprite.Create throws.
-                Sprite spt = Sprite.Create(www_Inter.texture, new Rect(0, 0, SINA_HEAD_SIZE, SINA_HEAD_SIZE), new Vector2(SINA_HEAD_SIZE / 2, SINA_HEAD_SIZE / 2), 100);
+                Sprite spt = Sprite.Create(www.texture, new Rect(0, 0, SINA_HEAD_SIZE, SINA_HEAD_SIZE), new Vector2(SINA_HEAD_SIZE / 2, SINA_HEAD_SIZE / 2), 100);
                 DownLoadOver(true, spt);
                 iconHasDownLoad = LinesDefine.LINE_INT_BOOL_TRUE;
                 iconHasRequest = iconHasDownLoad;
@@ -93,12 +93,12 @@ public class PlayerIconData
             DownLoadOver(false, null);
             yield break;
         }
-        string ImageRoad = "file://" + localPath;
-        WWW www_Inter = new WWW(ImageRoad);
-        yield return www_Inter;
-        if (null == www_Inter.error)
+        string imageUrl = "file://" + localPath;
+        WWW www = new WWW(imageUrl);
+        yield return www;
+        if (null == www.error)
         {
-            Sprite spt = Sprite.Create(www_Inter.texture, new Rect(0, 0, SINA_HEAD_SIZE, SINA_HEAD_SIZE), new Vector2(SINA_HEAD_SIZE / 2, SINA_HEAD_SIZE / 2), 100);
+            Sprite spt = Sprite.Create(www.texture, new Rect(0, 0, SINA_HEAD_SIZE, SINA_HEAD_SIZE), new Vector2(SINA_HEAD_SIZE / 2, SINA_HEAD_SIZE / 2), 100);
             DownLoadOver(true, spt);
         }
         else
@@ -109,12 +109,12 @@ public class PlayerIconData
 
     public void DeleteImage()
     {
-        string ImageRoad = LocalImagePath();
-        if (ImageRoad == null)
+        string imagePath = LocalImagePath();
+        if (imagePath == null)
         {
             return;
         }
-        FileInfo file = new FileInfo(ImageRoad);
+        FileInfo file = new FileInfo(imagePath);
         if (file.Exists)
         {
             file.Delete();

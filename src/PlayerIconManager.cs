@@ -5,14 +5,14 @@ using WelroTro;
 using UnityEngine;
 
 /// <summary>
-/// Singleton holding at most MAX_IMAGE_MUNBER cache entries. The saved list is loaded on the first
+/// Singleton holding at most MAX_IMAGE_NUMBER cache entries. The saved list is loaded on the first
 /// GetInstance.
 /// </summary>
 public class PlayerIconManager
 {
     public IList<PlayerIconData> list = new List<PlayerIconData>();
     private static PlayerIconManager _instance;
-    private static int MAX_IMAGE_MUNBER = 500;
+    private static int MAX_IMAGE_NUMBER = 500;
 
     private PlayerIconManager()
     {
@@ -52,9 +52,9 @@ public class PlayerIconManager
         }
         // New entries get no lastGetTime until they are requested again, so they rank as oldest
         // for eviction.
-        PlayerIconData New_Data = AddNewData(playerID, PlayerHeadUrl);
-        list.Add(New_Data);
-        New_Data.GetSprite(callBack);
+        PlayerIconData newData = AddNewData(playerID, PlayerHeadUrl);
+        list.Add(newData);
+        newData.GetSprite(callBack);
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ public class PlayerIconManager
     /// </summary>
     public PlayerIconData AddNewData(string playerID, string PlayerHeadUrl)
     {
-        while (list.Count >= MAX_IMAGE_MUNBER)
+        while (list.Count >= MAX_IMAGE_NUMBER)
         {
             DeleteLastTimeData();
         }
@@ -82,33 +82,33 @@ public class PlayerIconManager
     /// </summary>
     public void DeleteLastTimeData()
     {
-        PlayerIconData Temp = null;
-        DateTime maxTime = DateTime.Now;
+        PlayerIconData oldest = null;
+        DateTime oldestTime = DateTime.Now;
         for (int i = 0; i < list.Count; i++)
         {
             PlayerIconData data = list[i];
-            if (Temp == null)
+            if (oldest == null)
             {
-                Temp = data;
-                maxTime = string.IsNullOrEmpty(Temp.lastGetTime) ? DateTime.MinValue : DateTime.Parse(Temp.lastGetTime);
+                oldest = data;
+                oldestTime = string.IsNullOrEmpty(oldest.lastGetTime) ? DateTime.MinValue : DateTime.Parse(oldest.lastGetTime);
             }
             else
             {
                 DateTime time = string.IsNullOrEmpty(data.lastGetTime) ? DateTime.MinValue : DateTime.Parse(data.lastGetTime);
                 // A strict comparison means that among equal times, the earliest entry in the list
                 // is removed.
-                if ((time - maxTime).TotalMilliseconds < 0)
+                if ((time - oldestTime).TotalMilliseconds < 0)
                 {
-                    Temp = data;
-                    maxTime = time;
+                    oldest = data;
+                    oldestTime = time;
                 }
 
             }
         }
-        if (Temp != null)
+        if (oldest != null)
         {
-            Temp.DeleteImage();
-            list.Remove(Temp);
+            oldest.DeleteImage();
+            list.Remove(oldest);
         }
     }
 
@@ -138,30 +138,30 @@ public class PlayerIconManager
         {
             return;
         }
-        string getPlayerIconData = WelrotroSave.GetString("SOCIAL_HEAD_SAVE");
+        string savedData = WelrotroSave.GetString("SOCIAL_HEAD_SAVE");
 
-        if (null == getPlayerIconData || getPlayerIconData.Equals(string.Empty))
+        if (null == savedData || savedData.Equals(string.Empty))
         {
             return;
         }
-        string[] getPlayerIconDataDivide = getPlayerIconData.Split(';');
-        foreach (string data in getPlayerIconDataDivide)
+        string[] entries = savedData.Split(';');
+        foreach (string entry in entries)
         {
             // Skips empty segments, such as one left by a trailing ';'.
-            if (data.Equals(string.Empty))
+            if (entry.Equals(string.Empty))
             {
                 continue;
             }
 
             // Each entry needs all four fields, or the indexing throws.
-            string[] currentPlayerIconDataDivide = data.Split(',');
+            string[] fields = entry.Split(',');
             int index = 0;
-            PlayerIconData data_ = new PlayerIconData();
-            data_.playerID = currentPlayerIconDataDivide[index++];
-            data_.playerHeadUrl = currentPlayerIconDataDivide[index++];
-            data_.iconHasDownLoad = int.Parse(currentPlayerIconDataDivide[index++]);
-            data_.iconHasRequest = int.Parse(currentPlayerIconDataDivide[index++]);
-            list.Add(data_);
+            PlayerIconData iconData = new PlayerIconData();
+            iconData.playerID = fields[index++];
+            iconData.playerHeadUrl = fields[index++];
+            iconData.iconHasDownLoad = int.Parse(fields[index++]);
+            iconData.iconHasRequest = int.Parse(fields[index++]);
+            list.Add(iconData);
         }
     }
 }
