@@ -9,8 +9,8 @@ using WelroTro;
 public class SettingBiaoDan
 {
 
-	public int dayNumber;
-	public  IList<SettingBiao> PetDataList;
+	public int codeCount;
+	public  IList<SettingBiao> CodeList;
 	private string csvName = "SettingBiao.csv";
 
 	private static SettingBiaoDan _instance = null;
@@ -33,49 +33,49 @@ public class SettingBiaoDan
 	{
 		if (text == null || text.Equals(string.Empty))
 		{
-			WelrotroLog.Debug("PetDataList 数据初始化失败");
+			WelrotroLog.Debug("CodeList 数据初始化失败");
 			return;
 		}
 
-		this.PetDataList = new List<SettingBiao>();
+		this.CodeList = new List<SettingBiao>();
 		text = text.Replace("\r\n", "\r");
 		text = text.Replace("\n", "\r");
-		SettingBiao petdata;
+		SettingBiao code;
 
 		string[] strs = text.Split('\r');
-		dayNumber = 0; 
+		codeCount = 0; 
 		for (int k = 1; k < strs.Length - 1; k++)
 		{
 			if (strs[k] == string.Empty)
 			{
 				continue;
 			}
-			petdata = new SettingBiao();
+			code = new SettingBiao();
 			string[] tmpStr = strs[k].Split(';');
 
-			petdata.ID = int.Parse(tmpStr[0]);
-			petdata.Number = tmpStr[1];
-			petdata.Only = int.Parse(tmpStr[2]);
-			petdata.Type = int.Parse(tmpStr[3]);
-			petdata.Exchangereward = int.Parse(tmpStr[4]);
-			petdata.Exchangeparameter = int.Parse(tmpStr[5]);
+			code.ID = int.Parse(tmpStr[0]);
+			code.Number = tmpStr[1];
+			code.Only = int.Parse(tmpStr[2]);
+			code.Type = int.Parse(tmpStr[3]);
+			code.Exchangereward = int.Parse(tmpStr[4]);
+			code.Exchangeparameter = int.Parse(tmpStr[5]);
 
 
-			this.PetDataList.Add(petdata);
-			dayNumber++;
+			this.CodeList.Add(code);
+			codeCount++;
 
 		}
 	}
 
-	public SettingBiao GetSilpDay(string  setting)
+	public SettingBiao GetByNumber(string  number)
 	{
 
-		for (int i = 0; i < this.PetDataList.Count; i++)
+		for (int i = 0; i < this.CodeList.Count; i++)
 		{
-			SettingBiao day = this.PetDataList[i];
-			if (day.Number == setting)
+			SettingBiao code = this.CodeList[i];
+			if (code.Number == number)
 			{
-				return day;
+				return code;
 			}
 		}
 		return null;

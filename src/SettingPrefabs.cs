@@ -23,16 +23,16 @@ public class SettingPrefabs : MonoBehaviour
 	public void Settings()
 	{
 
-		seting = SettingBiaoDan.GetInstance ().GetSilpDay (Setting.text);
+		seting = SettingBiaoDan.GetInstance ().GetByNumber (Setting.text);
 		if (seting != null) {
 			if (seting.cishu == 0) {
-				GameObject ani1 = Resources.Load ("Prefabs/Sign/兑换码奖励弹出框")as GameObject;
-				Transform aninman1 = Instantiate (ani1.transform)as Transform;
-				aninman1.parent = GameObject.Find ("Canvas").transform;
-				aninman1.localPosition = new Vector3 (0, 0, 0);
-				aninman1.localScale = new Vector3 (1, 1, 1);
-				Settingtips trs = aninman1.GetComponent<Settingtips> ();
-				trs.SettingTips (seting);
+				GameObject tipsPrefab = Resources.Load ("Prefabs/Sign/兑换码奖励弹出框")as GameObject;
+				Transform tipsTrans = Instantiate (tipsPrefab.transform)as Transform;
+				tipsTrans.parent = GameObject.Find ("Canvas").transform;
+				tipsTrans.localPosition = new Vector3 (0, 0, 0);
+				tipsTrans.localScale = new Vector3 (1, 1, 1);
+				Settingtips tips = tipsTrans.GetComponent<Settingtips> ();
+				tips.SettingTips (seting);
 				seting.cishu = seting.cishu + 1;
 				Over ();
 			} else {

@@ -35,7 +35,7 @@ public class Settingtips : MonoBehaviour {
 
 	public void SettingTips (SettingBiao setting)
 	{
-		SignPropbattle settingtips = SignPropBattleList.GetInstance ().GetSilp (setting.Exchangereward);
+		SignPropbattle rewardIcon = SignPropBattleList.GetInstance ().GetById (setting.Exchangereward);
 		if(setting.Exchangereward == 3)
 		{
 			wp2.SetActive(true);
@@ -44,11 +44,11 @@ public class Settingtips : MonoBehaviour {
 			this.wp2.transform.localPosition=new Vector3(30,-3,0);
 			this.wp3.transform.localPosition=new Vector3(30,-68,0);
 			Shumu2.text = "x" + setting.Exchangeparameter;
-			tips1Wp2.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+			tips1Wp2.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 			tips1Wp2.SetNativeSize ();
 
 			Shumu3.text = "x" + setting.Exchangeparameter;
-			tips1Wp3.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+			tips1Wp3.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 			tips1Wp3.SetNativeSize ();
 
 			this.anniu.transform.localPosition=new Vector3(-5,-139,0);
@@ -70,15 +70,15 @@ public class Settingtips : MonoBehaviour {
 			this.wp3.transform.localPosition=new Vector3(30,-68,0);
 			this.wp4.transform.localPosition=new Vector3(30,-133,0);
 			Shumu2.text = "x" + setting.Exchangeparameter;
-			tips1Wp2.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+			tips1Wp2.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 			tips1Wp2.SetNativeSize ();
 
 			Shumu3.text = "x" + setting.Exchangeparameter;
-			tips1Wp3.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+			tips1Wp3.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 			tips1Wp3.SetNativeSize ();
 
 			Shumu4.text = "x" + setting.Exchangeparameter;
-			tips1Wp4.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+			tips1Wp4.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 			tips1Wp4.SetNativeSize ();
 		
 			this.anniu.transform.localPosition=new Vector3(-5,-139,0);
@@ -97,23 +97,23 @@ public class Settingtips : MonoBehaviour {
 			this.wp1.transform.localPosition=new Vector3(30,33,0);
 			this.wp2.transform.localPosition=new Vector3(30,-30,0);
 			Shumu2.text = "x" + setting.Exchangeparameter;
-			tips1Wp2.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+			tips1Wp2.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 			tips1Wp2.SetNativeSize ();
 
 			
 		}
 
 		Shumu1.text = "x" + setting.Exchangeparameter;
-		tips1Wp1.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+		tips1Wp1.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 		tips1Wp1.SetNativeSize ();
 
     }
 	
-	public void AchievementTips (AchievementBiao setting)
+	public void AchievementTips (AchievementBiao achievement)
 	{
-		SignPropbattle settingtips = SignPropBattleList.GetInstance ().GetSilp (setting.achievementReward);
-		Shumu1.text = "x" + setting.achievementParamenter;
-		tips1Wp1.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+		SignPropbattle rewardIcon = SignPropBattleList.GetInstance ().GetById (achievement.achievementReward);
+		Shumu1.text = "x" + achievement.achievementParamenter;
+		tips1Wp1.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 		tips1Wp1.SetNativeSize ();
 	}
 	
@@ -124,9 +124,9 @@ public class Settingtips : MonoBehaviour {
 	
 	public void ActiveTips (ActiveData activedata)
 	{
-		SignPropbattle settingtips = SignPropBattleList.GetInstance ().GetSilp (activedata.ActiveReward);
+		SignPropbattle rewardIcon = SignPropBattleList.GetInstance ().GetById (activedata.ActiveReward);
 		Shumu1.text = "x" + activedata.Activenumber;
-		tips1Wp1.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + settingtips.PropIcon);
+		tips1Wp1.sprite = UnityEngine.Resources.Load<Sprite> ("Prefabs/Sign/" + rewardIcon.PropIcon);
 		tips1Wp1.SetNativeSize ();
 	}
 	

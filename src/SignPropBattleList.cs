@@ -52,7 +52,7 @@ public class SignPropBattleList
         }
     }
 
-    public SignPropbattle GetSilp(int id)
+    public SignPropbattle GetById(int id)
     {
         for (int i = 0; i < this.list.Count; i++)
         {
