@@ -28,27 +28,27 @@ public class MailPanel : MonoBehaviour
     private UIGridPanel SystemGrid;
     
     public GameObject FriderGridPanel;
-    private UIGridPanel FriderGrid;
+    private UIGridPanel FriendGrid;
     static public int FriendMailRedTag = 0;
     /// <summary>
     /// Filled in Start from child ShopTypeBtn components in hierarchy order; index 0 must be the
     /// system tab and index 1 the friend tab.
     /// </summary>
     private ShopTypeBtn[] TopBtns;
-    private GameObject acitveFalse;
+    private GameObject bigMap;
     private GameObject curGrid;
     public GameObject NoMail;
     private ReadTag[] redTags;
     public MailType curMailType;
-    private GameObject curMailNormalOpenPanel;
+    private GameObject curMailOpenPanel;
 
     //当前操作的邮件项
-    private MailItem tmpCurItem;
+    private MailItem curMailItem;
     /// <summary>
     /// The friend mail whose ignore, agree or accept request is in flight; the finish callbacks
     /// remove and destroy whichever item was stored last.
     /// </summary>
-    private FriendMailItem tmpCurItem2;
+    private FriendMailItem curFriendMailItem;
     //=================================输入接口=========================================
 
     static public void OpenMailPanel(MailType type)
@@ -78,16 +78,16 @@ public class MailPanel : MonoBehaviour
         // Both grids start hidden; the list callback activates one and records it in curGrid so
         // switching tabs hides the other.
         SystemGridPanel.SetActive(false);
-        FriderGrid = FriderGridPanel.GetComponentInChildren<UIGridPanel>();
+        FriendGrid = FriderGridPanel.GetComponentInChildren<UIGridPanel>();
         FriderGridPanel.SetActive(false);
         TopBtns= GetComponentsInChildren<ShopTypeBtn>();
         redTags= GetComponentsInChildren<ReadTag>();
         ReadTagsInit();
         // This object is hidden while the mail panel is open and shown again in BackMapsences.
-        acitveFalse = GameObject.Find("DaDiTu 1");
-        if (acitveFalse != null)
+        bigMap = GameObject.Find("DaDiTu 1");
+        if (bigMap != null)
         {
-            acitveFalse.SetActive(false);
+            bigMap.SetActive(false);
         }
         InitPanel();
         //页签按钮点击
@@ -177,11 +177,10 @@ public class MailPanel : MonoBehaviour
             MailItem obj = trans.GetComponent<MailItem>();
             obj.InitItemData(item);
             //弹出邮件
-            MailItem obj_0 = obj;
             obj.btn.onClick.AddListener(delegate()
             {
                
-                PopOpenSystemPanel(obj_0);
+                PopOpenSystemPanel(obj);
             }); 
         }
         if (MailDataList.GetInstance().Maillist.Count > 0)
@@ -203,12 +202,12 @@ public class MailPanel : MonoBehaviour
         // reader with a claim button.
         if (item.data.Item_MailStatus == MailData.MailState.State_Normal || item.data.Item_MailStatus == MailData.MailState.State_NormalOpen)
         {
-            StartCoroutine(MailNormalOpenPanelLoadResutBoardAsset("common/MailNormalOpenPanel", "MailNormalOpenPanel", item));
+            StartCoroutine(LoadMailNormalOpenPanel("common/MailNormalOpenPanel", "MailNormalOpenPanel", item));
             NetLoading.GetInstance().ShowLoading();
         }
         else 
         {
-            StartCoroutine(MailAttachmentOpenPanelLoadResutBoardAsset("common/MailAttachmentOpenPanel", "MailAttachmentOpenPanel", item));
+            StartCoroutine(LoadMailAttachmentOpenPanel("common/MailAttachmentOpenPanel", "MailAttachmentOpenPanel", item));
             NetLoading.GetInstance().ShowLoading();
         }
         // Marks the row opened right away, before the server confirms the open.
@@ -216,61 +215,59 @@ public class MailPanel : MonoBehaviour
     }
 
     //邮件普通面板
-    IEnumerator MailNormalOpenPanelLoadResutBoardAsset(string assetName, string prefabName, MailItem item)
+    IEnumerator LoadMailNormalOpenPanel(string assetName, string prefabName, MailItem item)
     {
-        string AssetName = assetName;
-        AssetResources.instance.LoadAssetBundleByName(AssetName);
+        AssetResources.instance.LoadAssetBundleByName(assetName);
         // Polls once per frame until the asset bundle request completes.
-        while (!AssetResources.instance.IsRequestDone(AssetName))
+        while (!AssetResources.instance.IsRequestDone(assetName))
         {
             yield return 0;
         }
         NetLoading.GetInstance().EndLoading();
-        GameObject prefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(AssetName, prefabName);
+        GameObject prefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
         RectTransform promptTrans = GameObject.Find("PlayerInfoUICanvas").GetComponent<RectTransform>();
 
-        GameObject panelPrefab = GameObject.Instantiate(prefab) as GameObject;
-        panelPrefab.transform.SetParent(promptTrans.transform);
-        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
-        panelPrefab.transform.localPosition = new Vector3(0, 0, 0);
+        GameObject panel = GameObject.Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(promptTrans.transform);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = new Vector3(0, 0, 0);
 
-        curMailNormalOpenPanel = panelPrefab;
+        curMailOpenPanel = panel;
         RectTransform rc = promptTrans.transform as RectTransform;
         rc.anchoredPosition = Vector2.zero;
-        MailNormalOpenPanel normalmail = curMailNormalOpenPanel.GetComponent<MailNormalOpenPanel>();
+        MailNormalOpenPanel normalmail = curMailOpenPanel.GetComponent<MailNormalOpenPanel>();
         if (normalmail != null)
         {
             normalmail.InitData(item.data);
             NetLoading.GetInstance().ShowLoading();
             // The open request goes out only after the panel exists, because
-            // PopNormalOpenSystemCallBack reads curMailNormalOpenPanel.
+            // PopNormalOpenSystemCallBack reads curMailOpenPanel.
             LinesGameHttpByPhp.GetInstance().OpenMailByPHP(PopNormalOpenSystemCallBack, item.data.Item_ID);
         }
     }
 
     //邮件附件面板
-    IEnumerator MailAttachmentOpenPanelLoadResutBoardAsset(string assetName, string prefabName, MailItem item)
+    IEnumerator LoadMailAttachmentOpenPanel(string assetName, string prefabName, MailItem item)
     {
-        string AssetName = assetName;
-        AssetResources.instance.LoadAssetBundleByName(AssetName);
-        while (!AssetResources.instance.IsRequestDone(AssetName))
+        AssetResources.instance.LoadAssetBundleByName(assetName);
+        while (!AssetResources.instance.IsRequestDone(assetName))
         {
             yield return 0;
         }
         NetLoading.GetInstance().EndLoading();
-        GameObject prefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(AssetName, prefabName);
+        GameObject prefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
         RectTransform promptTrans = GameObject.Find("PlayerInfoUICanvas").GetComponent<RectTransform>();
 
-        GameObject panelPrefab = GameObject.Instantiate(prefab) as GameObject;
-        panelPrefab.transform.SetParent(promptTrans.transform);
-        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
-        panelPrefab.transform.localPosition = new Vector3(0, 0, 0);
+        GameObject panel = GameObject.Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(promptTrans.transform);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = new Vector3(0, 0, 0);
 
-        curMailNormalOpenPanel = panelPrefab;
+        curMailOpenPanel = panel;
 
         RectTransform rc = promptTrans.transform as RectTransform;
         rc.anchoredPosition = Vector2.zero;
-        MailAttachmentsOpenPanel attachmail = curMailNormalOpenPanel.GetComponent<MailAttachmentsOpenPanel>();
+        MailAttachmentsOpenPanel attachmail = curMailOpenPanel.GetComponent<MailAttachmentsOpenPanel>();
 
         // The claim handler captures this row so GetAttachFinish knows which mail to claim.
         attachmail.GetAttachBtn.onClick.AddListener(delegate()
@@ -287,7 +284,7 @@ public class MailPanel : MonoBehaviour
         NetLoading.GetInstance().EndLoading();
         if (isSuccess)
         {
-            MailNormalOpenPanel normalmail = curMailNormalOpenPanel.GetComponent<MailNormalOpenPanel>();
+            MailNormalOpenPanel normalmail = curMailOpenPanel.GetComponent<MailNormalOpenPanel>();
             normalmail.ResetData();
             // Red dots are refreshed only after the server accepts the open.
             LinesGameHttpByPhp.GetInstance().MailCheckEvent();
@@ -300,8 +297,8 @@ public class MailPanel : MonoBehaviour
         NetLoading.GetInstance().EndLoading();
         if (isSuccess)
         {
-            MailAttachmentsOpenPanel normalmail = curMailNormalOpenPanel.GetComponent<MailAttachmentsOpenPanel>();
-            normalmail.ResetData();
+            MailAttachmentsOpenPanel attachmail = curMailOpenPanel.GetComponent<MailAttachmentsOpenPanel>();
+            attachmail.ResetData();
             LinesGameHttpByPhp.GetInstance().MailCheckEvent();
             SystemMailReadTagsEvent();
         }
@@ -310,7 +307,7 @@ public class MailPanel : MonoBehaviour
     //领取附件
     public void GetAttachFinish(MailItem item)
     {
-        tmpCurItem = item; 
+        curMailItem = item; 
         LinesGameHttpByPhp.GetInstance().GetMailAttachByPHP(GetAttachFinishCallBack,item.data.Item_ID);
     }
 
@@ -318,13 +315,13 @@ public class MailPanel : MonoBehaviour
     {
         if (isSuccess)
         {
-            Destroy(curMailNormalOpenPanel);
+            Destroy(curMailOpenPanel);
             // Destroy is deferred to end of frame, so the item's data is still readable on the
             // next line.
-            Destroy(tmpCurItem.gameObject);
+            Destroy(curMailItem.gameObject);
             // The attachment is added on the client after a successful claim, using the prop ID
             // and count stored in the mail.
-            WelroTro.Data.PlayerData.PlayerInfo.instance.AddInfoDataByPropID(tmpCurItem.data.Item_PropID, tmpCurItem.data.Item_PropCount);
+            WelroTro.Data.PlayerData.PlayerInfo.instance.AddInfoDataByPropID(curMailItem.data.Item_PropID, curMailItem.data.Item_PropCount);
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
         }
 
@@ -425,28 +422,27 @@ public class MailPanel : MonoBehaviour
         }
         curGrid = FriderGridPanel;
         curGrid.SetActive(true);
-        FriderGrid.CleanElement(true);
+        FriendGrid.CleanElement(true);
         //数量
         foreach (FriendMailData item in MailDataList.GetInstance().FriendMaillist)
         {
-            Transform trans = FriderGrid.AddElementHeight(true);
+            Transform trans = FriendGrid.AddElementHeight(true);
             FriendMailItem obj = trans.GetComponent<FriendMailItem>();
             obj.InitItemData(item);
-            FriendMailItem obj_0 = obj;
             //忽略
             obj.IgnoreBtn.onClick.AddListener(delegate()
             {
-                IgnoreCallBack(obj_0);
+                IgnoreCallBack(obj);
             });
             //接受
             obj.GetBtn.onClick.AddListener(delegate()
             {
-                GetCallBack(obj_0);
+                GetCallBack(obj);
             });
             //同意
             obj.AgreeBtn.onClick.AddListener(delegate()
             {
-                AgreeCallBack(obj_0);
+                AgreeCallBack(obj);
             });
         }
         if (MailDataList.GetInstance().FriendMaillist.Count > 0)
@@ -518,7 +514,7 @@ public class MailPanel : MonoBehaviour
     public void IgnoreCallBack(FriendMailItem item)
     {
         Debug.Log("IgnoreCallBack");
-        tmpCurItem2 = item;
+        curFriendMailItem = item;
         NetLoading.GetInstance().ShowLoading();
         LinesGameHttpByPhp.GetInstance().IgnoreFriendMailByPHP(IgnoreFinish, item.data.Item_ID);
     }
@@ -531,8 +527,8 @@ public class MailPanel : MonoBehaviour
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("忽略成功", "PlayerInfoUICanvas");
             // The data entry is removed as well as the row so that FriendMailReadTagsEvent counts
             // what remains.
-            MailDataList.GetInstance().FriendMaillist.Remove(tmpCurItem2.data);
-            Destroy(tmpCurItem2.gameObject);
+            MailDataList.GetInstance().FriendMaillist.Remove(curFriendMailItem.data);
+            Destroy(curFriendMailItem.gameObject);
             LinesGameHttpByPhp.GetInstance().MailCheckEvent();
             FriendMailReadTagsEvent();
         }
@@ -543,7 +539,7 @@ public class MailPanel : MonoBehaviour
     public void AgreeCallBack(FriendMailItem item)
     {
         Debug.Log("AgreeCallBack");
-        tmpCurItem2 = item;
+        curFriendMailItem = item;
         NetLoading.GetInstance().ShowLoading();
         LinesGameHttpByPhp.GetInstance().AgreeFriendMailByPHP(AgreeFinish, item.data.Item_ID);
     }
@@ -552,8 +548,8 @@ public class MailPanel : MonoBehaviour
         NetLoading.GetInstance().EndLoading();
         if (isSuccess)
         {
-            MailDataList.GetInstance().FriendMaillist.Remove(tmpCurItem2.data);
-            Destroy(tmpCurItem2.gameObject);
+            MailDataList.GetInstance().FriendMaillist.Remove(curFriendMailItem.data);
+            Destroy(curFriendMailItem.gameObject);
             LinesGameHttpByPhp.GetInstance().MailCheckEvent();
             FriendMailReadTagsEvent();
         }
@@ -564,7 +560,7 @@ public class MailPanel : MonoBehaviour
     public void GetCallBack(FriendMailItem item)
     {
         Debug.Log("GetCallBack");
-        tmpCurItem2 = item;
+        curFriendMailItem = item;
         NetLoading.GetInstance().ShowLoading();
         LinesGameHttpByPhp.GetInstance().ReceiveFriendMailByPHP(GetFinish, item.data.Item_ID);
     }
@@ -574,8 +570,8 @@ public class MailPanel : MonoBehaviour
         if (isSuccess)
         {
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
-            MailDataList.GetInstance().FriendMaillist.Remove(tmpCurItem2.data);
-            Destroy(tmpCurItem2.gameObject);
+            MailDataList.GetInstance().FriendMaillist.Remove(curFriendMailItem.data);
+            Destroy(curFriendMailItem.gameObject);
             // Accepting friend mail always grants one unit of prop 16, whatever the mail holds.
             WelroTro.Data.PlayerData.PlayerInfo.instance.AddInfoDataByPropID(16, 1);
             LinesGameHttpByPhp.GetInstance().MailCheckEvent();
@@ -589,9 +585,9 @@ public class MailPanel : MonoBehaviour
         // end, so the lines below still run.
         MainMap_Change.changeInstance.bigmapminyesorno = false;
         Destroy(this.gameObject);
-        if (acitveFalse != null)
+        if (bigMap != null)
         {
-            acitveFalse.SetActive(true);
+            bigMap.SetActive(true);
         }
         TalkDataManager.getInstance().EventWithLevel("CloseMailPanel");
 
@@ -621,10 +617,10 @@ public class MailPanel : MonoBehaviour
         {
             if (redTags[i].name == "SystemMailRedTag")
             {
-                int isA = 0;
+                int activation = 0;
                 if (MailDataList.GetInstance().Maillist.Count != 0)
                 {
-                    int a = 0;
+                    int hasUnread = 0;
                     foreach (MailData item in MailDataList.GetInstance().Maillist)
                     {
                         // Any unread (State_Normal) or State_Add mail lights the dot; mail in
@@ -632,16 +628,16 @@ public class MailPanel : MonoBehaviour
                         if ((item.Item_MailStatus == MailData.MailState.State_Normal) ||
                             (item.Item_MailStatus == MailData.MailState.State_Add))
                         {
-                            a = 1;
+                            hasUnread = 1;
                             break;
                         }
                     }
-                    isA = a;
-                    redTags[i].IsActivation(isA);
+                    activation = hasUnread;
+                    redTags[i].IsActivation(activation);
                 }
                 else
                 {
-                    redTags[i].IsActivation(isA);
+                    redTags[i].IsActivation(activation);
                 }
             }
         }
@@ -653,17 +649,17 @@ public class MailPanel : MonoBehaviour
         {
             if (redTags[i].name == "FriendMailRedTag")
             {
-                int isA = 0;
+                int activation = 0;
                 // The friend dot stays lit while any friend mail remains, read or not.
                 if (MailDataList.GetInstance().FriendMaillist.Count > 0)
                 {
-                    isA = 1;
+                    activation = 1;
                 }
                 else
                 {
-                    isA = 0;
+                    activation = 0;
                 }
-                redTags[i].IsActivation(isA);
+                redTags[i].IsActivation(activation);
             }
         }
     }
