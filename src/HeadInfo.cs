@@ -40,9 +40,9 @@ public class HeadInfo : MonoBehaviour {
         // match the rows, e.g. 5 rows of height 100 with spacing 10 give 5*110-10 = 540.
         if (friendList.Count > 3)
         {
-            GridLayoutGroup _groupInfo = parent.GetComponent<GridLayoutGroup>();
-            float x = _groupInfo.cellSize.x;
-            float y = (_groupInfo.cellSize.y + _groupInfo.spacing.y) * friendList.Count - _groupInfo.spacing.y;
+            GridLayoutGroup grid = parent.GetComponent<GridLayoutGroup>();
+            float x = grid.cellSize.x;
+            float y = (grid.cellSize.y + grid.spacing.y) * friendList.Count - grid.spacing.y;
             parent.GetComponent<RectTransform>().sizeDelta = new Vector2(x, y);
         }
     }

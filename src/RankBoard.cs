@@ -76,10 +76,10 @@ public class RankBoard : MonoBehaviour
             }
             else if (rankBoardType == RankBoardType.Type_BattleLose)
             {
-                BattleFail win = transform.parent.GetComponent<BattleFail>();
-                if (win != null)
+                BattleFail fail = transform.parent.GetComponent<BattleFail>();
+                if (fail != null)
                 {
-                    InitData(win.battleLogic.currentLevelData.levelManager.levelID);
+                    InitData(fail.battleLogic.currentLevelData.levelManager.levelID);
                 }
             }
         }
@@ -218,10 +218,10 @@ public class RankBoard : MonoBehaviour
     {
         // Waits one frame so the canvas can be found before the loading overlay is shown.
         yield return null;
-        Transform temp = GameObject.Find("PlayerInfoUICanvas").transform;
-        if (temp != null)
+        Transform canvas = GameObject.Find("PlayerInfoUICanvas").transform;
+        if (canvas != null)
         {
-            SmallLoading.GetInstance().ShowLoading(temp);
+            SmallLoading.GetInstance().ShowLoading(canvas);
         }
         string access_token = PlayerInfo.instance.playerData.channel;
 		// scope=0 selects the friend ranking for the level passed as rank_group.
@@ -230,10 +230,10 @@ public class RankBoard : MonoBehaviour
         yield return data;
         if (data.error == null)
         {
-            JsonData temp_Data = JsonMapper.ToObject(data.text);
-            int total = (int)temp_Data["total_number"];
+            JsonData json = JsonMapper.ToObject(data.text);
+            int total = (int)json["total_number"];
             Debug.Log("======================" + total);
-            JsonData ranks = temp_Data["ranks"];
+            JsonData ranks = json["ranks"];
             friendDataList.Clear();
             for (int i = 0; i < ranks.Count; i++)
             {
@@ -246,13 +246,13 @@ public class RankBoard : MonoBehaviour
                 string suid = id.ToString();
                 string name = (string)user["name"];
                 string iconUrl = (string)user["avatar_large"];
-                RankData data1 = new RankData();
-                data1.Item_Name = name;
-                data1.Item_IconFileName = iconUrl;
-                data1.Score = int.Parse(score);
-                data1.Item_Suid = suid;
-                data1.Item_Rank = index;
-                friendDataList.Add(data1);
+                RankData rankData = new RankData();
+                rankData.Item_Name = name;
+                rankData.Item_IconFileName = iconUrl;
+                rankData.Score = int.Parse(score);
+                rankData.Item_Suid = suid;
+                rankData.Item_Rank = index;
+                friendDataList.Add(rankData);
             }
 
             // On result screens the player's new score is merged in and the list is re-ranked
@@ -312,9 +312,9 @@ public class RankBoard : MonoBehaviour
             item.Init(i == length - 1 ? false : true, rankList[i].Item_Rank, rankList[i].Score, rankList[i].Item_Name, rankList[i].Item_IconFileName);
         }
 
-        GridLayoutGroup _groupInfo = parent.GetComponent<GridLayoutGroup>();
-        float x = _groupInfo.cellSize.x;
-        float y = (_groupInfo.cellSize.y + _groupInfo.spacing.y) * length - _groupInfo.spacing.y;
+        GridLayoutGroup grid = parent.GetComponent<GridLayoutGroup>();
+        float x = grid.cellSize.x;
+        float y = (grid.cellSize.y + grid.spacing.y) * length - grid.spacing.y;
         parent.GetComponent<RectTransform>().sizeDelta = new Vector2(x, y);
     }
 
@@ -339,13 +339,13 @@ public class RankBoard : MonoBehaviour
     /// </summary>
     private void FriendSort()
     {
-        bool isHave = false;
+        bool hasSelf = false;
         for (int i = 0; i < friendDataList.Count; i++)
         {
             if (PlayerInfo.instance.playerData.channelSUID.Equals(friendDataList[i].Item_Suid.ToString()) ||
                 PlayerInfo.instance.playerData.channeName.Equals(friendDataList[i].Item_Name.ToString()))
             {
-                isHave = true;
+                hasSelf = true;
                 selfData = friendDataList[i];
             }
         }
@@ -365,18 +365,18 @@ public class RankBoard : MonoBehaviour
         }
         else if (rankBoardType == RankBoardType.Type_BattleLose)
         {
-            BattleFail win = transform.parent.GetComponent<BattleFail>();
-            if (win != null)
+            BattleFail fail = transform.parent.GetComponent<BattleFail>();
+            if (fail != null)
             {
-                if (selfData != null && win.battleLogic.totalScore > selfData.Score)
+                if (selfData != null && fail.battleLogic.totalScore > selfData.Score)
                 {
-                    selfData.Score = win.battleLogic.totalScore;
+                    selfData.Score = fail.battleLogic.totalScore;
                 }
-                score = win.battleLogic.totalScore;
+                score = fail.battleLogic.totalScore;
             }
         }
 
-        if (!isHave && PlayerInfo.instance.playerData.channelSUID != null && !PlayerInfo.instance.playerData.channelSUID.Equals(string.Empty))
+        if (!hasSelf && PlayerInfo.instance.playerData.channelSUID != null && !PlayerInfo.instance.playerData.channelSUID.Equals(string.Empty))
         {
             RankData data = new RankData();
             data.Item_Suid = PlayerInfo.instance.playerData.channelSUID;
@@ -400,13 +400,13 @@ public class RankBoard : MonoBehaviour
     /// </summary>
     private void CountrySort()
     {
-        bool isHave = false;
+        bool hasSelf = false;
         for (int i = 0; i < countryDataList.Count; i++)
         {
             if (PlayerInfo.instance.playerData.channelSUID.Equals(countryDataList[i].Item_Suid.ToString()) ||
                 PlayerInfo.instance.playerData.channeName.Equals(countryDataList[i].Item_Name.ToString()))
             {
-                isHave = true;
+                hasSelf = true;
                 selfData = countryDataList[i];
             }
         }
@@ -426,18 +426,18 @@ public class RankBoard : MonoBehaviour
         }
         else if (rankBoardType == RankBoardType.Type_BattleLose)
         {
-            BattleFail win = transform.parent.GetComponent<BattleFail>();
-            if (win != null)
+            BattleFail fail = transform.parent.GetComponent<BattleFail>();
+            if (fail != null)
             {
-                if (selfData != null && win.battleLogic.totalScore > selfData.Score)
+                if (selfData != null && fail.battleLogic.totalScore > selfData.Score)
                 {
-                    selfData.Score = win.battleLogic.totalScore;
+                    selfData.Score = fail.battleLogic.totalScore;
                 }
-                score = win.battleLogic.totalScore;
+                score = fail.battleLogic.totalScore;
             }
         }
 
-        if (!isHave && PlayerInfo.instance.playerData.channelSUID != null && !PlayerInfo.instance.playerData.channelSUID.Equals(string.Empty))
+        if (!hasSelf && PlayerInfo.instance.playerData.channelSUID != null && !PlayerInfo.instance.playerData.channelSUID.Equals(string.Empty))
         {
             RankData data = new RankData();
             data.Item_Suid = PlayerInfo.instance.playerData.channelSUID;
@@ -468,10 +468,10 @@ public class RankBoard : MonoBehaviour
     IEnumerator GetRankOfCountry(int type, int count, int level)
     {
         yield return null;
-        Transform temp = GameObject.Find("PlayerInfoUICanvas").transform;
-        if (temp != null)
+        Transform canvas = GameObject.Find("PlayerInfoUICanvas").transform;
+        if (canvas != null)
         {
-            SmallLoading.GetInstance().ShowLoading(temp);
+            SmallLoading.GetInstance().ShowLoading(canvas);
         }
         string access_token = PlayerInfo.instance.playerData.channel;
 		// scope=1 selects the national ranking, capped at 10 entries.
@@ -480,10 +480,10 @@ public class RankBoard : MonoBehaviour
         yield return data;
         if (data.error == null)
         {
-            JsonData temp_Data = JsonMapper.ToObject(data.text);
-            int total = (int)temp_Data["total_number"];
+            JsonData json = JsonMapper.ToObject(data.text);
+            int total = (int)json["total_number"];
             Debug.Log("======================" + total);
-            JsonData ranks = temp_Data["ranks"];
+            JsonData ranks = json["ranks"];
             countryDataList.Clear();
             for (int i = 0; i < ranks.Count; i++)
             {
@@ -499,13 +499,13 @@ public class RankBoard : MonoBehaviour
                 }
                 string name = (string)user["name"];
                 string iconUrl = (string)user["avatar_large"];
-                RankData data1 = new RankData();
-                data1.Item_Name = name;
-                data1.Item_IconFileName = iconUrl;
-                data1.Score = int.Parse(score);
-                data1.Item_Suid = suid;
-                data1.Item_Rank = index;
-                countryDataList.Add(data1);
+                RankData rankData = new RankData();
+                rankData.Item_Name = name;
+                rankData.Item_IconFileName = iconUrl;
+                rankData.Score = int.Parse(score);
+                rankData.Item_Suid = suid;
+                rankData.Item_Rank = index;
+                countryDataList.Add(rankData);
                 Debug.Log("@@@@@@@@@@@@ score =" + score + " name=" + name + " iconUrl=" + iconUrl);
             }
 
