@@ -9,9 +9,7 @@ public class FriendCompare: IComparer<FriendData>
 
 	public int Compare (FriendData x, FriendData y)
 	{
-		int star1 = x.Star;
-		int star2 = y.Star;
-		int star = star2.CompareTo (star1);
+		int star = y.Star.CompareTo (x.Star);
 		if (star != 0) {
 			return star;
 		}

@@ -9,8 +9,6 @@ public class RankCompare : IComparer<RankData>
 {
     public int Compare(RankData x, RankData y)
     {
-        int x1 = x.Score;
-        int y1 = y.Score;
-        return y1.CompareTo(x1);
+        return y.Score.CompareTo(x.Score);
     }
 }
