@@ -87,8 +87,8 @@ public class FriendList : MonoBehaviour {
 				trans.gameObject.SetActive(true);
 			}else
 			{
-				Transform friendOnesTrans = friendOnesParentTrans.GetChild(i);
-				FriendOnes friendOnesScript = friendOnesTrans.GetComponent<FriendOnes>();
+				Transform rowTrans = friendOnesParentTrans.GetChild(i);
+				FriendOnes friendOnesScript = rowTrans.GetComponent<FriendOnes>();
 				friendOnesScript.friendData = (WelroTro.HttpCommand.Data.HttpFriendData)friendList[i];
 				friendOnesScript.ReloadShow();
 			}

@@ -76,8 +76,8 @@ public class InviteFriendList : MonoBehaviour {
 				trans.gameObject.SetActive(true);
 			}else
 			{
-				Transform inviteFriendOnesTrans = inviteFriendOnesParentTrans.GetChild(i);
-				InviteFriendOnes inviteFriendOnesScript = inviteFriendOnesTrans.GetComponent<InviteFriendOnes>();
+				Transform rowTrans = inviteFriendOnesParentTrans.GetChild(i);
+				InviteFriendOnes inviteFriendOnesScript = rowTrans.GetComponent<InviteFriendOnes>();
 				inviteFriendOnesScript.inviteFriendData = (WelroTro.HttpCommand.Data.HttpInviteFriendData)inviteFriendList[i];
 				inviteFriendOnesScript.ReloadShow();
 			}

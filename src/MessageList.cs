@@ -73,8 +73,8 @@ public class MessageList : MonoBehaviour {
 				trans.gameObject.SetActive(true);
 			}else
 			{
-				Transform messageOnesTrans = messageOnesParentTrans.GetChild(i);
-				MessageOnes messageOnesScript = messageOnesTrans.GetComponent<MessageOnes>();
+				Transform rowTrans = messageOnesParentTrans.GetChild(i);
+				MessageOnes messageOnesScript = rowTrans.GetComponent<MessageOnes>();
 				messageOnesScript.messageData = (WelroTro.HttpCommand.Data.HttpMessageData)messageList[i];
 				messageOnesScript.ReloadShow();
 			}
