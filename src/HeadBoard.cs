@@ -33,16 +33,16 @@ public class HeadBoard : MonoBehaviour {
         yield return w;
         if (w.error == null)
         {
-            Texture2D temp = w.texture;
-            Debug.Log("*******************" + temp.width + "  " + temp.height);
-            if (temp == null || temp.width < 180)
+            Texture2D texture = w.texture;
+            Debug.Log("*******************" + texture.width + "  " + texture.height);
+            if (texture == null || texture.width < 180)
             {
                 transform.Find("HeadBoardIcon").GetComponentInChildren<SpriteRenderer>().sprite = HeadIcon;
             }
             else
             {
                 // The pivot is centred so the sprite sits over the level marker.
-                Sprite sp = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
+                Sprite sp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 transform.Find("HeadBoardIcon").GetComponentInChildren<SpriteRenderer>().sprite = sp;
             }
         }

@@ -42,8 +42,8 @@ public class HeadInfoItem : MonoBehaviour {
         yield return w;
         if (w.error == null)
         {
-            Texture2D temp = w.texture;
-            if (temp == null || temp.width < 180f)
+            Texture2D texture = w.texture;
+            if (texture == null || texture.width < 180f)
             {
                 Icon.sprite = HeadIcon;
             }
@@ -51,7 +51,7 @@ public class HeadInfoItem : MonoBehaviour {
             {
                 // The pivot is the bottom-left corner, unlike the centred pivot used on the map
                 // avatars.
-                Sprite sp = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0f, 0f));
+                Sprite sp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
                 Icon.sprite = sp;
             }
         }

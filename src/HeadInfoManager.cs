@@ -21,7 +21,7 @@ public class HeadInfoManager {
         }
     }
 
-    private Dictionary<int, GameObject> goList = new Dictionary<int, GameObject>();
+    private Dictionary<int, GameObject> headsByLevel = new Dictionary<int, GameObject>();
     private List<GameObject> cacheList = new List<GameObject>();
 
 
@@ -32,14 +32,14 @@ public class HeadInfoManager {
 	public void SetMapHead()
     {
         cacheList.Clear();
-        goList.Clear();
+        headsByLevel.Clear();
         int index = ChangeScene.GetNowSceneIndex();
         // Scans levels index+1 up to (index+1)*60. For index 0 that is 1..60; for index 1 it is
         // 2..120.
         int maxLevel = (index + 1) * 60 + 1;
-        int Level = index + 1;
+        int firstLevel = index + 1;
         
-        for (int i = Level; i < maxLevel; i++)
+        for (int i = firstLevel; i < maxLevel; i++)
         {
             // Levels with no transform on this map page are skipped.
             Transform parent = ChangeScene.GetMainMapCell().GetLevelTransfrom(i);
@@ -65,7 +65,7 @@ public class HeadInfoManager {
                 obj.GetComponent<HeadBoard>().Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
                 // Add throws if the level already has an entry, so each level is visited only once
                 // per call.
-                goList.Add(i, obj);
+                headsByLevel.Add(i, obj);
             }
 
         }
@@ -79,8 +79,8 @@ public class HeadInfoManager {
     {
         int index = ChangeScene.GetNowSceneIndex();
         int maxLevel = (index + 1) * 60 + 1;
-        int Level = index + 1;
-        for (int i = Level; i < maxLevel; i++)
+        int firstLevel = index + 1;
+        for (int i = firstLevel; i < maxLevel; i++)
         {
             Transform parent = ChangeScene.GetMainMapCell().GetLevelTransfrom(i);
             if (parent == null)
@@ -91,10 +91,10 @@ public class HeadInfoManager {
             List<FriendData> list = FriendDataList.GetInstance().GetFriendDataByLevel(i);
             if (list.Count > 0)
             {
-                if (goList.ContainsKey(i))//这个关卡存在头像插件
+                if (headsByLevel.ContainsKey(i))//这个关卡存在头像插件
                 {
 
-                    HeadBoard head = goList[i].GetComponent<HeadBoard>();
+                    HeadBoard head = headsByLevel[i].GetComponent<HeadBoard>();
                     if (head != null)
                     {
                         // The avatar is reloaded only when the first friend on the level has
@@ -103,7 +103,7 @@ public class HeadInfoManager {
                         {
                             // Shown so its download can start; the caller's UpdateHeadInfo hides
                             // it again where it should stay hidden.
-                            goList[i].SetActive(true);
+                            headsByLevel[i].SetActive(true);
                             head.Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
                         }
                     }
@@ -131,17 +131,17 @@ public class HeadInfoManager {
                     obj.transform.localPosition = new Vector3(0f, 0.6f, 0f);
                     obj.transform.localEulerAngles = new Vector3(20f, 0f, 0f);
                     obj.GetComponent<HeadBoard>().Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
-                    goList.Add(i, obj);
+                    headsByLevel.Add(i, obj);
                 }
 
             }else{
                 // A level that no longer has friends hides its avatar and moves it to the cache,
                 // so a later call can reuse it.
-                if(goList.ContainsKey(i)){
-                    GameObject go = goList[i];
+                if(headsByLevel.ContainsKey(i)){
+                    GameObject go = headsByLevel[i];
                     go.SetActive(false);
                     cacheList.Add(go);
-                    goList.Remove(i);
+                    headsByLevel.Remove(i);
                 }
             }
         }
@@ -160,19 +160,19 @@ public class HeadInfoManager {
             levels =  map.GetShowGuideFunctionLevels();
         }
 
-        foreach (int id in goList.Keys)
+        foreach (int id in headsByLevel.Keys)
         {
             if (id == level)
             {
-                goList[id].SetActive(false);
+                headsByLevel[id].SetActive(false);
             }
             else if (levels != null && levels.Contains(id))
             {
-                goList[id].SetActive(false);
+                headsByLevel[id].SetActive(false);
             }
             else
             {
-                goList[id].SetActive(true);
+                headsByLevel[id].SetActive(true);
             }
         }
     }
@@ -182,18 +182,18 @@ public class HeadInfoManager {
     /// </summary>
     public void ClearList()
     {
-        goList.Clear();
+        headsByLevel.Clear();
     }
 
     /// <summary>
     /// 点击关卡头像
     /// </summary>
-    /// <param name="num"></param>
-    public void ClickMapHead(int num)
+    /// <param name="level"></param>
+    public void ClickMapHead(int level)
     {
         isClickHead = true;
-        Debug.Log("=================num=" + num);
-        List<FriendData> list = FriendDataList.GetInstance().GetFriendDataByLevel(num);
+        Debug.Log("=================num=" + level);
+        List<FriendData> list = FriendDataList.GetInstance().GetFriendDataByLevel(level);
         int length = list.Count;
         // An empty level opens no popup, and so leaves the flag clear.
         if (length <= 0)
