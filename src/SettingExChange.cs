@@ -48,25 +48,25 @@ public class SettingExChange : MonoBehaviour {
 		NetLoading.GetInstance().EndLoading(); //加载结束
 		if (isSuccess) 
 		{
-			JsonData jd = JsonMapper.ToObject (result);
-			int status = (int)jd ["status"];
+			JsonData json = JsonMapper.ToObject (result);
+			int status = (int)json ["status"];
 			if (status == 1) //领取成功
 			{ 
-				JsonData awards = jd ["data"];
-				List<AwardData> Awards = new List<AwardData> ();
+				JsonData awards = json ["data"];
+				List<AwardData> awardList = new List<AwardData> ();
 				for (int i = 0; i < awards.Count; i++) {
 					int propID = (int)awards [i] ["propID"];
 					int propNum = (int)awards [i] ["propNum"];
 					AwardData award = new AwardData (propID, propNum);
-					Awards.Add (award);
+					awardList.Add (award);
 				}
-				AwardManager.GetInstance ().ShowAward (Awards, transform.parent, 0);
+				AwardManager.GetInstance ().ShowAward (awardList, transform.parent, 0);
 				WelroTro.Data.PlayerData.PlayerInfo.instance.Synchronous (null, false);
 				OnClickClose ();
 			}
 			else 
 			{
-				string info = (string)jd ["info"] ["message"];
+				string info = (string)json ["info"] ["message"];
 				SystemPopUpBox.GetInstance().ShowPromptInfoBg (info, "PlayerInfoUICanvas");
 			}
 			 
