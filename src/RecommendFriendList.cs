@@ -85,9 +85,9 @@ public class RecommendFriendList : MonoBehaviour
                 // Assigning parent keeps the world scale, so the local scale is reset to 1.
                 friendOnesOneInstance.parent = friendOnesParentTrans;
                 friendOnesOneInstance.localScale = new Vector3(1f, 1f, 1f);
-                RecommendFriendOnes recommendF_Ones = friendOnesOneInstance.GetComponent<RecommendFriendOnes>();
-                recommendF_Ones.friendData = (HttpFriendData)addFriendList[i];
-                recommendF_Ones.ReloadShow();
+                RecommendFriendOnes recommendFriendOnesScript = friendOnesOneInstance.GetComponent<RecommendFriendOnes>();
+                recommendFriendOnesScript.friendData = (HttpFriendData)addFriendList[i];
+                recommendFriendOnesScript.ReloadShow();
                 // The clone copies the template's active state, so it is switched on here.
                 friendOnesOneInstance.gameObject.SetActive(true);
             }
@@ -95,13 +95,13 @@ public class RecommendFriendList : MonoBehaviour
             {
                 //有的话  则获得后读取
                 Transform friendOnesOneInstance = friendOnesParentTrans.GetChild(i);
-                RecommendFriendOnes recommendF_Ones = friendOnesOneInstance.GetComponent<RecommendFriendOnes>();
-                recommendF_Ones.friendData = (HttpFriendData)addFriendList[i];
-                recommendF_Ones.ReloadShow();
+                RecommendFriendOnes recommendFriendOnesScript = friendOnesOneInstance.GetComponent<RecommendFriendOnes>();
+                recommendFriendOnesScript.friendData = (HttpFriendData)addFriendList[i];
+                recommendFriendOnesScript.ReloadShow();
             }
 
         }
-        FriendListGrid friend_grid = friendOnesParentTrans.GetComponent<FriendListGrid>();
-        friend_grid.showMaxNum = addFriendList.Count;
+        FriendListGrid gridClass = friendOnesParentTrans.GetComponent<FriendListGrid>();
+        gridClass.showMaxNum = addFriendList.Count;
     }
 }
