@@ -29,12 +29,12 @@ public class BuyBroweProp : MonoBehaviour {
     /// <summary>
     /// 传过来数据处理
     /// </summary>
-    /// <param name="da"></param>
-    public void accept(PropBattleData da,GameObject a,BlockManager b)
+    /// <param name="propData"></param>
+    public void accept(PropBattleData propData,GameObject slotObject,BlockManager blockManager)
     {
-        data = da;
-        Prop = a;
-        manager = b;
+        data = propData;
+        Prop = slotObject;
+        manager = blockManager;
         //信息
         text.text = "道具不足是否购买？";
         image.sprite = WelrotroSprite.LoadSprite("Props_Icon_" + data.ItemData.Item_ID, "PublicTexture");
@@ -53,18 +53,18 @@ public class BuyBroweProp : MonoBehaviour {
                 manager.PlayerEventEnable_UI = true;
             }
             //清楚使用的道具
-            UsePropPrefabs.my.Clear();
+            UsePropPrefabs.pendingProps.Clear();
             //关闭按钮实现的效果
             GameObject.Destroy(this.gameObject);
         }
         if (SureBtn.name.Equals(obj.name))
         {
             //找到道具方法
-            UsePropPrefabs f = Prop.GetComponent<UsePropPrefabs>();
+            UsePropPrefabs slot = Prop.GetComponent<UsePropPrefabs>();
             //调用道具的方法
-            f.check(data);
+            slot.check(data);
             //清楚数据
-            UsePropPrefabs.my.Clear();
+            UsePropPrefabs.pendingProps.Clear();
             //当前消除显示
             if (manager != null)
             {
@@ -80,6 +80,6 @@ public class BuyBroweProp : MonoBehaviour {
     public void OnDestroy()
     {
         //清除数据
-        UsePropPrefabs.my.Clear();
+        UsePropPrefabs.pendingProps.Clear();
     }
 }

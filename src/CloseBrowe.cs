@@ -24,9 +24,9 @@ public class CloseBrowe : MonoBehaviour {
 	void Update () {
 	
 	}
-    public void accept(BlockManager a)
+    public void accept(BlockManager blockManager)
     {
-        Manger = a;
+        Manger = blockManager;
         // Requires a Destroy component on the parent object; accept must run before any click, or
         // Manger is null.
         dest = this.gameObject.transform.parent.GetComponent<Destroy>();

@@ -7,7 +7,7 @@ public class PropAppearData : PropApearData
 {
     public static ArrayList arrlist = new ArrayList();
 
-    public void pupData(string tableName)
+    public void LoadData(string tableName)
     {
         string data = WelroTro.WelrotroCSVFile.GetInstance().LoadFile(tableName + ".csv");
         data = data.Replace("\r\n", "\r");

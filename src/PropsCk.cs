@@ -17,7 +17,7 @@ public class PropsCk : MonoBehaviour
 
     public void OnClickSlot()
     {
-        new PropAppearData().pupData("ItemPosOpen");
+        new PropAppearData().LoadData("ItemPosOpen");
         if (PlayerInfo.instance.playerData.maxLevel < ((PropApearData)PropAppearData.arrlist[slot - 1]).OpenNumber)
         {
             GetComponent<Button>().interactable = false;
@@ -38,7 +38,7 @@ public class PropsCk : MonoBehaviour
             usePropPrefabs.check(data);
             return;
         }
-        UsePropPrefabs.my.Add(data);
+        UsePropPrefabs.pendingProps.Add(data);
         BuyBroweProp prompt = Instantiate(buyPrefab) as BuyBroweProp;
         prompt.transform.SetParent(transform.parent, false);
         prompt.accept(data, usePropPrefabs.gameObject, null);
@@ -47,7 +47,7 @@ public class PropsCk : MonoBehaviour
     /// <summary>
     /// The tip is closed: the slot can be tapped again.
     /// </summary>
-    public void kitte()
+    public void OnTipClosed()
     {
         GetComponent<Button>().interactable = true;
     }

@@ -6,11 +6,11 @@ using WelroTro.Data.PlayerData;
 using WelroTro.Data.Shop;
 
 /// <summary>
-/// A pre-battle item slot; my holds the item waiting for the player's answer to the buy prompt.
+/// A pre-battle item slot; pendingProps holds the item waiting for the player's answer to the buy prompt.
 /// </summary>
 public class UsePropPrefabs : MonoBehaviour
 {
-    public static List<PropBattleData> my = new List<PropBattleData>();
+    public static List<PropBattleData> pendingProps = new List<PropBattleData>();
     public Image icon;
 
     /// <summary>

@@ -12,8 +12,8 @@ public class XinxiTCK : MonoBehaviour {
 	public Text text;
 	public GameObject Btn;
 	public PropsCk ck;
-	private PropApearData ApData;
-	private PropApearData apData;
+	private PropApearData thirdSlotData;
+	private PropApearData secondSlotData;
 	// Use this for initialization
 	void Start () {
 	
@@ -24,37 +24,37 @@ public class XinxiTCK : MonoBehaviour {
 	
 	}
 
-	public void xinxi(PropsCk a){
-		ck = a;
+	public void xinxi(PropsCk owner){
+		ck = owner;
 		PropAppearData data = new PropAppearData ();
-		data.pupData ("ItemPosOpen");
-		ApData = (PropApearData)PropAppearData.arrlist [2];
-		apData = (PropApearData)PropAppearData.arrlist [1];
+		data.LoadData ("ItemPosOpen");
+		thirdSlotData = (PropApearData)PropAppearData.arrlist [2];
+		secondSlotData = (PropApearData)PropAppearData.arrlist [1];
 		string txt1 = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip1");
 		string txt2 = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip2");
 		// Gives "2" when only one of the two unlocks applies and "3" when both do; a slot is open
 		// from its OpenNumber on; if neither applies, the text is left as it was.
-		if (PlayerInfo.instance.playerData.maxLevel < ApData.OpenNumber
+		if (PlayerInfo.instance.playerData.maxLevel < thirdSlotData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") != 0) {
 			text.text = txt1 + "2" + txt2;
-		} else if (PlayerInfo.instance.playerData.maxLevel >= ApData.OpenNumber
+		} else if (PlayerInfo.instance.playerData.maxLevel >= thirdSlotData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") == 0) {
 			text.text = txt1 + "2" + txt2;
-		} else if (PlayerInfo.instance.playerData.maxLevel >= ApData.OpenNumber
+		} else if (PlayerInfo.instance.playerData.maxLevel >= thirdSlotData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") != 0) {
 			text.text = txt1 + "3" + txt2;
 		}
 	}
 
 	/// <summary>
-	/// Only the button whose name matches Btn closes the tip, and kitte is called on the owner
+	/// Only the button whose name matches Btn closes the tip, and OnTipClosed is called on the owner
 	/// before this object is destroyed.
 	/// </summary>
 	public void ButtoNClick(GameObject obj)
 	{
 		if(Btn.name.Equals(obj.name))
 		{
-			ck.kitte ();
+			ck.OnTipClosed ();
 			Destroy (this.gameObject);
 		}
 	}
