@@ -85,18 +85,18 @@ public class CopyBattleMain : MonoBehaviour
 
 		CopyItem[] items = transform.GetComponentsInChildren<CopyItem> ();
 
-		ArrayList List = LevelScoreAndDropsDataList.GetInstance ().GetLevelByType (LevelScoreAndDropsData.LevelType.Type_CopyLevel);
+		ArrayList copyLevels = LevelScoreAndDropsDataList.GetInstance ().GetLevelByType (LevelScoreAndDropsData.LevelType.Type_CopyLevel);
 
 		tip.text = "每三天关卡将自动重置";
 
 		// If the table holds more copy stages than there are CopyItem children, no item is set up
 		// at all, so items[i] cannot go out of range.
-		if (List.Count > items.Length) {
+		if (copyLevels.Count > items.Length) {
 			return;
 		}
 
-		for (int i = 0; i < List.Count; i++) {
-			LevelScoreAndDropsData levelData = List [i] as LevelScoreAndDropsData;
+		for (int i = 0; i < copyLevels.Count; i++) {
+			LevelScoreAndDropsData levelData = copyLevels [i] as LevelScoreAndDropsData;
 
 			if (levelData != null) {
 				items [i].Init (levelData.levelId);
@@ -111,9 +111,9 @@ public class CopyBattleMain : MonoBehaviour
 	{
 		// Moves 120 units per second to the left, so a full pass from x 1000 to x -1000 takes
 		// about 16.7 seconds.
-		Vector3 count = moveSpeed * Time.deltaTime;
+		Vector3 step = moveSpeed * Time.deltaTime;
 		if (moveText != null) {
-			moveText.transform.localPosition -= count; 
+			moveText.transform.localPosition -= step; 
 		}
 		if (moveText.transform.localPosition.x < -1000) {
 			moveText.transform.localPosition = new Vector3 (1000, 0, 0);
@@ -164,11 +164,11 @@ public class CopyBattleMain : MonoBehaviour
 
 	public IEnumerator GotoBattle ()
 	{
-		GameObject go = Resources.Load ("GameDialog/EnterCopyDialogPrefab") as GameObject;
-		var CheckpointDialogPrefabs = Instantiate (go) as GameObject;
-		CheckpointDialogPrefabs.transform.parent = transform.FindChild ("Canvas");
-		CheckpointDialogPrefabs.transform.localPosition = new Vector3 (0, -454, 0);
-		CheckpointDialogPrefabs.transform.localScale = new Vector3 (1f, 1f, 1f);
+		GameObject prefab = Resources.Load ("GameDialog/EnterCopyDialogPrefab") as GameObject;
+		var dialog = Instantiate (prefab) as GameObject;
+		dialog.transform.parent = transform.FindChild ("Canvas");
+		dialog.transform.localPosition = new Vector3 (0, -454, 0);
+		dialog.transform.localScale = new Vector3 (1f, 1f, 1f);
 
 		yield break;
 	}
@@ -233,7 +233,7 @@ public class CopyBattleMain : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The loading overlay shown in ClickInfoTip2OK stays up on success until ItemRresh ends it,
+	/// The loading overlay shown in ClickInfoTip2OK stays up on success until ItemRefresh ends it,
 	/// once the follow-up reward request returns.
 	/// </summary>
 	private void ResetCallBack (bool isSuc)
@@ -259,7 +259,7 @@ public class CopyBattleMain : MonoBehaviour
 			}
 
 			Num.text = "x" + propData.BuyNumber;
-			LinesGameHttpByPhp.GetInstance ().CopyBattleRewardByPHP (ItemRresh);
+			LinesGameHttpByPhp.GetInstance ().CopyBattleRewardByPHP (ItemRefresh);
 		} else {
 			if (infoTip2.activeSelf) {			
 				infoTip2.gameObject.SetActive (false);
@@ -268,7 +268,7 @@ public class CopyBattleMain : MonoBehaviour
 		}
 	}
 
-	private void ItemRresh (bool isSuc)
+	private void ItemRefresh (bool isSuc)
 	{
 		NetLoading.GetInstance ().EndLoading ();
 		if (isSuc) {

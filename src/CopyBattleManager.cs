@@ -57,14 +57,14 @@ public class CopyBattleManager
 	/// </summary>
 	public int curLevel {
 		get {
-			int temp = _curLevel;
+			int lastLevel = _curLevel;
 			_curLevel = LevelRecordDataList.GetInstance ().GetCopyPassMaxLevel ();
 			if (_curLevel < 1001) {
 				_curLevel = 1001;
 			} 
 
 			if (_curLevel != 1001) {
-				if (_curLevel > temp) {
+				if (_curLevel > lastLevel) {
 					_isChange = true;
 				}
 			}
@@ -80,31 +80,31 @@ public class CopyBattleManager
 	/// <summary>
 	/// Copy stages are numbered from 1001, so 1005 maps to copy id 5; ids of 1000 or below give -1.
 	/// </summary>
-	public int LevelIdToCopyID (int temp)
+	public int LevelIdToCopyID (int levelID)
 	{
-		if (temp <= 1000) {
+		if (levelID <= 1000) {
 			return -1;
 		}
 
-		return temp - 1000;
+		return levelID - 1000;
 	}
 
 	/// <summary>
 	/// The reverse mapping: 5 gives 1005, and ids already above 1000 are returned unchanged.
 	/// </summary>
-	public int CopyIdToLevelID (int temp)
+	public int CopyIdToLevelID (int copyID)
 	{
-		if (temp <= 1000) {
-			return 1000 + temp;
+		if (copyID <= 1000) {
+			return 1000 + copyID;
 		}
 
-		return temp;
+		return copyID;
 	}
 
 	public bool IsOpenCopyBattle ()
 	{
 		int maxLv = LevelRecordDataList.GetInstance ().GetMaxOpenLevel ();
-		if (maxLv >= 35) {
+		if (maxLv >= CopyBattleOpenLevel) {
 			return true;
 		}
 		return false;
@@ -120,7 +120,7 @@ public class CopyBattleManager
 	/// The callback runs whether the request succeeded or not; an already loaded map is just shown
 	/// again, and the loading screen closed.
 	/// </summary>
-	private void EnterCopyLevelCallBack (bool issuc)
+	private void EnterCopyLevelCallBack (bool isSuccess)
 	{
 		if (CopyLevel != null) {
 			CopyLevel.SetActive (true);
@@ -146,9 +146,9 @@ public class CopyBattleManager
 
 		CopyLevel = GameObject.Instantiate (copy) as GameObject;
 
-		Transform temp = GameObject.Find ("Map_Change").transform;
-		if (temp != null) {
-			CopyLevel.transform.SetParent (temp);
+		Transform mapChange = GameObject.Find ("Map_Change").transform;
+		if (mapChange != null) {
+			CopyLevel.transform.SetParent (mapChange);
 		}
 
 
@@ -191,10 +191,10 @@ public class CopyBattleManager
 		AssetResources.instance.RemoveUseAsseteName ("common/BattleScene");
 	}
 
-	public void ShowOrHideCopyLevel (bool flag, bool isnext = false)
+	public void ShowOrHideCopyLevel (bool show, bool isNext = false)
 	{
-		isNextLevel = isnext;
-		if (flag) {
+		isNextLevel = isNext;
+		if (show) {
 			EnterCopyLevel ();
 		} else {
 			if (CopyLevel != null) {

@@ -38,15 +38,15 @@ public class CopyItem: MonoBehaviour
 
 		// An even roll from 1 to 99 bobs upward first and an odd one downward first, so items do
 		// not move in step.
-		int ss = UnityEngine.Random.Range (1, 100);
-		if (ss % 2 == 0) {
+		int roll = UnityEngine.Random.Range (1, 100);
+		if (roll % 2 == 0) {
 			moveSide = 1;
 		} else {
 			moveSide = -1;
 		}
 
-		float ss1 = UnityEngine.Random.Range (-2f, 2f);
-		this.transform.localPosition = new Vector3 (Original.x, Original.y + ss1, Original.z);
+		float offsetY = UnityEngine.Random.Range (-2f, 2f);
+		this.transform.localPosition = new Vector3 (Original.x, Original.y + offsetY, Original.z);
 	}
 
 	public void Init (int levelID)
@@ -117,9 +117,9 @@ public class CopyItem: MonoBehaviour
 		// Passed stages pick one of three finish animations at random, the current stage plays its
 		// entry or idle animation, and later stages show closed.
 		if (levelID < CopyBattleManager.GetInstance ().curLevel) {
-			int y = UnityEngine.Random.Range (0, 100);
-			y = y % 3;
-			switch (y) {
+			int finish = UnityEngine.Random.Range (0, 100);
+			finish = finish % 3;
+			switch (finish) {
 			case 0:
 				{
 					spineAnim.AnimationName = "GK_finish";
@@ -198,9 +198,9 @@ public class CopyItem: MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector3 count = moveSpeed * Time.deltaTime * moveSide;
+		Vector3 step = moveSpeed * Time.deltaTime * moveSide;
 
-		this.transform.localPosition += count;
+		this.transform.localPosition += step;
 
 		// Turns around once the integer y is more than 3 units from the start, so the bob range is
 		// about 8 units at 6 units per second.

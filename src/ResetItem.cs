@@ -24,9 +24,9 @@ public class ResetItem: MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector3 count = moveSpeed * Time.deltaTime * moveSide;
+		Vector3 step = moveSpeed * Time.deltaTime * moveSide;
 		
-		this.transform.localPosition += count;
+		this.transform.localPosition += step;
 		
 		// Same bob as CopyItem but wider, turning at 10 units either side at 20 units per second.
 		if ((int)(this.transform.localPosition.y) < (int)(Original.y) - 10) {
