@@ -155,7 +155,7 @@ public class Big_Map_Main : MonoBehaviour
                                     // Pressing the newest open stage also starts the map
                                     // character's go-to-battle animation, which can run repeatedly
                                     // while buttonDown is unset.
-                                    if (buttonNumber == LevelRecordDataList.GetInstance().GetMaxOpenLevel()) //extra step
+                                    if (buttonNumber == LevelRecordDataList.GetInstance().GetMaxOpenLevel())
 
                                     {
                                         MainMapCell _main = ChangeScene.GetMainMapCell();
@@ -268,7 +268,7 @@ public class Big_Map_Main : MonoBehaviour
         //点左下角第一个支线进度（1-1）
         if (buttonNumber == 1)
         {
-            GuideViewManager.instance.CompleteGuideWithTypeAndStep(GuideDataManager.GuideType.MainGuide, 1);
+            GuideViewManager.instance.CompleteGuideWithTypeAndStep(GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickMapLevel1);
         }
     }
 
@@ -286,7 +286,7 @@ public class Big_Map_Main : MonoBehaviour
         // Stage 36 completes main-guide step 59 before the dialog opens.
         if(buttonNumber == 36)
         {
-            GuideDataManager.instance.CompleteGuideStep(GuideDataManager.GuideType.MainGuide, 59);
+            GuideDataManager.instance.CompleteGuideStep(GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickMapLevel36);
         }
 
         CreateAttackPrepare(number);

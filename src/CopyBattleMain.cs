@@ -62,8 +62,8 @@ public class CopyBattleMain : MonoBehaviour
 		Transform copyObj = transform.FindChild ("CopyLevelCanvas");
 		if (copyObj != null) {
 			//引导
-			GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, copyObj.gameObject, GuideDataManager.GuideType.MainGuide, 66);
-			GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, copyObj.gameObject, GuideDataManager.GuideType.MainGuide, 68);
+			GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, copyObj.gameObject, GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.StoryCopyLevel);
+			GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, copyObj.gameObject, GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.StoryCopyLevel2);
 		}
 
 
@@ -101,7 +101,7 @@ public class CopyBattleMain : MonoBehaviour
 			if (levelData != null) {
 				items [i].Init (levelData.levelId);
 				if (i == 0) {
-					GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, items [i].gameObject, GuideDataManager.GuideType.MainGuide, 67);
+					GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, items [i].gameObject, GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickCopyLevel);
 				}
 			}
 		}
@@ -286,9 +286,9 @@ public class CopyBattleMain : MonoBehaviour
 		KeyManager.GetInstance ().PopEscapeDelegate (OnClickClose);
 		CopyBattleMain.instance = null;
 
-		GuideViewManager.RemoveGuideObject (GuideDataManager.GuideType.MainGuide, 67);
-		GuideViewManager.RemoveGuideObject (GuideDataManager.GuideType.MainGuide, 66);
-		GuideViewManager.RemoveGuideObject (GuideDataManager.GuideType.MainGuide, 68);
+		GuideViewManager.RemoveGuideObject (GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.ClickCopyLevel);
+		GuideViewManager.RemoveGuideObject (GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.StoryCopyLevel);
+		GuideViewManager.RemoveGuideObject (GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.StoryCopyLevel2);
 		CopyBattleManager.GetInstance ().isNextLevel = false;
 	}
 }
