@@ -15,10 +15,7 @@ public class BigMap_M_N : MonoBehaviour {
     [HideInInspector]
     public GameObject[] BlockMud;
     public Texture[] tu;//图片资源
-    /// <summary>
-    /// Helper digits for the level number textures; their meaning comes from the trailing comment.
-    /// </summary>
-    int q, w, e; //q代表十位数，w代表个位数，e代表千位数
+    int tens, units, thousands;
 
     //关卡大图相关，将子物体存储在Part数组中
     [HideInInspector]
@@ -142,8 +139,7 @@ public class BigMap_M_N : MonoBehaviour {
     public void ChangeState()
     {
         
-        float n = 0;
-        this.transform.localEulerAngles = new Vector3(-90, 0, n);
+        this.transform.localEulerAngles = new Vector3(-90, 0, 0);
         transform.localPosition = Vector3.zero;
         transform.localScale = new Vector3(1,1,1);
     }

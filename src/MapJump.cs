@@ -46,14 +46,14 @@ public class MapJump : MonoBehaviour
         if (flowwerData == null)
             return;
         avatarObj = PackAgeKeyDataList.GetInstance().GetPetPrefabsObjet(flowwerData.PetPrefab);
-        Transform t = Instantiate(avatarObj.transform) as Transform;
-        t.parent = image.transform;
-        t.localPosition = new Vector3(0, 0, -2);
+        Transform petTrans = Instantiate(avatarObj.transform) as Transform;
+        petTrans.parent = image.transform;
+        petTrans.localPosition = new Vector3(0, 0, -2);
 
-        // The pet shown (the clone t) gets the pet animation component.
-        if (t.GetComponent<PetAnmitionNew>()==null)
+        // The pet shown (the clone petTrans) gets the pet animation component.
+        if (petTrans.GetComponent<PetAnmitionNew>()==null)
         {
-            t.gameObject.AddComponent<PetAnmitionNew>();
+            petTrans.gameObject.AddComponent<PetAnmitionNew>();
         }
 
 

@@ -24,7 +24,7 @@ public class Map_Slide : MonoBehaviour {
     float lastUpData;
     float nowUpData;
     float threeUpData;
-    private float starUpData;
+    private float startUpData;
 
 	// Use this for initialization
 	void Start () {
@@ -71,7 +71,7 @@ public class Map_Slide : MonoBehaviour {
         if (Input.GetMouseButtonDown(0) && !isDrag)
         {
             DragBegin(v3);
-            starUpData = Input.mousePosition.y;
+            startUpData = Input.mousePosition.y;
             isDrag = true;
         }
         if (isDrag)
@@ -87,7 +87,7 @@ public class Map_Slide : MonoBehaviour {
         // A release that moved 5 pixels or less ends the drag without DragOver.
         if (Input.GetMouseButtonUp(0) && isDrag)
         {
-            if (Mathf.Abs(starUpData - nowUpData) > 5)
+            if (Mathf.Abs(startUpData - nowUpData) > 5)
             {
                 DragOver(v3);
             }

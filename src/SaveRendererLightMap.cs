@@ -10,9 +10,9 @@ public class SaveRendererLightMap : MonoBehaviour
 		if(index ==-1)return;
 		if(offset.x==0 && offset.y==0 && offset.w==0 && offset.z==0)return;
 
-		Renderer i=gameObject.GetComponent<Renderer>();
-		i.lightmapIndex=index;
-		i.lightmapTilingOffset=offset;
+		Renderer objectRenderer=gameObject.GetComponent<Renderer>();
+		objectRenderer.lightmapIndex=index;
+		objectRenderer.lightmapTilingOffset=offset;
 	}
 
 	void Update()
