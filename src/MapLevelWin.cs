@@ -147,9 +147,9 @@ public class MapLevelWin : MonoBehaviour
         rewardItemMgr = GetComponentInChildren<RewardItemMgr>();    //获取奖励道具管理
         WelrotroAudioSource.GetInstance().StopMusic();    //进入关卡选择背景更换
         LinesDefine.GameState = 0;// 游戏状态设置为空
-        UIMove sgUIMove = GetComponent<UIMove>();
-        sgUIMove.TopMoveLimit = battleLogic.battleOverTransformContainer.FindChild("TopLimit").transform;
-        sgUIMove.BottomMoveLimit = battleLogic.battleOverTransformContainer.FindChild("BottomLimit").transform;
+        UIMove uiMove = GetComponent<UIMove>();
+        uiMove.TopMoveLimit = battleLogic.battleOverTransformContainer.FindChild("TopLimit").transform;
+        uiMove.BottomMoveLimit = battleLogic.battleOverTransformContainer.FindChild("BottomLimit").transform;
     }
 
     #region 引导方法
@@ -530,24 +530,24 @@ public class MapLevelWin : MonoBehaviour
         //关卡等级
         int levelId = CustomsDataList.GetInstance().levelData.levelManager.levelID;
         //第一段关卡数
-        int cicug1Max = int.Parse(WelrotroConfig.instance().getConfigValue("MissionKeyRewardSpecial_1LevelMax"));
+        int special1LevelMax = int.Parse(WelrotroConfig.instance().getConfigValue("MissionKeyRewardSpecial_1LevelMax"));
         //第二段关卡数
-        int cicug2Max = int.Parse(WelrotroConfig.instance().getConfigValue("MissionKeyRewardSpecial_2LevelMax"));
+        int special2LevelMax = int.Parse(WelrotroConfig.instance().getConfigValue("MissionKeyRewardSpecial_2LevelMax"));
         //第三段关卡数
-        int cicug3Max = int.Parse(WelrotroConfig.instance().getConfigValue("MissionKeyRewardSpecial_3LevelMax"));
+        int special3LevelMax = int.Parse(WelrotroConfig.instance().getConfigValue("MissionKeyRewardSpecial_3LevelMax"));
         //最大等级和关卡id不同或没有达到特殊关卡开始效果的关卡数都为0
-        if (PlayerInfo.instance.playerData.maxLevel != CustomsDataList.GetInstance().levelData.levelManager.levelID || CustomsDataList.GetInstance().levelData.levelManager.levelID <= cicug1Max)
+        if (PlayerInfo.instance.playerData.maxLevel != CustomsDataList.GetInstance().levelData.levelManager.levelID || CustomsDataList.GetInstance().levelData.levelManager.levelID <= special1LevelMax)
         {
             return 0;
         }
         //第二次
-        if (levelId <= cicug2Max && levelId > cicug1Max)
+        if (levelId <= special2LevelMax && levelId > special1LevelMax)
         {
             //第二段奖励量
             reward = int.Parse(WelrotroConfig.instance().getConfigValue("MissionKeyRewardSpecial_2"));
         }
         //第三次
-        if (levelId <= cicug3Max && levelId > cicug2Max)
+        if (levelId <= special3LevelMax && levelId > special2LevelMax)
         {
             //第三段奖励量
             reward = int.Parse(WelrotroConfig.instance().getConfigValue("MissionKeyRewardSpecial_3"));
@@ -968,15 +968,15 @@ public class MapLevelWin : MonoBehaviour
 
     public void BestStartWEIBO()
     {
-        string beiwei = string.Empty;
+        string mentions = string.Empty;
         if (_beforeRankList2 != null)
         {
             foreach (JSONObject obj in _beforeRankList2)
             {
-                beiwei = beiwei + "@" + obj.GetField("user").GetField("screen_name").str;
+                mentions = mentions + "@" + obj.GetField("user").GetField("screen_name").str;
             }
         }
-        NativeManager.Instance.SendWeiBoMessage(AssetResources.instance.shareMessage1 + beiwei, "http://share.example/unity/image/weibo1.jpg", ShareWeiBoMessageSuccess1, true);
+        NativeManager.Instance.SendWeiBoMessage(AssetResources.instance.shareMessage1 + mentions, "http://share.example/unity/image/weibo1.jpg", ShareWeiBoMessageSuccess1, true);
     }
 
     public void japanyes()
@@ -987,9 +987,9 @@ public class MapLevelWin : MonoBehaviour
     {
         generatePass(TaiguoPass, null, 9);
     }
-    public void generatePass(WinoneFirst name, List<JSONObject> _list, int number)
+    public void generatePass(WinoneFirst passPrefab, List<JSONObject> _list, int number)
     {
-        CommonPass1 = Instantiate(name) as WinoneFirst;
+        CommonPass1 = Instantiate(passPrefab) as WinoneFirst;
         winonefirstVoid = (CommonPass1).GetComponent<WinoneFirst>();
         winonefirstVoid.number = number;
         winonefirstVoid.maplevelwin = this;
@@ -1012,8 +1012,8 @@ public class MapLevelWin : MonoBehaviour
         {
             return;
         }
-        GameObject OtherName = Resources.Load("Prefabs/battlesences/displayPass") as GameObject;
-        CommonPass2 = Instantiate(OtherName) as GameObject;
+        GameObject prefab = Resources.Load("Prefabs/battlesences/displayPass") as GameObject;
+        CommonPass2 = Instantiate(prefab) as GameObject;
         displayPass1 = CommonPass2.GetComponent<displayPass>();
         displayPass1.maplevewin = this;
         displayPass1.IsShow = isShowShareReward;
@@ -1827,8 +1827,8 @@ public class MapLevelWin : MonoBehaviour
         {
             return;
         }
-        int cicug3Max = 140;
-        if (lmData.levelID == cicug3Max)
+        int lastLevel = 140;
+        if (lmData.levelID == lastLevel)
         {
             MainMap_Change.changeInstance.MapTips();
         }
@@ -1839,7 +1839,7 @@ public class MapLevelWin : MonoBehaviour
             MainMap_Change.DestoryBattleScene();
             battleLogic.RemoveUseAssetName();
             MainMap_Change.changeInstance.Map1();
-            if (lmData.levelID != cicug3Max)
+            if (lmData.levelID != lastLevel)
             {
                 ChangeScene.TryToAfterScene();
             }
