@@ -60,9 +60,9 @@ namespace WelroTro.Data.CharacterData {
         /// </summary>
         public CharacterAvatarData GetCharacterAvatarDataById(int avatarID) {
             for (int loop = 0; loop < list.Count; loop++) {
-                CharacterAvatarData tempNpcData = list[loop];
-                if (tempNpcData.Id == avatarID) {
-                    return tempNpcData;
+                CharacterAvatarData avatarData = list[loop];
+                if (avatarData.Id == avatarID) {
+                    return avatarData;
                 }
             }
             WelrotroLog.Debug("GetPetDataForID : CharacterAvatar petID 错误! petID : " + avatarID);

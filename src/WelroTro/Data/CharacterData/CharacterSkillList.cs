@@ -46,20 +46,20 @@ namespace WelroTro.Data.CharacterData
             for (int loop = 1; loop < allLineString.Length; loop++)
             {
                 CharacterSkillData petSkillData = new CharacterSkillData();
-                string thouString = allLineString[loop];
-                if (thouString.Equals(string.Empty))
+                string dataLineText = allLineString[loop];
+                if (dataLineText.Equals(string.Empty))
                 {
                     continue;
                 }
-                string[] thouStringArray = thouString.Split(';');
-                petSkillData.skillID = int.Parse(thouStringArray[0]);
-                petSkillData.skillType = thouStringArray[1];
-                petSkillData.skillName = thouStringArray[2];
-                petSkillData.skillIcon = thouStringArray[3];
-                petSkillData.skillEffect = thouStringArray[4];
-                petSkillData.colour = thouStringArray[5];
-                petSkillData.skillDesc = thouStringArray[6];
-                petSkillData.skillNextDesc = thouStringArray[7];
+                string[] lineFields = dataLineText.Split(';');
+                petSkillData.skillID = int.Parse(lineFields[0]);
+                petSkillData.skillType = lineFields[1];
+                petSkillData.skillName = lineFields[2];
+                petSkillData.skillIcon = lineFields[3];
+                petSkillData.skillEffect = lineFields[4];
+                petSkillData.colour = lineFields[5];
+                petSkillData.skillDesc = lineFields[6];
+                petSkillData.skillNextDesc = lineFields[7];
 
                 petSkillList.Add(petSkillData);
             }
