@@ -250,13 +250,13 @@ namespace WelroTro.Character.GrowUp
         /// </summary>
         public static bool isEnoughNeedGoods(PlayerCharacterData characterData)
         {
-            CharacterGrowDataByLevel data = CharacterGrowList.instance.getOneByCharacterIdAndStarLevel(characterData.id, characterData.starLevel);
-            if (data == null)
+            CharacterGrowDataByLevel growDataByLevel = CharacterGrowList.instance.getOneByCharacterIdAndStarLevel(characterData.id, characterData.starLevel);
+            if (growDataByLevel == null)
             {
                 return false;
             }
-            PlayerData data1 = PlayerInfo.instance.playerData;
-            IList<CharacterLevelOrGrowDataGoods> goodsList = data.goodsList;
+            PlayerData playerData = PlayerInfo.instance.playerData;
+            IList<CharacterLevelOrGrowDataGoods> goodsList = growDataByLevel.goodsList;
             for (int i = 0; i < goodsList.Count; i++)
             {
                 CharacterLevelOrGrowDataGoods tempData = goodsList[i];
@@ -264,25 +264,25 @@ namespace WelroTro.Character.GrowUp
                 switch (tempData.type)
                 {
                     case LinesDefine.CURRENCY_TYPE.GOLDS:
-                        if (tempData.count > data1.playerGolds)
+                        if (tempData.count > playerData.playerGolds)
                         {
                             return false;
                         }
                         break;
                     case LinesDefine.CURRENCY_TYPE.DIAMONDS:
-                        if (tempData.count > data1.playerDiamonds)
+                        if (tempData.count > playerData.playerDiamonds)
                         {
                             return false;
                         }
                         break;
                     case LinesDefine.CURRENCY_TYPE.GERMS:
-                        if (tempData.count > data1.playerGerms)
+                        if (tempData.count > playerData.playerGerms)
                         {
                             return false;
                         }
                         break;
                     case LinesDefine.CURRENCY_TYPE.VIRUS:
-                        if (tempData.count > data1.playerVirus)
+                        if (tempData.count > playerData.playerVirus)
                         {
                             return false;
                         }
