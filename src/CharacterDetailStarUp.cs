@@ -37,7 +37,7 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	public Image StoneIcon;
 
 	private bool isLevelEnough = true;
-	private bool isStonelEnough = true;
+	private bool isStoneEnough = true;
 	private bool isGoldEnough = true;
 	// Use this for initialization
 	void Start () {
@@ -95,13 +95,13 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	/// 因为最终等级是0到5 所以 ,传进来的数值加一
 	/// </summary>
 	/// <returns>The need lv.</returns>
-	public int GetNeedLv(int curLv)
+	public int GetNeedLv(int targetStar)
 	{
 		// Argument is the target star (current plus one), 1 to 4; any other value needs level 0,
 		// so the level check always passes. Example: target 3 needs level 15.
 		int needLv = 0;
 
-		switch (curLv) {
+		switch (targetStar) {
 		case 1:
 			needLv = 5;
 			break;
@@ -122,8 +122,8 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	/// Gets the need stone.
 	/// </summary>
 	/// <returns>The need stone.</returns>
-	/// <param name="curLv">Current lv.</param>
-	public int GetNeedStone (int curLv) {
+	/// <param name="targetStar">Target star.</param>
+	public int GetNeedStone (int targetStar) {
 		int needStone = 0;
 
 		// Only oneStarUpNum's length is checked; the other star arrays are indexed without a
@@ -132,7 +132,7 @@ public class CharacterDetailStarUp : MonoBehaviour {
 			return 0;
 		}
 
-		switch (curLv) {
+		switch (targetStar) {
 		case 1:
 			needStone = showData.basicData.oneStarUpNum [0];
 			break;
@@ -153,8 +153,8 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	/// Gets the need gold.
 	/// </summary>
 	/// <returns>The need gold.</returns>
-	/// <param name="curLv">Current lv.</param>
-	public int GetNeedGold (int curLv) {
+	/// <param name="targetStar">Target star.</param>
+	public int GetNeedGold (int targetStar) {
 		int needGold = 0;
 
 		// Index 1 of each star array is the gold cost; needs at least two entries in oneStarUpNum,
@@ -163,7 +163,7 @@ public class CharacterDetailStarUp : MonoBehaviour {
 			return 0;
 		}
 
-		switch (curLv) {
+		switch (targetStar) {
 		case 1:
 			needGold = showData.basicData.oneStarUpNum [1];
 			break;
@@ -184,8 +184,8 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	/// Gets the need I.
 	/// </summary>
 	/// <returns>The need I.</returns>
-	/// <param name="curLv">Current lv.</param>
-	public int GetNeedID (int curLv) {
+	/// <param name="targetStar">Target star.</param>
+	public int GetNeedID (int targetStar) {
 		// Every target star reads the item ID from oneStarUpNeed[0], so all stars use the same
 		// fragment item.
 		int needID = 0;
@@ -194,7 +194,7 @@ public class CharacterDetailStarUp : MonoBehaviour {
 			return 0;
 		}
 
-		switch (curLv) {
+		switch (targetStar) {
 		case 1:
 			needID = showData.basicData.oneStarUpNeed [0];
 			break;
@@ -214,12 +214,12 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	/// <summary>
 	/// Sets the cur up need number.
 	/// </summary>
-	/// <param name="curLv">Current lv.</param>
-	public void SetCurUpNeedNum (int curLv) {
+	/// <param name="curStar">Current star.</param>
+	public void SetCurUpNeedNum (int curStar) {
 
 
 		// 满级
-		if (curLv >= showData.basicData.maxStar) {
+		if (curStar >= showData.basicData.maxStar) {
 			// At max star the costs are masked, the skill panel hidden and the upgrade button
 			// removed.
 			needLvNum.text = "? ? ?";
@@ -238,12 +238,12 @@ public class CharacterDetailStarUp : MonoBehaviour {
 
 		// Cost tables are keyed by target star. Example: at 2 stars the 3-star row applies and
 		// level 15 is required.
-		int upLv = curLv + 1;
+		int targetStar = curStar + 1;
 
-		int needLv = GetNeedLv (upLv);
-		int needStone = GetNeedStone (upLv);
-		int needGold = GetNeedGold (upLv);
-		int needID = GetNeedID (upLv);
+		int needLv = GetNeedLv (targetStar);
+		int needStone = GetNeedStone (targetStar);
+		int needGold = GetNeedGold (targetStar);
+		int needID = GetNeedID (targetStar);
 
 		// Each check sets a flag read later by OnClickStarUp and tints the number red when short,
 		// white when met.
@@ -272,14 +272,14 @@ public class CharacterDetailStarUp : MonoBehaviour {
 		PropCkData propCkData = PropCkDataList.GetInstance ().GetPropCkdata(needID);
 		if (propCkData != null) {
 			if (propCkData.BuyNumber < needStone) {
-				isStonelEnough = false;
+				isStoneEnough = false;
 				needStoneNum.color = new Color (1, 0.39215687f, 0.39215687f, 1);
 			} else {
-				isStonelEnough = true;
+				isStoneEnough = true;
 				needStoneNum.color = new Color (1, 1, 1, 1);
 			}
 		} else {
-			isStonelEnough = false;
+			isStoneEnough = false;
 			needStoneNum.color = new Color (1, 0.39215687f, 0.39215687f, 1);	
 		}
 
@@ -288,7 +288,7 @@ public class CharacterDetailStarUp : MonoBehaviour {
 		needStoneNum.text = needStone.ToString ();
 
 		// The button animation plays only when all three requirements are met.
-		if (isLevelEnough && isGoldEnough && isStonelEnough) {
+		if (isLevelEnough && isGoldEnough && isStoneEnough) {
 			btnAnim.gameObject.SetActive (true);
 			titleAnim.AnimationName = "starup";
 		} else {
@@ -345,7 +345,7 @@ public class CharacterDetailStarUp : MonoBehaviour {
 			return;
 		}
 
-		if (!isStonelEnough) {
+		if (!isStoneEnough) {
 			SystemPopUpBox.GetInstance().ShowPromptInfoBg("您的碎片不足！", "PlayerInfoUICanvas");
 			return;
 		}
@@ -405,13 +405,13 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	/// <summary>
 	/// Reduces the need number.
 	/// </summary>
-	/// <param name="curLv">Current lv.</param>
-	public void ReduceNeedNum (int curLv) {
-		int upLv = curLv + 1;
+	/// <param name="curStar">Current star.</param>
+	public void ReduceNeedNum (int curStar) {
+		int targetStar = curStar + 1;
 
-		int needStone = GetNeedStone (upLv);
-		int needGold = GetNeedGold (upLv);
-		int needID = GetNeedID (upLv);
+		int needStone = GetNeedStone (targetStar);
+		int needGold = GetNeedGold (targetStar);
+		int needID = GetNeedID (targetStar);
 
 		// 减去金币
 		PlayerInfo.instance.playerData.addPlayerGolds (-needGold);
