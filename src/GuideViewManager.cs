@@ -114,13 +114,13 @@ public class GuideViewManager : MonoBehaviour {
 		if(guideType_ == GuideDataManager.GuideType.MainGuide)
 			step = "" +(GuideDataManager.MainGuideStep)guideStep_;
 
-		string nextString = "Prefabs/Guide/Guide_" + guideType_ + "_" + step;
-		GameObject guideObject1 = Resources.Load(nextString) as GameObject;
-		if(guideObject1 == null)
+		string prefabPath = "Prefabs/Guide/Guide_" + guideType_ + "_" + step;
+		GameObject guidePrefab = Resources.Load(prefabPath) as GameObject;
+		if(guidePrefab == null)
 		{
 			return null;
 		}
-		GameObject guideObj = GameObject.Instantiate(guideObject1) as GameObject;
+		GameObject guideObj = GameObject.Instantiate(guidePrefab) as GameObject;
 		return guideObj.GetComponent<RectTransform>();
 	}
 
@@ -187,13 +187,13 @@ public class GuideViewManager : MonoBehaviour {
 		guideMainCanvas.HiddenForStoryGuide();
 		CheckGuideStep(GuideDataManager.GuideType.MainGuide , 0);
 
-		var guide = ChangeScene.GetMapMove();
-		if(guide != null)
+		var mapMove = ChangeScene.GetMapMove();
+		if(mapMove != null)
 		{
-			guide.MoveEnableByOther = true;
+			mapMove.MoveEnableByOther = true;
 			// Both first steps move the map camera to the fixed guide position until
 			// FinishFirstGuide gives control back.
-			guide.MoveTransPosByOther = firstGuideCameraPosition;
+			mapMove.MoveTransPosByOther = firstGuideCameraPosition;
 		}
 
 	}
@@ -202,8 +202,8 @@ public class GuideViewManager : MonoBehaviour {
 	{
 		guideMainCanvas.HiddenForStoryGuide();
 
-		GameObject guideObject1 = Resources.Load("Prefabs/Guide/Guide_camera_0_1") as GameObject;
-		firstGuideCameraAddChild = GameObject.Instantiate(guideObject1) as GameObject;
+		GameObject guidePrefab = Resources.Load("Prefabs/Guide/Guide_camera_0_1") as GameObject;
+		firstGuideCameraAddChild = GameObject.Instantiate(guidePrefab) as GameObject;
 		
 		// The camera overlay follows the map camera because it is its child.
 		firstGuideCameraAddChild.transform.SetParent(guideMainCanvas.mainMapCamera);
@@ -222,11 +222,11 @@ public class GuideViewManager : MonoBehaviour {
 		CheckGuideStep(GuideDataManager.GuideType.MainGuide , 1);
 
 
-		var guide = ChangeScene.GetMapMove();
-		if(guide != null)
+		var mapMove = ChangeScene.GetMapMove();
+		if(mapMove != null)
 		{
-			guide.MoveEnableByOther = true;
-			guide.MoveTransPosByOther = firstGuideCameraPosition;
+			mapMove.MoveEnableByOther = true;
+			mapMove.MoveTransPosByOther = firstGuideCameraPosition;
 		}
 
 	}
@@ -238,10 +238,10 @@ public class GuideViewManager : MonoBehaviour {
 			Destroy(firstGuideCameraAddChild);
 
 
-		var guide = ChangeScene.GetMapMove();
-		if(guide != null)
+		var mapMove = ChangeScene.GetMapMove();
+		if(mapMove != null)
 		{
-			guide.MoveEnableByOther = false;
+			mapMove.MoveEnableByOther = false;
 		}
 	}
 
@@ -402,12 +402,12 @@ public class GuideViewManager : MonoBehaviour {
 
 	public void CheckGuideStep(GuideDataManager.GuideType type, int step)
 	{
-        int neWCharacter = GuideDataManager.instance.GetGuideNewCharacter(type, step);
+        int newCharacter = GuideDataManager.instance.GetGuideNewCharacter(type, step);
         // A step that gives a new character asks the server for it and shows no highlight on that
         // pass.
-        if (neWCharacter != -1)
+        if (newCharacter != -1)
         {
-            guideNewCharacter = neWCharacter;
+            guideNewCharacter = newCharacter;
 			GetNewGuideCharacter();
             return;
         }
