@@ -49,7 +49,7 @@ public class GuideViewManager : MonoBehaviour {
 		{
 			SetFirstCameraGuide();
 		}
-		else if(nowStep > 1 && nowStep < 80)
+		else if(nowStep > 1 && nowStep < (int)GuideDataManager.MainGuideStep.Max)
 		{
 			CheckGuideStep(GuideDataManager.GuideType.MainGuide , nowStep);
 		}
@@ -442,8 +442,8 @@ public class GuideViewManager : MonoBehaviour {
 		this.nowGuideObject = selectObject;
 
 		if(base.gameObject.activeSelf == false && (nowGuideObject.guideStep <
-		   10 ||
-		   nowGuideObject.guideStep > 16))
+		   (int)GuideDataManager.MainGuideStep.ClickCharacterID0 ||
+		   nowGuideObject.guideStep > (int)GuideDataManager.MainGuideStep.ClickCharacterBackMap))
         {
         	callStatShowWhenOnShow = true;
         	return;
@@ -489,7 +489,7 @@ public class GuideViewManager : MonoBehaviour {
 
 		// Main step 9 also shows the map box buttons.
 		if(selectObject.guideType == GuideDataManager.GuideType.MainGuide && selectObject.guideStep == 
-		   9)
+		   (int)GuideDataManager.MainGuideStep.ClickFunctionCharacter)
         {
         	mainMapBoxAnimation.ShowButtons();
         }
