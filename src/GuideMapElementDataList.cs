@@ -59,7 +59,7 @@ public class GuideMapElementDataList
         // "\r" still makes an empty row, which the loops skip.
         string[] rows = data.Split("\r"[0]);
         
-        int tempLenth = 0;
+        int rowCount = 0;
         // Row 0 is the header and is never parsed. This first pass counts non-empty data rows so
         // the array is sized exactly.
         for (int i = 1; i < rows.Length; i++)
@@ -68,11 +68,11 @@ public class GuideMapElementDataList
             {
 				continue;
             }
-            tempLenth++;
+            rowCount++;
         }
 
         //设置行数
-        elementList = new GuideMapElementData[tempLenth];
+        elementList = new GuideMapElementData[rowCount];
         
         int index = 0;
         // Must skip the same rows as the counting loop, or index would overrun or leave null slots
@@ -83,8 +83,7 @@ public class GuideMapElementDataList
             {
 				continue;
             }
-            GuideMapElementData sd = new GuideMapElementData(rows[j]);
-            elementList[index] = sd;
+            elementList[index] = new GuideMapElementData(rows[j]);
             index++;
         }
 

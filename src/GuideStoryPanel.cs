@@ -35,7 +35,7 @@ public class GuideStoryPanel : MonoBehaviour , IPointerDownHandler {
 		if(guideObject == null)
 		{
 			// With no current guide object the call does nothing, so the panel just stays.
-			ComplepteGuideStory();
+			CompleteGuideStory();
             return;
 		}
 
@@ -44,7 +44,7 @@ public class GuideStoryPanel : MonoBehaviour , IPointerDownHandler {
 
 	}
 
-	void ComplepteGuideStory()
+	void CompleteGuideStory()
 	{
 		if(guideObject != null)
 		{
@@ -59,7 +59,7 @@ public class GuideStoryPanel : MonoBehaviour , IPointerDownHandler {
 
 		if(nowStoryIndex < 0 || storyCells == null || nowStoryIndex >= storyCells.Length)
 		{
-			ComplepteGuideStory();
+			CompleteGuideStory();
 			return;
 		}
 
@@ -85,7 +85,7 @@ public class GuideStoryPanel : MonoBehaviour , IPointerDownHandler {
 		nowStoryIndex += 1;
 		if(storyCells == null || nowStoryIndex >= storyCells.Length)
 		{
-			ComplepteGuideStory();
+			CompleteGuideStory();
 			return;
 		}
 		nowCellLiveTime = System.DateTime.Now;
