@@ -215,8 +215,8 @@ public class GuideDataManager
 	};
 	
 	/// <summary>
-	/// Parallel with hasStoryLevelGuideStep and with openLevelStep; CheckNeedOpenAttackPrepare uses
-	/// the index in openLevelStep to pick a level from this array. Keep all three the same length
+	/// Parallel with hasStoryLevelGuideStep and with attackPrepareStep; CheckNeedOpenAttackPrepare uses
+	/// the index in attackPrepareStep to pick a level from this array. Keep all three the same length
 	/// and order.
 	/// </summary>
 	private static int[] hasStoryLevelID = new int[]
@@ -245,7 +245,7 @@ public class GuideDataManager
 		MainGuideStep.StoryCrocodile,
 		MainGuideStep.StoryElephant,
 	};
-	private static MainGuideStep[] openLevelStep = new MainGuideStep[]
+	private static MainGuideStep[] attackPrepareStep = new MainGuideStep[]
 	{
 		MainGuideStep.StoryHamsters,
 		MainGuideStep.GetCharacterID1,
@@ -743,9 +743,9 @@ public class GuideDataManager
 			// The argument is the step after the one just completed, so one is subtracted to match
 			// the finished story or get-character step.
 			step --;
-			for(int i = 0 ; i < openLevelStep.Length ; i++)
+			for(int i = 0 ; i < attackPrepareStep.Length ; i++)
 			{
-				if(step == (int)openLevelStep[i])
+				if(step == (int)attackPrepareStep[i])
 				{
 					MainMap_Change.changeInstance.AttackPrepare(hasStoryLevelID[i]);
 					return;
