@@ -49,7 +49,7 @@ public class GuideViewManager : MonoBehaviour {
 		{
 			SetFirstCameraGuide();
 		}
-		else if(nowStep > 1 && nowStep < 80)
+		else if(nowStep > 1 && nowStep < (int)GuideDataManager.MainGuideStep.Max)
 		{
 			CheckGuideStep(GuideDataManager.GuideType.MainGuide , nowStep);
 		}
@@ -114,13 +114,13 @@ public class GuideViewManager : MonoBehaviour {
 		if(guideType_ == GuideDataManager.GuideType.MainGuide)
 			step = "" +(GuideDataManager.MainGuideStep)guideStep_;
 
-		string nextString = "Prefabs/Guide/Guide_" + guideType_ + "_" + step;
-		GameObject guideObject1 = Resources.Load(nextString) as GameObject;
-		if(guideObject1 == null)
+		string prefabPath = "Prefabs/Guide/Guide_" + guideType_ + "_" + step;
+		GameObject guidePrefab = Resources.Load(prefabPath) as GameObject;
+		if(guidePrefab == null)
 		{
 			return null;
 		}
-		GameObject guideObj = GameObject.Instantiate(guideObject1) as GameObject;
+		GameObject guideObj = GameObject.Instantiate(guidePrefab) as GameObject;
 		return guideObj.GetComponent<RectTransform>();
 	}
 
@@ -187,13 +187,13 @@ public class GuideViewManager : MonoBehaviour {
 		guideMainCanvas.HiddenForStoryGuide();
 		CheckGuideStep(GuideDataManager.GuideType.MainGuide , 0);
 
-		var guide = ChangeScene.GetMapMove();
-		if(guide != null)
+		var mapMove = ChangeScene.GetMapMove();
+		if(mapMove != null)
 		{
-			guide.MoveEnableByOther = true;
+			mapMove.MoveEnableByOther = true;
 			// Both first steps move the map camera to the fixed guide position until
 			// FinishFirstGuide gives control back.
-			guide.MoveTransPosByOther = firstGuideCameraPosition;
+			mapMove.MoveTransPosByOther = firstGuideCameraPosition;
 		}
 
 	}
@@ -202,8 +202,8 @@ public class GuideViewManager : MonoBehaviour {
 	{
 		guideMainCanvas.HiddenForStoryGuide();
 
-		GameObject guideObject1 = Resources.Load("Prefabs/Guide/Guide_camera_0_1") as GameObject;
-		firstGuideCameraAddChild = GameObject.Instantiate(guideObject1) as GameObject;
+		GameObject guidePrefab = Resources.Load("Prefabs/Guide/Guide_camera_0_1") as GameObject;
+		firstGuideCameraAddChild = GameObject.Instantiate(guidePrefab) as GameObject;
 		
 		// The camera overlay follows the map camera because it is its child.
 		firstGuideCameraAddChild.transform.SetParent(guideMainCanvas.mainMapCamera);
@@ -222,11 +222,11 @@ public class GuideViewManager : MonoBehaviour {
 		CheckGuideStep(GuideDataManager.GuideType.MainGuide , 1);
 
 
-		var guide = ChangeScene.GetMapMove();
-		if(guide != null)
+		var mapMove = ChangeScene.GetMapMove();
+		if(mapMove != null)
 		{
-			guide.MoveEnableByOther = true;
-			guide.MoveTransPosByOther = firstGuideCameraPosition;
+			mapMove.MoveEnableByOther = true;
+			mapMove.MoveTransPosByOther = firstGuideCameraPosition;
 		}
 
 	}
@@ -238,10 +238,10 @@ public class GuideViewManager : MonoBehaviour {
 			Destroy(firstGuideCameraAddChild);
 
 
-		var guide = ChangeScene.GetMapMove();
-		if(guide != null)
+		var mapMove = ChangeScene.GetMapMove();
+		if(mapMove != null)
 		{
-			guide.MoveEnableByOther = false;
+			mapMove.MoveEnableByOther = false;
 		}
 	}
 
@@ -402,12 +402,12 @@ public class GuideViewManager : MonoBehaviour {
 
 	public void CheckGuideStep(GuideDataManager.GuideType type, int step)
 	{
-        int neWCharacter = GuideDataManager.instance.GetGuideNewCharacter(type, step);
+        int newCharacter = GuideDataManager.instance.GetGuideNewCharacter(type, step);
         // A step that gives a new character asks the server for it and shows no highlight on that
         // pass.
-        if (neWCharacter != -1)
+        if (newCharacter != -1)
         {
-            guideNewCharacter = neWCharacter;
+            guideNewCharacter = newCharacter;
 			GetNewGuideCharacter();
             return;
         }
@@ -442,8 +442,8 @@ public class GuideViewManager : MonoBehaviour {
 		this.nowGuideObject = selectObject;
 
 		if(base.gameObject.activeSelf == false && (nowGuideObject.guideStep <
-		   10 ||
-		   nowGuideObject.guideStep > 16))
+		   (int)GuideDataManager.MainGuideStep.ClickCharacterID0 ||
+		   nowGuideObject.guideStep > (int)GuideDataManager.MainGuideStep.ClickCharacterBackMap))
         {
         	callStatShowWhenOnShow = true;
         	return;
@@ -489,7 +489,7 @@ public class GuideViewManager : MonoBehaviour {
 
 		// Main step 9 also shows the map box buttons.
 		if(selectObject.guideType == GuideDataManager.GuideType.MainGuide && selectObject.guideStep == 
-		   9)
+		   (int)GuideDataManager.MainGuideStep.ClickFunctionCharacter)
         {
         	mainMapBoxAnimation.ShowButtons();
         }
