@@ -351,14 +351,14 @@ public class BattleLogic : MonoBehaviour
         goT.localPosition = Vector3.zero;
         goT.localEulerAngles = Vector3.zero;
         goT.localScale = Vector3.one;
-        goT.GetComponent<NewFunctionItem>().clickSureCallBack = UseuildLevel10Item;
+        goT.GetComponent<NewFunctionItem>().clickSureCallBack = UseGuildLevel10Item;
     }
 
     /// <summary>
     /// Shows a new-feature panel; confirming it completes the given guide step and ends the guide
     /// state.
     /// </summary>
-    private void GuildLevel13(string _prefabName, int level)
+    private void GuildLevel13(string _prefabName, int guideStep)
     {
         GameObject guidePrefabObject = Resources.Load(_prefabName) as GameObject;
         GameObject go = Instantiate(guidePrefabObject) as GameObject;
@@ -368,12 +368,12 @@ public class BattleLogic : MonoBehaviour
         goT.localScale = Vector3.one;
         goT.GetComponent<NewFunctionItem>().clickSureCallBack = () =>
         {
-            GuideDataManager.instance.CompleteGuideStep(GuideDataManager.GuideType.MainGuide, level);
+            GuideDataManager.instance.CompleteGuideStep(GuideDataManager.GuideType.MainGuide, guideStep);
             GuideDataManager.instance.isInGuide = false;
         };
     }
 
-    private void UseuildLevel10Item()
+    private void UseGuildLevel10Item()
     {
         int guideStep = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
         if (guideStep == 35)
@@ -400,9 +400,8 @@ public class BattleLogic : MonoBehaviour
     /// panel just clears isInGuide; a given callback replaces that, so it must end the guide
     /// itself.
     /// </summary>
-    private GameObject GuildLeve(int _level, string _prefabNameIndex, GuideBattleGamePlay.GuidePanelClickSure callback = null, Transform parent = null)
+    private GameObject GuildLeve(int _level, string prefabName, GuideBattleGamePlay.GuidePanelClickSure callback = null, Transform parent = null)
     {
-        var prefabName = _prefabNameIndex;
         GameObject guidePrefabObject = Resources.Load(prefabName) as GameObject;
         GameObject go = Instantiate(guidePrefabObject) as GameObject;
         if (parent != null)
@@ -557,16 +556,15 @@ public class BattleLogic : MonoBehaviour
     private IEnumerator LoadResutBoardAsset(string assetName, string prefabName)
     {
 
-        string copyBattleAssetName = assetName;
         AssetResources.instance.AddAssetName(assetName);
-        AssetResources.instance.LoadAssetBundleByName(copyBattleAssetName);
+        AssetResources.instance.LoadAssetBundleByName(assetName);
 
-        while (!AssetResources.instance.IsRequestDone(copyBattleAssetName))
+        while (!AssetResources.instance.IsRequestDone(assetName))
         {
             yield return 0;
         }
 
-        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(copyBattleAssetName, prefabName);
+        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
 
         AddGameResultBoard(copy);
     }
@@ -575,12 +573,12 @@ public class BattleLogic : MonoBehaviour
     /// The result prefab carries either a win or a lose script; only that one gets the back
     /// reference. Player input is blocked once the board is shown.
     /// </summary>
-    public void AddGameResultBoard(GameObject stateprefabs1)
+    public void AddGameResultBoard(GameObject boardPrefab)
     {
-        GameObject object3 = Instantiate(stateprefabs1) as GameObject;
+        GameObject board = Instantiate(boardPrefab) as GameObject;
 
-        DuplicateLevelWin duplicateLevelWin = object3.GetComponent<DuplicateLevelWin>();
-        DuplicateLevelLose duplicateLevelLose = object3.GetComponent<DuplicateLevelLose>();
+        DuplicateLevelWin duplicateLevelWin = board.GetComponent<DuplicateLevelWin>();
+        DuplicateLevelLose duplicateLevelLose = board.GetComponent<DuplicateLevelLose>();
 
         if (duplicateLevelWin != null)
         {
@@ -590,10 +588,10 @@ public class BattleLogic : MonoBehaviour
         {
             duplicateLevelLose.battlelogic = this;
         }
-        object3.transform.SetParent(GameObject.Find("PlayerInfoUICanvas").transform);
+        board.transform.SetParent(GameObject.Find("PlayerInfoUICanvas").transform);
         // Placed 960 units above the canvas center.
-        object3.transform.localPosition = new Vector3(0, 960, 0);
-        object3.transform.localScale = new Vector3(1, 1, 1);
+        board.transform.localPosition = new Vector3(0, 960, 0);
+        board.transform.localScale = new Vector3(1, 1, 1);
 
         blockManager.PlayerEventEnable = false;
         blockManager.PlayerEventEnable_UI = false;
@@ -960,7 +958,7 @@ public class BattleLogic : MonoBehaviour
         CheckLevelStar();
         if (!isCopyLevel)
         {
-            battlesencesaddress.ShowStarProgress((float) totalScore / (float) currentLevelData.levelManager.maxScore,
+            battlesencesaddress.ShowStarProgress((float) totalScore / currentLevelData.levelManager.maxScore,
                 levelStar);
         }
         Fractionnumber.text = totalScore + string.Empty;
@@ -977,7 +975,7 @@ public class BattleLogic : MonoBehaviour
         CheckLevelStar();
         if (!isCopyLevel)
         {
-            battlesencesaddress.ShowStarProgress((float) totalScore / (float) currentLevelData.levelManager.maxScore,
+            battlesencesaddress.ShowStarProgress((float) totalScore / currentLevelData.levelManager.maxScore,
                 levelStar);
         }
         Fractionnumber.text = totalScore + string.Empty;
@@ -1096,12 +1094,12 @@ public class BattleLogic : MonoBehaviour
 
         GameObject _obj = AssetResources.instance.GetContentsByMainAssete<GameObject>("common/BattleFail", "common");
         Transform _loadTransform = _obj.transform;
-        Transform _winTransform = Instantiate(_loadTransform) as Transform;
+        Transform _failTransform = Instantiate(_loadTransform) as Transform;
         // Placed half the container height above its center.
-        _winTransform.parent = BlockManager.GetBlockManager().battleLogic.battleOverTransformContainer;
-        _winTransform.localPosition = new Vector3(0,
-            _winTransform.parent.transform.GetComponent<RectTransform>().rect.size.y * 0.5f, 0);
-        _winTransform.localScale = Vector3.one;
+        _failTransform.parent = BlockManager.GetBlockManager().battleLogic.battleOverTransformContainer;
+        _failTransform.localPosition = new Vector3(0,
+            _failTransform.parent.transform.GetComponent<RectTransform>().rect.size.y * 0.5f, 0);
+        _failTransform.localScale = Vector3.one;
         WelrotroAudioSource.GetInstance().PlaySoundOnName("Music_Mission_Fail");
         if (losterstart.gameObject.active)
         {
