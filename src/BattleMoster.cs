@@ -7,7 +7,7 @@ using WelroTro.Data.Level;
 using WelroTro.Data.Customs;
 public class BattleMoster : MonoBehaviour
 {
-  private bool stat=true;
+  private bool isFirstInit=true;
   public List<BattleMosterData> mosterList;
   public BattleLogic battleLogic;
   public AttackHPAnimationManager attackHPAnimationManager;
@@ -61,12 +61,12 @@ public class BattleMoster : MonoBehaviour
 		// InitData runs only on the first call. StartGame runs every time, but InitData has not
 		// finished yet on the first call. mosterList may still be empty then, and StartGame
 		// returns early.
-		if (stat ) {
+		if (isFirstInit ) {
 
 			Transform[] trans = this.battleLogic.mainCameras.monster;
 			StartCoroutine (InitData (trans));
 
-			stat = false;
+			isFirstInit = false;
 		}
 		StartGame ();
 
@@ -275,10 +275,10 @@ public class BattleMoster : MonoBehaviour
       battleLogic.mainCameras.changeScene = true;
       // Example: after the increment, currentMonsterIndex 3 gives scene 1. The scene changes only
       // when that result differs from curMapScene.
-      int preMaxMosterIndex= (battleLogic.mainCameras.currentMonsterIndex -1) / 2;
-      if (preMaxMosterIndex != battleLogic.mainCameras.curMapScene)
+      int monsterMapScene= (battleLogic.mainCameras.currentMonsterIndex -1) / 2;
+      if (monsterMapScene != battleLogic.mainCameras.curMapScene)
       {
-        battleLogic.mainCameras.curMapScene = preMaxMosterIndex;
+        battleLogic.mainCameras.curMapScene = monsterMapScene;
         battleLogic.mainCameras.SetMapSceneVisible(battleLogic.mainCameras.curMapScene - 1, false);
         battleLogic.mainCameras.SetMapSceneVisible(battleLogic.mainCameras.curMapScene, true);
         battleLogic.mainCameras.SetMapSceneVisible(battleLogic.mainCameras.curMapScene + 1, true);
@@ -320,12 +320,12 @@ public class BattleMoster : MonoBehaviour
     if (BattleItemLogic.GetInstance().damgeDouble > 0)
     { attackHP *= 2; }
 
-    BattleMosterData del = GetBattleMoster();
-    if (null == del)
+    BattleMosterData monster = GetBattleMoster();
+    if (null == monster)
     {
       return;
     }
-    if (blockCategory == del.GetDefenseType() 
+    if (blockCategory == monster.GetDefenseType() 
       && blockCategory!=BlockData.BlockCategory.BlockNone)
     {
       // When the block's category matches the monster's defense type, any damage becomes 0. An
@@ -333,14 +333,14 @@ public class BattleMoster : MonoBehaviour
       // hidden rather than shown.
       if (attackHP == -1)
       {
-        del.GetMosterShield().SetShieldImageActive(false);
+        monster.GetMosterShield().SetShieldImageActive(false);
         missObject.SetActive(false);
       }
       else
       {
-        del.GetMosterShield().SetShieldImageActive(true);
+        monster.GetMosterShield().SetShieldImageActive(true);
         missObject.SetActive(true);
-        del.GetMosterShield().ChangeShowShield();
+        monster.GetMosterShield().ChangeShowShield();
       }
       attackHP = 0;
     }
@@ -349,7 +349,7 @@ public class BattleMoster : MonoBehaviour
     {
       attackHP = 0;
     }
-    MosterTextHp mosterTextHp = del.GetMosterTextHp();
+    MosterTextHp mosterTextHp = monster.GetMosterTextHp();
     if (!mosterTextHp.gameObject.activeSelf)
     {
       mosterTextHp.gameObject.SetActive(true);
@@ -358,18 +358,18 @@ public class BattleMoster : MonoBehaviour
         mosterTextHp.gameObject.SetActive(true);
       }
     } 
-    mosterTextHp.ChangeShowText(attackHP, del.mosterHP);
-    MosterHpShow mosterHpShow = del.GetMosterHPShow();
+    mosterTextHp.ChangeShowText(attackHP, monster.mosterHP);
+    MosterHpShow mosterHpShow = monster.GetMosterHPShow();
     // Preview of the bar after this hit, in case the hit lands. It is computed from the damage
     // still to come and the damage already taken. Example: base HP 100, current 60, incoming 30
     // gives 1 - (30 + 100 - 60) / 100 = 0.3. The value is clamped at 0 so that overkill does not
     // push it negative.
-    float readyHpValue = 1-(float)(attackHP + del.mosterData.HP - del.mosterHP)/ del.mosterData.HP;
+    float readyHpValue = 1-(float)(attackHP + monster.mosterData.HP - monster.mosterHP)/ monster.mosterData.HP;
     readyHpValue = Mathf.Max(readyHpValue, 0);
     mosterHpShow.ShowreadyHP(readyHpValue, 0);
     // This sets roundMonsterDie ahead of the actual hit. AttackHP then treats the monster as
     // killed even if mosterHP stays above 0 after subtraction.
-    if (del.mosterHP <= attackHP)
+    if (monster.mosterHP <= attackHP)
     {
       roundMonsterDie = true;
       missObject.SetActive(false);
@@ -382,17 +382,17 @@ public class BattleMoster : MonoBehaviour
   //AttackHP 后的刷新 重新加载怪物血量条数值
   public void ReloadHPShow()
   {
-    BattleMosterData del = GetBattleMoster();
-    if (null == del)
+    BattleMosterData monster = GetBattleMoster();
+    if (null == monster)
     {
       return;
     }
-    del.ReloadMosterText();
-    MosterHpShow mosterHpShow = del.GetMosterHPShow();
-    float readyHpValue =1- (float)(del.mosterData.HP-del.mosterHP) / (float)del.mosterData.HP;
+    monster.ReloadMosterText();
+    MosterHpShow mosterHpShow = monster.GetMosterHPShow();
+    float readyHpValue =1- (float)(monster.mosterData.HP-monster.mosterHP) / (float)monster.mosterData.HP;
     readyHpValue = Mathf.Max(readyHpValue, 0);
     mosterHpShow.ShowreadyHP(readyHpValue, 0);
-    readyHpValue = (float)(del.mosterHP) / (float)del.mosterData.HP;
+    readyHpValue = (float)(monster.mosterHP) / (float)monster.mosterData.HP;
     readyHpValue = Mathf.Max(readyHpValue, 0);
     mosterHpShow.ShowHP(readyHpValue);
   }
@@ -400,15 +400,15 @@ public class BattleMoster : MonoBehaviour
   public void AttackHP(int attack, BlockData.BlockCategory category, bool deleMyself = false)
   {
     HideZeroHpTransform();
-    BattleMosterData del = GetBattleMoster();
-    if(null==del)
+    BattleMosterData monster = GetBattleMoster();
+    if(null==monster)
     {
       return;
     }
-    if (category == del.GetDefenseType()&&category!=BlockData.BlockCategory.BlockNone && !deleMyself)
+    if (category == monster.GetDefenseType()&&category!=BlockData.BlockCategory.BlockNone && !deleMyself)
     {
-      del.GetMosterShield().ChangeShowShieldAttack();
-      MosterHpShow mosterHpShow_ = del.GetMosterHPShow();
+      monster.GetMosterShield().ChangeShowShieldAttack();
+      MosterHpShow mosterHpShow_ = monster.GetMosterHPShow();
       mosterHpShow_._missobj = missObject;
       mosterHpShow_.Miss(category);
       shieldobj.SkeletionAnimationPlayerAnimation();
@@ -417,44 +417,44 @@ public class BattleMoster : MonoBehaviour
     }
     // A matching defense type always blocks damage, even with deleMyself set. deleMyself only
     // skips the shield and "免" effects above.
-    if (del.GetDefenseType() == category)
+    if (monster.GetDefenseType() == category)
     {
       return;
     }
 
-    Text hptext = del.mosterTrans.GetComponent<Text>();
+    Text hptext = monster.mosterTrans.GetComponent<Text>();
 
 
-    del.mosterHP -= attack;
+    monster.mosterHP -= attack;
 		attackNum ++;
 
     attackHPAnimationManager.ShowAttackHP("-" + attack, battleLogic.blockManager.comboUI.NowShowIndex + 1,BattleItemLogic.GetInstance().damgeDouble>0);
-    MosterHpShow mosterHpShow = del.GetMosterHPShow();
-    float readyHpValue = (float)del.mosterHP / (float)del.mosterData.HP;
+    MosterHpShow mosterHpShow = monster.GetMosterHPShow();
+    float readyHpValue = (float)monster.mosterHP / (float)monster.mosterData.HP;
     readyHpValue = Mathf.Max(readyHpValue, 0);
     mosterHpShow.ShowHP(readyHpValue);
     mosterHpShow.ShowreadyHP(readyHpValue,attack);
     // Death happens either when HP drops to 0 or below, or when ReadyAttackHP already predicted a
     // lethal hit this round.
-    if (del.mosterHP <= 0||roundMonsterDie)
+    if (monster.mosterHP <= 0||roundMonsterDie)
     {
-      del.mosterSurv = BattleMosterData.MOSTER_TYPE.DIE;
-      del.showHPTrans.gameObject.SetActive(false);
+      monster.mosterSurv = BattleMosterData.MOSTER_TYPE.DIE;
+      monster.showHPTrans.gameObject.SetActive(false);
       roundMonsterDie = true;
 
      camerMosterIndex++;
       deadMoster++;
       totalDead++;
 
-      int _score= del.mosterData.baseScore;
+      int _score= monster.mosterData.baseScore;
       // _score is floored to 1000 when baseScore is 0 or less, but AddSocre below uses the raw
       // baseScore. A monster with a baseScore of 0 therefore adds 0.
       _score = _score > 0 ? _score : 1000;
-      Debug.Log("怪物死亡得分::::::_score" + del.mosterData.baseScore + "；；；怪物编号:" + totalDead);
+      Debug.Log("怪物死亡得分::::::_score" + monster.mosterData.baseScore + "；；；怪物编号:" + totalDead);
       LevelTaskManager.getInstance().AddTaskData(LevelTaskManager.getInstance().Type9);
       // Score scales with the running kill count. For example, baseScore 200 on the third kill
       // adds 200 * 3 = 600.
-      battleLogic.AddSocre(del.mosterData.baseScore*totalDead, 1);
+      battleLogic.AddSocre(monster.mosterData.baseScore*totalDead, 1);
       // A camera step is queued only when a later monster exists in the list. Killing the last
       // monster queues no move.
       if (mosterIndex < mosterList.Count - 1&& mosterIndex >=0)//怪物死亡镜头向右移动
@@ -465,14 +465,14 @@ public class BattleMoster : MonoBehaviour
       }
       if(haveDieMonster)
       {
-        del.mosterTrans.gameObject.SetActive(false);
+        monster.mosterTrans.gameObject.SetActive(false);
       }
       
-      GiveMosterReward(del);
+      GiveMosterReward(monster);
       battleLogic.targetManager.SubTargetNum(LevelTarget.TargetType.TargetMonster, 1);
       if (roundMonsterDie)
       {
-        del.GetMosterShow().del = true;
+        monster.GetMosterShow().del = true;
 
         haveDieMonster = true;
         roundMonsterDie = false;
@@ -494,12 +494,12 @@ public class BattleMoster : MonoBehaviour
 
     if (!playUnderAttack)
     {
-      del.GetMosterShow().PlayUnderAttackBaseLayer();
+      monster.GetMosterShow().PlayUnderAttackBaseLayer();
       playUnderAttack = true;
     }
-    StartCoroutine(MoveToPos(0.05f));
+    StartCoroutine(DelayPlayHurtSound(0.05f));
   }
-  public IEnumerator MoveToPos(float time)
+  public IEnumerator DelayPlayHurtSound(float time)
   {
     yield return new WaitForSeconds(time);
     WelroTro.WelrotroAudioSource.GetInstance().PlaySoundOnName("Monster_Hurt");
@@ -508,11 +508,11 @@ public class BattleMoster : MonoBehaviour
   {
 		
     // This throws if mosterList is still null, so it must run after InitData has created the list.
-    foreach (BattleMosterData del in  mosterList)
+    foreach (BattleMosterData monster in  mosterList)
     {
-      if(null!= del && del.mosterHP <= 0)
+      if(null!= monster && monster.mosterHP <= 0)
       {
-        del.showHPTrans.gameObject.SetActive(false);
+        monster.showHPTrans.gameObject.SetActive(false);
       }
     }
   }
@@ -578,15 +578,15 @@ public class BattleMoster : MonoBehaviour
     {
       if (moreReward)
       {
-        StartCoroutine(RewardMosterGrem(battleMosterData, 0.3f));
+        StartCoroutine(RewardMosterGerm(battleMosterData, 0.3f));
       }
       else
       {
-        StartCoroutine(RewardMosterGrem(battleMosterData, 0.01f));
+        StartCoroutine(RewardMosterGerm(battleMosterData, 0.01f));
       }
     }
   }
-  IEnumerator RewardMosterGrem(BattleMosterData battleMosterData,float time)
+  IEnumerator RewardMosterGerm(BattleMosterData battleMosterData,float time)
   {
     yield return new WaitForSeconds(time);
     GiveMosterReward(battleMosterData,false);
@@ -623,12 +623,12 @@ public class BattleMoster : MonoBehaviour
      
       // This plays death for dead monsters whose object is still active. Ones already hidden in
       // AttackHP are skipped.
-      foreach (BattleMosterData del in mosterList)
+      foreach (BattleMosterData monster in mosterList)
       {
-        if (del != null && del.mosterSurv != BattleMosterData.MOSTER_TYPE.SURVIVAL && del.mosterTrans != null&&del.mosterTrans.gameObject.activeSelf)
+        if (monster != null && monster.mosterSurv != BattleMosterData.MOSTER_TYPE.SURVIVAL && monster.mosterTrans != null&&monster.mosterTrans.gameObject.activeSelf)
         {
-          MonsterShow monster = del.mosterTrans.GetComponent<MonsterAnimationNew>();
-          monster.MosterDel();
+          MonsterShow monsterShow = monster.mosterTrans.GetComponent<MonsterAnimationNew>();
+          monsterShow.MosterDel();
         }
       }
     }
@@ -636,45 +636,45 @@ public class BattleMoster : MonoBehaviour
   public bool BattleMosterSkill()
   {
     
-    BattleMosterData del = GetBattleMoster();
-    if(null== del)
+    BattleMosterData monster = GetBattleMoster();
+    if(null== monster)
     {
       MonsterSkillOver();
 
       return false;
     }
-    if (del.mosterSurv == BattleMosterData.MOSTER_TYPE.DIE )
+    if (monster.mosterSurv == BattleMosterData.MOSTER_TYPE.DIE )
     {
       MonsterSkillOver();
       return false;
     }
     // skillMove == -1 or skill NONE means the monster never casts. The flag is cleared first so
     // that MonsterSkillOver is guaranteed to notify the block manager.
-    if (del.skillMove == -1 || del.skillType == BattleMosterData.MOSTERSKILL_TYPE.NONE)
+    if (monster.skillMove == -1 || monster.skillType == BattleMosterData.MOSTERSKILL_TYPE.NONE)
     {
       mosterSkillOver_ = false;
       MonsterSkillOver();
-      del.ReloadMosterText();
+      monster.ReloadMosterText();
       WelrotroLog.Debug("return2");
       return false;
     }
     // The skill fires only when its countdown reaches 0. ResetMosterState decrements skillMove
     // each round.
-    if (del.skillMove == 0)
+    if (monster.skillMove == 0)
     {
-      if (del.skillType == BattleMosterData.MOSTERSKILL_TYPE.PAKAN)
+      if (monster.skillType == BattleMosterData.MOSTERSKILL_TYPE.PAKAN)
       {
         WelroTro.WelrotroAudioSource.GetInstance().PlaySoundOnName("Match_Flyout");
       }
-      del.GetMosterShow().battleMosterData = del;
-      del.GetMosterShow().PlayAttackBaseLayer();
+      monster.GetMosterShow().battleMosterData = monster;
+      monster.GetMosterShow().PlayAttackBaseLayer();
       
       return true;
     }
     else
     {
       MonsterSkillOver();
-      del.ReloadMosterText();
+      monster.ReloadMosterText();
       return false;
     }
    
@@ -722,21 +722,21 @@ public class BattleMoster : MonoBehaviour
           newData.muncherSettings.isNewCreate = true;
         }
 		    //飞行得到的目标碰撞砖块可以被取消
-		    Transform flyTranss = Instantiate (flyTrans) as Transform;
-        flyTranss.parent = battleLogic.battlePet.transform;
-        flyTranss.localScale = new Vector3(1, 1, 1);
+		    Transform skillFly = Instantiate (flyTrans) as Transform;
+        skillFly.parent = battleLogic.battlePet.transform;
+        skillFly.localScale = new Vector3(1, 1, 1);
         Vector3 sPos = mosterData.GetMosterSkillVec3();
         Vector2 movePos = (Vector2)battleLogic.mainCameras.nowCamera.GetComponent<Camera>().WorldToScreenPoint(sPos);
         movePos = (Vector2)battleLogic.downCamera.ScreenToWorldPoint(movePos);
         movePos = new Vector2(movePos.x - battleLogic.downCamera.transform.position.x, movePos.y - battleLogic.downCamera.transform.position.y); 
-        flyTranss.localPosition =new Vector3( movePos.x, movePos.y, 0);
+        skillFly.localPosition =new Vector3( movePos.x, movePos.y, 0);
         WelroTro.WelrotroAudioSource.GetInstance().PlaySoundOnName("Create_Monster_Tooth");
         
         
         // The screen-to-world position computed above is overwritten here. The projectile always
         // starts from this fixed local point.
-        flyTranss.localPosition = new Vector3(-1,3.2f,0);
-        MosterFlyAni mosterFlyAni = flyTranss.GetComponent<MosterFlyAni>();
+        skillFly.localPosition = new Vector3(-1,3.2f,0);
+        MosterFlyAni mosterFlyAni = skillFly.GetComponent<MosterFlyAni>();
         mosterFlyAni.block = skillBlockList[index];
         mosterFlyAni.flyType = MosterFlyAni.MOSTER_FLY_TYPE.BLOCK;
         mosterFlyAni.blockData = newData;
@@ -776,19 +776,19 @@ public class BattleMoster : MonoBehaviour
         BlockAttachmentData blockAttachment = mosterData.GetSkillNewAttachmentData();
 
 	//飞行得到的目标碰撞砖块可以被取消
-		Transform flyTranss = Instantiate (flyTrans) as Transform;
-        flyTranss.parent = battleLogic.battlePet.transform;
-        flyTranss.localScale = new Vector3(1, 1, 1);
+		Transform skillFly = Instantiate (flyTrans) as Transform;
+        skillFly.parent = battleLogic.battlePet.transform;
+        skillFly.localScale = new Vector3(1, 1, 1);
         Vector3 sPos = mosterData.GetMosterSkillVec3();
 
         Vector2 movePos = (Vector2)battleLogic.mainCameras.nowCamera.GetComponent<Camera>().WorldToScreenPoint(sPos);
         movePos = (Vector2)battleLogic.downCamera.ScreenToWorldPoint(movePos);
         movePos = new Vector2(movePos.x - battleLogic.downCamera.transform.position.x, movePos.y - battleLogic.downCamera.transform.position.y); 
-        flyTranss.localPosition =new Vector3( movePos.x, movePos.y, 0);
+        skillFly.localPosition =new Vector3( movePos.x, movePos.y, 0);
 
-        flyTranss.localPosition = new Vector3(-1, 2.5f, 0);
+        skillFly.localPosition = new Vector3(-1, 2.5f, 0);
 
-        MosterFlyAni mosterFlyAni = flyTranss.GetComponent<MosterFlyAni>();
+        MosterFlyAni mosterFlyAni = skillFly.GetComponent<MosterFlyAni>();
         WelroTro.WelrotroAudioSource.GetInstance().PlaySoundOnName("Create_Monster_Mucus");
 
         mosterFlyAni.block = skillBlockList[index];
@@ -1158,10 +1158,10 @@ public class BattleMoster : MonoBehaviour
     monster.ClearMonsterSkill();
 
     MosterHpShow mosterHpShow = monster.GetMosterHPShow();
-    Transform sheldImg = mosterHpShow.transform.FindChild("MosterShield");
-    if (sheldImg != null)
+    Transform shieldImg = mosterHpShow.transform.FindChild("MosterShield");
+    if (shieldImg != null)
     {
-      sheldImg.gameObject.SetActive(false);
+      shieldImg.gameObject.SetActive(false);
     }
 
   }
