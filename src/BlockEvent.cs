@@ -248,8 +248,8 @@ public class BlockEvent : MonoBehaviour {
     }
 
     public void TouchOnPosOptimised(Vector2 pos) {
-        Vector2 PPP = new Vector2((int)((pos.x - beginPos.x) / blockSize.x), (int)((pos.y - beginPos.y) / blockSize.y));
-        Block _onPosBlock = this.blockManager.GetBlockOfPos((int)(PPP.x), (int)(PPP.y));
+        Vector2 touchBlockPos = new Vector2((int)((pos.x - beginPos.x) / blockSize.x), (int)((pos.y - beginPos.y) / blockSize.y));
+        Block _onPosBlock = this.blockManager.GetBlockOfPos((int)(touchBlockPos.x), (int)(touchBlockPos.y));
 
         // A touch that returns to the current chain tail does not add a block. If smart-link mode
         // is on, that mode is ended and the link state is checked again.
@@ -279,7 +279,7 @@ public class BlockEvent : MonoBehaviour {
         isSmartlink = false;
     }
 
-    public bool CheckIsInLegalArea(Vector2 pos,Block _v1Block) {
+    public bool CheckIsInLegalArea(Vector2 pos,Block lastLinkBlock) {
         if (pos.x < 0 || pos.y < 0 || pos.x >= BattleLogic.MAP_SIZE_X || pos.y >= BattleLogic.MAP_SIZE_Y) {
             return false;
         }
@@ -304,7 +304,7 @@ public class BlockEvent : MonoBehaviour {
             // colour-changing block makes the area illegal. An empty cell counts as legal.
             if (blockCategory == blockManager.linkCategory || _onPosBlock.blockData.changeColor) { return false; }
         }
-        if (!blockManager.LinkEnableBetweenTwoBlock(_onPosBlock, _v1Block)) {
+        if (!blockManager.LinkEnableBetweenTwoBlock(_onPosBlock, lastLinkBlock)) {
             return false;
         }
         return true;
@@ -508,8 +508,8 @@ public class BlockEvent : MonoBehaviour {
     }
 
     public Vector2 GetWorldVector2Pos(Vector2 _pos) {
-        Vector2 worodPos = new Vector2(beginPos.x + _pos.x * blockSize.x, beginPos.y + _pos.y * blockSize.y);
-        return worodPos;
+        Vector2 worldPos = new Vector2(beginPos.x + _pos.x * blockSize.x, beginPos.y + _pos.y * blockSize.y);
+        return worldPos;
     }
     public Vector2 FirstTouchOfPos(Vector2 pos) {
         // The cast to int truncates toward zero. Points inside the bounds are never below
@@ -552,7 +552,7 @@ public class BlockEvent : MonoBehaviour {
     }
 
     //Check if the triggerArea line cover the player
-    public bool IsInUnLegalArea(Vector2 pos) {
+    public bool IsOutOfUnLegalArea(Vector2 pos) {
         // Converts to board-local coordinates and drops y by 0.834, so the tests run on a point a
         // little below the finger.
         Vector2 wP = new Vector2(pos.x - beginPos.x, pos.y - beginPos.y - 0.834f);
@@ -562,52 +562,52 @@ public class BlockEvent : MonoBehaviour {
             // two corners v1 and v2, and a block position v3.
             ArrayList _triggerLineArrayList = (ArrayList)_smartTriggerData.triggerEnterList[0];
 
-            int _tPPTriggerType = _smartTriggerData.triggerType;
+            int triggerType = _smartTriggerData.triggerType;
             if (_triggerLineArrayList.Count == 3) {
                 Vector2 v1 = (Vector2)_triggerLineArrayList[0];
                 Vector2 v2 = (Vector2)_triggerLineArrayList[1];
                 Vector2 v3 = (Vector2)_triggerLineArrayList[2];
                 Block _onPosBlock = this.blockManager.GetBlockOfPos((int)(v3.x), (int)(v3.y));
 
-                float _v1 = 0;
+                float edgeY = 0;
                 //**********
-                if (_tPPTriggerType == 0) {//方块
+                if (triggerType == 0) {//方块
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
                         return false;
                     }
                 }
-                else if (_tPPTriggerType == 1) {//底
+                else if (triggerType == 1) {//底
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
                         // Type 1 accepts the point only above the diagonal that falls from v1.y at
                         // a slope of -1 across the box. Example: with v1 = (0, 2) and wP.x = 0.5,
                         // the point counts once wP.y is at least 1.5.
-                        _v1 = v1.y - (wP.x - v1.x);
-                        if (_v1 <= wP.y) {
+                        edgeY = v1.y - (wP.x - v1.x);
+                        if (edgeY <= wP.y) {
                             return false;
                         }
 
                     }
                 }
-                else if (_tPPTriggerType == 2) {//顶
+                else if (triggerType == 2) {//顶
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y >= v1.y && wP.y <= v2.y) {
-                        _v1 = v1.y + (wP.x - v1.x);
-                        if (_v1 >= wP.y) {
+                        edgeY = v1.y + (wP.x - v1.x);
+                        if (edgeY >= wP.y) {
                             return false;
                         }
                     }
                 }
-                else if (_tPPTriggerType == 3) {//左
+                else if (triggerType == 3) {//左
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
-                        _v1 = v2.y + (v2.x - wP.x);
-                        if (_v1 >= wP.y) {
+                        edgeY = v2.y + (v2.x - wP.x);
+                        if (edgeY >= wP.y) {
                             return false;
                         }
                     }
                 }
-                else if (_tPPTriggerType == 4) {//右
+                else if (triggerType == 4) {//右
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
-                        _v1 = v2.y + (wP.x - v1.x);
-                        if (_v1 <= wP.y) {
+                        edgeY = v2.y + (wP.x - v1.x);
+                        if (edgeY <= wP.y) {
                             return false;
                         }
                     }
@@ -625,13 +625,11 @@ public class BlockEvent : MonoBehaviour {
     /// </summary>
     public Vector2 DragTouchOfPos(Vector2 pos) {
         Vector2 posBlockPos = new Vector2((int)((pos.x - beginPos.x) / blockSize.x), (int)((pos.y - beginPos.y) / blockSize.y));
-        Vector2 vector_2_5 = new Vector2((posBlockPos.x + 0.5f) * blockSize.x + beginPos.x, (posBlockPos.y + 0.5f) * blockSize.y + beginPos.y);
+        Vector2 blockCenter = new Vector2((posBlockPos.x + 0.5f) * blockSize.x + beginPos.x, (posBlockPos.y + 0.5f) * blockSize.y + beginPos.y);
 
         // If the point lies in an un-trigger area, the touch is ignored before the plain link test
         // runs.
-        bool var_type = IsInUnLegalArea(pos);
-
-        if (!var_type) {
+        if (!IsOutOfUnLegalArea(pos)) {
             return new Vector2(-1, -1);
         }
 
@@ -649,16 +647,16 @@ public class BlockEvent : MonoBehaviour {
             SmartLineTriggerData _smartTriggerData = (SmartLineTriggerData)this.triggerBlocks[i];
             ArrayList _triggerLineArrayList = (ArrayList)_smartTriggerData.triggerEnterList[0];
 
-            int _tPPTriggerType = _smartTriggerData.triggerType;
+            int triggerType = _smartTriggerData.triggerType;
             if (_triggerLineArrayList.Count == 3) {
                 Vector2 v1 = (Vector2)_triggerLineArrayList[0];
                 Vector2 v2 = (Vector2)_triggerLineArrayList[1];
                 Vector2 v3 = (Vector2)_triggerLineArrayList[2];
                 Block _onPosBlock = this.blockManager.GetBlockOfPos((int)(v3.x), (int)(v3.y));
 
-                float _v1 = 0;
+                float edgeY = 0;
                 //**********
-                if (_tPPTriggerType == 0) {//方块
+                if (triggerType == 0) {//方块
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
 
                         // A type 0 shape is a plain box, so any point inside it selects the v3
@@ -668,10 +666,10 @@ public class BlockEvent : MonoBehaviour {
                         break;
                     }
                 }
-                else if (_tPPTriggerType == 1) {//底
+                else if (triggerType == 1) {//底
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
-                        _v1 = v1.y - (wP.x - v1.x);
-                        if (_v1 <= wP.y) {
+                        edgeY = v1.y - (wP.x - v1.x);
+                        if (edgeY <= wP.y) {
                             returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
                             receiveALine = true;
                             break;
@@ -679,30 +677,30 @@ public class BlockEvent : MonoBehaviour {
 
                     }
                 }
-                else if (_tPPTriggerType == 2) {//顶
+                else if (triggerType == 2) {//顶
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y >= v1.y && wP.y <= v2.y) {
-                        _v1 = v1.y + (wP.x - v1.x);
-                        if (_v1 >= wP.y) {
+                        edgeY = v1.y + (wP.x - v1.x);
+                        if (edgeY >= wP.y) {
                             returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
                             receiveALine = true;
                             break;
                         }
                     }
                 }
-                else if (_tPPTriggerType == 3) {//左
+                else if (triggerType == 3) {//左
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
-                        _v1 = v2.y + (v2.x - wP.x);
-                        if (_v1 >= wP.y) {
+                        edgeY = v2.y + (v2.x - wP.x);
+                        if (edgeY >= wP.y) {
                             returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
                             receiveALine = true;
                             break;
                         }
                     }
                 }
-                else if (_tPPTriggerType == 4) {//右
+                else if (triggerType == 4) {//右
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
-                        _v1 = v2.y + (wP.x - v1.x);
-                        if (_v1 <= wP.y) {
+                        edgeY = v2.y + (wP.x - v1.x);
+                        if (edgeY <= wP.y) {
                             returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
                             receiveALine = true;
                             break;
@@ -781,8 +779,8 @@ public class BlockEvent : MonoBehaviour {
     /// but y is offset by half a block toward -y. Example: with a block size of (1, 1), block (2,
     /// 3) gives (2.5, 2.5).
     /// </summary>
-    private Vector2 GetBlockCenterPos(Vector2 _v1) {
-        Vector2 newPos = new Vector2((_v1.x * blockSize.x + blockSize.x / 2), (_v1.y * blockSize.y - blockSize.y / 2));
+    private Vector2 GetBlockCenterPos(Vector2 blockPos) {
+        Vector2 newPos = new Vector2((blockPos.x * blockSize.x + blockSize.x / 2), (blockPos.y * blockSize.y - blockSize.y / 2));
         return newPos;
     }
 
@@ -790,9 +788,9 @@ public class BlockEvent : MonoBehaviour {
     /// Returns the centre-to-centre distance between two block positions. With square blocks of
     /// size s, this is s for an edge neighbour and s times 1.414 for a diagonal one.
     /// </summary>
-    private float GetRadiosDistance(Vector2 _v1, Vector2 _v2) {
-        Vector2 firstPos = GetBlockCenterPos(_v1);
-        Vector2 secondPos = GetBlockCenterPos(_v2);
+    private float GetRadiosDistance(Vector2 firstBlockPos, Vector2 secondBlockPos) {
+        Vector2 firstPos = GetBlockCenterPos(firstBlockPos);
+        Vector2 secondPos = GetBlockCenterPos(secondBlockPos);
         return Vector2.Distance(firstPos, secondPos);
     }
 
@@ -813,7 +811,7 @@ public class BlockEvent : MonoBehaviour {
         Vector2 posBlockPos = new Vector2((int)((pos.x - beginPos.x) / blockSize.x), (int)((pos.y - beginPos.y) / blockSize.y));
         var centerX = (posBlockPos.x + 0.5f) * blockSize.x + beginPos.x;
         var centerY = (posBlockPos.y + 0.5f) * blockSize.y + beginPos.y;
-        Vector2 vector_2_5 = new Vector2(centerX, centerY);
+        Vector2 blockCenter = new Vector2(centerX, centerY);
 
         // The 0.834 downward shift in y is the same offset used by the trigger-area tests, so the
         // distance and angle here are measured in that same shifted frame.
@@ -828,22 +826,22 @@ public class BlockEvent : MonoBehaviour {
         // Only the first radius in the list matters. The loop returns as soon as one distance
         // passes the threshold, and the direction comes from the angle, not from whichever
         // neighbour gave that radius.
-        foreach (float _v1 in this.surroundCenterPosList) {
+        foreach (float radius in this.surroundCenterPosList) {
             float _distanceLimit = LinesDefine.DistanceLimit;
-            float _angelV1 = VectorAngle((Vector2)lastPosTrend, wP);
+            float angle = VectorAngle((Vector2)lastPosTrend, wP);
 
             // The four diagonal sectors, each 45° wide and centred on 45°, 135°, 225° and 315°,
             // use a 0.72 factor instead of LinesDefine.DistanceLimit.
-            if (_angelV1 > 22.5f && _angelV1 <= 67.5f) {
+            if (angle > 22.5f && angle <= 67.5f) {
                 _distanceLimit = 0.72f;
             }
-            else if (_angelV1 > 112.5f && _angelV1 <= 157.5f) {
+            else if (angle > 112.5f && angle <= 157.5f) {
                 _distanceLimit = 0.72f;
             }
-            else if (_angelV1 > 202.5f && _angelV1 <= 247.5f) {
+            else if (angle > 202.5f && angle <= 247.5f) {
                 _distanceLimit = 0.72f;
             }
-            else if (_angelV1 > 292.5f && _angelV1 <= 337.5f) {
+            else if (angle > 292.5f && angle <= 337.5f) {
                 _distanceLimit = 0.72f;
             }
 
@@ -851,38 +849,38 @@ public class BlockEvent : MonoBehaviour {
 
             // Example: if the radius is 1.0 and the factor is 0.72, a diagonal move fires once the
             // pointer is at least 0.72 away from lastPosTrend.
-            if (distance >= _v1 * _distanceLimit) {
+            if (distance >= radius * _distanceLimit) {
                 // The sectors are 45° wide and centred on each compass direction. Right wraps
                 // across 0°, so it takes angles above 337.5 together with angles at or below 22.5.
-                if (_angelV1 > 337.5f || _angelV1 <= 22.5f) {
+                if (angle > 337.5f || angle <= 22.5f) {
                     WelrotroLog.Debug("right");
                     returnValue = lastTouch_blockPos + right_add;
                 }
-                else if (_angelV1 > 22.5f && _angelV1 <= 67.5f) {
+                else if (angle > 22.5f && angle <= 67.5f) {
                     WelrotroLog.Debug("up-right");
                     returnValue = lastTouch_blockPos + up_right_add;
                 }
-                else if (_angelV1 > 67.5f && _angelV1 <= 112.5f) {
+                else if (angle > 67.5f && angle <= 112.5f) {
                     WelrotroLog.Debug("UP");
                     returnValue = lastTouch_blockPos + up_add;
                 }
-                else if (_angelV1 > 112.5f && _angelV1 <= 157.5f) {
+                else if (angle > 112.5f && angle <= 157.5f) {
                     WelrotroLog.Debug("up-left");
                     returnValue = lastTouch_blockPos + up_left_add;
                 }
-                else if (_angelV1 > 157.5f && _angelV1 <= 202.5f) {
+                else if (angle > 157.5f && angle <= 202.5f) {
                     WelrotroLog.Debug("left");
                     returnValue = lastTouch_blockPos + left_add;
                 }
-                else if (_angelV1 > 202.5f && _angelV1 <= 247.5f) {
+                else if (angle > 202.5f && angle <= 247.5f) {
                     WelrotroLog.Debug("down-left");
                     returnValue = lastTouch_blockPos + down_left_add;
                 }
-                else if (_angelV1 > 247.5f && _angelV1 <= 292.5f) {
+                else if (angle > 247.5f && angle <= 292.5f) {
                     WelrotroLog.Debug("down");
                     returnValue = lastTouch_blockPos + down_add;
                 }
-                else if (_angelV1 > 292.5f && _angelV1 <= 337.5f) {
+                else if (angle > 292.5f && angle <= 337.5f) {
                     WelrotroLog.Debug("down-right");
                     returnValue = lastTouch_blockPos + down_right_add;
                 }
