@@ -77,9 +77,9 @@ public class PropsInfo : MonoBehaviour
     public void HandleGuild(int level, int step)
     {
         GuideSelectObject selectObject = new GuideSelectObject(GuideSelectObject.GuideSelectObjectType.UIObject, useButton.gameObject, GuideDataManager.GuideType.MainGuide, step);
-        Transform parnet = GuideViewManager.instance.StartGuildItemLevel8(selectObject);
+        Transform parent = GuideViewManager.instance.StartGuildItemLevel8(selectObject);
         // Always loads the level 8 tutorial prefab, whatever the level argument is.
-        GameObject animationObj=GuildLeve(8, "Guide_0_8_2", null, parnet);
+        GameObject animationObj=GuildLeve(8, "Guide_0_8_2", null, parent);
         // Runs on the next ClickUse. It restores the button's canvas and raycaster state, removes
         // the tutorial visuals and marks the step complete.
         guildCallFun = () =>
@@ -141,25 +141,25 @@ public class PropsInfo : MonoBehaviour
             selectUIObject.SetActive(true);
         }
     }
-    GameObject GuildLeve(int _level, string _prefabNameIndex, GuideBattleGamePlay.GuidePanelClickSure callback = null, Transform parent = null)
+    GameObject GuildLeve(int _level, string prefabName, GuideBattleGamePlay.GuidePanelClickSure callback = null, Transform parent = null)
     {
-        GameObject forecast_temp = Resources.Load("Prefabs/Guide/" + _prefabNameIndex) as GameObject;
-        GameObject forecast_instance = GameObject.Instantiate(forecast_temp) as GameObject;
+        GameObject guidePrefab = Resources.Load("Prefabs/Guide/" + prefabName) as GameObject;
+        GameObject guideObject = GameObject.Instantiate(guidePrefab) as GameObject;
 
         if (parent != null)
         {
-            forecast_instance.transform.SetParent(parent);
+            guideObject.transform.SetParent(parent);
         }
 
         #region sth.about transform
-        Transform trans_html_instance = forecast_instance.transform;
-        trans_html_instance.localPosition = Vector3.zero;
-        trans_html_instance.localEulerAngles = Vector3.zero;
-        trans_html_instance.localScale = Vector3.one;
+        Transform guideTransform = guideObject.transform;
+        guideTransform.localPosition = Vector3.zero;
+        guideTransform.localEulerAngles = Vector3.zero;
+        guideTransform.localScale = Vector3.one;
 
         #endregion
-        trans_html_instance.GetComponent<GuideBattleGamePlay>().clickSureCallBack = callback;
-        return forecast_instance;
+        guideTransform.GetComponent<GuideBattleGamePlay>().clickSureCallBack = callback;
+        return guideObject;
     }
     /// <summary>
     /// 选择道具作用的位置，如果没有道具作用的位置，直接使用道具
