@@ -11,14 +11,14 @@ public class MonsterSmokeAni : MoveAni
     private float targetRotation = 15f;     //旋转的目标值
     private float rotationZ;                //旋转角度
     private SpriteRenderer spriteRander;
-    private float findIn = 1f;              //预计消失到 findIn
-    private float findA;
+    private float fadeTo = 1f;              //预计消失到 fadeTo
+    private float fadeRate;
     private bool startScale = true;
 
     void Awake()
     {
         spriteRander = transform.FindChild("SmokeAni").GetComponent<SpriteRenderer>();
-        // Smoke starts semi-transparent at 0.7 alpha and fades toward findIn.
+        // Smoke starts semi-transparent at 0.7 alpha and fades toward fadeTo.
         spriteRander.color = new Color(spriteRander.color.r, spriteRander.color.g, spriteRander.color.b, 0.7f);
     }
 
@@ -48,7 +48,7 @@ public class MonsterSmokeAni : MoveAni
         // after scaleTime.
         scaleX = (targetScale.x - transform.localScale.x) / scaleTime;
         rotationZ = targetRotation / scaleTime;
-        findA = (findIn - spriteRander.color.a) / scaleTime;
+        fadeRate = (fadeTo - spriteRander.color.a) / scaleTime;
     }
 
     /// <summary>
@@ -78,14 +78,14 @@ public class MonsterSmokeAni : MoveAni
         if (Mathf.Abs(transform.localScale.x - targetScale.x) < Mathf.Abs(Time.deltaTime * scaleX))
         {
             transform.localScale = targetScale;
-            spriteRander.color = new Color(spriteRander.color.r, spriteRander.color.g, spriteRander.color.b, findIn);
+            spriteRander.color = new Color(spriteRander.color.r, spriteRander.color.g, spriteRander.color.b, fadeTo);
             ScaleOver();
         }
         else
         {
             transform.localScale = new Vector3(transform.localScale.x + time * scaleX, transform.localScale.y + time * scaleX, transform.localScale.z + time * scaleX);
             transform.localEulerAngles = new Vector3(0, 0, transform.localEulerAngles.z + rotationZ * time);
-            spriteRander.color = new Color(spriteRander.color.r, spriteRander.color.g, spriteRander.color.b, spriteRander.color.a + findA * time);
+            spriteRander.color = new Color(spriteRander.color.r, spriteRander.color.g, spriteRander.color.b, spriteRander.color.a + fadeRate * time);
         }
     }
 
@@ -102,7 +102,7 @@ public class MonsterSmokeAni : MoveAni
             targetScale = new Vector3(1f, 1f, 1f);
             scaleTime = 1.0833333f;
             targetRotation = 105f;
-            findIn = 0.32f;
+            fadeTo = 0.32f;
             InitScale();
         }
         else if (targetScale.x == 1f)
@@ -124,8 +124,8 @@ public class MonsterSmokeAni : MoveAni
         scaleTime = 0.25f;        //缩放变化需要的时间;
         targetRotation = 15f;     //旋转的目标值
         rotationZ = 0f;                //旋转角度
-        findIn = 1f;
-        findA = 0f;
+        fadeTo = 1f;
+        fadeRate = 0f;
         startScale = true;
         InitMove();
         InitScale();
