@@ -85,9 +85,9 @@ public class MosterFlyAni : MoveAni
             // Attachments are added on top of the block; the BLOCK type instead replaces the
             // block's data.
             Transform attachment = Instantiate(blockAttachmentPrefabs) as Transform;
-            BlockAttachment BA = attachment.GetComponent<BlockAttachment>();
-            BA.SetAttachmentData(blockAttachmentData, true);
-            block.AddAttachment(BA);
+            BlockAttachment blockAttachment = attachment.GetComponent<BlockAttachment>();
+            blockAttachment.SetAttachmentData(blockAttachmentData, true);
+            block.AddAttachment(blockAttachment);
         }
         else if(flyType == MOSTER_FLY_TYPE.BLOCK) 
         {
