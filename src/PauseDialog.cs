@@ -122,21 +122,20 @@ public class PauseDialog : MonoBehaviour {
 
     IEnumerator LoadResutBoardAsset(string assetName, string prefabName)
     {
-        string EAssetName = assetName;
-        AssetResources.instance.AddAssetName(EAssetName);
-        AssetResources.instance.LoadAssetBundleByName(EAssetName);
-        while (!AssetResources.instance.IsRequestDone(EAssetName))
+        AssetResources.instance.AddAssetName(assetName);
+        AssetResources.instance.LoadAssetBundleByName(assetName);
+        while (!AssetResources.instance.IsRequestDone(assetName))
         {
             yield return 0;
         }
-        GameObject go = AssetResources.instance.GetContentsByMainAssete<GameObject>(EAssetName, prefabName);
+        GameObject boardPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
         // Placed under the dialog's parent and reset to local origin and unit scale so it overlays
         // the same canvas.
-        GameObject obj = Instantiate(go, this.transform.localPosition, Quaternion.identity) as GameObject;
+        GameObject board = Instantiate(boardPrefab, this.transform.localPosition, Quaternion.identity) as GameObject;
 
-        obj.transform.parent = this.transform.parent;
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
+        board.transform.parent = this.transform.parent;
+        board.transform.localPosition = Vector3.zero;
+        board.transform.localScale = Vector3.one;
         NetLoading.GetInstance().EndLoading();
     }
     IEnumerator LoadResutBattleScenceAsset(string assetName, string prefabName)
@@ -148,8 +147,8 @@ public class PauseDialog : MonoBehaviour {
             yield return 0;
         }
         GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
-        GameObject obj = Instantiate(copy) as GameObject;
-        MainMap_Change.GotoBattleScene(obj);
+        GameObject battleScene = Instantiate(copy) as GameObject;
+        MainMap_Change.GotoBattleScene(battleScene);
         // A restart is reported to analytics as a failed mission once the new scene exists.
         TDGAMission.OnFailed(battleLogic.currentLevelData.levelManager.levelID.ToString(), "重新开始");
     }
