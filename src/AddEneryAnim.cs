@@ -9,7 +9,7 @@ using WelroTro.Character.GrowUp;
 public class AddEneryAnim : MonoBehaviour
 {
     public int animationStep=-1;
-    static private float pos = -54;
+    static private float positionOffset = -54;
     static public int animationStepMax = 10;
     /// <summary>
     /// One duration per step. The other tables hold animationStepMax + 1 = 11 entries because step
@@ -17,17 +17,17 @@ public class AddEneryAnim : MonoBehaviour
     /// </summary>
     static public float[] stepTime = new float[]     {0.07f,             0.05f,      0.05f,    0.05f,   0.05f,   0.05f,   0.05f,   0.05f,   1f,    0.5f };
     static public float[] stepPosition = new float[]{
-        (420f                + pos), 
-          (441f                + pos), 
-          (457f                + pos), 
-          (471f                + pos), 
-          (471f                + pos), 
-          (471f                + pos), 
-          (471f                + pos), 
-          471f                + pos, 
-          471f                 + pos, 
-          471f                 + pos ,
-           (520f                + pos)
+        (420f                + positionOffset), 
+          (441f                + positionOffset), 
+          (457f                + positionOffset), 
+          (471f                + positionOffset), 
+          (471f                + positionOffset), 
+          (471f                + positionOffset), 
+          (471f                + positionOffset), 
+          471f                + positionOffset, 
+          471f                 + positionOffset, 
+          471f                 + positionOffset ,
+           (520f                + positionOffset)
     };
     /// <summary>
     /// The scale overshoots to 1.2 and settles to 1, giving a pop.
@@ -85,12 +85,12 @@ public class AddEneryAnim : MonoBehaviour
     {
         animationTime += Time.deltaTime;
 
-        bool step = false;
+        bool stepEnded = false;
         // Clamping to the step length lands exactly on the target keyframe before moving to the
         // next step; leftover frame time is dropped.
         if (animationTime >= AddEneryAnim.stepTime[animationStep])
         {
-            step = true;
+            stepEnded = true;
             animationTime = AddEneryAnim.stepTime[animationStep];
         }
 
@@ -102,7 +102,7 @@ public class AddEneryAnim : MonoBehaviour
              SetColor(nowAlpha);
         original.localScale = Vector3.one * nowScale;
         original.localPosition = new Vector3(0f, nowPos, 0f);
-        if (step)
+        if (stepEnded)
         {
             ToNextStep();
         }
