@@ -67,8 +67,8 @@ public class MonsterUnderAttackSmoke : MonoBehaviour
             // monster.
             targetPos.Normalize();
 
-            float num = Random.Range(1.3f, 1.5f);
-            targetPos = targetPos * num;
+            float distance = Random.Range(1.3f, 1.5f);
+            targetPos = targetPos * distance;
 
             MonsterSmokeAni ani = trans.GetComponent<MonsterSmokeAni>();
             // Must reset before setting targetPos and speed, and those must be set before

@@ -41,23 +41,23 @@ public class MosterHpShow : MonoBehaviour
     public void InitHPWidth(int mosterHP) {
         // Bar width grows one unit per 300 HP above 1000 from 90; e.g. 4000 HP gives 100. Integer
         // division truncates, and HP below 1000 shrinks the bar.
-        int addOne = 90 + (mosterHP - 1000) / 300; 
+        int frameWidth = 90 + (mosterHP - 1000) / 300; 
 
         RectTransform rtParent = readyHP.transform.parent.GetComponent<RectTransform>();
-        rtParent.sizeDelta = new Vector2(addOne, rtParent.sizeDelta.y);
+        rtParent.sizeDelta = new Vector2(frameWidth, rtParent.sizeDelta.y);
 
         RectTransform rt = readyHP.transform.GetComponent<RectTransform>();
         // Inner bars are 12.5 narrower than the frame to leave its border visible.
-        rt.sizeDelta = new Vector2(addOne - 12.5f, rt.sizeDelta.y);
+        rt.sizeDelta = new Vector2(frameWidth - 12.5f, rt.sizeDelta.y);
         readyWidth = rt.sizeDelta.x;
         rt = readyHP.transform.FindChild("ReadyHP").GetComponent<RectTransform>();
-        rt.sizeDelta = new Vector2(addOne - 12.5f, rt.sizeDelta.y);
+        rt.sizeDelta = new Vector2(frameWidth - 12.5f, rt.sizeDelta.y);
 
         rt = HP.transform.GetComponent<RectTransform>();
-        rt.sizeDelta = new Vector2(addOne - 12.5f, rt.sizeDelta.y);
+        rt.sizeDelta = new Vector2(frameWidth - 12.5f, rt.sizeDelta.y);
         HPWidth = rt.sizeDelta.x;
         rt = HP.transform.FindChild("HP").GetComponent<RectTransform>();
-        rt.sizeDelta = new Vector2(addOne - 12.5f, rt.sizeDelta.y);
+        rt.sizeDelta = new Vector2(frameWidth - 12.5f, rt.sizeDelta.y);
     }
 
     public void ShowreadyHP(float num, int attack)

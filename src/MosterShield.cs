@@ -11,7 +11,7 @@ public class MosterShield : MonoBehaviour
     public Image shieldTypeImage;
     private Vector3 targetScale = new Vector3(1f, 1f, 1f);
     private float time = 0.1f;
-    private float speetX, speetY;
+    private float speedX, speedY;
 
     // Use this for initialization
     void Start()
@@ -31,8 +31,8 @@ public class MosterShield : MonoBehaviour
     /// </summary>
     private void InitScale()
     {
-        speetX = (targetScale.x - transform.localScale.x) / time;
-        speetY = (targetScale.y - transform.localScale.y) / time;
+        speedX = (targetScale.x - transform.localScale.x) / time;
+        speedY = (targetScale.y - transform.localScale.y) / time;
     }
 
     private void ChangeScale()
@@ -44,15 +44,15 @@ public class MosterShield : MonoBehaviour
 
         // Snaps when the next step would pass the target on either axis, then starts the return
         // phase.
-        if (Mathf.Abs(deltaTime * speetX) > Mathf.Abs(valX) ||
-            Mathf.Abs(deltaTime * speetY) > Mathf.Abs(valY))
+        if (Mathf.Abs(deltaTime * speedX) > Mathf.Abs(valX) ||
+            Mathf.Abs(deltaTime * speedY) > Mathf.Abs(valY))
         {
             transform.localScale = targetScale;
             ChangeOver();
         }
         else
         {
-            transform.localScale = new Vector3(nowScale.x + deltaTime * speetX, nowScale.y + deltaTime * speetY, nowScale.z);
+            transform.localScale = new Vector3(nowScale.x + deltaTime * speedX, nowScale.y + deltaTime * speedY, nowScale.z);
         }
     }
 
@@ -69,8 +69,8 @@ public class MosterShield : MonoBehaviour
     {
         // Rates assume a start at scale 1, whatever the current scale is.
         Vector3 nowScale = new Vector3(1f, 1f, 1f);
-        speetX = (targetScale.x - nowScale.x) / time;
-        speetY = (targetScale.y - nowScale.y) / time;
+        speedX = (targetScale.x - nowScale.x) / time;
+        speedY = (targetScale.y - nowScale.y) / time;
     }
 
     public void SetShieldImageActive(bool active_)

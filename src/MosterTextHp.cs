@@ -7,8 +7,8 @@ public class MosterTextHp : MonoBehaviour
 	public Text textHp;
 	private Vector3 targetScale = new Vector3(1,1,1);
 	private float time = 0.1f;
-	private float speetX;
-	private float speetY;
+	private float speedX;
+	private float speedY;
 	public int lastAttackValue;
 	void Start()
 	{
@@ -23,27 +23,27 @@ public class MosterTextHp : MonoBehaviour
 	{
 		// Speed per second that reaches targetScale in 'time' seconds; going from 1 to 1.5 in 0.1
 		// s gives 5 per second.
-		speetX = (targetScale.x - this.transform.localScale.x) / time;
-		speetY = (targetScale.y - this.transform.localScale.y) / time;
+		speedX = (targetScale.x - this.transform.localScale.x) / time;
+		speedY = (targetScale.y - this.transform.localScale.y) / time;
 
 	}
 
 	void ChangeScale()
 	{
-		float detalTime = Time.deltaTime;
-		Vector3 currentS = this.transform.localScale;
-		float detal = currentS.x - targetScale.x;
-		float detalY = currentS.y - targetScale.y;
+		float deltaTime = Time.deltaTime;
+		Vector3 currentScale = this.transform.localScale;
+		float gapX = currentScale.x - targetScale.x;
+		float gapY = currentScale.y - targetScale.y;
 		// If this frame's step would pass the target, snap to it and start the return leg instead
 		// of overshooting.
-		if(Mathf.Abs(detalTime*speetX) > Mathf.Abs(detal) || Mathf.Abs(detalTime*speetY) > Mathf.Abs(detalY))
+		if(Mathf.Abs(deltaTime*speedX) > Mathf.Abs(gapX) || Mathf.Abs(deltaTime*speedY) > Mathf.Abs(gapY))
 		{
 			this.transform.localScale = targetScale;
 			ChangeOver();
 		}
 		else
 		{
-			this.transform.localScale = new Vector3(currentS.x+detalTime*speetX, currentS.y+detalTime*speetY, currentS.z);
+			this.transform.localScale = new Vector3(currentScale.x+deltaTime*speedX, currentScale.y+deltaTime*speedY, currentScale.z);
 		}
 	}
 
@@ -70,8 +70,8 @@ public class MosterTextHp : MonoBehaviour
 	public void ReloadInit()
 	{
 		// Speeds assume the pulse starts from scale 1, whatever the current scale is.
-		Vector3 currentS = new Vector3(1,1,1);
-		speetX = (targetScale.x - currentS.x) / time;
-		speetY = (targetScale.y - currentS.y) / time;
+		Vector3 currentScale = new Vector3(1,1,1);
+		speedX = (targetScale.x - currentScale.x) / time;
+		speedY = (targetScale.y - currentScale.y) / time;
 	}
 }
