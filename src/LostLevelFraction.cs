@@ -59,8 +59,8 @@ public class LostLevelFraction : MonoBehaviour {
 		// This is linear over 60 frames, not seconds: from 0 to 300 it adds 5 a frame and reaches
 		// 300 on frame 60.
 		int diffNum = targetNum - originalNum;
-		float dis = (float)diffNum/maxAnimFrame;
-		int tempNum = (int)(dis * runAnimFrame + originalNum);
+		float stepPerFrame = (float)diffNum/maxAnimFrame;
+		int tempNum = (int)(stepPerFrame * runAnimFrame + originalNum);
 		// The clamp stops truncation drift or extra frames from passing the target in either
 		// direction.
 		if(diffNum<0)

@@ -60,8 +60,8 @@ public class WinLevelFraction : MonoBehaviour {
 		// 121 on frame 60.
 		int diffNum = targetNum - originalNum;
 
-		float dis = (float)diffNum/maxAnimFrame;
-		int tempNum = (int)(dis * runAnimFrame + originalNum);
+		float stepPerFrame = (float)diffNum/maxAnimFrame;
+		int tempNum = (int)(stepPerFrame * runAnimFrame + originalNum);
 		// The clamp stops truncation drift or extra frames from passing the target in either
 		// direction.
 		if(diffNum<0)
