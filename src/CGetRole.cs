@@ -47,16 +47,16 @@ public class CGetRole : MonoBehaviour
     {
         showCharacterData = characterData;
         // 主角数据
-        CharacterAllData da = new CharacterAllData(characterData);
-        attack.text = da.attack.ToString();
-        CharacterSkillData charaSkilldata = CharacterSkillList.GetInstance().GetPetSkill(da.basicData.skillType);
+        CharacterAllData allData = new CharacterAllData(characterData);
+        attack.text = allData.attack.ToString();
+        CharacterSkillData charaSkilldata = CharacterSkillList.GetInstance().GetPetSkill(allData.basicData.skillType);
         skillDes.text = charaSkilldata.skillDesc;
         skillScript.InitSkillNumber(charaSkilldata.skillIcon);
-        Name.sprite = Resources.Load<Sprite>("Texture/PetIcon/" + da.basicData.iconName);
+        Name.sprite = Resources.Load<Sprite>("Texture/PetIcon/" + allData.basicData.iconName);
         Name.SetNativeSize();
         // This lookup by id is not used afterwards; the prefab comes from the avatarId lookup.
-        CharacterAvatarData avatarDataChara = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(da.basicData.id);
-        CharacterAvatarData avatarData = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(da.basicData.avatarId);
+        CharacterAvatarData avatarDataChara = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(allData.basicData.id);
+        CharacterAvatarData avatarData = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(allData.basicData.avatarId);
         GameObject petobject = PackAgeKeyDataList.GetInstance().GetPetPrefabsObjet(avatarData.PetPrefab);
         Transform pettransform = GameObject.Instantiate(petobject.transform) as Transform;
         if (pettransform.GetComponent<PetAnmitionNew>() == null)
@@ -67,7 +67,7 @@ public class CGetRole : MonoBehaviour
         {
             pettransform.GetComponent<SkeletonAnimation>().renderer.sortingOrder = sortOrder;
         }
-        taizi.sprite = Resources.Load<Sprite>("Texture/PetIcon/" + da.basicData.color + "_taizi");
+        taizi.sprite = Resources.Load<Sprite>("Texture/PetIcon/" + allData.basicData.color + "_taizi");
         // The pet is parented under the taizi image, so the local position (0, 25, -12) and scale
         // 110 are in that image's space.
         pettransform.parent = taizi.transform;
@@ -92,24 +92,24 @@ public class CGetRole : MonoBehaviour
     {
         // Each listed pet pushes the main guide only when it is at or before the step preceding
         // the target, so it never moves the guide backwards.
-        int guideType = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
+        int guideStep = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
         if (this.showCharacterData.id == 1)//小火龙获得
         {
-            if (guideType <= 21)
+            if (guideStep <= 21)
             {
                 GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, 22);
             }
         }
         else if (this.showCharacterData.id == 3)//光狐
         {
-            if (guideType <= 33)
+            if (guideStep <= 33)
             {
                 GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, 34);
             }
         }
         else if (this.showCharacterData.id == 2)//暗夜
         {
-            if (guideType <= 47)
+            if (guideStep <= 47)
             {
                 GuideDataManager.instance.JumpGuideStep(GuideDataManager.GuideType.MainGuide, 48);
             }
