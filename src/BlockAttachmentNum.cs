@@ -33,34 +33,34 @@ public class BlockAttachmentNum : MonoBehaviour {
 		
 		sprites.Add(numSprite);
 
-		int tempPos = tempNum%10;
-		tempNum -= tempPos;
+		int digit = tempNum%10;
+		tempNum -= digit;
 		tempNum /= 10;
 		
-		numSprite.sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+tempPos, "PublicTexture");
+		numSprite.sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+digit, "PublicTexture");
 		
-		int disNum = 0;
+		int digitCount = 0;
 		
 		GameObject lastNumSpriteObj = numSprite.gameObject;
 		// For 123, numSprite shows 3, clones show 2 at -0.25 and 1 at -0.5, and numSprite then
 		// moves to +0.5, so the leading 1 lands at the origin.
 		while(tempNum>0)
 		{
-			disNum ++;
-			tempPos = tempNum%10;
-			tempNum -= tempPos;
+			digitCount ++;
+			digit = tempNum%10;
+			tempNum -= digit;
 			tempNum /= 10;
 			GameObject obj = Instantiate(lastNumSpriteObj) as GameObject;
 			lastNumSpriteObj = obj;
 			// Clones are children of numSprite, so moving numSprite afterwards shifts the whole
 			// row together.
 			obj.transform.parent = numSprite.transform;
-			obj.transform.localPosition = - posOfDis * disNum;
-			obj.GetComponent<SpriteRenderer>().sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+tempPos, "PublicTexture");
+			obj.transform.localPosition = - posOfDis * digitCount;
+			obj.GetComponent<SpriteRenderer>().sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+digit, "PublicTexture");
 			obj.transform.localScale = Vector3.one;
 			sprites.Add(obj.GetComponent<SpriteRenderer>());
 		}
-		numSprite.transform.localPosition = sourcePos + posOfDis * disNum;
+		numSprite.transform.localPosition = sourcePos + posOfDis * digitCount;
 	}
 
 	public void SetSortingOrder(int newOrder)
