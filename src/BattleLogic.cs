@@ -618,7 +618,7 @@ public class BattleLogic : MonoBehaviour
             blockManager.PlayerEventEnable = false;
             blockManager.PlayerEventEnable_UI = false;
             commboui.activesa();
-            midWord.winWorld();
+            midWord.ShowWinWord();
             pauseButton.enabled = false;
             if (PlayerInfo.instance.playerData.maxLevel <= currentLevelData.levelManager.levelID &&
                 currentLevelData.levelManager.levelID >=
@@ -661,7 +661,7 @@ public class BattleLogic : MonoBehaviour
     public void PlayWinWord()
     {
         commboui.activesa();
-        midWord.winWorld();
+        midWord.ShowWinWord();
     }
 
     void StepConvertBomSkill()

@@ -7,7 +7,7 @@ public class BattleMidWord : MonoBehaviour
 {
     public GameObject winWord;
 
-    public void winWorld()
+    public void ShowWinWord()
     {
         winWord.SetActive(true);
     }
