@@ -617,7 +617,7 @@ public class BattleLogic : MonoBehaviour
             blockManager.enablNoticeBlocks = false;
             blockManager.PlayerEventEnable = false;
             blockManager.PlayerEventEnable_UI = false;
-            commboui.activesa();
+            commboui.HideCombo();
             midWord.ShowWinWord();
             pauseButton.enabled = false;
             if (PlayerInfo.instance.playerData.maxLevel <= currentLevelData.levelManager.levelID &&
@@ -660,7 +660,7 @@ public class BattleLogic : MonoBehaviour
 
     public void PlayWinWord()
     {
-        commboui.activesa();
+        commboui.HideCombo();
         midWord.ShowWinWord();
     }
 

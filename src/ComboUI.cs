@@ -17,7 +17,7 @@ public class ComboUI : MonoBehaviour
     /// <summary>
     /// The battle is won: the combo goes.
     /// </summary>
-    public void activesa()
+    public void HideCombo()
     {
         NowShowIndex = 0;
         gameObject.SetActive(false);
