@@ -411,7 +411,7 @@ public class BattleMoster : MonoBehaviour
       MosterHpShow mosterHpShow_ = monster.GetMosterHPShow();
       mosterHpShow_._missobj = missObject;
       mosterHpShow_.Miss(category);
-      shieldobj.SkeletionAnimationPlayerAnimation();
+      shieldobj.PlayShieldAnimation();
       WelroTro.WelrotroAudioSource.GetInstance().PlaySoundOnName("Moster_Shield");
       attackHPAnimationManager.ShowAttackHP("免",0,false);
     }

@@ -7,7 +7,7 @@ public class ShieldAnimation : MonoBehaviour
 {
     public SkeletonAnimation skeleton;
 
-    public void SkeletionAnimationPlayerAnimation()
+    public void PlayShieldAnimation()
     {
         gameObject.SetActive(true);
         skeleton.state.SetAnimation(0, "animation", false);
