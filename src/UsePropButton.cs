@@ -75,7 +75,7 @@ public class UsePropButton : MonoBehaviour
     /// </summary>
     public void UpdateData()
     {
-        int tempBuynum = propckdata.BuyNumber;
+        int shownCount = propckdata.BuyNumber;
         SetIconSign(BattleItemSign.BattleForever);
         if (CheckHasTimeBattleItem)
         {
@@ -85,10 +85,10 @@ public class UsePropButton : MonoBehaviour
         // until the pre-battle items run out.
         if (CheckHasBeforeBattleItem&&beforeBattleItemNum>0)
         {
-            tempBuynum = beforeBattleItemNum;
+            shownCount = beforeBattleItemNum;
             SetIconSign(BattleItemSign.BattleBefore);
         }
-        num.text = tempBuynum.ToString();
+        num.text = shownCount.ToString();
         UpdateState();
     }
     /// <summary>
@@ -180,12 +180,12 @@ public class UsePropButton : MonoBehaviour
         // 0; otherwise it is locked.
         if (propckdata.Item_Need_Level == CustomsDataList.GetInstance().levelData.levelManager.levelID || propckdata.Item_Need_Level == 0)
         {
-            int tempBuynum_ = propckdata.BuyNumber;
+            int usableCount = propckdata.BuyNumber;
             if (CheckHasBeforeBattleItem)
             {
-                tempBuynum_ = beforeBattleItemNum;
+                usableCount = beforeBattleItemNum;
             }
-            if (tempBuynum_ <= 0)
+            if (usableCount <= 0)
             {
                 PropBuyState();
             }
