@@ -48,15 +48,15 @@ namespace WelroTro.Data.Pet
             for (int loop = 2; loop < allLineString.Length; loop++)
             {
                 BuffData buffData = new BuffData();
-                string thouString = allLineString[loop];
+                string line = allLineString[loop];
                 // Fields are separated by ';' and each row needs at least six of them.
-                string[] thouStringArray = thouString.Split(';');
-                buffData.Buff_Id = int.Parse(thouStringArray[0]);
-                buffData.Buff_Type = thouStringArray[1];
-                buffData.Buff_Type_key = int.Parse(thouStringArray[2]);
-                buffData.Buff_Time = thouStringArray[3];
-                buffData.Buff_Name = thouStringArray[4];
-                buffData.Buff_Description = thouStringArray[5];
+                string[] fields = line.Split(';');
+                buffData.Buff_Id = int.Parse(fields[0]);
+                buffData.Buff_Type = fields[1];
+                buffData.Buff_Type_key = int.Parse(fields[2]);
+                buffData.Buff_Time = fields[3];
+                buffData.Buff_Name = fields[4];
+                buffData.Buff_Description = fields[5];
 
                 BuffList.Add(buffData);
             }
