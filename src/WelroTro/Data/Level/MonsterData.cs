@@ -180,8 +180,8 @@ namespace WelroTro.Data.Level
 		/// <summary>
 		/// 根据ID获取怪物数据。
 		/// </summary>
-		/// <returns>The del for name.</returns>
-		/// <param name="mosterID">Monster I.</param>
+		/// <returns>The monster's data, or null.</returns>
+		/// <param name="mosterID">Monster ID.</param>
 		public MosterData GetMosterForID(int mosterID)
 		{
 			// Linear search; returns null for an unknown ID.
