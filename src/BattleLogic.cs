@@ -738,15 +738,15 @@ public class BattleLogic : MonoBehaviour
             return;
         }
 
-        int tmp = levelMoves - blockManager.roundIndex + modification;
-        tmp = tmp > 0 ? tmp : 0;
+        int movesLeft = levelMoves - blockManager.roundIndex + modification;
+        movesLeft = movesLeft > 0 ? movesLeft : 0;
 
-        roundText.SetNum(tmp);
+        roundText.SetNum(movesLeft);
         if (!targetComplete)
         {
             // At five or fewer moves the heartbeat animation runs faster as moves drop: 5 -> 0.7,
             // 4 -> 0.775, 3 -> 0.85, 2 -> 0.925, 1 -> 1.
-            if (tmp <= 5)
+            if (movesLeft <= 5)
             {
                 Shadow _shadow1 = numbertext.GetComponent<Shadow>();
                 Outline _out1 = numbertext.GetComponent<Outline>();
@@ -759,7 +759,7 @@ public class BattleLogic : MonoBehaviour
                     _animator.enabled = true;
                 }
 
-                if (tmp == 5)
+                if (movesLeft == 5)
                 {
                     _animator.speed = 0.7f;
 
@@ -771,19 +771,19 @@ public class BattleLogic : MonoBehaviour
 
                     WelrotroAudioSource.GetInstance().PlaySoundOnName("UI_Numbe_Heartbeat");
                 }
-                if (tmp == 3)
+                if (movesLeft == 3)
                 {
                     _animator.speed = 0.85f;
                 }
-                if (tmp == 4)
+                if (movesLeft == 4)
                 {
                     _animator.speed = 0.775f;
                 }
-                if (tmp == 2)
+                if (movesLeft == 2)
                 {
                     _animator.speed = 0.925f;
                 }
-                if (tmp == 1)
+                if (movesLeft == 1)
                 {
                     _animator.speed = 1f;
                 }
@@ -799,7 +799,7 @@ public class BattleLogic : MonoBehaviour
                 }
                 truess = true;
             }
-            if (tmp == 10)
+            if (movesLeft == 10)
             {
                 if (startReadyAnimation != null && showLeftStepAnimation == true && !isCopyLevel)
                 {
@@ -808,8 +808,8 @@ public class BattleLogic : MonoBehaviour
             }
         }
 
-        numbertext.text = tmp + string.Empty;
-        numbtext1.text = tmp + string.Empty;
+        numbertext.text = movesLeft + string.Empty;
+        numbtext1.text = movesLeft + string.Empty;
     }
 
     /// <summary>
@@ -872,7 +872,7 @@ public class BattleLogic : MonoBehaviour
     {
         // Only plain color blocks with no attachments can take a leftover-move reward; the number
         // of flights is the smaller of the moves left and those blocks.
-        int _leveMoves = levelMoves - blockManager.roundIndex;
+        int movesLeft = levelMoves - blockManager.roundIndex;
         enbaleTargets = new ArrayList();
         for (int i = 0; i < blockManager.blocks.Length; i++)
         {
@@ -892,8 +892,7 @@ public class BattleLogic : MonoBehaviour
             }
         }
 
-        int targetNum = Mathf.Min(enbaleTargets.Count, _leveMoves);
-        WinFlyNum = targetNum;
+        WinFlyNum = Mathf.Min(enbaleTargets.Count, movesLeft);
         WinFlyNumMax = WinFlyNum;
         CreateFly();
     }
@@ -1124,9 +1123,7 @@ public class BattleLogic : MonoBehaviour
     /// </summary>
     public void RemoveUseAssetName()
     {
-        System.Collections.ArrayList levelStaBgPathList = AssetResources.instance.tempBattleAssetList;
-
-        foreach (string path in levelStaBgPathList)
+        foreach (string path in AssetResources.instance.tempBattleAssetList)
         {
             AssetResources.instance.RemoveUseAsseteName(path);
         }
