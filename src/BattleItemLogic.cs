@@ -43,7 +43,7 @@ public class BattleItemLogic : MonoBehaviour
     #endregion
     
 	#region 打孩子炮仗道具
-	Block fireCrackerBk;
+	Block fireCrackerTarget;
     public bool IsUsingFireCracker = false;
     float delayFlyTime;
 	public int _damageDouble;
@@ -157,8 +157,8 @@ public class BattleItemLogic : MonoBehaviour
 		UsingItem = true;
         blockManager.PlayerEventEnable = false;
 		WelrotroLog.Debug ("UseingItemNeedChooseBlock data " + data);
-		BattleItem bi = Instantiate (battleItemPrefab) as BattleItem;
-		bi.InitItemData (this, data);
+		BattleItem battleItem = Instantiate (battleItemPrefab) as BattleItem;
+		battleItem.InitItemData (this, data);
 	}
 
 	public void UsingItemLogciOver ()
@@ -315,10 +315,10 @@ public class BattleItemLogic : MonoBehaviour
 		convertSevenColorBlock = block;
 		// The conversion happens on the animation's Spine event, not when the item is used.
 		SkeletonAnimation animation = block.blockManager.particleManager.CreateColorConvertTransform(block);
-		animation.state.Event += ConvertToSvenColorEventDelegate;
+		animation.state.Event += ConvertToSevenColorEventDelegate;
 	}
 
-	void ConvertToSvenColorEventDelegate (Spine.AnimationState state, int trackIndex, Spine.Event e)
+	void ConvertToSevenColorEventDelegate (Spine.AnimationState state, int trackIndex, Spine.Event e)
 	{
 		
 		BlockData toSevenColorBlock = WelroTro.Data.Customs.ElementDataList.GetInstance().GetBlockForElement(WelroTro.Data.Customs.ElementDataList.GetInstance().GetElementForID(33));
@@ -349,7 +349,7 @@ public class BattleItemLogic : MonoBehaviour
         BlockBlackMask blackMask = blockManager.blackMask;
         blackMask.ChangeShowHidden(true);
 
-        fireCrackerBk = block;
+        fireCrackerTarget = block;
 		BlockSpecial fireCrackerSpecialData = BlockSpecial.Copy(data.Item_Skill_SpecialData);
 		// Damage accumulated earlier is reset so the blast does not carry it over.
 		blockManager.ATK_SUM = 0; //清空上一次的色泡积累伤害
