@@ -167,7 +167,7 @@ public class ActivityHualunSmallPanel : MonoBehaviour {
         }
         if(RedTagEventCallback != null)
         {
-            RedTagEventCallback((int)state);
+            RedTagEventCallback(state);
         }
     }
 }

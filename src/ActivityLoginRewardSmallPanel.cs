@@ -140,7 +140,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
         }
         if (RedTagEventCallback != null)
         {
-            RedTagEventCallback((int)state);
+            RedTagEventCallback(state);
         }
         state = 2;
         loginData = null;
@@ -165,7 +165,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
         }
         if (ChengqiRedTagEventCallback != null)
         {
-            ChengqiRedTagEventCallback((int)state);
+            ChengqiRedTagEventCallback(state);
         }
     }
 }

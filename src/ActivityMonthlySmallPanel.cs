@@ -169,7 +169,7 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
         }
         if(RedTagEventCallback != null)
         {
-            RedTagEventCallback((int)state);
+            RedTagEventCallback(state);
         }
     }
 }
