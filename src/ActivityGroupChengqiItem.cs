@@ -39,8 +39,7 @@ public class ActivityGroupChengqiItem : ActivityGruopItem
         // which hides the badge.
         if (this.data.Activity_Status == 1)
         {
-            bool b = IsActivationByToday();
-            if (b == true && data.Activity_IsFinish != 2)
+            if (IsActivationByToday() && data.Activity_IsFinish != 2)
                 this.data.Activity_Status = 1;
             else
                 this.data.Activity_Status = 2;

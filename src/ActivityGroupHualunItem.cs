@@ -32,8 +32,7 @@ public class ActivityGroupHualunItem : ActivityGruopItem
         Icon.sprite = WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
         StartCoroutine(LoadSpriteAndShow());
         // Activated today and not finished forces the badge on, whatever the server status is.
-        bool b = IsActivationByToday();
-        if (b == true && data.Activity_IsFinish != 2)
+        if (IsActivationByToday() && data.Activity_IsFinish != 2)
             IsActivation(1);
         else
         {
@@ -82,8 +81,7 @@ public class ActivityGroupHualunItem : ActivityGruopItem
 
         // The badge is cleared only when it was activated today and the status is not 1. A status
         // of 1 keeps the badge on.
-        bool b = IsActivationByToday();
-        if (b == true && this.data.Activity_Status != 1)
+        if (IsActivationByToday() && this.data.Activity_Status != 1)
             IsActivation(2);
 
         SaveActivationByToday();

@@ -33,8 +33,7 @@ public class ActivityGroupMonthlyItem : ActivityGruopItem
         StartCoroutine(LoadSpriteAndShow());
         // Activated today and not finished forces the badge on. Otherwise the server status
         // decides.
-        bool b = IsActivationByToday();
-        if (b == true && data.Activity_IsFinish != 2)
+        if (IsActivationByToday() && data.Activity_IsFinish != 2)
             IsActivation(1);
         else
         {
@@ -80,8 +79,7 @@ public class ActivityGroupMonthlyItem : ActivityGruopItem
         activity.Init((ActivityMonthlyData)data);
 
         // The badge is cleared only when it was activated today and the status is not 1.
-        bool b = IsActivationByToday();
-        if (b == true && this.data.Activity_Status != 1)
+        if (IsActivationByToday() && this.data.Activity_Status != 1)
             IsActivation(2);
 
         SaveActivationByToday();

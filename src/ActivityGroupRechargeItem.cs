@@ -33,8 +33,7 @@ public class ActivityGroupRechargeItem : ActivityGruopItem
         Icon.sprite = WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
         StartCoroutine(LoadSpriteAndShow());
         // Activated today and not finished forces the badge on.
-        bool b = IsActivationByToday();
-        if (b == true && data.Activity_IsFinish != 2)
+        if (IsActivationByToday() && data.Activity_IsFinish != 2)
             IsActivation(1);
         else
         {
@@ -99,8 +98,7 @@ public class ActivityGroupRechargeItem : ActivityGruopItem
         activity.Init(data);
         // The badge is cleared only when it was activated today and the status is not 1. Then
         // today's activation is saved.
-        bool b = IsActivationByToday();
-        if (b == true && data.Activity_Status != 1)
+        if (IsActivationByToday() && data.Activity_Status != 1)
             IsActivation(2);
 
         SaveActivationByToday();

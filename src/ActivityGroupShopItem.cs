@@ -36,8 +36,7 @@ public class ActivityGroupShopItem : ActivityGruopItem
         // the badge hides.
         if (this.data.Activity_Status == 1)
         {
-            bool b = IsActivationByToday();
-            if (b == true)
+            if (IsActivationByToday())
                 this.data.Activity_Status = 1;
             else
                 this.data.Activity_Status = 2;

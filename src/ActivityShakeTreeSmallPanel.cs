@@ -221,10 +221,8 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
                         NetLoading.GetInstance().EndLoading();
                         return;
                     }
-                    int ss = (int)data["multiple"];
-                    int sss = (int)data["reward"];
-                    beishu = ss;
-                    rewardNum = sss;
+                    beishu = (int)data["multiple"];
+                    rewardNum = (int)data["reward"];
                     awardList.Add(new AwardData(11, rewardNum));
                     PlayerInfo.instance.AddInfoDataByPropID(11, rewardNum);
                 }

@@ -141,8 +141,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
             tmpItem.data.CurStart = 3;
             PlayerInfo.instance.AddInfoDataByPropID(tmpItem.data.rewardID, tmpItem.data.rewardNum);
             List<AwardData> awardDataListByAll = new List<AwardData>();
-            AwardData v = new AwardData(tmpItem.data.rewardID, tmpItem.data.rewardNum);
-            awardDataListByAll.Add(v);
+            awardDataListByAll.Add(new AwardData(tmpItem.data.rewardID, tmpItem.data.rewardNum));
             AwardManager.GetInstance().ShowAward(awardDataListByAll, GameObject.Find("CanvasMainMap").transform);
             CheckReadTest();
         }
@@ -166,8 +165,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
             fristTmpItem.data.CurStart = 3;
             PlayerInfo.instance.AddInfoDataByPropID(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum);
             List<AwardData> awardDataListByAll = new List<AwardData>();
-            AwardData v = new AwardData(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum);
-            awardDataListByAll.Add(v);
+            awardDataListByAll.Add(new AwardData(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum));
             AwardManager.GetInstance().ShowAward(awardDataListByAll, GameObject.Find("CanvasMainMap").transform);
             CheckReadTest();
         }
