@@ -132,14 +132,14 @@ public class ActivityHualunSmallPanel : MonoBehaviour {
             // State 3 marks the reward as claimed locally once the server confirms.
             item.data.State = 3;
             item.OnFinishState();
-            CheckReadTest();
+            CheckRedTag();
         }
     }
 
     /// <summary>
     /// Reports 1 while any sign-in reward is still in state 2, otherwise 2.
     /// </summary>
-    public void CheckReadTest()
+    public void CheckRedTag()
     {
         int state = 2;
         ActivityData hualunData = null;

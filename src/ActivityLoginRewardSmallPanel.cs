@@ -95,7 +95,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
                     // many entries as the highest LoginDay.
                     item = data.LoginRewardDatas[(loginItems[i].LoginDay-1)];
                     loginItems[i].init(item);
-                    // Lets each item call CheckReadTest after a claim.
+                    // Lets each item call CheckRedTag after a claim.
                     loginItems[i].parentPanel = this;
                 }
             }
@@ -110,7 +110,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
     /// <summary>
     /// Sends two marker states: one for the whole panel and one for the single entry at index 1.
     /// </summary>
-    public void CheckReadTest()
+    public void CheckRedTag()
     {
         int state = 2;
         ActivityData loginData = null;

@@ -138,14 +138,14 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
         {
             OnFinishState();
             data.state = 3;
-            CheckReadTest();
+            CheckRedTag();
         }
     }
 
     /// <summary>
     /// Shows the marker only while the monthly reward is claimable.
     /// </summary>
-    public void CheckReadTest()
+    public void CheckRedTag()
     {
         int state = 2;
         // If no entry has the monthly type, the last entry is cast and the cast throws.

@@ -134,7 +134,7 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
         btnText.gameObject.SetActive(false);
         ButtonAnimator.gameObject.SetActive(false);
         btnText1.gameObject.SetActive(true);
-        CheckReadTest();
+        CheckRedTag();
     }
 
     void SignCallBack(bool isSuc)
@@ -214,7 +214,7 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
 		VipShopMain.OpenShopPanel("PlayerInfoUICanvas", ShopType.Type_Diamond,Reck, WelroTro.Data.PlayerData.PropData.PropID.ID_None);
     }
 
-    public void CheckReadTest() {
+    public void CheckRedTag() {
         int state = 2;
         // Red tag 1 means something is left to act on: the total has reached 168 and the activity
         // is not marked as finished (2).

@@ -143,7 +143,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
             List<AwardData> awardDataListByAll = new List<AwardData>();
             awardDataListByAll.Add(new AwardData(tmpItem.data.rewardID, tmpItem.data.rewardNum));
             AwardManager.GetInstance().ShowAward(awardDataListByAll, GameObject.Find("CanvasMainMap").transform);
-            CheckReadTest();
+            CheckRedTag();
         }
     }
 
@@ -167,11 +167,11 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
             List<AwardData> awardDataListByAll = new List<AwardData>();
             awardDataListByAll.Add(new AwardData(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum));
             AwardManager.GetInstance().ShowAward(awardDataListByAll, GameObject.Find("CanvasMainMap").transform);
-            CheckReadTest();
+            CheckRedTag();
         }
     }
 
-    private void CheckReadTest()
+    private void CheckRedTag()
     {
         // Red tag 1 while any task is still claimable (state 2); otherwise 2, including when the
         // list is empty.

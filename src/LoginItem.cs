@@ -104,10 +104,10 @@ public class LoginItem : MonoBehaviour {
                 awards.Add(award);
             }
             AwardManager.GetInstance().ShowAward(awards, GameObject.Find("PlayerInfoUICanvas").transform);
-            // curState 2 marks it claimed, so CheckReadTest no longer counts this slot.
+            // curState 2 marks it claimed, so CheckRedTag no longer counts this slot.
             data.curState = 2;
             OnFinishState();
-            parentPanel.CheckReadTest();
+            parentPanel.CheckRedTag();
         }
     }
 }
