@@ -42,14 +42,14 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
 		bg = GetComponentInChildren<Image>();
 
 		btn = GetComponentInChildren<Button>();
-        Reck();
+        RequestStatus();
     }
 
     /// <summary>
     /// Asks the server for this player's event status; the reply sets typle and then redraws the
     /// panel.
     /// </summary>
-    public void Reck()
+    public void RequestStatus()
     {
         RechargeNumberByPHP(SignCallBack);
     }
@@ -147,7 +147,7 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
 
 		bg = GetComponentInChildren<Image>();
 		btn = GetComponentInChildren<Button>();
-        Reck();
+        RequestStatus();
     }
 
     IEnumerator LoadSpriteAndShow() {
@@ -173,30 +173,28 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
         else
         {
             NetLoading.GetInstance().ShowLoading();
-            StartCoroutine(LoadResutAddSweepstakePass1("activity/ActivityRechargeSmallPanelPrefabs", "ActivityRechargeSmallPanelPrefabs"));
+            StartCoroutine(LoadPhoneForm("activity/ActivityRechargeSmallPanelPrefabs", "ActivityRechargeSmallPanelPrefabs"));
         }
     }
 
-	IEnumerator LoadResutAddSweepstakePass1(string assetName,string prefabName) {
-		string copyBattleAssetName = assetName;
-
+	IEnumerator LoadPhoneForm(string assetName,string prefabName) {
 		AssetResources.instance.AddAssetName(assetName);
-		AssetResources.instance.LoadAssetBundleByName(copyBattleAssetName);
+		AssetResources.instance.LoadAssetBundleByName(assetName);
 		
-		while (AssetResources.instance.IsRequestDone(copyBattleAssetName) == false) {
+		while (AssetResources.instance.IsRequestDone(assetName) == false) {
 			yield return null;
 		}
-		GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(copyBattleAssetName, string.Empty);
-		AddAddSweepstakePass1(copy);
+		GameObject formPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, string.Empty);
+		AddPhoneForm(formPrefab);
 	}
 	
 	void OnDestroy() {
 		AssetResources.instance.RemoveUseAsseteName ("activity/ActivityRechargeSmallPanel");
 	}
 	
-	public void AddAddSweepstakePass1(GameObject Sweepstakepass1) {
-		GameObject prefab = Instantiate(Sweepstakepass1) as GameObject;
-		ActivityRechargeSmallPanelPrefabs Prefabs = prefab.GetComponent<ActivityRechargeSmallPanelPrefabs>();
+	public void AddPhoneForm(GameObject formPrefab) {
+		GameObject prefab = Instantiate(formPrefab) as GameObject;
+		ActivityRechargeSmallPanelPrefabs form = prefab.GetComponent<ActivityRechargeSmallPanelPrefabs>();
 		// The form is placed under PlayerInfoUICanvas, not under this panel, so it outlives this
 		// panel's layout.
 		prefab.transform.SetParent(GameObject.Find("PlayerInfoUICanvas").transform);
@@ -204,14 +202,14 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
 		prefab.transform.localScale = new Vector3(1, 1, 1);
 		// Hands the form a reference back to this panel so that a successful submit can switch it
 		// to the finished state.
-		Prefabs.activel =this;
+		form.activel =this;
         NetLoading.GetInstance().EndLoading();
     }
     public void GoToRecharge()
     {
-		// Reck is passed as the close callback so the status is fetched again after a visit to the
+		// RequestStatus is passed as the close callback so the status is fetched again after a visit to the
 		// shop.
-		VipShopMain.OpenShopPanel("PlayerInfoUICanvas", ShopType.Type_Diamond,Reck, WelroTro.Data.PlayerData.PropData.PropID.ID_None);
+		VipShopMain.OpenShopPanel("PlayerInfoUICanvas", ShopType.Type_Diamond,RequestStatus, WelroTro.Data.PlayerData.PropData.PropID.ID_None);
     }
 
     public void CheckRedTag() {
