@@ -74,17 +74,17 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
     //奖励
     public void state()
     {
-        foundprefabs();
+        ShowShakeReward();
     }
 
-    public void foundprefabs()
+    public void ShowShakeReward()
     {
         NetLoading.GetInstance().ShowLoading();
        
-        StartCoroutine(LoadSpriteAndShow());
+        StartCoroutine(LoadShakeRewardAndShow());
     }
 
-    IEnumerator LoadSpriteAndShow()
+    IEnumerator LoadShakeRewardAndShow()
     {
         AssetResources.instance.AddAssetName("activity/ShakeRewardPrefabs");
         AssetResources.instance.LoadAssetBundleByName("activity/ShakeRewardPrefabs");
@@ -93,8 +93,8 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
         {
             yield return null;
         }
-        GameObject stateprefabs1 = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>("activity/ShakeRewardPrefabs", string.Empty);
-        GameObject prefab = Instantiate(stateprefabs1) as GameObject;
+        GameObject shakeRewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>("activity/ShakeRewardPrefabs", string.Empty);
+        GameObject prefab = Instantiate(shakeRewardPrefab) as GameObject;
         prefab.gameObject.transform.parent = GameObject.Find("3DScene/CanvasChoose").transform;
         prefab.transform.localPosition = new Vector3(0, -93, 0);
         prefab.transform.localScale = new Vector3(1, 1, 1);
@@ -132,7 +132,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
         // awardList holds the gold of the draw just made (ShakeByPhpCallBack).
         if (awardList.Count > 0)
         {
-            foundprefabs();
+            ShowShakeReward();
             awardList.Clear();
         }
     }
