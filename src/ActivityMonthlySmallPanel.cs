@@ -161,7 +161,6 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
         if (data != null)
         {
             ActivityMonthlyData monthlyData = (ActivityMonthlyData)data;
-            SignData item;
             if (monthlyData.state == 2)
             {
                 state = 1;
