@@ -32,7 +32,7 @@ public class ActivityGroup : MonoBehaviour
             WelroTro.Data.Shop.ShopDataList.GetInstance().successEventCallBack += TestPackage;
         else
             WelroTro.Data.Shop.ShopDataList.GetInstance().successEventCallBack += LayoutReset;
-        StartCoroutine(TestResIsRequestDone());
+        StartCoroutine(LoadBundleThenRequestList());
     }
     /// <summary>
     /// The arrows are recomputed every frame from the grid's scroll offset, so they follow dragging
@@ -76,7 +76,7 @@ public class ActivityGroup : MonoBehaviour
     /// The activity bundle must finish loading before the list is requested, because the tab
     /// prefabs' sprites come from it.
     /// </summary>
-    private IEnumerator TestResIsRequestDone()
+    private IEnumerator LoadBundleThenRequestList()
     {
         AssetResources.instance.LoadAssetBundleByName("activity/Activity");
         while (!AssetResources.instance.IsRequestDone("activity/Activity"))
