@@ -110,7 +110,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
     private void TaskFinish(TaskItem item)
     {
         // Only tasks whose state is 2 can be claimed; taps on any other state do nothing.
-        if (item.data.CurStart != 2)
+        if (item.data.CurState != 2)
         {
             return;
         }
@@ -138,7 +138,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
             tmpItem.OnFinishState();
             // After a claim the state is set to 3 locally, so it no longer counts as claimable for
             // the red tag.
-            tmpItem.data.CurStart = 3;
+            tmpItem.data.CurState = 3;
             PlayerInfo.instance.AddInfoDataByPropID(tmpItem.data.rewardID, tmpItem.data.rewardNum);
             List<AwardData> awardDataListByAll = new List<AwardData>();
             awardDataListByAll.Add(new AwardData(tmpItem.data.rewardID, tmpItem.data.rewardNum));
@@ -162,7 +162,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
         {
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
             fristTmpItem.OnFinishState();
-            fristTmpItem.data.CurStart = 3;
+            fristTmpItem.data.CurState = 3;
             PlayerInfo.instance.AddInfoDataByPropID(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum);
             List<AwardData> awardDataListByAll = new List<AwardData>();
             awardDataListByAll.Add(new AwardData(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum));
@@ -180,7 +180,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
         for (int i = 0; i < TaskDataList.GetInstance().MyTaskList.Count; i++)
         {
             tmp = TaskDataList.GetInstance().MyTaskList[i] as MyTaskData;
-            if (tmp.CurStart == 2)
+            if (tmp.CurState == 2)
             {
                 state = 1;
                 break;

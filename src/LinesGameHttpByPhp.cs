@@ -3291,16 +3291,16 @@ public class LinesGameHttpByPhp
                     {
                         if (mtd.IsReceive == 1)
                         {
-                            mtd.CurStart = 2;
+                            mtd.CurState = 2;
                         }
                         else
                         {
-                            mtd.CurStart = 3;
+                            mtd.CurState = 3;
                         }
                     }
                     else if (mtd.IsFinish == 1)
                     {
-                        mtd.CurStart = 1;
+                        mtd.CurState = 1;
                     }
                     mtd.rewardID = int.Parse((string)data[i]["rewardID"]["propID"]);
                     mtd.rewardNum = int.Parse((string)data[i]["rewardID"]["propNum"]);

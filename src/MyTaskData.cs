@@ -1,5 +1,5 @@
 /// <summary>
-/// A daily task: CurStart 1 running, 2 reward claimable, 3 claimed.
+/// A daily task: CurState 1 running, 2 reward claimable, 3 claimed.
 /// </summary>
 public class MyTaskData
 {
@@ -8,7 +8,7 @@ public class MyTaskData
     public int CurProgressValue;
     public int IsFinish;
     public int IsReceive;
-    public int CurStart;
+    public int CurState;
     public int rewardID;
     public int rewardNum;
 }

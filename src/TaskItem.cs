@@ -21,7 +21,7 @@ public class TaskItem : MonoBehaviour
         Icon.sprite = WelrotroSprite.LoadSprite("Texture/PropIcon/" + PropDataList.GetInstance().GetPropdata(data.rewardID).Item_IconFileName);
         Num.text = data.rewardNum.ToString();
         Progress.text = data.CurProgressValue.ToString();
-        FinishIcon.SetActive(data.CurStart == 3);
+        FinishIcon.SetActive(data.CurState == 3);
     }
 
     public void OnFinishState()

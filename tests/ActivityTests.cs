@@ -220,7 +220,7 @@ public class ActivityTests
             Engine.Run(30);
             Assert.Equal(golds + 100, Player.playerGolds);
             Assert.Equal(diamonds, Player.playerDiamonds);
-            Assert.Equal(1, GameObject.Find("TaskFristItem").GetComponent<TaskFristItem>().data.CurStart);
+            Assert.Equal(1, GameObject.Find("TaskFristItem").GetComponent<TaskFristItem>().data.CurState);
         }
     }
 
