@@ -76,16 +76,16 @@ public class ActivityGroupChengqiItem : ActivityGruopItem
     public override void PopActivityPanel(ActivityData data)
     {
         RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
-        GameObject go = Resources.Load("Prefabs/Activity/SmallPanel/ActivityChengqiSmallPanel") as GameObject;
-        GameObject panelPrefab = Instantiate(go) as GameObject;
-        panelPrefab.transform.SetParent(promptTrans.parent);
-        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
-        panelPrefab.transform.localPosition = go.transform.localPosition;
+        GameObject prefab = Resources.Load("Prefabs/Activity/SmallPanel/ActivityChengqiSmallPanel") as GameObject;
+        GameObject panel = Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(promptTrans.parent);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = prefab.transform.localPosition;
 
         //把 按钮列表 绘制到 大面板的 上面
-        panelPrefab.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
+        panel.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
 
-        ActivityChengqiSmallPanel activity = panelPrefab.GetComponent<ActivityChengqiSmallPanel>();
+        ActivityChengqiSmallPanel activity = panel.GetComponent<ActivityChengqiSmallPanel>();
         activity.Init((ActivityChengqiData)data);
 
         // Opening the panel clears the badge and records today's activation.

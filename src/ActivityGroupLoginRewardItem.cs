@@ -62,13 +62,13 @@ public class ActivityGroupLoginRewardItem : ActivityGruopItem
     public override void PopActivityPanel(ActivityData data)
     {
         RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
-        GameObject go = Resources.Load("Prefabs/Activity/SmallPanel/ActivityDailyLoginSmallPanel") as GameObject;
-        GameObject panelPrefab = Instantiate(go) as GameObject;
-        panelPrefab.transform.SetParent(promptTrans.parent);
-        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
-        panelPrefab.transform.localPosition = go.transform.localPosition;
+        GameObject prefab = Resources.Load("Prefabs/Activity/SmallPanel/ActivityDailyLoginSmallPanel") as GameObject;
+        GameObject panel = Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(promptTrans.parent);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = prefab.transform.localPosition;
 
-        ActivityLoginRewardSmallPanel activity = panelPrefab.GetComponent<ActivityLoginRewardSmallPanel>();
+        ActivityLoginRewardSmallPanel activity = panel.GetComponent<ActivityLoginRewardSmallPanel>();
         activity.RedTagEventCallback = IsActivation;
         activity.Init((ActivityLoginRewardData)data);
 

@@ -84,16 +84,16 @@ public class ActivityGroupRechargeItem : ActivityGruopItem
         NetLoading.GetInstance().EndLoading();
         RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
         // The bundle's main asset is taken as the panel prefab.
-        GameObject go = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
-        GameObject panelPrefab = Instantiate(go) as GameObject;
-        panelPrefab.transform.SetParent(promptTrans.parent);
-        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
-        panelPrefab.transform.localPosition = go.transform.localPosition;
+        GameObject prefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
+        GameObject panel = Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(promptTrans.parent);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = prefab.transform.localPosition;
 
         //把 按钮列表 绘制到 大面板的 上面
-        panelPrefab.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
+        panel.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
 
-        ActivityRechargeSmallPanel activity = panelPrefab.GetComponent<ActivityRechargeSmallPanel>();
+        ActivityRechargeSmallPanel activity = panel.GetComponent<ActivityRechargeSmallPanel>();
         activity.RedTagEventCallback = IsActivation;
         activity.Init(data);
         // The badge is cleared only when it was activated today and the status is not 1. Then

@@ -66,14 +66,14 @@ public class ActivityGroupShakeTreeItem : ActivityGruopItem
             yield return 0;
         }
         RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
-        GameObject go = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
-        GameObject panelPrefab = Instantiate(go) as GameObject;
-        panelPrefab.transform.SetParent(promptTrans.parent);
-        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
-        panelPrefab.transform.localPosition = go.transform.localPosition;
-        panelPrefab.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
+        GameObject prefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
+        GameObject panel = Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(promptTrans.parent);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = prefab.transform.localPosition;
+        panel.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
 
-        ActivityShakeTreeSmallPanel activity = panelPrefab.GetComponent<ActivityShakeTreeSmallPanel>();
+        ActivityShakeTreeSmallPanel activity = panel.GetComponent<ActivityShakeTreeSmallPanel>();
         activity.Init(data);
         // The overlay ends only after the panel is built. If anything before this throws, it stays
         // up.

@@ -69,18 +69,18 @@ public class ActivityGroupShopItem : ActivityGruopItem
     public override void PopActivityPanel(ActivityData data)
     {
         RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
-        GameObject go = Resources.Load("Prefabs/Activity/SmallPanel/ActivityShopSmallPanel") as GameObject;
-        GameObject panelPrefab = Instantiate(go) as GameObject;
-        panelPrefab.transform.SetParent(promptTrans.parent);
-        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
-        panelPrefab.transform.localPosition = go.transform.localPosition;
+        GameObject prefab = Resources.Load("Prefabs/Activity/SmallPanel/ActivityShopSmallPanel") as GameObject;
+        GameObject panel = Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(promptTrans.parent);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = prefab.transform.localPosition;
 
         //把 按钮列表 绘制到 大面板的 上面
-        panelPrefab.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
+        panel.transform.SetSiblingIndex(promptTrans.GetSiblingIndex());
 
         // ActivityCallback is assigned after Init, so anything Init triggers cannot reach
         // PopActivityShopCallBack.
-        ActivityShopSmallPanel activity = panelPrefab.GetComponent<ActivityShopSmallPanel>();
+        ActivityShopSmallPanel activity = panel.GetComponent<ActivityShopSmallPanel>();
         activity.Init((ActivityShop)data);
         activity.ActivityCallback = PopActivityShopCallBack;
         IsActivation(2);
