@@ -193,13 +193,13 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
 	}
 	
 	public void AddPhoneForm(GameObject formPrefab) {
-		GameObject prefab = Instantiate(formPrefab) as GameObject;
-		ActivityRechargeSmallPanelPrefabs form = prefab.GetComponent<ActivityRechargeSmallPanelPrefabs>();
+		GameObject phoneForm = Instantiate(formPrefab) as GameObject;
+		ActivityRechargeSmallPanelPrefabs form = phoneForm.GetComponent<ActivityRechargeSmallPanelPrefabs>();
 		// The form is placed under PlayerInfoUICanvas, not under this panel, so it outlives this
 		// panel's layout.
-		prefab.transform.SetParent(GameObject.Find("PlayerInfoUICanvas").transform);
-		prefab.transform.localPosition = new Vector3(0, 0, 0);
-		prefab.transform.localScale = new Vector3(1, 1, 1);
+		phoneForm.transform.SetParent(GameObject.Find("PlayerInfoUICanvas").transform);
+		phoneForm.transform.localPosition = new Vector3(0, 0, 0);
+		phoneForm.transform.localScale = new Vector3(1, 1, 1);
 		// Hands the form a reference back to this panel so that a successful submit can switch it
 		// to the finished state.
 		form.activel =this;

@@ -94,11 +94,11 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
             yield return null;
         }
         GameObject shakeRewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>("activity/ShakeRewardPrefabs", string.Empty);
-        GameObject prefab = Instantiate(shakeRewardPrefab) as GameObject;
-        prefab.gameObject.transform.parent = GameObject.Find("3DScene/CanvasChoose").transform;
-        prefab.transform.localPosition = new Vector3(0, -93, 0);
-        prefab.transform.localScale = new Vector3(1, 1, 1);
-        prefab.GetComponent<ShakeReward>().InitData(beishu, rewardNum);
+        GameObject rewardPopup = Instantiate(shakeRewardPrefab) as GameObject;
+        rewardPopup.gameObject.transform.parent = GameObject.Find("3DScene/CanvasChoose").transform;
+        rewardPopup.transform.localPosition = new Vector3(0, -93, 0);
+        rewardPopup.transform.localScale = new Vector3(1, 1, 1);
+        rewardPopup.GetComponent<ShakeReward>().InitData(beishu, rewardNum);
         NetLoading.GetInstance().EndLoading();
     }
 
