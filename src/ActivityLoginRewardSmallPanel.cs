@@ -95,7 +95,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
                     // many entries as the highest LoginDay.
                     item = data.LoginRewardDatas[(loginItems[i].LoginDay-1)];
                     loginItems[i].init(item);
-                    // Lets each item call CheckReadTest after a claim.
+                    // Lets each item call CheckRedTag after a claim.
                     loginItems[i].parentPanel = this;
                 }
             }
@@ -110,7 +110,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
     /// <summary>
     /// Sends two marker states: one for the whole panel and one for the single entry at index 1.
     /// </summary>
-    public void CheckReadTest()
+    public void CheckRedTag()
     {
         int state = 2;
         ActivityData loginData = null;
@@ -140,7 +140,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
         }
         if (RedTagEventCallback != null)
         {
-            RedTagEventCallback((int)state);
+            RedTagEventCallback(state);
         }
         state = 2;
         loginData = null;
@@ -165,7 +165,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
         }
         if (ChengqiRedTagEventCallback != null)
         {
-            ChengqiRedTagEventCallback((int)state);
+            ChengqiRedTagEventCallback(state);
         }
     }
 }

@@ -138,14 +138,14 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
         {
             OnFinishState();
             data.state = 3;
-            CheckReadTest();
+            CheckRedTag();
         }
     }
 
     /// <summary>
     /// Shows the marker only while the monthly reward is claimable.
     /// </summary>
-    public void CheckReadTest()
+    public void CheckRedTag()
     {
         int state = 2;
         // If no entry has the monthly type, the last entry is cast and the cast throws.
@@ -161,7 +161,6 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
         if (data != null)
         {
             ActivityMonthlyData monthlyData = (ActivityMonthlyData)data;
-            SignData item;
             if (monthlyData.state == 2)
             {
                 state = 1;
@@ -169,7 +168,7 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
         }
         if(RedTagEventCallback != null)
         {
-            RedTagEventCallback((int)state);
+            RedTagEventCallback(state);
         }
     }
 }

@@ -74,17 +74,17 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
     //奖励
     public void state()
     {
-        foundprefabs();
+        ShowShakeReward();
     }
 
-    public void foundprefabs()
+    public void ShowShakeReward()
     {
         NetLoading.GetInstance().ShowLoading();
        
-        StartCoroutine(LoadSpriteAndShow());
+        StartCoroutine(LoadShakeRewardAndShow());
     }
 
-    IEnumerator LoadSpriteAndShow()
+    IEnumerator LoadShakeRewardAndShow()
     {
         AssetResources.instance.AddAssetName("activity/ShakeRewardPrefabs");
         AssetResources.instance.LoadAssetBundleByName("activity/ShakeRewardPrefabs");
@@ -93,12 +93,12 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
         {
             yield return null;
         }
-        GameObject stateprefabs1 = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>("activity/ShakeRewardPrefabs", string.Empty);
-        GameObject prefab = Instantiate(stateprefabs1) as GameObject;
-        prefab.gameObject.transform.parent = GameObject.Find("3DScene/CanvasChoose").transform;
-        prefab.transform.localPosition = new Vector3(0, -93, 0);
-        prefab.transform.localScale = new Vector3(1, 1, 1);
-        prefab.GetComponent<ShakeReward>().InitData(beishu, rewardNum);
+        GameObject shakeRewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>("activity/ShakeRewardPrefabs", string.Empty);
+        GameObject rewardPopup = Instantiate(shakeRewardPrefab) as GameObject;
+        rewardPopup.gameObject.transform.parent = GameObject.Find("3DScene/CanvasChoose").transform;
+        rewardPopup.transform.localPosition = new Vector3(0, -93, 0);
+        rewardPopup.transform.localScale = new Vector3(1, 1, 1);
+        rewardPopup.GetComponent<ShakeReward>().InitData(beishu, rewardNum);
         NetLoading.GetInstance().EndLoading();
     }
 
@@ -132,7 +132,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
         // awardList holds the gold of the draw just made (ShakeByPhpCallBack).
         if (awardList.Count > 0)
         {
-            foundprefabs();
+            ShowShakeReward();
             awardList.Clear();
         }
     }
@@ -221,10 +221,8 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
                         NetLoading.GetInstance().EndLoading();
                         return;
                     }
-                    int ss = (int)data["multiple"];
-                    int sss = (int)data["reward"];
-                    beishu = ss;
-                    rewardNum = sss;
+                    beishu = (int)data["multiple"];
+                    rewardNum = (int)data["reward"];
                     awardList.Add(new AwardData(11, rewardNum));
                     PlayerInfo.instance.AddInfoDataByPropID(11, rewardNum);
                 }
