@@ -3643,17 +3643,17 @@ public class LinesGameHttpByPhp
                 JsonData data = resultData["data"];
                 // Extra rewards come under the keys "5" and "10", passed through as the same keys.
                 // secondNum is the time left, in seconds.
-                JsonData three = data["5"];
-                int id3 = (int)three["propID"];
-                int num3 = (int)three["propNum"];
-                RewardData rd3 = new RewardData(id3, num3);
-                CopyBattleManager.GetInstance().AddExtraReward("5", rd3);
+                JsonData copy5 = data["5"];
+                int id5 = (int)copy5["propID"];
+                int num5 = (int)copy5["propNum"];
+                RewardData reward5 = new RewardData(id5, num5);
+                CopyBattleManager.GetInstance().AddExtraReward("5", reward5);
 
-                JsonData eight = data["10"];
-                int id8 = (int)eight["propID"];
-                int num8 = (int)eight["propNum"];
-                RewardData rd8 = new RewardData(id8, num8);
-                CopyBattleManager.GetInstance().AddExtraReward("10", rd8);
+                JsonData copy10 = data["10"];
+                int id10 = (int)copy10["propID"];
+                int num10 = (int)copy10["propNum"];
+                RewardData reward10 = new RewardData(id10, num10);
+                CopyBattleManager.GetInstance().AddExtraReward("10", reward10);
                 CopyBattleManager.GetInstance().LeftSecond =(int) data["secondNum"];
             }
             else
