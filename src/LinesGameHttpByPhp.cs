@@ -3982,15 +3982,15 @@ public class LinesGameHttpByPhp
                 JsonData data = resultData["data"];
                 // beInviteNum is the number of friends invited, receiveSum and receiveNum are
                 // claim counters, and receiveLimit sets receiveMax.
-                int friendNumP = int.Parse((string)data["beInviteNum"]);
-                int friendNumD = int.Parse((string)data["receiveSum"]);
-                int levelNumD = int.Parse((string)data["receiveNum"]);
-                int levelNumP = int.Parse((string)data["receiveLimit"]);
+                int beInviteNum = int.Parse((string)data["beInviteNum"]);
+                int receiveSum = int.Parse((string)data["receiveSum"]);
+                int receiveNum = int.Parse((string)data["receiveNum"]);
+                int receiveLimit = int.Parse((string)data["receiveLimit"]);
 
-                ShareAwardManager.Instance.beInviteNum = friendNumP;
-                ShareAwardManager.Instance.receiveSum = friendNumD;
-                ShareAwardManager.Instance.receiveNum = levelNumD;
-                ShareAwardManager.Instance.receiveMax = levelNumP;
+                ShareAwardManager.Instance.beInviteNum = beInviteNum;
+                ShareAwardManager.Instance.receiveSum = receiveSum;
+                ShareAwardManager.Instance.receiveNum = receiveNum;
+                ShareAwardManager.Instance.receiveMax = receiveLimit;
             }
             else
             {
