@@ -336,13 +336,13 @@ public class LinesGameHttpByPhp
             {
                 string downloadURL = (string)resultData["info"]["message"]["url"];
                 Debug.Log("=========================url=" + downloadURL);
-                UnityEngine.Object go1 = Resources.Load("GameDialog/GameVersion");
-                GameObject g1 = UnityEngine.Object.Instantiate(go1) as GameObject;
+                UnityEngine.Object versionPrefab = Resources.Load("GameDialog/GameVersion");
+                GameObject versionDialog = UnityEngine.Object.Instantiate(versionPrefab) as GameObject;
                 // The update dialog is placed in front (z -100) at unit scale, whatever the
                 // prefab's own transform says.
-                g1.transform.localPosition = new Vector3(0, 0, -100);
-                g1.transform.localScale = Vector3.one;
-                GameVersion gv = g1.GetComponent<GameVersion>();
+                versionDialog.transform.localPosition = new Vector3(0, 0, -100);
+                versionDialog.transform.localScale = Vector3.one;
+                GameVersion gv = versionDialog.GetComponent<GameVersion>();
                 gv.Init(downloadURL);
                 // Login is reported as failed so the caller does not go on with an outdated
                 // client.
@@ -895,14 +895,14 @@ public class LinesGameHttpByPhp
             {
                 JsonData my_rankjd = resultData["my_rank"];
                 FriendData myData = new FriendData();
-                JsonData userjd0 = my_rankjd["user"];
-                JsonData userjd1 = userjd0["id"];
+                JsonData myUserjd = my_rankjd["user"];
+                JsonData myIDjd = myUserjd["id"];
                 // The user id may be a JSON number or a string. ToString handles both before
                 // parsing as a long.
-                myData.Item_Suid = long.Parse(userjd1.ToString());
-                myData.Item_Name = (string)userjd0["name"];
+                myData.Item_Suid = long.Parse(myIDjd.ToString());
+                myData.Item_Name = (string)myUserjd["name"];
                 myData.Item_Rank = (int)my_rankjd["order"];
-                myData.Item_IconFileName = (string)userjd0["avatar_large"];
+                myData.Item_IconFileName = (string)myUserjd["avatar_large"];
 
                 int star = 0;
                 // ex carries the star count as text. A value that does not parse leaves Star at
@@ -913,14 +913,14 @@ public class LinesGameHttpByPhp
                     myData.Star = star;
                 }
 
-                string scoress = (string)my_rankjd["score"];
+                string levelAndScore = (string)my_rankjd["score"];
                 // score packs level and score together. The last six digits are the score and the
                 // rest is the level. For example, "12000345" gives level 12 and score 345. A value
                 // of six digits or fewer leaves both fields unset.
-                if (scoress.Length > 6)
+                if (levelAndScore.Length > 6)
                 {
-                    string levelStr = scoress.Substring(0, scoress.Length - 6);
-                    string scoreStr = scoress.Substring(scoress.Length - 6, 6);
+                    string levelStr = levelAndScore.Substring(0, levelAndScore.Length - 6);
+                    string scoreStr = levelAndScore.Substring(levelAndScore.Length - 6, 6);
                     myData.Item_PassLevel = int.Parse(levelStr);
                     myData.Score = int.Parse(scoreStr);
                 }
@@ -935,8 +935,8 @@ public class LinesGameHttpByPhp
                 {
                     fd = new FriendData();
                     JsonData userjd = jds[i]["user"];
-                    JsonData userjd2 = jds[i]["user"]["id"];
-                    fd.Item_Suid = long.Parse(userjd2.ToString());
+                    JsonData idjd = jds[i]["user"]["id"];
+                    fd.Item_Suid = long.Parse(idjd.ToString());
                     fd.Item_Name = (string)jds[i]["user"]["name"];
                     // Here order is taken from the server as the rank, unlike
                     // GetMyRankByPHPCallBack, which uses list position.
@@ -950,15 +950,15 @@ public class LinesGameHttpByPhp
                         fd.Star = star;
                     }
 
-                    scoress = (string)jds[i]["score"];
-                    if (scoress.Length > 6)
+                    levelAndScore = (string)jds[i]["score"];
+                    if (levelAndScore.Length > 6)
                     {
-                        string levelStr = scoress.Substring(0, scoress.Length - 6);
-                        string scoreStr = scoress.Substring(scoress.Length - 6, 6);
+                        string levelStr = levelAndScore.Substring(0, levelAndScore.Length - 6);
+                        string scoreStr = levelAndScore.Substring(levelAndScore.Length - 6, 6);
                         fd.Item_PassLevel = int.Parse(levelStr);
                         fd.Score = int.Parse(scoreStr);
                     }
-                    UnityEngine.Debug.Log("==========================" + scoress + " " + fd.Item_PassLevel + "   " + fd.Score);
+                    UnityEngine.Debug.Log("==========================" + levelAndScore + " " + fd.Item_PassLevel + "   " + fd.Score);
                     FriendDataList.GetInstance().Friendlist.Add(fd);
 
                 }
@@ -1158,24 +1158,24 @@ public class LinesGameHttpByPhp
                 {
                     fd = new FriendData();
                     JsonData userjd = jds[i]["user"];
-                    JsonData userjd2 = jds[i]["user"]["id"];
-                    fd.Item_Suid = long.Parse(userjd2.ToString());
+                    JsonData idjd = jds[i]["user"]["id"];
+                    fd.Item_Suid = long.Parse(idjd.ToString());
                     fd.Item_Name = (string)jds[i]["user"]["name"];
                     // Rank comes from position in the returned list (index 0 → rank 1), not from
                     // the server's order field.
                     fd.Item_Rank = i + 1;   //Order的大小排序测试是错误的，这里改为list顺序
                     fd.Item_IconFileName = (string)jds[i]["user"]["avatar_large"];
-                    string scoress = (string)jds[i]["score"];
+                    string levelAndScore = (string)jds[i]["score"];
                     // This uses the same packing as the friend list: the last six digits are the
                     // score and the rest is the level.
-                    if (scoress.Length > 6)
+                    if (levelAndScore.Length > 6)
                     {
-                        string levelStr = scoress.Substring(0, scoress.Length - 6);
-                        string scoreStr = scoress.Substring(scoress.Length - 6, 6);
+                        string levelStr = levelAndScore.Substring(0, levelAndScore.Length - 6);
+                        string scoreStr = levelAndScore.Substring(levelAndScore.Length - 6, 6);
                         fd.Item_PassLevel = int.Parse(levelStr);
                         fd.Score = int.Parse(scoreStr);
                     }
-                    UnityEngine.Debug.Log("==========================" + scoress + " " + fd.Item_PassLevel + "   " + fd.Score);
+                    UnityEngine.Debug.Log("==========================" + levelAndScore + " " + fd.Item_PassLevel + "   " + fd.Score);
                     FriendDataList.GetInstance().MyRanklist.Add(fd);
                 }
             }
@@ -1286,16 +1286,16 @@ public class LinesGameHttpByPhp
                         ad.Activity_Status = int.Parse((string)activity[i]["status"]);
                         ad.Activity_IsFinish = int.Parse((string)activity[i]["resultStatus"]);
 
-                        string INFilaNames = (string)activity[i]["IconFileName"];
+                        string iconFileNames = (string)activity[i]["IconFileName"];
                         // IconFileName is "image|icon[|prefab]". Fewer than two parts throws
                         // IndexOutOfRange, and the remaining activities are dropped. A third part
                         // is optional, and an empty prefab name is used when it is absent.
-                        string[] INFileArray = INFilaNames.Split('|');
-                        ad.Activity_ImageFileName = INFileArray[0];
-                        ad.Activity_IconFileName = INFileArray[1];
-                        if (INFileArray.Length > 2)
+                        string[] iconFileArray = iconFileNames.Split('|');
+                        ad.Activity_ImageFileName = iconFileArray[0];
+                        ad.Activity_IconFileName = iconFileArray[1];
+                        if (iconFileArray.Length > 2)
                         {
-                            ad.Activity_PrefabFilaName = INFileArray[2];
+                            ad.Activity_PrefabFilaName = iconFileArray[2];
                         }
                         else
                         {
@@ -1552,17 +1552,17 @@ public class LinesGameHttpByPhp
                         fmd.Item_MailStatus = MailData.MailState.State_RequestMe;
                     }
                     fmd.Item_MailContent = (string)maillist[i]["mailContent"];
-                    long sendsuids = long.Parse((string)maillist[i]["sender_suid"]);
-                    FriendData fds = FriendDataList.GetInstance().GetFriendDataBySUID(sendsuids);
+                    long senderSuid = long.Parse((string)maillist[i]["sender_suid"]);
+                    FriendData sender = FriendDataList.GetInstance().GetFriendDataBySUID(senderSuid);
                     // Mail is kept only from senders already in Friendlist, so the friend list has
                     // to be loaded before this call to show anything.
-                    if (fds == null)
+                    if (sender == null)
                     {
                         continue; //好友里面没有的不发过来显示
                     }
                     else
                     {
-                        fmd.Friend = fds;
+                        fmd.Friend = sender;
                     }
 
                     MailDataList.GetInstance().FriendMaillist.Add(fmd);
@@ -1813,15 +1813,15 @@ public class LinesGameHttpByPhp
                             fmd.Item_MailStatus = MailData.MailState.State_RequestMe;
                         }
                         fmd.Item_MailContent = (string)maillist[i]["mailContent"];
-                        long sendsuids = long.Parse((string)maillist[i]["sender_suid"]);
-                        FriendData fds = FriendDataList.GetInstance().GetFriendDataBySUID(sendsuids);
-                        if (fds == null)
+                        long senderSuid = long.Parse((string)maillist[i]["sender_suid"]);
+                        FriendData sender = FriendDataList.GetInstance().GetFriendDataBySUID(senderSuid);
+                        if (sender == null)
                         {
                             continue; //好友里面没有的不发过来显示
                         }
                         else
                         {
-                            fmd.Friend = fds;
+                            fmd.Friend = sender;
                         }
                         MailDataList.GetInstance().FriendMaillist.Add(fmd);
                     }
@@ -2018,24 +2018,24 @@ public class LinesGameHttpByPhp
                 int id = int.Parse((string)data["id"]);
                 // The mail has to be in Maillist already, so the list must be fetched before a
                 // mail is opened.
-                MailData bs = MailDataList.GetInstance().GetMaildata(id);
+                MailData mailData = MailDataList.GetInstance().GetMaildata(id);
                 string content = ((string)data["mailContent"]).ToString();
                 // In the mail body every space becomes a tab, and the two-character sequence \n
                 // becomes a real newline.
                 content = content.Replace(" ", "\t");
                 content = content.Replace("\\n", "\n");
-                bs.Item_MailContent = content;
+                mailData.Item_MailContent = content;
                 try
                 {
                     JsonData mailArray = data["attachment"];
-                    bs.Item_PropID = new int[mailArray.Count];
-                    bs.Item_PropCount = new int[mailArray.Count];
+                    mailData.Item_PropID = new int[mailArray.Count];
+                    mailData.Item_PropCount = new int[mailArray.Count];
                     for (int i = 0; i < mailArray.Count; i++)
                     {
                         // Attachment ids and counts are read as JSON numbers. Sending them as
                         // strings throws, and that is only logged.
-                        bs.Item_PropID[i] = (int)mailArray[i]["propID"];
-                        bs.Item_PropCount[i] = (int)mailArray[i]["propNum"];
+                        mailData.Item_PropID[i] = (int)mailArray[i]["propID"];
+                        mailData.Item_PropCount[i] = (int)mailArray[i]["propNum"];
                     }
                 }
                 catch (Exception e)
@@ -2177,16 +2177,16 @@ public class LinesGameHttpByPhp
                 {
                     JsonData attachment = data["attachment"];
 
-                    int[] a = new int[attachment.Count];
-                    int[] c = new int[attachment.Count];
+                    int[] propIDs = new int[attachment.Count];
+                    int[] propNums = new int[attachment.Count];
                     for (int n = 0; n < attachment.Count; n++)
                     {
-                        a[n] = (int)attachment[n]["propID"];
-                        c[n] = (int)attachment[n]["propNum"];
+                        propIDs[n] = (int)attachment[n]["propID"];
+                        propNums[n] = (int)attachment[n]["propNum"];
                     }
                     // Collected items are credited locally in one batch, using parallel id and
                     // count arrays of equal length.
-                    PlayerInfo.instance.AddInfoDataByPropID(a, c);
+                    PlayerInfo.instance.AddInfoDataByPropID(propIDs, propNums);
                 }
                 catch (Exception e)
                 {
@@ -2280,14 +2280,14 @@ public class LinesGameHttpByPhp
                 {
                     JsonData attachment = data["attachment"];
 
-                    int[] a = new int[attachment.Count];
-                    int[] c = new int[attachment.Count];
+                    int[] propIDs = new int[attachment.Count];
+                    int[] propNums = new int[attachment.Count];
                     for (int n = 0; n < attachment.Count; n++)
                     {
-                        a[n] = (int)attachment[n]["propID"];
-                        c[n] = (int)attachment[n]["propNum"];
+                        propIDs[n] = (int)attachment[n]["propID"];
+                        propNums[n] = (int)attachment[n]["propNum"];
                     }
-                    PlayerInfo.instance.AddInfoDataByPropID(a, c);
+                    PlayerInfo.instance.AddInfoDataByPropID(propIDs, propNums);
                 }
                 catch (Exception e)
                 {
@@ -2570,25 +2570,25 @@ public class LinesGameHttpByPhp
             {
                 JsonData data = resultData["data"];
                 // JoinShopActivit drives the backpack badge, not the shop badge.
-                int shopStatus = int.Parse((string)data["JoinShopActivit"]["status"]);
-                PackageCheckEvent(shopStatus);
+                int packageStatus = int.Parse((string)data["JoinShopActivit"]["status"]);
+                PackageCheckEvent(packageStatus);
 
                 int mailstatus = int.Parse((string)data["Mail"]["status"]);
                 MailPanel.SystemMailRedTag = mailstatus;
                 int friendMailstatus = int.Parse((string)data["FriendMail"]["status"]);
                 MailPanel.FriendMailRedTag = friendMailstatus;
-                int systemMailstatus = 0;
+                int mailBadgeStatus = 0;
                 // The envelope badge shows if either the system or the friend mailbox has status
                 // 1. The two separate values are also stored for the tabs.
                 if (mailstatus == 1 || friendMailstatus == 1)
                 {
-                    systemMailstatus = 1;
+                    mailBadgeStatus = 1;
                 }
                 else
                 {
-                    systemMailstatus = 0;
+                    mailBadgeStatus = 0;
                 }
-                MailCheckEvent(systemMailstatus);
+                MailCheckEvent(mailBadgeStatus);
 
                 int activityStatus = int.Parse((string)data["Activity"]["status"]);
                 ActivityCheckEvent(activityStatus);
@@ -3181,10 +3181,10 @@ public class LinesGameHttpByPhp
                 // PlayerInfoUICanvas, which must exist or Find returns null and this throws.
                 int amount = int.Parse((string)resultData["data"]);
                 PlayerInfo.instance.AddInfoDataByPropID(12, amount);
-                List<AwardData> t = new List<AwardData>();
-                AwardData m = new AwardData(12, amount);
-                t.Add(m);
-                AwardManager.GetInstance().ShowAward(t, GameObject.Find("PlayerInfoUICanvas").transform, AwardType.TYPE_COMMON);
+                List<AwardData> awards = new List<AwardData>();
+                AwardData award = new AwardData(12, amount);
+                awards.Add(award);
+                AwardManager.GetInstance().ShowAward(awards, GameObject.Find("PlayerInfoUICanvas").transform, AwardType.TYPE_COMMON);
             }
             else
             {
@@ -3424,8 +3424,8 @@ public class LinesGameHttpByPhp
                         sd.DayNum = (int)data["data"][j]["signNum"];
                         sd.PropID = (int)data["data"][j]["propID"];
                         sd.PropNum = (int)data["data"][j]["propNum"];
-                        int status0 = (int)data["data"][j]["status"];
-                        if (status0 == 1)
+                        int dayStatus = (int)data["data"][j]["status"];
+                        if (dayStatus == 1)
                         {
                             // An unclaimed day (status 1) can be claimed once the player has
                             // signed in that many days. For example, with 3 days signed, day 3 is
@@ -3439,7 +3439,7 @@ public class LinesGameHttpByPhp
                                 sd.State = 1; //签到，不可以领取奖励
                             }
                         }
-                        else if (status0 == 2)
+                        else if (dayStatus == 2)
                         {
                             sd.State = 3; //已领取
                         }
