@@ -190,7 +190,7 @@ public class LinesGameHttpByPhp
                 // the empty catch swallows it, and the view type keeps its current value.
                 try
                 {
-                    JsonData typejd = (JsonData)resultData["clientVersion"];
+                    JsonData typejd = resultData["clientVersion"];
                     string type = (string)typejd;
                     // Only the exact value "A" selects layout A. Any other string, including an
                     // empty one, selects layout B.
@@ -379,8 +379,7 @@ public class LinesGameHttpByPhp
         // An empty list is sent as an empty data string rather than "[]".
         if (Synchronous.Count > 0)
         {
-            string ddd = JsonMapper.ToJson(Synchronous);
-            httpFormData.AddField("data", ddd);
+            httpFormData.AddField("data", JsonMapper.ToJson(Synchronous));
 
         }
         else
@@ -617,7 +616,7 @@ public class LinesGameHttpByPhp
                     // parsed but go nowhere.
                     GuideDataManager.instance.SetGuideData(guideID, status);
                 }
-                JsonData energyMark = (JsonData)data["energyMark"];
+                JsonData energyMark = data["energyMark"];
                 if ((energyMark) != null)
                 {
                     // The two timer fields are whole seconds left. The time fields next to them
@@ -2821,8 +2820,7 @@ public class LinesGameHttpByPhp
         httpFormData.AddField("playerID", PlayerInfo.instance.playerData.playerID);
         // Consumed items are sent as JSON. Local counts are not changed here, and the callback
         // only reports the status.
-        string dd = JsonMapper.ToJson(usePropArray);
-        httpFormData.AddField("propArr", dd);
+        httpFormData.AddField("propArr", JsonMapper.ToJson(usePropArray));
         HttpCommand.HttpCommandByPhp httpCommand = new HttpCommandByPhp();
         httpCommand.HttpCommandByPHP(new CommandDelegateServerBackResult(UseShopByPHPCallBack),
                                      gameEventCallBack,
