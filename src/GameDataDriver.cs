@@ -40,7 +40,7 @@ public class GameDataDriver : MonoBehaviour
 		LinesGameHttpByPhp.GetInstance ().CheckServelMessage (null);
 
 		if (!LinesDefine.IsConnnet) {
-			LinesGameHttpByPhp.GetInstance ().GetGameSeverDressByPHP (NetConnneted);
+			LinesGameHttpByPhp.GetInstance ().GetGameServerAddressByPHP (NetConnneted);
 		}
 	}
 

@@ -15,10 +15,10 @@ public class GameStart : MonoBehaviour
         Application.targetFrameRate = 30;
         NativeManager.Instance.InitNative();
         NativeManager.Instance.InitTalkingData();
-        LinesGameHttpByPhp.GetInstance().GetGameSeverDressByPHP(GetGameSeverDressCallBack);
+        LinesGameHttpByPhp.GetInstance().GetGameServerAddressByPHP(GetGameServerAddressCallBack);
     }
 
-    void GetGameSeverDressCallBack(bool isSuccess)
+    void GetGameServerAddressCallBack(bool isSuccess)
     {
         if (!LinesDefine.IsConnnet)
         {

@@ -158,12 +158,12 @@ public class LinesGameHttpByPhp
     /// 请求游戏服务器地址 
     /// </summary>
     /// <param name="gameEventCallBack"></param>
-    public void GetGameSeverDressByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
+    public void GetGameServerAddressByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
     {
         HttpCommand.HttpCommandByPhp httpCommand = new HttpCommandByPhp();
-        // The response comes back through GetGameSeverDressByPHPCallBack, and the caller's
+        // The response comes back through GetGameServerAddressByPHPCallBack, and the caller's
         // delegate is passed along with it.
-        httpCommand.GetGameSeverDressByPHP(new CommandDelegateServerBackResult(GetGameSeverDressByPHPCallBack), gameEventCallBack);
+        httpCommand.GetGameServerAddressByPHP(new CommandDelegateServerBackResult(GetGameServerAddressByPHPCallBack), gameEventCallBack);
     }
 
     /// <summary>
@@ -172,7 +172,7 @@ public class LinesGameHttpByPhp
     /// <param name="isSuccess"></param>
     /// <param name="result"></param>
     /// <param name="gameEventCallBack"></param>
-    public void GetGameSeverDressByPHPCallBack(bool isSuccess, string result, HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
+    public void GetGameServerAddressByPHPCallBack(bool isSuccess, string result, HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
     {
         if (isSuccess)
         {

@@ -11,7 +11,7 @@ namespace WelroTro.HttpCommand
             SendForm(url, httpFormData, serverBackResult, gameEventCallBack);
         }
 
-        public void GetGameSeverDressByPHP(CommandDelegateServerBackResult serverBackResult, CommandDelegateGameCallBack gameEventCallBack)
+        public void GetGameServerAddressByPHP(CommandDelegateServerBackResult serverBackResult, CommandDelegateGameCallBack gameEventCallBack)
         {
             SendForm(PlayerDataDefine.AddressServerUrl, new HttpFormData(), serverBackResult, gameEventCallBack);
         }
