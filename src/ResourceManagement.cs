@@ -14,14 +14,14 @@ public class ResourceManagement
     /// </summary>
     string filepath = Application.persistentDataPath + "/assets/";
 
-    static Dictionary<string, AssetBundle> resourceManagement = new Dictionary<string, AssetBundle>();
+    static Dictionary<string, AssetBundle> loadedBundles = new Dictionary<string, AssetBundle>();
 
     static ResourceManagement _instace = null;
     /// <summary>
     /// 获取实例
     /// </summary>
     /// <returns></returns>
-    public static ResourceManagement GetAssetBunld()
+    public static ResourceManagement GetInstance()
     {
         if (_instace == null)
         {
@@ -46,9 +46,9 @@ public class ResourceManagement
             name = name + ".bytes";
         }
         AssetBundle assetbundle = null;
-        if (resourceManagement.TryGetValue(name, out assetbundle) == false)
+        if (loadedBundles.TryGetValue(name, out assetbundle) == false)
         {        
-            AssetBundle assetbunld1 = null;
+            AssetBundle loadedBundle = null;
             string path = filepath;
            FileInfo info = new FileInfo(path + "//" + name + ".unity3d");
            if (!info.Exists)
@@ -62,14 +62,14 @@ public class ResourceManagement
                 byte[] byteInfo = new byte[fsRead.Length];
                 // The file is read in one call, so its length must fit in an int.
                 fsRead.Read(byteInfo, 0, int.Parse(fsRead.Length.ToString()));
-               assetbunld1 = AssetBundle.CreateFromMemoryImmediate(byteInfo);
+               loadedBundle = AssetBundle.CreateFromMemoryImmediate(byteInfo);
                 }
            }
              // A missing file or a failed bundle load returns false and caches nothing, so the
              // next call tries again.
-             if (assetbunld1 != null)
+             if (loadedBundle != null)
                {
-                 resourceManagement.Add(name, assetbunld1);
+                 loadedBundles.Add(name, loadedBundle);
                    return true;
                }
                else
@@ -96,12 +96,12 @@ public class ResourceManagement
             name = name + ".bytes";
         }
         AssetBundle assetbundle = null;
-        bool flag = resourceManagement.TryGetValue(name, out assetbundle);
+        bool flag = loadedBundles.TryGetValue(name, out assetbundle);
         if (!flag || assetbundle == null)
         {
             if (LoadAssetBunld(name))
             {
-                flag = resourceManagement.TryGetValue(name, out assetbundle);
+                flag = loadedBundles.TryGetValue(name, out assetbundle);
                 if (flag && assetbundle != null)
                 {
                     WelrotroLog.warn("LoadAssetBunld at first");
@@ -133,6 +133,6 @@ public class ResourceManagement
         }
         // The suffix is appended here so the removed key matches the one used when the bundle was
         // cached.
-        resourceManagement.Remove(name);
+        loadedBundles.Remove(name);
     }
 }

@@ -9,7 +9,7 @@ namespace WelroTro
     {
         public static bool LoadAssetBunld(string bundleName)
         {
-            return ResourceManagement.GetAssetBunld().LoadAssetBunld(bundleName);
+            return ResourceManagement.GetInstance().LoadAssetBunld(bundleName);
         }
 
         /// <summary>
@@ -17,7 +17,7 @@ namespace WelroTro
         /// </summary>
         public static T GetContents<T>(string bundleName, string assetName) where T : Object
         {
-            AssetBundle bundle = ResourceManagement.GetAssetBunld().GetAssetBunld(bundleName);
+            AssetBundle bundle = ResourceManagement.GetInstance().GetAssetBunld(bundleName);
             if (bundle == null)
             {
                 return null;
