@@ -131,16 +131,16 @@ namespace WelroTro
 		//检查大的APK版本的更新
 		public bool CheckAPKVersion()
 		{
-			WelrotroVersionData old = GetAPKVersionData (oldVersionData);
-			WelrotroVersionData newb = GetAPKVersionData (newVersionData);
-			if (old == null || newb == null)
+			WelrotroVersionData oldApk = GetAPKVersionData (oldVersionData);
+			WelrotroVersionData newApk = GetAPKVersionData (newVersionData);
+			if (oldApk == null || newApk == null)
 			{
 				WelrotroLog.Debug("CheckAPKVersion has Errow !!!");
 				return false;
 			}
 
-			string v1 = old.version;
-			string v2 = newb.version;
+			string v1 = oldApk.version;
+			string v2 = newApk.version;
 
 			string[] va1 = v1.Split('.');
 			string[] va2 = v2.Split('.');
@@ -170,34 +170,34 @@ namespace WelroTro
         {
             ArrayList list = new ArrayList();
 
-            WelrotroVersionData data01;
-            WelrotroVersionData data02;
+            WelrotroVersionData oldData;
+            WelrotroVersionData newData;
 
-            bool iscome = true;
+            bool isNew = true;
 
             //查找更新的文件
             for (int i = 0; i < newVersionData.Count; i++)
             {
-                data02 = (WelrotroVersionData)newVersionData[i];
-                iscome = true;
+                newData = (WelrotroVersionData)newVersionData[i];
+                isNew = true;
 
                 for (int j = 0; j < oldVersionData.Count; j++)
                 {
-                    data01 = (WelrotroVersionData)oldVersionData[j];
+                    oldData = (WelrotroVersionData)oldVersionData[j];
 
-					if(data02.fileName.Equals(data01.fileName)
-						&& data02.version.Equals(data01.version)){
-						iscome = false;
+					if(newData.fileName.Equals(oldData.fileName)
+						&& newData.version.Equals(oldData.version)){
+						isNew = false;
 					}
 
-					if(data02.fileName.Equals(data01.fileName)
-					   && data02.version.Equals("1.0.0")){
-						iscome = false;
+					if(newData.fileName.Equals(oldData.fileName)
+					   && newData.version.Equals("1.0.0")){
+						isNew = false;
 					}
                 }
-                if (iscome)
+                if (isNew)
                 {
-                    list.Add(data02);
+                    list.Add(newData);
                 }
             }
 
@@ -206,15 +206,15 @@ namespace WelroTro
 
 		public string GetOldFileVersion(string name)
 		{
-			WelrotroVersionData data01;
+			WelrotroVersionData oldData;
 			for (int j = 0; j < oldVersionData.Count; j++)
 			{
-				data01 = (WelrotroVersionData)oldVersionData[j];
-				if(data01.fileName.Equals(name)){
-					if(data01.version.Equals("1.0.0")){
+				oldData = (WelrotroVersionData)oldVersionData[j];
+				if(oldData.fileName.Equals(name)){
+					if(oldData.version.Equals("1.0.0")){
 						return null;
 					}
-					return data01.version + "_" + name;
+					return oldData.version + "_" + name;
 				}
 			}
 			return null;
@@ -225,12 +225,12 @@ namespace WelroTro
 			if(name == null){
 				return null;
 			}
-			WelrotroVersionData data01;
+			WelrotroVersionData oldData;
 			for (int j = 0; j < oldVersionData.Count; j++)
 			{
-				data01 = (WelrotroVersionData)oldVersionData[j];
-				if(data01.fileName.Equals(name)){
-					return data01;
+				oldData = (WelrotroVersionData)oldVersionData[j];
+				if(oldData.fileName.Equals(name)){
+					return oldData;
 				}
 			}
 			return null;

@@ -124,14 +124,14 @@ namespace WelroTro
             //获取所有改变的文件数
             AllFileNumber = changeFileList.Count;
 
-            WelrotroVersionData bvd;
+            WelrotroVersionData fileData;
 
             bool promptsUser = false;
 
             for (int i = 0; i < changeFileList.Count; i++)
             {
-                bvd = (WelrotroVersionData)changeFileList[i];
-                if (bvd.promptsUser)
+                fileData = (WelrotroVersionData)changeFileList[i];
+                if (fileData.promptsUser)
                 {
                     promptsUser = true;
                     break;
@@ -207,14 +207,14 @@ namespace WelroTro
 
 			versionType = VERSION_TYPE.DIRECTORY_UPDATED;
 
-            WelrotroVersionData v = (WelrotroVersionData)changeFileList[0];
+            WelrotroVersionData fileData = (WelrotroVersionData)changeFileList[0];
 
-			WelrotroLog.Debug("downloadFile : versionData  ====  " + v.fileName);
+			WelrotroLog.Debug("downloadFile : versionData  ====  " + fileData.fileName);
 
-			if(v.fileType != WelrotroVersionData.VESION_FILE_TYPE.CSV){
-				StartCoroutine(DownloadResource(v.URL,int.Parse(v.version.Replace(".", ""))));
+			if(fileData.fileType != WelrotroVersionData.VESION_FILE_TYPE.CSV){
+				StartCoroutine(DownloadResource(fileData.URL,int.Parse(fileData.version.Replace(".", ""))));
             }else{
-                WelrotroHttp.instance().send(v.URL,null, downloadFileCallback,null,false);
+                WelrotroHttp.instance().send(fileData.URL,null, downloadFileCallback,null,false);
             }
 
         }
@@ -246,10 +246,10 @@ namespace WelroTro
 			WelrotroCSVFile.GetInstance().CreateFile(fileName,text,PathURL() + addPath);
 
 			//删除旧版本的文件,然后加载新文件
-			string Name = WelrotroVersionDataList.GetInstance().GetOldFileVersion (((WelrotroVersionData)changeFileList[0]).fileName);
+			string oldFileName = WelrotroVersionDataList.GetInstance().GetOldFileVersion (((WelrotroVersionData)changeFileList[0]).fileName);
 
-			if(Name != null)
-			WelrotroCSVFile.GetInstance().DeleteOldFile(Name);
+			if(oldFileName != null)
+			WelrotroCSVFile.GetInstance().DeleteOldFile(oldFileName);
 
 			changeFileList.RemoveAt(0);
 
