@@ -381,7 +381,7 @@ public class SinaGameManager : MonoBehaviour
             {
                 // ReadPixels needs the frame fully rendered, so wait for end of frame first.
                 yield return new WaitForEndOfFrame();
-                _form.AddBinaryData("pic", CaptureScreenshot2());
+                _form.AddBinaryData("pic", CaptureScreenshotPNG());
             }
 
             WWW getData = new WWW(_url, _form);
@@ -473,7 +473,7 @@ public class SinaGameManager : MonoBehaviour
 
         m_activity.Call("copyText", text);
     }
-    byte[] CaptureScreenshot2(bool isNeedResize = false)
+    byte[] CaptureScreenshotPNG(bool isNeedResize = false)
     {
         Rect rect = new Rect(0, 0, Screen.width, Screen.height);
         Texture2D screenShot = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24, false);
@@ -503,10 +503,10 @@ public class SinaGameManager : MonoBehaviour
         {
             // Energy remaining after the next pending refill: max 10, remaining 7 gives 2 more
             // full refill intervals.
-            int m_playerRemainEnergy = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerMaxEnergy - WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerRemainEnergy - 1;
+            int refillsAfterNext = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerMaxEnergy - WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerRemainEnergy - 1;
             // Example: 2 intervals at 300 each plus the next-refill time gives the moment energy
             // is full.
-            long timeStamp = m_playerRemainEnergy * WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.flashRefillTimer;
+            long timeStamp = refillsAfterNext * WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.flashRefillTimer;
             timeStamp += WelroTro.Data.PlayerData.PlayerInfo.instance.GetNextGiveEnergyTime();
 
             PushMessageLocalData tempPush = new PushMessageLocalData("樱桃小丸子提醒", "您的体力已经回复满！！！", timeStamp);
