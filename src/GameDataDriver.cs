@@ -54,10 +54,10 @@ public class GameDataDriver : MonoBehaviour
 			UnityEngine.Debug.Log ("无网到有网状态");
 
 			GameObject go = Resources.Load ("GameDialog/ReLoginTip") as GameObject;
-			GameObject CheckpointDialogPrefabs = GameObject.Instantiate (go) as GameObject;
-			CheckpointDialogPrefabs.transform.localScale = Vector3.one;
-			CheckpointDialogPrefabs.transform.localPosition = Vector3.zero;
-			CheckpointDialogPrefabs.transform.localEulerAngles = Vector3.zero;
+			GameObject reLoginTip = GameObject.Instantiate (go) as GameObject;
+			reLoginTip.transform.localScale = Vector3.one;
+			reLoginTip.transform.localPosition = Vector3.zero;
+			reLoginTip.transform.localEulerAngles = Vector3.zero;
 		}
 	}
 
