@@ -44,10 +44,10 @@ public class GameNoticeDataManager
 			if(status == 1)
 			{
                 noticeContents = new List<string>();
-				JsonData encyclopediaData = jsonData["data"];
-				for(int i = 0; i < encyclopediaData.Count; ++i)
+				JsonData notices = jsonData["data"];
+				for(int i = 0; i < notices.Count; ++i)
 				{
-                    noticeContents.Add((string)encyclopediaData[i]["content"]);
+                    noticeContents.Add((string)notices[i]["content"]);
 				}
 			}
 			else
