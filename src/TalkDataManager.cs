@@ -91,12 +91,12 @@ public class TalkDataManager
         return _instance;
     }
     
-    public void TalkData(string _key1, string _key2, int value)
+    public void TalkData(string paramKey, string eventKey, int value)
     {
         Dictionary<string, object> map = new Dictionary<string, object>();
-        // One-entry map: _key1 is the parameter name and _key2 the event name.
-        map.Add(_key1, value);
-        TalkingDataGA.OnEvent(_key2, map);
+        // One-entry map: paramKey is the parameter name and eventKey the event name.
+        map.Add(paramKey, value);
+        TalkingDataGA.OnEvent(eventKey, map);
     }
     public void EventWithLevel(string eventKey)
     {
