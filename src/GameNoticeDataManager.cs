@@ -25,7 +25,7 @@ public class GameNoticeDataManager
 	{
 		HttpFormData cmdDataform=new HttpFormData();
         // A channel id of -1 is replaced by a fixed default channel.
-        cmdDataform.AddField("channelID", WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID != -1 ? WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID : 10961003);
+        cmdDataform.AddField("channelID", WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID != -1 ? WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID : LinesDefine.WeiBoChannelId);
 		cmdDataform.AddField ("version", "1.0.4");
 		
 		WelroTro.HttpCommand.HttpCommandByPhp httpCommandByPhp=new WelroTro.HttpCommand.HttpCommandByPhp();

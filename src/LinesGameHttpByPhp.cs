@@ -276,7 +276,7 @@ public class LinesGameHttpByPhp
         }
         else
         {
-            httpFormData.AddField("channelID", "10961003");
+            httpFormData.AddField("channelID", LinesDefine.WeiBoChannelId.ToString());
         }
 
         HttpCommand.HttpCommandByPhp httpCommand = new HttpCommandByPhp();
