@@ -2612,8 +2612,8 @@ public class LinesGameHttpByPhp
 
                 int shareStatus = int.Parse((string)data["isShare"]["status"]);
                 MapLevelWin.isShowShareReward = shareStatus == 1 ? true : false;
-                int shareStatus1 = int.Parse((string)data["isShare"]["status"]);
-                PlayerInfo.instance.playerData.isShowWeixinShare = shareStatus1 == 1 ? true : false;
+                int weixinShareStatus = int.Parse((string)data["isShare"]["status"]);
+                PlayerInfo.instance.playerData.isShowWeixinShare = weixinShareStatus == 1 ? true : false;
                 // The share button flag is always forced off after reading the server value.
                 PlayerInfo.instance.playerData.isShowWeixinShare = false; // 不显示分享按钮
                 // isShowWX may be absent, so its key is checked first. When it is absent,
@@ -2637,8 +2637,8 @@ public class LinesGameHttpByPhp
                     int fiveStarshowStatus = int.Parse((string)data["fiveStar"]["status"]);
                     FiveStarRequestBoard.fiveStarShow = fiveStarshowStatus;
 
-                    int exchangeCode = int.Parse((string)data["exchangeCode"]["status"]);
-                    PlayerInfo.instance.playerData.isShowReward = exchangeCode == 1 ? true : false;
+                    int exchangeCodeStatus = int.Parse((string)data["exchangeCode"]["status"]);
+                    PlayerInfo.instance.playerData.isShowReward = exchangeCodeStatus == 1 ? true : false;
                 }
                  catch (System.Exception)
                  {
