@@ -38,11 +38,11 @@ namespace WelroTro{
 		}
 		
 		public WelrotroTextData[] getAllWelrotroTextData(){
-			WelrotroTextData[] list2 = new WelrotroTextData[list.Count];
+			WelrotroTextData[] allData = new WelrotroTextData[list.Count];
 			for(int i = 0; i < list.Count; i ++){
-				list2[i] = (WelrotroTextData)list[i];
+				allData[i] = (WelrotroTextData)list[i];
 			}
-			return list2;
+			return allData;
 		}
 		
 		public WelrotroTextData getWelrotroTextData(string key, string valueType){
