@@ -933,7 +933,6 @@ public class LinesGameHttpByPhp
                 for (int i = 0; i < jds.Count; i++)
                 {
                     fd = new FriendData();
-                    JsonData userjd = jds[i]["user"];
                     JsonData idjd = jds[i]["user"]["id"];
                     fd.Item_Suid = long.Parse(idjd.ToString());
                     fd.Item_Name = (string)jds[i]["user"]["name"];
@@ -1156,7 +1155,6 @@ public class LinesGameHttpByPhp
                 for (int i = 0; i < jds.Count; i++)
                 {
                     fd = new FriendData();
-                    JsonData userjd = jds[i]["user"];
                     JsonData idjd = jds[i]["user"]["id"];
                     fd.Item_Suid = long.Parse(idjd.ToString());
                     fd.Item_Name = (string)jds[i]["user"]["name"];
@@ -1240,37 +1238,30 @@ public class LinesGameHttpByPhp
                         if (type == ActivityData.ActivityType.Type_Chengqi)
                         {
                             ad = new ActivityChengqiData();
-                            ActivityChengqiData acd = (ActivityChengqiData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Hualun)
                         {
                             ad = new ActivityHualunData();
-                            ActivityHualunData ahd = (ActivityHualunData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Task)
                         {
                             ad = new ActivityTaskData();
-                            ActivityTaskData atd = (ActivityTaskData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Recharge)
                         {
                             ad = new ActivityRechargeData();
-                            ActivityRechargeData ard = (ActivityRechargeData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Monthly)
                         {
                             ad = new ActivityMonthlyData();
-                            ActivityMonthlyData amd = (ActivityMonthlyData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Login)
                         {
                             ad = new ActivityLoginRewardData();
-                            ActivityLoginRewardData alrd = (ActivityLoginRewardData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_ShakeTree)
                         {
                             ad = new ActivityShakeTreeData();
-                            ActivityShakeTreeData astd = (ActivityShakeTreeData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Notice)
                         {
