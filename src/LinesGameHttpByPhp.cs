@@ -3702,8 +3702,8 @@ public class LinesGameHttpByPhp
                 }
                 if (ad != null && ad.Activity_Type == ActivityData.ActivityType.Type_Login)
                 {
-                    ActivityLoginRewardData ahd = (ActivityLoginRewardData)(ad);
-                    ahd.LoginRewardDatas.Clear();
+                    ActivityLoginRewardData alrd = (ActivityLoginRewardData)(ad);
+                    alrd.LoginRewardDatas.Clear();
                     JsonData data = resultData["data"];
                     for (int j = 0; j < data.Count; j++)
                     {
@@ -3719,7 +3719,7 @@ public class LinesGameHttpByPhp
                             sd.LoginRewardDatas.Add(rd);
                         }
                         sd.curState = int.Parse((string)data[j]["status"]);
-                        ahd.LoginRewardDatas.Add(sd);
+                        alrd.LoginRewardDatas.Add(sd);
                     }
                 }
             }
