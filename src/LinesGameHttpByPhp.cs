@@ -367,7 +367,7 @@ public class LinesGameHttpByPhp
     /// 获取同步数据
     /// </summary>
     /// <param name="gameEventCallBack"></param>
-    public void SynchronousByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack, ArrayList Synchronous)
+    public void SynchronousByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack, ArrayList synchronousData)
     {
         // The flag is set before the request is sent, so it already reads true while the request
         // is being queued.
@@ -377,9 +377,9 @@ public class LinesGameHttpByPhp
         httpFormData.AddField("access_token", PlayerInfo.instance.playerData.channel);
 
         // An empty list is sent as an empty data string rather than "[]".
-        if (Synchronous.Count > 0)
+        if (synchronousData.Count > 0)
         {
-            httpFormData.AddField("data", JsonMapper.ToJson(Synchronous));
+            httpFormData.AddField("data", JsonMapper.ToJson(synchronousData));
 
         }
         else
@@ -543,8 +543,8 @@ public class LinesGameHttpByPhp
                     }
                     LevelRecordDataList.GetInstance().CopyLevelSynchronousSuccess();
                 }
-                JsonData combatArr = data["role"];
-                if ((combatArr) != null)
+                JsonData roles = data["role"];
+                if ((roles) != null)
                 {
                     // Before login the character list is rebuilt from the server. After login,
                     // server roles are merged into the existing list.
@@ -553,9 +553,9 @@ public class LinesGameHttpByPhp
                         PlayerInfo.instance.characterList.ClearCharacterList();
                     }
 
-                    for (int j = 0; j < combatArr.Count; j++)
+                    for (int j = 0; j < roles.Count; j++)
                     {
-                        int mRoleID = int.Parse((string)combatArr[j]["roleID"]);
+                        int mRoleID = int.Parse((string)roles[j]["roleID"]);
                         PlayerCharacterData character = PlayerInfo.instance.characterList.getOneByID(mRoleID);
                         if (character == null)
                         {
@@ -572,11 +572,11 @@ public class LinesGameHttpByPhp
                         }
                         if (character != null)
                         {
-                            character.level = int.Parse((string)combatArr[j]["roleLevel"]);
-                            character.starLevel = int.Parse((string)combatArr[j]["roleStar"]);
+                            character.level = int.Parse((string)roles[j]["roleLevel"]);
+                            character.starLevel = int.Parse((string)roles[j]["roleStar"]);
                             // fightStatus 1 means the character is in the battle team. Any other
                             // value means it is not.
-                            character.isFighting = int.Parse((string)combatArr[j]["fightStatus"]) == 1 ? true : false;
+                            character.isFighting = int.Parse((string)roles[j]["fightStatus"]) == 1 ? true : false;
                         }
                     }
                     // This marks the list as changed so views rebuild from it.
