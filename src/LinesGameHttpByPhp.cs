@@ -482,24 +482,24 @@ public class LinesGameHttpByPhp
                     ArrayList propCkList = PropCkDataList.GetInstance().PropCkList;
                     for (int j = 0; j < prop.Count; j++)
                     {
-                        bool isHadExit = false;
+                        bool isHeld = false;
                         // This is a linear search for each server item, O(server items × local
                         // items). The first matching ItemID wins.
                         for (int k = 0; k < propCkList.Count; k++)
                         {
-                            PropCkData prodck = (PropCkData)propCkList[k];
-                            if (prodck.ItemID == int.Parse((string)prop[j]["propID"]))
+                            PropCkData propCk = (PropCkData)propCkList[k];
+                            if (propCk.ItemID == int.Parse((string)prop[j]["propID"]))
                             {
                                 // The server count replaces the bought count and local usage is
                                 // cleared. Usage that was not yet sent is therefore lost once a
                                 // sync succeeds.
-                                prodck.BuyNumber = int.Parse((string)prop[j]["propNum"]);
-                                prodck.UseNumber = 0;
-                                isHadExit = true;
+                                propCk.BuyNumber = int.Parse((string)prop[j]["propNum"]);
+                                propCk.UseNumber = 0;
+                                isHeld = true;
                                 break;
                             }
                         }
-                        if (!isHadExit)
+                        if (!isHeld)
                         {
                             // Items the client has not seen before are created through SetBuyNum
                             // instead of being added directly to the list.
