@@ -25,7 +25,7 @@ public class GameNoticeDataManager
 	{
 		HttpFormData cmdDataform=new HttpFormData();
         // A channel id of -1 is replaced by a fixed default channel.
-        cmdDataform.AddField("channelID", WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID != -1 ? WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID : 10961003);
+        cmdDataform.AddField("channelID", WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID != -1 ? WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID : LinesDefine.WeiBoChannelId);
 		cmdDataform.AddField ("version", "1.0.4");
 		
 		WelroTro.HttpCommand.HttpCommandByPhp httpCommandByPhp=new WelroTro.HttpCommand.HttpCommandByPhp();
@@ -44,10 +44,10 @@ public class GameNoticeDataManager
 			if(status == 1)
 			{
                 noticeContents = new List<string>();
-				JsonData encyclopediaData = jsonData["data"];
-				for(int i = 0; i < encyclopediaData.Count; ++i)
+				JsonData notices = jsonData["data"];
+				for(int i = 0; i < notices.Count; ++i)
 				{
-                    noticeContents.Add((string)encyclopediaData[i]["content"]);
+                    noticeContents.Add((string)notices[i]["content"]);
 				}
 			}
 			else

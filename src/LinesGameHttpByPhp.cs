@@ -158,12 +158,12 @@ public class LinesGameHttpByPhp
     /// 请求游戏服务器地址 
     /// </summary>
     /// <param name="gameEventCallBack"></param>
-    public void GetGameSeverDressByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
+    public void GetGameServerAddressByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
     {
         HttpCommand.HttpCommandByPhp httpCommand = new HttpCommandByPhp();
-        // The response comes back through GetGameSeverDressByPHPCallBack, and the caller's
+        // The response comes back through GetGameServerAddressByPHPCallBack, and the caller's
         // delegate is passed along with it.
-        httpCommand.GetGameSeverDressByPHP(new CommandDelegateServerBackResult(GetGameSeverDressByPHPCallBack), gameEventCallBack);
+        httpCommand.GetGameServerAddressByPHP(new CommandDelegateServerBackResult(GetGameServerAddressByPHPCallBack), gameEventCallBack);
     }
 
     /// <summary>
@@ -172,7 +172,7 @@ public class LinesGameHttpByPhp
     /// <param name="isSuccess"></param>
     /// <param name="result"></param>
     /// <param name="gameEventCallBack"></param>
-    public void GetGameSeverDressByPHPCallBack(bool isSuccess, string result, HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
+    public void GetGameServerAddressByPHPCallBack(bool isSuccess, string result, HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
     {
         if (isSuccess)
         {
@@ -190,7 +190,7 @@ public class LinesGameHttpByPhp
                 // the empty catch swallows it, and the view type keeps its current value.
                 try
                 {
-                    JsonData typejd = (JsonData)resultData["clientVersion"];
+                    JsonData typejd = resultData["clientVersion"];
                     string type = (string)typejd;
                     // Only the exact value "A" selects layout A. Any other string, including an
                     // empty one, selects layout B.
@@ -276,7 +276,7 @@ public class LinesGameHttpByPhp
         }
         else
         {
-            httpFormData.AddField("channelID", "10961003");
+            httpFormData.AddField("channelID", LinesDefine.WeiBoChannelId.ToString());
         }
 
         HttpCommand.HttpCommandByPhp httpCommand = new HttpCommandByPhp();
@@ -336,13 +336,13 @@ public class LinesGameHttpByPhp
             {
                 string downloadURL = (string)resultData["info"]["message"]["url"];
                 Debug.Log("=========================url=" + downloadURL);
-                UnityEngine.Object go1 = Resources.Load("GameDialog/GameVersion");
-                GameObject g1 = UnityEngine.Object.Instantiate(go1) as GameObject;
+                UnityEngine.Object versionPrefab = Resources.Load("GameDialog/GameVersion");
+                GameObject versionDialog = UnityEngine.Object.Instantiate(versionPrefab) as GameObject;
                 // The update dialog is placed in front (z -100) at unit scale, whatever the
                 // prefab's own transform says.
-                g1.transform.localPosition = new Vector3(0, 0, -100);
-                g1.transform.localScale = Vector3.one;
-                GameVersion gv = g1.GetComponent<GameVersion>();
+                versionDialog.transform.localPosition = new Vector3(0, 0, -100);
+                versionDialog.transform.localScale = Vector3.one;
+                GameVersion gv = versionDialog.GetComponent<GameVersion>();
                 gv.Init(downloadURL);
                 // Login is reported as failed so the caller does not go on with an outdated
                 // client.
@@ -367,7 +367,7 @@ public class LinesGameHttpByPhp
     /// 获取同步数据
     /// </summary>
     /// <param name="gameEventCallBack"></param>
-    public void SynchronousByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack, ArrayList Synchronous)
+    public void SynchronousByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack, ArrayList synchronousData)
     {
         // The flag is set before the request is sent, so it already reads true while the request
         // is being queued.
@@ -377,10 +377,9 @@ public class LinesGameHttpByPhp
         httpFormData.AddField("access_token", PlayerInfo.instance.playerData.channel);
 
         // An empty list is sent as an empty data string rather than "[]".
-        if (Synchronous.Count > 0)
+        if (synchronousData.Count > 0)
         {
-            string ddd = JsonMapper.ToJson(Synchronous);
-            httpFormData.AddField("data", ddd);
+            httpFormData.AddField("data", JsonMapper.ToJson(synchronousData));
 
         }
         else
@@ -483,24 +482,24 @@ public class LinesGameHttpByPhp
                     ArrayList propCkList = PropCkDataList.GetInstance().PropCkList;
                     for (int j = 0; j < prop.Count; j++)
                     {
-                        bool isHadExit = false;
+                        bool isHeld = false;
                         // This is a linear search for each server item, O(server items × local
                         // items). The first matching ItemID wins.
                         for (int k = 0; k < propCkList.Count; k++)
                         {
-                            PropCkData prodck = (PropCkData)propCkList[k];
-                            if (prodck.ItemID == int.Parse((string)prop[j]["propID"]))
+                            PropCkData propCk = (PropCkData)propCkList[k];
+                            if (propCk.ItemID == int.Parse((string)prop[j]["propID"]))
                             {
                                 // The server count replaces the bought count and local usage is
                                 // cleared. Usage that was not yet sent is therefore lost once a
                                 // sync succeeds.
-                                prodck.BuyNumber = int.Parse((string)prop[j]["propNum"]);
-                                prodck.UseNumber = 0;
-                                isHadExit = true;
+                                propCk.BuyNumber = int.Parse((string)prop[j]["propNum"]);
+                                propCk.UseNumber = 0;
+                                isHeld = true;
                                 break;
                             }
                         }
-                        if (!isHadExit)
+                        if (!isHeld)
                         {
                             // Items the client has not seen before are created through SetBuyNum
                             // instead of being added directly to the list.
@@ -544,8 +543,8 @@ public class LinesGameHttpByPhp
                     }
                     LevelRecordDataList.GetInstance().CopyLevelSynchronousSuccess();
                 }
-                JsonData combatArr = data["role"];
-                if ((combatArr) != null)
+                JsonData roles = data["role"];
+                if ((roles) != null)
                 {
                     // Before login the character list is rebuilt from the server. After login,
                     // server roles are merged into the existing list.
@@ -554,9 +553,9 @@ public class LinesGameHttpByPhp
                         PlayerInfo.instance.characterList.ClearCharacterList();
                     }
 
-                    for (int j = 0; j < combatArr.Count; j++)
+                    for (int j = 0; j < roles.Count; j++)
                     {
-                        int mRoleID = int.Parse((string)combatArr[j]["roleID"]);
+                        int mRoleID = int.Parse((string)roles[j]["roleID"]);
                         PlayerCharacterData character = PlayerInfo.instance.characterList.getOneByID(mRoleID);
                         if (character == null)
                         {
@@ -573,11 +572,11 @@ public class LinesGameHttpByPhp
                         }
                         if (character != null)
                         {
-                            character.level = int.Parse((string)combatArr[j]["roleLevel"]);
-                            character.starLevel = int.Parse((string)combatArr[j]["roleStar"]);
+                            character.level = int.Parse((string)roles[j]["roleLevel"]);
+                            character.starLevel = int.Parse((string)roles[j]["roleStar"]);
                             // fightStatus 1 means the character is in the battle team. Any other
                             // value means it is not.
-                            character.isFighting = int.Parse((string)combatArr[j]["fightStatus"]) == 1 ? true : false;
+                            character.isFighting = int.Parse((string)roles[j]["fightStatus"]) == 1 ? true : false;
                         }
                     }
                     // This marks the list as changed so views rebuild from it.
@@ -617,7 +616,7 @@ public class LinesGameHttpByPhp
                     // parsed but go nowhere.
                     GuideDataManager.instance.SetGuideData(guideID, status);
                 }
-                JsonData energyMark = (JsonData)data["energyMark"];
+                JsonData energyMark = data["energyMark"];
                 if ((energyMark) != null)
                 {
                     // The two timer fields are whole seconds left. The time fields next to them
@@ -895,14 +894,14 @@ public class LinesGameHttpByPhp
             {
                 JsonData my_rankjd = resultData["my_rank"];
                 FriendData myData = new FriendData();
-                JsonData userjd0 = my_rankjd["user"];
-                JsonData userjd1 = userjd0["id"];
+                JsonData myUserjd = my_rankjd["user"];
+                JsonData myIDjd = myUserjd["id"];
                 // The user id may be a JSON number or a string. ToString handles both before
                 // parsing as a long.
-                myData.Item_Suid = long.Parse(userjd1.ToString());
-                myData.Item_Name = (string)userjd0["name"];
+                myData.Item_Suid = long.Parse(myIDjd.ToString());
+                myData.Item_Name = (string)myUserjd["name"];
                 myData.Item_Rank = (int)my_rankjd["order"];
-                myData.Item_IconFileName = (string)userjd0["avatar_large"];
+                myData.Item_IconFileName = (string)myUserjd["avatar_large"];
 
                 int star = 0;
                 // ex carries the star count as text. A value that does not parse leaves Star at
@@ -913,14 +912,14 @@ public class LinesGameHttpByPhp
                     myData.Star = star;
                 }
 
-                string scoress = (string)my_rankjd["score"];
+                string levelAndScore = (string)my_rankjd["score"];
                 // score packs level and score together. The last six digits are the score and the
                 // rest is the level. For example, "12000345" gives level 12 and score 345. A value
                 // of six digits or fewer leaves both fields unset.
-                if (scoress.Length > 6)
+                if (levelAndScore.Length > 6)
                 {
-                    string levelStr = scoress.Substring(0, scoress.Length - 6);
-                    string scoreStr = scoress.Substring(scoress.Length - 6, 6);
+                    string levelStr = levelAndScore.Substring(0, levelAndScore.Length - 6);
+                    string scoreStr = levelAndScore.Substring(levelAndScore.Length - 6, 6);
                     myData.Item_PassLevel = int.Parse(levelStr);
                     myData.Score = int.Parse(scoreStr);
                 }
@@ -934,9 +933,8 @@ public class LinesGameHttpByPhp
                 for (int i = 0; i < jds.Count; i++)
                 {
                     fd = new FriendData();
-                    JsonData userjd = jds[i]["user"];
-                    JsonData userjd2 = jds[i]["user"]["id"];
-                    fd.Item_Suid = long.Parse(userjd2.ToString());
+                    JsonData idjd = jds[i]["user"]["id"];
+                    fd.Item_Suid = long.Parse(idjd.ToString());
                     fd.Item_Name = (string)jds[i]["user"]["name"];
                     // Here order is taken from the server as the rank, unlike
                     // GetMyRankByPHPCallBack, which uses list position.
@@ -950,15 +948,15 @@ public class LinesGameHttpByPhp
                         fd.Star = star;
                     }
 
-                    scoress = (string)jds[i]["score"];
-                    if (scoress.Length > 6)
+                    levelAndScore = (string)jds[i]["score"];
+                    if (levelAndScore.Length > 6)
                     {
-                        string levelStr = scoress.Substring(0, scoress.Length - 6);
-                        string scoreStr = scoress.Substring(scoress.Length - 6, 6);
+                        string levelStr = levelAndScore.Substring(0, levelAndScore.Length - 6);
+                        string scoreStr = levelAndScore.Substring(levelAndScore.Length - 6, 6);
                         fd.Item_PassLevel = int.Parse(levelStr);
                         fd.Score = int.Parse(scoreStr);
                     }
-                    UnityEngine.Debug.Log("==========================" + scoress + " " + fd.Item_PassLevel + "   " + fd.Score);
+                    UnityEngine.Debug.Log("==========================" + levelAndScore + " " + fd.Item_PassLevel + "   " + fd.Score);
                     FriendDataList.GetInstance().Friendlist.Add(fd);
 
                 }
@@ -1157,25 +1155,24 @@ public class LinesGameHttpByPhp
                 for (int i = 0; i < jds.Count; i++)
                 {
                     fd = new FriendData();
-                    JsonData userjd = jds[i]["user"];
-                    JsonData userjd2 = jds[i]["user"]["id"];
-                    fd.Item_Suid = long.Parse(userjd2.ToString());
+                    JsonData idjd = jds[i]["user"]["id"];
+                    fd.Item_Suid = long.Parse(idjd.ToString());
                     fd.Item_Name = (string)jds[i]["user"]["name"];
                     // Rank comes from position in the returned list (index 0 → rank 1), not from
                     // the server's order field.
                     fd.Item_Rank = i + 1;   //Order的大小排序测试是错误的，这里改为list顺序
                     fd.Item_IconFileName = (string)jds[i]["user"]["avatar_large"];
-                    string scoress = (string)jds[i]["score"];
+                    string levelAndScore = (string)jds[i]["score"];
                     // This uses the same packing as the friend list: the last six digits are the
                     // score and the rest is the level.
-                    if (scoress.Length > 6)
+                    if (levelAndScore.Length > 6)
                     {
-                        string levelStr = scoress.Substring(0, scoress.Length - 6);
-                        string scoreStr = scoress.Substring(scoress.Length - 6, 6);
+                        string levelStr = levelAndScore.Substring(0, levelAndScore.Length - 6);
+                        string scoreStr = levelAndScore.Substring(levelAndScore.Length - 6, 6);
                         fd.Item_PassLevel = int.Parse(levelStr);
                         fd.Score = int.Parse(scoreStr);
                     }
-                    UnityEngine.Debug.Log("==========================" + scoress + " " + fd.Item_PassLevel + "   " + fd.Score);
+                    UnityEngine.Debug.Log("==========================" + levelAndScore + " " + fd.Item_PassLevel + "   " + fd.Score);
                     FriendDataList.GetInstance().MyRanklist.Add(fd);
                 }
             }
@@ -1241,37 +1238,30 @@ public class LinesGameHttpByPhp
                         if (type == ActivityData.ActivityType.Type_Chengqi)
                         {
                             ad = new ActivityChengqiData();
-                            ActivityChengqiData acd = (ActivityChengqiData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Hualun)
                         {
                             ad = new ActivityHualunData();
-                            ActivityHualunData ahd = (ActivityHualunData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Task)
                         {
                             ad = new ActivityTaskData();
-                            ActivityTaskData atd = (ActivityTaskData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Recharge)
                         {
                             ad = new ActivityRechargeData();
-                            ActivityRechargeData ard = (ActivityRechargeData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Monthly)
                         {
                             ad = new ActivityMonthlyData();
-                            ActivityMonthlyData amd = (ActivityMonthlyData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Login)
                         {
                             ad = new ActivityLoginRewardData();
-                            ActivityLoginRewardData alrd = (ActivityLoginRewardData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_ShakeTree)
                         {
                             ad = new ActivityShakeTreeData();
-                            ActivityShakeTreeData astd = (ActivityShakeTreeData)(ad);
                         }
                         else if (type == ActivityData.ActivityType.Type_Notice)
                         {
@@ -1286,16 +1276,16 @@ public class LinesGameHttpByPhp
                         ad.Activity_Status = int.Parse((string)activity[i]["status"]);
                         ad.Activity_IsFinish = int.Parse((string)activity[i]["resultStatus"]);
 
-                        string INFilaNames = (string)activity[i]["IconFileName"];
+                        string iconFileNames = (string)activity[i]["IconFileName"];
                         // IconFileName is "image|icon[|prefab]". Fewer than two parts throws
                         // IndexOutOfRange, and the remaining activities are dropped. A third part
                         // is optional, and an empty prefab name is used when it is absent.
-                        string[] INFileArray = INFilaNames.Split('|');
-                        ad.Activity_ImageFileName = INFileArray[0];
-                        ad.Activity_IconFileName = INFileArray[1];
-                        if (INFileArray.Length > 2)
+                        string[] iconFileArray = iconFileNames.Split('|');
+                        ad.Activity_ImageFileName = iconFileArray[0];
+                        ad.Activity_IconFileName = iconFileArray[1];
+                        if (iconFileArray.Length > 2)
                         {
-                            ad.Activity_PrefabFilaName = INFileArray[2];
+                            ad.Activity_PrefabFilaName = iconFileArray[2];
                         }
                         else
                         {
@@ -1552,17 +1542,17 @@ public class LinesGameHttpByPhp
                         fmd.Item_MailStatus = MailData.MailState.State_RequestMe;
                     }
                     fmd.Item_MailContent = (string)maillist[i]["mailContent"];
-                    long sendsuids = long.Parse((string)maillist[i]["sender_suid"]);
-                    FriendData fds = FriendDataList.GetInstance().GetFriendDataBySUID(sendsuids);
+                    long senderSuid = long.Parse((string)maillist[i]["sender_suid"]);
+                    FriendData sender = FriendDataList.GetInstance().GetFriendDataBySUID(senderSuid);
                     // Mail is kept only from senders already in Friendlist, so the friend list has
                     // to be loaded before this call to show anything.
-                    if (fds == null)
+                    if (sender == null)
                     {
                         continue; //好友里面没有的不发过来显示
                     }
                     else
                     {
-                        fmd.Friend = fds;
+                        fmd.Friend = sender;
                     }
 
                     MailDataList.GetInstance().FriendMaillist.Add(fmd);
@@ -1813,15 +1803,15 @@ public class LinesGameHttpByPhp
                             fmd.Item_MailStatus = MailData.MailState.State_RequestMe;
                         }
                         fmd.Item_MailContent = (string)maillist[i]["mailContent"];
-                        long sendsuids = long.Parse((string)maillist[i]["sender_suid"]);
-                        FriendData fds = FriendDataList.GetInstance().GetFriendDataBySUID(sendsuids);
-                        if (fds == null)
+                        long senderSuid = long.Parse((string)maillist[i]["sender_suid"]);
+                        FriendData sender = FriendDataList.GetInstance().GetFriendDataBySUID(senderSuid);
+                        if (sender == null)
                         {
                             continue; //好友里面没有的不发过来显示
                         }
                         else
                         {
-                            fmd.Friend = fds;
+                            fmd.Friend = sender;
                         }
                         MailDataList.GetInstance().FriendMaillist.Add(fmd);
                     }
@@ -2018,24 +2008,24 @@ public class LinesGameHttpByPhp
                 int id = int.Parse((string)data["id"]);
                 // The mail has to be in Maillist already, so the list must be fetched before a
                 // mail is opened.
-                MailData bs = MailDataList.GetInstance().GetMaildata(id);
+                MailData mailData = MailDataList.GetInstance().GetMaildata(id);
                 string content = ((string)data["mailContent"]).ToString();
                 // In the mail body every space becomes a tab, and the two-character sequence \n
                 // becomes a real newline.
                 content = content.Replace(" ", "\t");
                 content = content.Replace("\\n", "\n");
-                bs.Item_MailContent = content;
+                mailData.Item_MailContent = content;
                 try
                 {
                     JsonData mailArray = data["attachment"];
-                    bs.Item_PropID = new int[mailArray.Count];
-                    bs.Item_PropCount = new int[mailArray.Count];
+                    mailData.Item_PropID = new int[mailArray.Count];
+                    mailData.Item_PropCount = new int[mailArray.Count];
                     for (int i = 0; i < mailArray.Count; i++)
                     {
                         // Attachment ids and counts are read as JSON numbers. Sending them as
                         // strings throws, and that is only logged.
-                        bs.Item_PropID[i] = (int)mailArray[i]["propID"];
-                        bs.Item_PropCount[i] = (int)mailArray[i]["propNum"];
+                        mailData.Item_PropID[i] = (int)mailArray[i]["propID"];
+                        mailData.Item_PropCount[i] = (int)mailArray[i]["propNum"];
                     }
                 }
                 catch (Exception e)
@@ -2177,16 +2167,16 @@ public class LinesGameHttpByPhp
                 {
                     JsonData attachment = data["attachment"];
 
-                    int[] a = new int[attachment.Count];
-                    int[] c = new int[attachment.Count];
+                    int[] propIDs = new int[attachment.Count];
+                    int[] propNums = new int[attachment.Count];
                     for (int n = 0; n < attachment.Count; n++)
                     {
-                        a[n] = (int)attachment[n]["propID"];
-                        c[n] = (int)attachment[n]["propNum"];
+                        propIDs[n] = (int)attachment[n]["propID"];
+                        propNums[n] = (int)attachment[n]["propNum"];
                     }
                     // Collected items are credited locally in one batch, using parallel id and
                     // count arrays of equal length.
-                    PlayerInfo.instance.AddInfoDataByPropID(a, c);
+                    PlayerInfo.instance.AddInfoDataByPropID(propIDs, propNums);
                 }
                 catch (Exception e)
                 {
@@ -2280,14 +2270,14 @@ public class LinesGameHttpByPhp
                 {
                     JsonData attachment = data["attachment"];
 
-                    int[] a = new int[attachment.Count];
-                    int[] c = new int[attachment.Count];
+                    int[] propIDs = new int[attachment.Count];
+                    int[] propNums = new int[attachment.Count];
                     for (int n = 0; n < attachment.Count; n++)
                     {
-                        a[n] = (int)attachment[n]["propID"];
-                        c[n] = (int)attachment[n]["propNum"];
+                        propIDs[n] = (int)attachment[n]["propID"];
+                        propNums[n] = (int)attachment[n]["propNum"];
                     }
-                    PlayerInfo.instance.AddInfoDataByPropID(a, c);
+                    PlayerInfo.instance.AddInfoDataByPropID(propIDs, propNums);
                 }
                 catch (Exception e)
                 {
@@ -2570,25 +2560,25 @@ public class LinesGameHttpByPhp
             {
                 JsonData data = resultData["data"];
                 // JoinShopActivit drives the backpack badge, not the shop badge.
-                int shopStatus = int.Parse((string)data["JoinShopActivit"]["status"]);
-                PackageCheckEvent(shopStatus);
+                int packageStatus = int.Parse((string)data["JoinShopActivit"]["status"]);
+                PackageCheckEvent(packageStatus);
 
                 int mailstatus = int.Parse((string)data["Mail"]["status"]);
                 MailPanel.SystemMailRedTag = mailstatus;
                 int friendMailstatus = int.Parse((string)data["FriendMail"]["status"]);
                 MailPanel.FriendMailRedTag = friendMailstatus;
-                int systemMailstatus = 0;
+                int mailBadgeStatus = 0;
                 // The envelope badge shows if either the system or the friend mailbox has status
                 // 1. The two separate values are also stored for the tabs.
                 if (mailstatus == 1 || friendMailstatus == 1)
                 {
-                    systemMailstatus = 1;
+                    mailBadgeStatus = 1;
                 }
                 else
                 {
-                    systemMailstatus = 0;
+                    mailBadgeStatus = 0;
                 }
-                MailCheckEvent(systemMailstatus);
+                MailCheckEvent(mailBadgeStatus);
 
                 int activityStatus = int.Parse((string)data["Activity"]["status"]);
                 ActivityCheckEvent(activityStatus);
@@ -2613,8 +2603,8 @@ public class LinesGameHttpByPhp
 
                 int shareStatus = int.Parse((string)data["isShare"]["status"]);
                 MapLevelWin.isShowShareReward = shareStatus == 1 ? true : false;
-                int shareStatus1 = int.Parse((string)data["isShare"]["status"]);
-                PlayerInfo.instance.playerData.isShowWeixinShare = shareStatus1 == 1 ? true : false;
+                int weixinShareStatus = int.Parse((string)data["isShare"]["status"]);
+                PlayerInfo.instance.playerData.isShowWeixinShare = weixinShareStatus == 1 ? true : false;
                 // The share button flag is always forced off after reading the server value.
                 PlayerInfo.instance.playerData.isShowWeixinShare = false; // 不显示分享按钮
                 // isShowWX may be absent, so its key is checked first. When it is absent,
@@ -2638,8 +2628,8 @@ public class LinesGameHttpByPhp
                     int fiveStarshowStatus = int.Parse((string)data["fiveStar"]["status"]);
                     FiveStarRequestBoard.fiveStarShow = fiveStarshowStatus;
 
-                    int exchangeCode = int.Parse((string)data["exchangeCode"]["status"]);
-                    PlayerInfo.instance.playerData.isShowReward = exchangeCode == 1 ? true : false;
+                    int exchangeCodeStatus = int.Parse((string)data["exchangeCode"]["status"]);
+                    PlayerInfo.instance.playerData.isShowReward = exchangeCodeStatus == 1 ? true : false;
                 }
                  catch (System.Exception)
                  {
@@ -2821,8 +2811,7 @@ public class LinesGameHttpByPhp
         httpFormData.AddField("playerID", PlayerInfo.instance.playerData.playerID);
         // Consumed items are sent as JSON. Local counts are not changed here, and the callback
         // only reports the status.
-        string dd = JsonMapper.ToJson(usePropArray);
-        httpFormData.AddField("propArr", dd);
+        httpFormData.AddField("propArr", JsonMapper.ToJson(usePropArray));
         HttpCommand.HttpCommandByPhp httpCommand = new HttpCommandByPhp();
         httpCommand.HttpCommandByPHP(new CommandDelegateServerBackResult(UseShopByPHPCallBack),
                                      gameEventCallBack,
@@ -3181,10 +3170,10 @@ public class LinesGameHttpByPhp
                 // PlayerInfoUICanvas, which must exist or Find returns null and this throws.
                 int amount = int.Parse((string)resultData["data"]);
                 PlayerInfo.instance.AddInfoDataByPropID(12, amount);
-                List<AwardData> t = new List<AwardData>();
-                AwardData m = new AwardData(12, amount);
-                t.Add(m);
-                AwardManager.GetInstance().ShowAward(t, GameObject.Find("PlayerInfoUICanvas").transform, AwardType.TYPE_COMMON);
+                List<AwardData> awards = new List<AwardData>();
+                AwardData award = new AwardData(12, amount);
+                awards.Add(award);
+                AwardManager.GetInstance().ShowAward(awards, GameObject.Find("PlayerInfoUICanvas").transform, AwardType.TYPE_COMMON);
             }
             else
             {
@@ -3424,8 +3413,8 @@ public class LinesGameHttpByPhp
                         sd.DayNum = (int)data["data"][j]["signNum"];
                         sd.PropID = (int)data["data"][j]["propID"];
                         sd.PropNum = (int)data["data"][j]["propNum"];
-                        int status0 = (int)data["data"][j]["status"];
-                        if (status0 == 1)
+                        int dayStatus = (int)data["data"][j]["status"];
+                        if (dayStatus == 1)
                         {
                             // An unclaimed day (status 1) can be claimed once the player has
                             // signed in that many days. For example, with 3 days signed, day 3 is
@@ -3439,7 +3428,7 @@ public class LinesGameHttpByPhp
                                 sd.State = 1; //签到，不可以领取奖励
                             }
                         }
-                        else if (status0 == 2)
+                        else if (dayStatus == 2)
                         {
                             sd.State = 3; //已领取
                         }
@@ -3643,17 +3632,17 @@ public class LinesGameHttpByPhp
                 JsonData data = resultData["data"];
                 // Extra rewards come under the keys "5" and "10", passed through as the same keys.
                 // secondNum is the time left, in seconds.
-                JsonData three = data["5"];
-                int id3 = (int)three["propID"];
-                int num3 = (int)three["propNum"];
-                RewardData rd3 = new RewardData(id3, num3);
-                CopyBattleManager.GetInstance().AddExtraReward("5", rd3);
+                JsonData copy5 = data["5"];
+                int id5 = (int)copy5["propID"];
+                int num5 = (int)copy5["propNum"];
+                RewardData reward5 = new RewardData(id5, num5);
+                CopyBattleManager.GetInstance().AddExtraReward("5", reward5);
 
-                JsonData eight = data["10"];
-                int id8 = (int)eight["propID"];
-                int num8 = (int)eight["propNum"];
-                RewardData rd8 = new RewardData(id8, num8);
-                CopyBattleManager.GetInstance().AddExtraReward("10", rd8);
+                JsonData copy10 = data["10"];
+                int id10 = (int)copy10["propID"];
+                int num10 = (int)copy10["propNum"];
+                RewardData reward10 = new RewardData(id10, num10);
+                CopyBattleManager.GetInstance().AddExtraReward("10", reward10);
                 CopyBattleManager.GetInstance().LeftSecond =(int) data["secondNum"];
             }
             else
@@ -3713,8 +3702,8 @@ public class LinesGameHttpByPhp
                 }
                 if (ad != null && ad.Activity_Type == ActivityData.ActivityType.Type_Login)
                 {
-                    ActivityLoginRewardData ahd = (ActivityLoginRewardData)(ad);
-                    ahd.LoginRewardDatas.Clear();
+                    ActivityLoginRewardData alrd = (ActivityLoginRewardData)(ad);
+                    alrd.LoginRewardDatas.Clear();
                     JsonData data = resultData["data"];
                     for (int j = 0; j < data.Count; j++)
                     {
@@ -3730,7 +3719,7 @@ public class LinesGameHttpByPhp
                             sd.LoginRewardDatas.Add(rd);
                         }
                         sd.curState = int.Parse((string)data[j]["status"]);
-                        ahd.LoginRewardDatas.Add(sd);
+                        alrd.LoginRewardDatas.Add(sd);
                     }
                 }
             }
@@ -3982,15 +3971,15 @@ public class LinesGameHttpByPhp
                 JsonData data = resultData["data"];
                 // beInviteNum is the number of friends invited, receiveSum and receiveNum are
                 // claim counters, and receiveLimit sets receiveMax.
-                int friendNumP = int.Parse((string)data["beInviteNum"]);
-                int friendNumD = int.Parse((string)data["receiveSum"]);
-                int levelNumD = int.Parse((string)data["receiveNum"]);
-                int levelNumP = int.Parse((string)data["receiveLimit"]);
+                int beInviteNum = int.Parse((string)data["beInviteNum"]);
+                int receiveSum = int.Parse((string)data["receiveSum"]);
+                int receiveNum = int.Parse((string)data["receiveNum"]);
+                int receiveLimit = int.Parse((string)data["receiveLimit"]);
 
-                ShareAwardManager.Instance.beInviteNum = friendNumP;
-                ShareAwardManager.Instance.receiveSum = friendNumD;
-                ShareAwardManager.Instance.receiveNum = levelNumD;
-                ShareAwardManager.Instance.receiveMax = levelNumP;
+                ShareAwardManager.Instance.beInviteNum = beInviteNum;
+                ShareAwardManager.Instance.receiveSum = receiveSum;
+                ShareAwardManager.Instance.receiveNum = receiveNum;
+                ShareAwardManager.Instance.receiveMax = receiveLimit;
             }
             else
             {
