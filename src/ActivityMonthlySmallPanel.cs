@@ -62,7 +62,7 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
         }
         // The overlay is closed and reopened so it spans the state request.
         NetLoading.GetInstance().EndLoading();
-        LinesGameHttpByPhp.GetInstance().GetActivityMonthlyTigByPHP(new CommandDelegateGameCallBack(ShowState));
+        LinesGameHttpByPhp.GetInstance().GetActivityMonthlyStatusByPHP(new CommandDelegateGameCallBack(ShowState));
         NetLoading.GetInstance().ShowLoading();
     }
 

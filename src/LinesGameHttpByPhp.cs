@@ -3845,12 +3845,12 @@ public class LinesGameHttpByPhp
     /// 领取月卡奖励状态查询
     /// </summary>
     /// <param name="gameEventCallBack"></param>
-    public void GetActivityMonthlyTigByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
+    public void GetActivityMonthlyStatusByPHP(HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
     {
         HttpFormData httpFormData = new HttpFormData();
         httpFormData.AddField("playerID", PlayerInfo.instance.playerData.playerID);
         HttpCommand.HttpCommandByPhp httpCommand = new HttpCommandByPhp();
-        httpCommand.HttpCommandByPHP(new CommandDelegateServerBackResult(GetActivityMonthlyTigByPHPCallBack),
+        httpCommand.HttpCommandByPHP(new CommandDelegateServerBackResult(GetActivityMonthlyStatusByPHPCallBack),
                                      gameEventCallBack,
                                      "PlayerCardAction/getCardStatus/",
                                      httpFormData);
@@ -3862,7 +3862,7 @@ public class LinesGameHttpByPhp
     /// <param name="isSuccess"></param>
     /// <param name="result"></param>
     /// <param name="gameEventCallBack"></param>
-    public void GetActivityMonthlyTigByPHPCallBack(bool isSuccess, string result, HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
+    public void GetActivityMonthlyStatusByPHPCallBack(bool isSuccess, string result, HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
     {
         if (isSuccess)
         {

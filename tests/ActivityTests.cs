@@ -84,7 +84,7 @@ public class ActivityTests
             int answers = 0;
             LinesGameHttpByPhp.GetInstance().GetActivitySignListByPhp(ok => answers++);
             LinesGameHttpByPhp.GetInstance().GetLoginRewardByPHP(ok => answers++);
-            LinesGameHttpByPhp.GetInstance().GetActivityMonthlyTigByPHP(ok => answers++);
+            LinesGameHttpByPhp.GetInstance().GetActivityMonthlyStatusByPHP(ok => answers++);
             Engine.Run(30);
             Assert.Equal(3, answers);
         }
