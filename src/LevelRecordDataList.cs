@@ -48,32 +48,32 @@ public class LevelRecordDataList
 
 		// Stored as records joined by ';' with fields joined by ','; a record that fails to parse
 		// is logged and skipped so one bad entry does not drop the rest.
-		string[] levellist = data.Split (';');
+		string[] records = data.Split (';');
 
 
-		for (int i = 0; i < levellist.Length; i++) {
+		for (int i = 0; i < records.Length; i++) {
 
 			try{
 
-				string[] level = levellist [i].Split (',');
+				string[] fields = records [i].Split (',');
 				
 				HttpPassLevelData levelRecord = new HttpPassLevelData ();
-				levelRecord.levelID = int.Parse (level [0]);
-				levelRecord.levelStar = int.Parse (level [1]);
-				levelRecord.levelScore = int.Parse (level [2]);
-				levelRecord.winStatus = int.Parse(level[3]);
+				levelRecord.levelID = int.Parse (fields [0]);
+				levelRecord.levelStar = int.Parse (fields [1]);
+				levelRecord.levelScore = int.Parse (fields [2]);
+				levelRecord.winStatus = int.Parse(fields[3]);
 
 				// Older saves may hold only the first four fields; rewards (fields 4-6) and energy
 				// (fields 7-8) are read only when present and otherwise keep their defaults.
-				if(level.Length > 4){
-					levelRecord.rewardGold = int.Parse(level[4]);
-					levelRecord.rewardGerms = int.Parse(level[5]);
-					levelRecord.rewardVirus = int.Parse(level[6]);
+				if(fields.Length > 4){
+					levelRecord.rewardGold = int.Parse(fields[4]);
+					levelRecord.rewardGerms = int.Parse(fields[5]);
+					levelRecord.rewardVirus = int.Parse(fields[6]);
 				}
 
-				if(level.Length > 7){
-					levelRecord.energyNum = int.Parse(level[7]);
-					levelRecord.refillTime = level[8];
+				if(fields.Length > 7){
+					levelRecord.energyNum = int.Parse(fields[7]);
+					levelRecord.refillTime = fields[8];
 				}
 
 				LevelRecordList.Add (levelRecord);
@@ -100,19 +100,19 @@ public class LevelRecordDataList
 
 		// Each record is "levelID,winStatus,reward"; because of this format, a reward string that
 		// contains ',' or ';' would be split wrongly on reload.
-		string[] levellist = data.Split (';');
+		string[] records = data.Split (';');
 
 
-		for (int i = 0; i < levellist.Length; i++) {
+		for (int i = 0; i < records.Length; i++) {
 
 			try{
 				
-				string[] level = levellist [i].Split (',');
+				string[] fields = records [i].Split (',');
 				
 				HttpCopyLevelData levelRecord = new HttpCopyLevelData ();
-				levelRecord.levelID = int.Parse (level [0]);
-				levelRecord.winStatus = int.Parse (level [1]);
-				levelRecord.reward = level [2];
+				levelRecord.levelID = int.Parse (fields [0]);
+				levelRecord.winStatus = int.Parse (fields [1]);
+				levelRecord.reward = fields [2];
 
 				CopyLevelRecordList.Add (levelRecord);
 				
@@ -138,16 +138,16 @@ public class LevelRecordDataList
 		
 		// Unlike the pending lists there is no try/catch here, so one malformed record throws out
 		// of the constructor.
-		string[] levellist = data.Split (';');
+		string[] records = data.Split (';');
 		
-		for (int i = 0; i < levellist.Length; i++) {
+		for (int i = 0; i < records.Length; i++) {
 			
-			string[] level = levellist [i].Split (',');
+			string[] fields = records [i].Split (',');
 			
 			LevelRecordData levelRecord = new LevelRecordData ();
-			levelRecord.LevelID = int.Parse (level [0]);
-			levelRecord.LevelStar = int.Parse (level [1]);
-			levelRecord.Score = int.Parse (level [2]);
+			levelRecord.LevelID = int.Parse (fields [0]);
+			levelRecord.LevelStar = int.Parse (fields [1]);
+			levelRecord.Score = int.Parse (fields [2]);
 
 			LevelBestRecordList.Add (levelRecord);
 		}	
@@ -222,21 +222,21 @@ public class LevelRecordDataList
 	{
 		// Writes "id,star,score" records joined by ';' with no trailing separator; an empty list
 		// saves an empty string.
-		string temp = string.Empty;
+		string savedData = string.Empty;
 		
 		for (int i = 0; i < LevelBestRecordList.Count; i++) {
-			var temp_LevelRecord = (LevelRecordData)LevelBestRecordList[i];
+			var levelRecord = (LevelRecordData)LevelBestRecordList[i];
 			
 			if(i == LevelBestRecordList.Count-1){
-				temp += string.Empty+temp_LevelRecord.LevelID+","+temp_LevelRecord.LevelStar+","+temp_LevelRecord.Score;
+				savedData += string.Empty+levelRecord.LevelID+","+levelRecord.LevelStar+","+levelRecord.Score;
 			} 
 			else
 			{
-				temp += string.Empty+temp_LevelRecord.LevelID+","+temp_LevelRecord.LevelStar+","+temp_LevelRecord.Score+";";
+				savedData += string.Empty+levelRecord.LevelID+","+levelRecord.LevelStar+","+levelRecord.Score+";";
 			}
 		}
 		
-		WelrotroSave.SetString ("LEVELBASTRECORD_DATA_SAVED", temp, true);
+		WelrotroSave.SetString ("LEVELBASTRECORD_DATA_SAVED", savedData, true);
 	}
 
 	/// <summary>
@@ -347,23 +347,23 @@ public class LevelRecordDataList
 	/// </summary>
 	public void SaveLevelRecordData()
 	{
-		string temp = string.Empty;
+		string savedData = string.Empty;
 		
 		for (int i = 0; i < LevelRecordList.Count; i++) {
-			var temp_LevelRecord = (HttpPassLevelData)LevelRecordList[i];
+			var levelRecord = (HttpPassLevelData)LevelRecordList[i];
 
 			if(i == LevelRecordList.Count-1){
 				// Always writes all nine fields, so every record written here is read back on the
 				// long path in InitLevelRecordData.
-				temp += string.Empty+temp_LevelRecord.levelID+","+temp_LevelRecord.levelStar+","+temp_LevelRecord.levelScore+","+temp_LevelRecord.winStatus+"," +temp_LevelRecord.rewardGold+","+temp_LevelRecord.rewardGerms+","+temp_LevelRecord.rewardVirus + "," + temp_LevelRecord.energyNum + "," + temp_LevelRecord.refillTime;
+				savedData += string.Empty+levelRecord.levelID+","+levelRecord.levelStar+","+levelRecord.levelScore+","+levelRecord.winStatus+"," +levelRecord.rewardGold+","+levelRecord.rewardGerms+","+levelRecord.rewardVirus + "," + levelRecord.energyNum + "," + levelRecord.refillTime;
 			} 
 			else
 			{
-				temp += string.Empty+temp_LevelRecord.levelID+","+temp_LevelRecord.levelStar+","+temp_LevelRecord.levelScore+","+temp_LevelRecord.winStatus+"," +temp_LevelRecord.rewardGold+","+temp_LevelRecord.rewardGerms+","+temp_LevelRecord.rewardVirus + "," + temp_LevelRecord.energyNum + "," + temp_LevelRecord.refillTime+";";
+				savedData += string.Empty+levelRecord.levelID+","+levelRecord.levelStar+","+levelRecord.levelScore+","+levelRecord.winStatus+"," +levelRecord.rewardGold+","+levelRecord.rewardGerms+","+levelRecord.rewardVirus + "," + levelRecord.energyNum + "," + levelRecord.refillTime+";";
 			}
 		}
 
-		WelrotroSave.SetString ("LEVELRECORD_DATA_SAVED", temp, true);
+		WelrotroSave.SetString ("LEVELRECORD_DATA_SAVED", savedData, true);
 
 		// The guide data is saved together with the pending list so both persist at the same
 		// point.
@@ -399,21 +399,21 @@ public class LevelRecordDataList
 	/// </summary>
 	public void SaveCopyLevelRecordData()
 	{
-		string temp = string.Empty;
+		string savedData = string.Empty;
 		
 		for (int i = 0; i < CopyLevelRecordList.Count; i++) {
-			var temp_LevelRecord = (HttpCopyLevelData)CopyLevelRecordList[i];
+			var levelRecord = (HttpCopyLevelData)CopyLevelRecordList[i];
 			
 			if(i == CopyLevelRecordList.Count-1){
-				temp += string.Empty+temp_LevelRecord.levelID+","+temp_LevelRecord.winStatus+"," +temp_LevelRecord.reward ;
+				savedData += string.Empty+levelRecord.levelID+","+levelRecord.winStatus+"," +levelRecord.reward ;
 			} 
 			else
 			{
-				temp += string.Empty+temp_LevelRecord.levelID+","+temp_LevelRecord.winStatus+"," +temp_LevelRecord.reward+";";
+				savedData += string.Empty+levelRecord.levelID+","+levelRecord.winStatus+"," +levelRecord.reward+";";
 			}
 		}
 		
-		WelrotroSave.SetString ("COPY_LEVELRECORD_DATA_SAVED", temp, true);
+		WelrotroSave.SetString ("COPY_LEVELRECORD_DATA_SAVED", savedData, true);
 	}
 
 
@@ -435,7 +435,7 @@ public class LevelRecordDataList
 	/// <returns>The copy pass max level.</returns>
 	public int GetCopyPassMaxLevel()
 	{
-		HttpCopyLevelData temp;
+		HttpCopyLevelData record;
 
 		// Starts at 0, so with no records at all the next side level is copy ID 1.
 		int copyID = 0;
@@ -444,11 +444,11 @@ public class LevelRecordDataList
 		{
 			for(int i = 0 ; i< CopyLevelPassList.Count ; i++ )
 			{
-				temp = (HttpCopyLevelData)CopyLevelPassList[i];
+				record = (HttpCopyLevelData)CopyLevelPassList[i];
 
-				if(temp.levelID > copyID)
+				if(record.levelID > copyID)
 				{
-					copyID = temp.levelID;
+					copyID = record.levelID;
 				}
 			}
 		}
@@ -457,11 +457,11 @@ public class LevelRecordDataList
 		{
 			for(int i = 0 ; i< CopyLevelRecordList.Count ; i++ )
 			{
-				temp = (HttpCopyLevelData)CopyLevelRecordList[i];
+				record = (HttpCopyLevelData)CopyLevelRecordList[i];
 			
-				if(temp.levelID > copyID)
+				if(record.levelID > copyID)
 				{
-					copyID = temp.levelID;
+					copyID = record.levelID;
 				}
 			}
 		}
