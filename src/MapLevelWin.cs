@@ -437,9 +437,9 @@ public class MapLevelWin : MonoBehaviour
     public void fenshuweizhi()
     {
         //相加得到一个变化的值 为了统一做的
-        string s = battleLogic.totalScore.ToString();
-        float all = Fenshutext_text.rectTransform.rect.size.x + maohao_text.rectTransform.rect.size.x + s.Length * 35.25f;//11.75*3
-        Fenshutext_text.transform.localPosition = new Vector3(-all * 0.5f + Fenshutext_text.rectTransform.rect.size.x * 0.5f, Fenshutext_text.transform.localPosition.y, Fenshutext_text.transform.localPosition.z);
+        string scoreString = battleLogic.totalScore.ToString();
+        float totalWidth = Fenshutext_text.rectTransform.rect.size.x + maohao_text.rectTransform.rect.size.x + scoreString.Length * 35.25f;//11.75*3
+        Fenshutext_text.transform.localPosition = new Vector3(-totalWidth * 0.5f + Fenshutext_text.rectTransform.rect.size.x * 0.5f, Fenshutext_text.transform.localPosition.y, Fenshutext_text.transform.localPosition.z);
         maohao_text.transform.localPosition = new Vector3(Fenshutext_text.transform.localPosition.x + (Fenshutext_text.rectTransform.rect.size.x + maohao_text.rectTransform.rect.size.x) * 0.5f, maohao_text.transform.localPosition.y, maohao_text.transform.localPosition.z);
         scoretext.transform.localPosition = new Vector3(maohao_text.transform.localPosition.x + (maohao_text.rectTransform.rect.size.x + scoretext.rectTransform.rect.size.x) * 0.5f, scoretext.transform.localPosition.y, scoretext.transform.localPosition.z);
     }
@@ -590,11 +590,11 @@ public class MapLevelWin : MonoBehaviour
 
     void SynchronousFinishNull(bool isSuc)
     {
-        int code = CustomsDataList.GetInstance().levelData.levelManager.levelID;
-        if (code == 60)
+        int levelId = CustomsDataList.GetInstance().levelData.levelManager.levelID;
+        if (levelId == 60)
         {
         }
-        else if (code == 120)
+        else if (levelId == 120)
         {
         }
         else
@@ -605,7 +605,7 @@ public class MapLevelWin : MonoBehaviour
     void SynchronousFinish(bool isSuc)
     {
         //这是关的判断
-        int code = CustomsDataList.GetInstance().levelData.levelManager.levelID;
+        int levelId = CustomsDataList.GetInstance().levelData.levelManager.levelID;
 
         isSysFinish = true;
         isSysSuc = isSuc;
@@ -659,19 +659,19 @@ public class MapLevelWin : MonoBehaviour
                     if (_order < _beforeOrder)
                     {
                         _beforeRankList2 = new List<JSONObject>();
-                        List<JSONObject> _tempList = new List<JSONObject>();
-                        foreach (JSONObject _obj2 in _beforeList)
+                        List<JSONObject> _aheadList = new List<JSONObject>();
+                        foreach (JSONObject _friend in _beforeList)
                         {
-                            if (_beforeOrder > (int)_obj2.GetField("order").n)
+                            if (_beforeOrder > (int)_friend.GetField("order").n)
                             {
-                                _tempList.Add(_obj2);
+                                _aheadList.Add(_friend);
                             }
                         }
-                        foreach (JSONObject _obj3 in _tempList)
+                        foreach (JSONObject _aheadFriend in _aheadList)
                         {
-                            if (_order < (int)_obj3.GetField("order").n)
+                            if (_order < (int)_aheadFriend.GetField("order").n)
                             {
-                                _beforeRankList2.Add(_obj3);
+                                _beforeRankList2.Add(_aheadFriend);
                             }
                         }
                         BestStart();
@@ -768,17 +768,17 @@ public class MapLevelWin : MonoBehaviour
 
     public void AddTargetVirusNum()
     {
-        float f = virusNum * 0.1f;
-        f = Mathf.Max(1, f);
-        virusTargetNum += (int)f;
+        float bonus = virusNum * 0.1f;
+        bonus = Mathf.Max(1, bonus);
+        virusTargetNum += (int)bonus;
         RewardFlyOver();
     }
 
     public void AddTargetGremsNum()
     {
-        float f = gremsNum * 0.1f;
-        f = Mathf.Max(1, f);
-        gremsTargetNum += (int)f;
+        float bonus = gremsNum * 0.1f;
+        bonus = Mathf.Max(1, bonus);
+        gremsTargetNum += (int)bonus;
         RewardFlyOver();
     }
 
