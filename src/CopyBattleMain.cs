@@ -155,8 +155,6 @@ public class CopyBattleMain : MonoBehaviour
 
 		CustomsDataList.GetInstance ().ReadLevelData (levelId);
 		
-		LevelData data = CustomsDataList.GetInstance ().levelData;
-
 		PlayerInfo.instance.ResetCharacterList ();
 		
 		StartCoroutine (GotoBattle ());

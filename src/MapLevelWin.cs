@@ -604,9 +604,6 @@ public class MapLevelWin : MonoBehaviour
 
     void SynchronousFinish(bool isSuc)
     {
-        //这是关的判断
-        int levelId = CustomsDataList.GetInstance().levelData.levelManager.levelID;
-
         isSysFinish = true;
         isSysSuc = isSuc;
         NetLoading.GetInstance().EndLoading();
@@ -617,7 +614,6 @@ public class MapLevelWin : MonoBehaviour
     /// <returns></returns>
     IEnumerator GetRankData()
     {
-        LevelScoreAndDropsData player = LevelScoreAndDropsDataList.GetInstance().GetLevelScoreDataForLevelId(CustomsDataList.GetInstance().levelData.levelManager.levelID);
         NetLoading.GetInstance().ShowLoading();
         WWWForm _form = new WWWForm();
         _form.AddField("access_token", PlayerInfo.instance.playerData.channel);
@@ -857,7 +853,6 @@ public class MapLevelWin : MonoBehaviour
     public void GreatBtnOnClick()
     {
         MainMap_Change.changeInstance.Map1();
-        int id = CustomsDataList.GetInstance().levelData.levelManager.levelID;
         loadPetIconOverCallBack.ChoseAssetsBundle(null);
         Debug.Log("ssssssssssssssssss" + PlayerInfo.instance.playerData.maxLevel);
         LinesDefine.GAME_ANIMATION_SPEED = 1.0f;
@@ -897,7 +892,6 @@ public class MapLevelWin : MonoBehaviour
         MainMap_Change.DestoryBattleScene();
         battleLogic.RemoveUseAssetName();
         MainMap_Change.changeInstance.Map1();
-        int id = CustomsDataList.GetInstance().levelData.levelManager.levelID;
         Big_Map_Main.UpBigMap();
     }
 
