@@ -142,10 +142,10 @@ public class Big_Map_Main : MonoBehaviour
                         //触发点击条件，hit.collider.gameObject不为空，buttonDown为空
                         if (buttonDown == null)
                         {
-                            int _index = int.Parse(hit.collider.gameObject.name);
+                            int level = int.Parse(hit.collider.gameObject.name);
                             // Stages numbered above the highest open level are refused, so locked
                             // stages never reach ClickMapButton.
-                            if (_index <= LevelRecordDataList.GetInstance().GetMaxOpenLevel())
+                            if (level <= LevelRecordDataList.GetInstance().GetMaxOpenLevel())
                             {
                                 buttonDown = hit.collider.gameObject;
                                 buttonNumber = int.Parse(hit.collider.gameObject.name);
@@ -158,10 +158,10 @@ public class Big_Map_Main : MonoBehaviour
                                     if (buttonNumber == LevelRecordDataList.GetInstance().GetMaxOpenLevel())
 
                                     {
-                                        MainMapCell _main = ChangeScene.GetMainMapCell();
-                                        if (_main != null)
+                                        MainMapCell mainMapCell = ChangeScene.GetMainMapCell();
+                                        if (mainMapCell != null)
                                         {
-                                            _main.mapMaruko.GetComponent<MarukoAnimation>().StartMarukoGotoBattle(null);
+                                            mainMapCell.mapMaruko.GetComponent<MarukoAnimation>().StartMarukoGotoBattle(null);
                                         }
                                     }
                                 }
@@ -237,13 +237,13 @@ public class Big_Map_Main : MonoBehaviour
         ChangeScene.TurnOffTouch();
         isButtouOnClick = false;
         #region  <!-- 检测战斗是否开启 -->
-        MainMapCell _main = ChangeScene.GetMainMapCell();
+        MainMapCell mainMapCell = ChangeScene.GetMainMapCell();
         if (buttonNumber < LevelRecordDataList.GetInstance().GetMaxOpenLevel())
         {
             StatBattleAfterClick();
             return;
         }
-        if (_main == null)
+        if (mainMapCell == null)
         {
             StatBattleAfterClick();
             return;
@@ -302,8 +302,7 @@ public class Big_Map_Main : MonoBehaviour
     {
         //读取关卡信息
         WelroTro.Data.Customs.CustomsDataList.GetInstance().ReadLevelData(number);
-        var _level = WelroTro.Data.Customs.CustomsDataList.GetInstance().levelData;
-        levelManager = _level.levelManager;
+        levelManager = WelroTro.Data.Customs.CustomsDataList.GetInstance().levelData.levelManager;
         // The map camera is disabled while the stage dialog is shown.
         this.sakuraCamera.gameObject.SetActive(false);
         MainMap_Change.changeInstance.LoadNewCheckpointDialogPrefabs("common/NewCheckpointDialogPrefabs2", "NewCheckpointDialogPrefabs2", CheckpointDialogCanvas.transform, this);
