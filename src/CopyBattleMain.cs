@@ -59,18 +59,18 @@ public class CopyBattleMain : MonoBehaviour
 
 		// Guide steps 66 and 68 target the whole level canvas, while 67 targets the first stage
 		// item; all three are removed in OnDestroy.
-		Transform copyObj = transform.FindChild ("CopyLevelCanvas");
-		if (copyObj != null) {
+		Transform copyLevelCanvas = transform.FindChild ("CopyLevelCanvas");
+		if (copyLevelCanvas != null) {
 			//引导
-			GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, copyObj.gameObject, GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.StoryCopyLevel);
-			GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, copyObj.gameObject, GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.StoryCopyLevel2);
+			GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, copyLevelCanvas.gameObject, GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.StoryCopyLevel);
+			GuideViewManager.SetGuideObject (GuideSelectObject.GuideSelectObjectType.UIObject, copyLevelCanvas.gameObject, GuideDataManager.GuideType.MainGuide, (int)GuideDataManager.MainGuideStep.StoryCopyLevel2);
 		}
 
 
 		// Stores today's date so the red-tag marker for this screen can be compared against it
 		// elsewhere.
-		string nowData = System.DateTime.Now.ToString ("yyyy-MM-dd");
-		PlayerPrefs.SetString ("copybattleredtag", nowData);
+		string today = System.DateTime.Now.ToString ("yyyy-MM-dd");
+		PlayerPrefs.SetString ("copybattleredtag", today);
 
 		// When the manager reopened this screen with isNextLevel set, the current stage's entry
 		// dialog opens straight away.

@@ -142,9 +142,9 @@ public class CopyBattleManager
 			yield return 0;
 		}
 
-		GameObject copy = AssetResources.instance.GetContentsByAssetBundle<GameObject> (copyBattleAssetName, "CopyBattle");
+		GameObject copyBattlePrefab = AssetResources.instance.GetContentsByAssetBundle<GameObject> (copyBattleAssetName, "CopyBattle");
 
-		CopyLevel = GameObject.Instantiate (copy) as GameObject;
+		CopyLevel = GameObject.Instantiate (copyBattlePrefab) as GameObject;
 
 		Transform mapChange = GameObject.Find ("Map_Change").transform;
 		if (mapChange != null) {
