@@ -66,8 +66,8 @@ public class MainMap_Change : MonoBehaviour
         {
             yield return 0;
         }
-        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
-        GameObject dialog = Instantiate(copy) as GameObject;
+        GameObject prefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
+        GameObject dialog = Instantiate(prefab) as GameObject;
         dialog.transform.SetParent(parent);
         dialog.transform.localPosition = Vector3.zero;
         dialog.transform.localScale = Vector3.one;

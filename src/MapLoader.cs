@@ -40,10 +40,10 @@ public class MapLoader : MonoBehaviour
     /// </summary>
     public Block CreateBlock(int x, int y)
     {
-        GameObject go = new GameObject("Block");
-        go.AddComponent<SpriteRenderer>();
-        go.transform.SetParent(blockManager.blocksParent, false);
-        Block block = go.AddComponent<Block>();
+        GameObject blockObject = new GameObject("Block");
+        blockObject.AddComponent<SpriteRenderer>();
+        blockObject.transform.SetParent(blockManager.blocksParent, false);
+        Block block = blockObject.AddComponent<Block>();
         block.blockManager = blockManager;
         block.blockPosition_X = x;
         block.blockPosition_Y = y;

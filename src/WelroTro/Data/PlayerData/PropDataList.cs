@@ -79,15 +79,15 @@ namespace WelroTro.Data.PlayerData
         /// </summary>
         public PropData GetPropdata(int propID)
         {
-            PropData temp;
+            PropData prop;
 
             for (int i = 0; i < Proplist.Count; i++)
             {
-                temp = (PropData)Proplist[i];
+                prop = (PropData)Proplist[i];
 
-                if (temp.Item_ID == propID)
+                if (prop.Item_ID == propID)
                 {
-                    return temp;
+                    return prop;
                 }
             }
             return null;
