@@ -43,8 +43,8 @@ public class MapRoller : MonoBehaviour, IPointerDownHandler
     private float limit = -180f;
     //地图等级
     private int mapLevel;
-    //是否长按
-    private bool zhta;
+    // Set by a multi-touch, so the next single touch starts a new drag
+    private bool multiTouched;
     //单击双击
     private bool DulpTouch;
     //单双击起始点
@@ -107,7 +107,7 @@ public class MapRoller : MonoBehaviour, IPointerDownHandler
         //1.多指操作
         if (MoreTouch())
         {
-            zhta = true;
+            multiTouched = true;
             DulpTouch = true;
             return;
         }
@@ -186,12 +186,12 @@ public class MapRoller : MonoBehaviour, IPointerDownHandler
 
             // A drag only starts after OnPointerDown set On_Off, so a press that did not hit this
             // UI element does not move the map.
-            if (!Draging || zhta)
+            if (!Draging || multiTouched)
             {
                 if (On_Off == true)
                 {
                     Draging = true;
-                    zhta = false;
+                    multiTouched = false;
                     oneTouch = pos.y;
                     DragingStart(pos);
                 }
