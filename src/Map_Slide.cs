@@ -21,10 +21,10 @@ public class Map_Slide : MonoBehaviour {
 
     bool needRoll;
 
-    float lastUpData;
-    float nowUpData;
+    float lastY;
+    float nowY;
     float threeUpData;
-    private float startUpData;
+    private float startY;
 
 	// Use this for initialization
 	void Start () {
@@ -71,14 +71,14 @@ public class Map_Slide : MonoBehaviour {
         if (Input.GetMouseButtonDown(0) && !isDrag)
         {
             DragBegin(v3);
-            startUpData = Input.mousePosition.y;
+            startY = Input.mousePosition.y;
             isDrag = true;
         }
         if (isDrag)
         {
-            lastUpData = nowUpData;
-            nowUpData = v3.y;
-            if (lastUpData != nowUpData)
+            lastY = nowY;
+            nowY = v3.y;
+            if (lastY != nowY)
             {
                 DragCourse(v3);
             }
@@ -87,7 +87,7 @@ public class Map_Slide : MonoBehaviour {
         // A release that moved 5 pixels or less ends the drag without DragOver.
         if (Input.GetMouseButtonUp(0) && isDrag)
         {
-            if (Mathf.Abs(startUpData - nowUpData) > 5)
+            if (Mathf.Abs(startY - nowY) > 5)
             {
                 DragOver(v3);
             }
@@ -103,8 +103,8 @@ public class Map_Slide : MonoBehaviour {
     {
         needRoll = false;
         lastEventDataPosition = v3;
-        nowUpData = v3.y;
-        lastUpData = nowUpData;
+        nowY = v3.y;
+        lastY = nowY;
         WelrotroLog.Debug("滑动开始" + v3);
     }
     /// <summary>
@@ -151,17 +151,17 @@ public class Map_Slide : MonoBehaviour {
     /// <param name="v3"></param>
     public void DragOver(Vector3 v3)
     {
-        WelrotroLog.Debug("滑动结束now" + nowUpData + "     last" + lastUpData);
-        if (Mathf.Abs(nowUpData - lastUpData) >= 50)
+        WelrotroLog.Debug("滑动结束now" + nowY + "     last" + lastY);
+        if (Mathf.Abs(nowY - lastY) >= 50)
         {
             // The inertia distance is the last frame's move divided by 10, or by 30 for flicks
             // between 7 and 50 pixels, signed by state.
-            targetAngle = nowAngle + new Vector3(Mathf.Abs(nowUpData - lastUpData) / 10 * -state, 0, 0);
+            targetAngle = nowAngle + new Vector3(Mathf.Abs(nowY - lastY) / 10 * -state, 0, 0);
             needRoll = true;
         }
-        if (Mathf.Abs(nowUpData-lastUpData)<50 && Mathf.Abs(nowUpData - lastUpData) > 7)
+        if (Mathf.Abs(nowY-lastY)<50 && Mathf.Abs(nowY - lastY) > 7)
         {
-            targetAngle = nowAngle + new Vector3(Mathf.Abs(nowUpData - lastUpData) / 30 * -state, 0, 0);
+            targetAngle = nowAngle + new Vector3(Mathf.Abs(nowY - lastY) / 30 * -state, 0, 0);
             needRoll = true;
         }
         // Overshooting jumps to 20 or -1072, then rolls back toward targetAngle.
@@ -177,6 +177,6 @@ public class Map_Slide : MonoBehaviour {
         }
 
 
-        text.text ="now"+ nowUpData + "     last"+lastUpData;
+        text.text ="now"+ nowY + "     last"+lastY;
     }
 }
