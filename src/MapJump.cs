@@ -39,10 +39,10 @@ public class MapJump : MonoBehaviour
     {
         // Character ID 0 is looked up; if the player or its avatar data is missing, Start returns
         // and no pet is shown.
-        PlayerCharacterData playerdata = PlayerInfo.instance.characterList.getOneByID(0);
-        if (playerdata == null)
+        PlayerCharacterData playerCharacter = PlayerInfo.instance.characterList.getOneByID(0);
+        if (playerCharacter == null)
             return;
-        CharacterAvatarData flowwerData = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(playerdata.avatarID);
+        CharacterAvatarData flowwerData = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(playerCharacter.avatarID);
         if (flowwerData == null)
             return;
         avatarObj = PackAgeKeyDataList.GetInstance().GetPetPrefabsObjet(flowwerData.PetPrefab);

@@ -30,19 +30,19 @@ public class XinxiTCK : MonoBehaviour {
 		data.LoadData ("ItemPosOpen");
 		thirdSlotData = (PropApearData)PropAppearData.arrlist [2];
 		secondSlotData = (PropApearData)PropAppearData.arrlist [1];
-		string txt1 = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip1");
-		string txt2 = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip2");
+		string tipBefore = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip1");
+		string tipAfter = WelrotroLanguage.GetInstance ().GetText ("Item_prop_select_tip2");
 		// Gives "2" when only one of the two unlocks applies and "3" when both do; a slot is open
 		// from its OpenNumber on; if neither applies, the text is left as it was.
 		if (PlayerInfo.instance.playerData.maxLevel < thirdSlotData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") != 0) {
-			text.text = txt1 + "2" + txt2;
+			text.text = tipBefore + "2" + tipAfter;
 		} else if (PlayerInfo.instance.playerData.maxLevel >= thirdSlotData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") == 0) {
-			text.text = txt1 + "2" + txt2;
+			text.text = tipBefore + "2" + tipAfter;
 		} else if (PlayerInfo.instance.playerData.maxLevel >= thirdSlotData.OpenNumber
 			&& WelrotroSave.GetInt ("PROPS_SECOND") != 0) {
-			text.text = txt1 + "3" + txt2;
+			text.text = tipBefore + "3" + tipAfter;
 		}
 	}
 
