@@ -35,15 +35,15 @@ public class CloseBrowe : MonoBehaviour {
     /// <summary>
     /// 点击退出默认没购买点击透明区域取消实现的效果
     /// </summary>
-    /// <param name="obj"></param>
-    public void DrogButton(GameObject obj)
+    /// <param name="clicked"></param>
+    public void DrogButton(GameObject clicked)
     {
         //不显示透明区域的话点击屏幕或区域不会消失
         if (!clickShow)
         {
             return;
         }
-        if (obj.name.Equals(btnTrans.name)) { return; }
+        if (clicked.name.Equals(btnTrans.name)) { return; }
         GameObject.Destroy(managerTrans.gameObject);
         Manger.PlayerEventEnable_UI = true;
     }

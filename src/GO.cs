@@ -15,15 +15,15 @@ public class go : MonoBehaviour {
 
 	}
 
-	public void ButtonClick(GameObject obj){
-		if (oneBtn.name.Equals(obj.name)) {
+	public void ButtonClick(GameObject clicked){
+		if (oneBtn.name.Equals(clicked.name)) {
 			GameObject fx = Instantiate (one, transform.position, transform.rotation) as GameObject;
 			fx.transform.SetParent (gameObject.transform);
 			fx.transform.localPosition = new Vector3(0,0,0);
 			fx.transform.localScale = new Vector3(1,1,1);
 		} 
 
-		if (twoBtn.name.Equals(obj.name)) {
+		if (twoBtn.name.Equals(clicked.name)) {
 			GameObject fx = Instantiate (two, transform.position, transform.rotation) as GameObject;
 			fx.transform.SetParent (gameObject.transform);
 			fx.transform.localPosition = new Vector3(0,0,0);

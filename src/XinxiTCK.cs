@@ -50,9 +50,9 @@ public class XinxiTCK : MonoBehaviour {
 	/// Only the button whose name matches Btn closes the tip, and OnTipClosed is called on the owner
 	/// before this object is destroyed.
 	/// </summary>
-	public void ButtoNClick(GameObject obj)
+	public void ButtoNClick(GameObject clicked)
 	{
-		if(Btn.name.Equals(obj.name))
+		if(Btn.name.Equals(clicked.name))
 		{
 			ck.OnTipClosed ();
 			Destroy (this.gameObject);
