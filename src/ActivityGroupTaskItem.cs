@@ -41,10 +41,9 @@ public class ActivityGroupTaskItem : ActivityGruopItem
         // loaded.
         Icon.sprite = WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
         StartCoroutine(LoadSpriteAndShow());
-        bool isShow = IsActivationByToday();
         // An unseen-today tile gets the marker unless its finish flag is 2; otherwise the server
         // status decides.
-        if(isShow && data.Activity_IsFinish != 2)
+        if(IsActivationByToday() && data.Activity_IsFinish != 2)
         {
             IsActivation(1);
         }else
@@ -77,17 +76,16 @@ public class ActivityGroupTaskItem : ActivityGruopItem
         // scene.
         RectTransform scrollRect = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
         GameObject prefab = Resources.Load("Prefabs/Activity/SmallPanel/ActivityTaskSmallPanel") as GameObject;
-        GameObject go = Instantiate(prefab) as GameObject;
-        go.transform.SetParent(scrollRect.parent);
-        go.transform.localScale = new Vector3(1, 1, 1);
-        go.transform.localPosition = prefab.transform.localPosition;
-        ActivityTaskSmallPanel panel = go.GetComponent<ActivityTaskSmallPanel>();
+        GameObject panel = Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(scrollRect.parent);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = prefab.transform.localPosition;
+        ActivityTaskSmallPanel activity = panel.GetComponent<ActivityTaskSmallPanel>();
         // The panel reports marker changes back through IsActivation after claims.
-        panel.RedTagEventCallback = new ActivityTaskSmallPanel.ActivityRedTagEvent(IsActivation);
-        panel.Init((ActivityTaskData)data);
-        bool isShow = IsActivationByToday();
+        activity.RedTagEventCallback = new ActivityTaskSmallPanel.ActivityRedTagEvent(IsActivation);
+        activity.Init((ActivityTaskData)data);
         // The first open of the day clears the marker unless the server status still asks for it.
-        if(isShow && this.data.Activity_Status != 1)
+        if(IsActivationByToday() && this.data.Activity_Status != 1)
         {
             IsActivation(2);
         }
