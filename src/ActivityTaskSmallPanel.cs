@@ -28,8 +28,8 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
 
     public Transform FristTaskPrefab;
 
-    private TaskItem tmpItem;
-    private TaskFristItem fristTmpItem;
+    private TaskItem claimingItem;
+    private TaskFristItem claimingFirstItem;
 
     private void Awake () {
 		bg = transform.FindChild("BGImage").GetComponent<Image>();
@@ -78,7 +78,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
     public void ShowTaskDataByVertical()
     {
         MyTaskData taskData;
-        Transform t = null;
+        Transform row = null;
         // The grid is cleared before being built again, but the listener on the first item is
         // added again on each call, so repeated calls stack its handlers.
         TaskGrid.CleanElement();
@@ -95,8 +95,8 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
             }
             else
             {
-                t = TaskGrid.AddElementHeight();
-                TaskItem item = t.GetComponent<TaskItem>();
+                row = TaskGrid.AddElementHeight();
+                TaskItem item = row.GetComponent<TaskItem>();
                 item.InitItemData(taskData);
                 item.btn.onClick.AddListener(() =>
                 {
@@ -116,7 +116,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
         }
         // Kept so that the asynchronous reply knows which item to update. A second tap before the
         // reply comes back would replace it.
-        tmpItem = item;
+        claimingItem = item;
         // Task ID 0 is sent with claim type 2; every other grid task is sent with type 1.
         if (item.data.taskID == 0)
         {
@@ -135,13 +135,13 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
         if (isSuccess)
         {
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
-            tmpItem.OnFinishState();
+            claimingItem.OnFinishState();
             // After a claim the state is set to 3 locally, so it no longer counts as claimable for
             // the red tag.
-            tmpItem.data.CurState = 3;
-            PlayerInfo.instance.AddInfoDataByPropID(tmpItem.data.rewardID, tmpItem.data.rewardNum);
+            claimingItem.data.CurState = 3;
+            PlayerInfo.instance.AddInfoDataByPropID(claimingItem.data.rewardID, claimingItem.data.rewardNum);
             List<AwardData> awardDataListByAll = new List<AwardData>();
-            awardDataListByAll.Add(new AwardData(tmpItem.data.rewardID, tmpItem.data.rewardNum));
+            awardDataListByAll.Add(new AwardData(claimingItem.data.rewardID, claimingItem.data.rewardNum));
             AwardManager.GetInstance().ShowAward(awardDataListByAll, GameObject.Find("CanvasMainMap").transform);
             CheckRedTag();
         }
@@ -149,7 +149,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
 
     private void FristTaskFinish(TaskFristItem item)
     {
-        fristTmpItem = item;
+        claimingFirstItem = item;
         // The first task is claimed without checking its state, unlike TaskFinish.
         LinesGameHttpByPhp.GetInstance().ReceiveTaskByPhp(FristTaskFinishSuccess, item.data.taskID, 2);
         NetLoading.GetInstance().ShowLoading();
@@ -161,11 +161,11 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
         if (isSuccess)
         {
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
-            fristTmpItem.OnFinishState();
-            fristTmpItem.data.CurState = 3;
-            PlayerInfo.instance.AddInfoDataByPropID(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum);
+            claimingFirstItem.OnFinishState();
+            claimingFirstItem.data.CurState = 3;
+            PlayerInfo.instance.AddInfoDataByPropID(claimingFirstItem.data.rewardID, claimingFirstItem.data.rewardNum);
             List<AwardData> awardDataListByAll = new List<AwardData>();
-            awardDataListByAll.Add(new AwardData(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum));
+            awardDataListByAll.Add(new AwardData(claimingFirstItem.data.rewardID, claimingFirstItem.data.rewardNum));
             AwardManager.GetInstance().ShowAward(awardDataListByAll, GameObject.Find("CanvasMainMap").transform);
             CheckRedTag();
         }
@@ -176,11 +176,11 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
         // Red tag 1 while any task is still claimable (state 2); otherwise 2, including when the
         // list is empty.
         int state = 2;
-        MyTaskData tmp = null;
+        MyTaskData task = null;
         for (int i = 0; i < TaskDataList.GetInstance().MyTaskList.Count; i++)
         {
-            tmp = TaskDataList.GetInstance().MyTaskList[i] as MyTaskData;
-            if (tmp.CurState == 2)
+            task = TaskDataList.GetInstance().MyTaskList[i] as MyTaskData;
+            if (task.CurState == 2)
             {
                 state = 1;
                 break;
