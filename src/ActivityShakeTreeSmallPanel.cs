@@ -48,7 +48,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
 
     private string _name;
 
-    int beishu;
+    int multiple;
 
     int rewardNum;
 
@@ -98,7 +98,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
         rewardPopup.gameObject.transform.parent = GameObject.Find("3DScene/CanvasChoose").transform;
         rewardPopup.transform.localPosition = new Vector3(0, -93, 0);
         rewardPopup.transform.localScale = new Vector3(1, 1, 1);
-        rewardPopup.GetComponent<ShakeReward>().InitData(beishu, rewardNum);
+        rewardPopup.GetComponent<ShakeReward>().InitData(multiple, rewardNum);
         NetLoading.GetInstance().EndLoading();
     }
 
@@ -221,7 +221,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
                         NetLoading.GetInstance().EndLoading();
                         return;
                     }
-                    beishu = (int)data["multiple"];
+                    multiple = (int)data["multiple"];
                     rewardNum = (int)data["reward"];
                     awardList.Add(new AwardData(11, rewardNum));
                     PlayerInfo.instance.AddInfoDataByPropID(11, rewardNum);
