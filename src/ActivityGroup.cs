@@ -156,12 +156,12 @@ public class ActivityGroup : MonoBehaviour
             {
                 break;
             }
-            GameObject go = Resources.Load(_ResPath) as GameObject;
+            GameObject itemPrefab = Resources.Load(_ResPath) as GameObject;
 
-            gridPanel.SlidingGrid = go.transform;
-            Transform _curr = gridPanel.AddElementWidth();
+            gridPanel.SlidingGrid = itemPrefab.transform;
+            Transform itemTrans = gridPanel.AddElementWidth();
 
-            ActivityGruopItem item = _curr.GetComponent<ActivityGruopItem>();
+            ActivityGruopItem item = itemTrans.GetComponent<ActivityGruopItem>();
             // Selected goes first: it removes the open panel before the tab's own listener opens the new one.
             item.btn.onClick.AddListener(() => { Selected(item.Index); });
             item.InitItemData(_CurrentData);
@@ -170,10 +170,10 @@ public class ActivityGroup : MonoBehaviour
             // opens its own.
             if (i == 0)
             {
-                GameObject _obj = GameObject.FindWithTag("ActivityCenterSmallPanel");
-                if (_obj != null)
-                    Destroy(_obj);
-                _curr.GetComponent<ActivityGruopItem>().PopActivityPanel(_CurrentData);
+                GameObject leftoverPanel = GameObject.FindWithTag("ActivityCenterSmallPanel");
+                if (leftoverPanel != null)
+                    Destroy(leftoverPanel);
+                itemTrans.GetComponent<ActivityGruopItem>().PopActivityPanel(_CurrentData);
             }
             if (IsOnlyPackage)
                 break;
