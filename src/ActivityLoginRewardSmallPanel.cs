@@ -41,7 +41,6 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
 
     public void Init(ActivityLoginRewardData data)
     {
-        PlayerData palyerData = PlayerInfo.instance.playerData;
         this.data = data;
         bg.sprite = WelrotroSprite.LoadSprite(this.data.Activity_ImageFileName, "ActivityBg");
         StartCoroutine(LoadSpriteAndShow());
