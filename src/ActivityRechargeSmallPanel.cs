@@ -51,7 +51,7 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
     /// </summary>
     public void RequestStatus()
     {
-        RechargeNumberByPHP(SignCallBack);
+        GetActivityUserStatusByPHP(RequestStatusCallBack);
     }
 
 
@@ -89,19 +89,19 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
 
 
 
-    public void RechargeNumberByPHP(CommandDelegateGameCallBack gameEventCallBack)
+    public void GetActivityUserStatusByPHP(CommandDelegateGameCallBack gameEventCallBack)
     {
         HttpFormData httpFormData = new HttpFormData();
         httpFormData.AddField("playerID", PlayerInfo.instance.playerData.playerID);
         HttpCommandByPhp httpCommandByPhp = new HttpCommandByPhp();
-        httpCommandByPhp.HttpCommandByPHP(RechargeNumberyByPHPCallBack, gameEventCallBack, "PlayerActivityUserAction/getActivityUserStatus/", httpFormData);
+        httpCommandByPhp.HttpCommandByPHP(GetActivityUserStatusByPHPCallBack, gameEventCallBack, "PlayerActivityUserAction/getActivityUserStatus/", httpFormData);
     }
 
     /// <summary>
     /// Any failed request leaves typle at 1, so the progress view is shown. A reply whose status is
     /// not 1 keeps the previous typle.
     /// </summary>
-    public void RechargeNumberyByPHPCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
+    public void GetActivityUserStatusByPHPCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
     {
         if (isSuccess)
         {
@@ -137,7 +137,7 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
         CheckRedTag();
     }
 
-    void SignCallBack(bool isSuc)
+    void RequestStatusCallBack(bool isSuc)
     {
 
     }

@@ -41,7 +41,7 @@ public class ActivityRechargeSmallPanelPrefabs : MonoBehaviour {
         // length only.
         if (Phototext1.Length == 11 && Phototext2.Length== 11)
         {
-            RechargeNumberByPHP(SignCallBack);
+            RechargeNumberByPHP(SubmitCallBack);
             NetLoading.GetInstance().ShowLoading();
         }
         else
@@ -58,15 +58,15 @@ public class ActivityRechargeSmallPanelPrefabs : MonoBehaviour {
         httpFormData.AddField("mobile", Phototext1);
         httpFormData.AddField("verifyMobile", Phototext2);
         HttpCommandByPhp httpCommandByPhp = new HttpCommandByPhp();
-        httpCommandByPhp.HttpCommandByPHP(RechargeNumberyByPHPCallBack, gameEventCallBack, "PlayerActivityUserAction/addActivityUser/", httpFormData);
+        httpCommandByPhp.HttpCommandByPHP(RechargeNumberByPHPCallBack, gameEventCallBack, "PlayerActivityUserAction/addActivityUser/", httpFormData);
     }
 
-    void SignCallBack(bool isSuc)
+    void SubmitCallBack(bool isSuc)
     {
 
     }
 
-    public void RechargeNumberyByPHPCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
+    public void RechargeNumberByPHPCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
     {
         if (isSuccess)
         {
