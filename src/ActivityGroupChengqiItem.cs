@@ -58,9 +58,9 @@ public class ActivityGroupChengqiItem : ActivityGruopItem
     /// </summary>
     IEnumerator LoadSpriteAndShow()
     {
-        string _name = "activity/Activity";
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        string bundleName = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }

@@ -48,9 +48,9 @@ public class ActivityGroupRechargeItem : ActivityGruopItem
 
     IEnumerator LoadSpriteAndShow()
     {
-        string _name = "activity/Activity";
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        string bundleName = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }
@@ -74,17 +74,17 @@ public class ActivityGroupRechargeItem : ActivityGruopItem
     {
         // The bundle name is built from the activity's prefab file name. AddAssetName registers it
         // for use before the load starts.
-        string _name = "activity/" + data.Activity_PrefabFilaName;
-        AssetResources.instance.AddAssetName(_name);
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        string bundleName = "activity/" + data.Activity_PrefabFilaName;
+        AssetResources.instance.AddAssetName(bundleName);
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }
         NetLoading.GetInstance().EndLoading();
         RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
         // The bundle's main asset is taken as the panel prefab.
-        GameObject prefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
+        GameObject prefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(bundleName, string.Empty);
         GameObject panel = Instantiate(prefab) as GameObject;
         panel.transform.SetParent(promptTrans.parent);
         panel.transform.localScale = new Vector3(1, 1, 1);

@@ -34,9 +34,9 @@ public class ActivityGroupShakeTreeItem : ActivityGruopItem
 
     IEnumerator LoadSpriteAndShow()
     {
-        string _name = "activity/Activity";
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        string bundleName = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }
@@ -58,15 +58,15 @@ public class ActivityGroupShakeTreeItem : ActivityGruopItem
     IEnumerator LoadSmallPanelPrefabAndShow()
     {
         // Here the load starts before AddAssetName, the reverse of the recharge tab's order.
-        string _name = "activity/" + data.Activity_PrefabFilaName;
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        AssetResources.instance.AddAssetName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        string bundleName = "activity/" + data.Activity_PrefabFilaName;
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        AssetResources.instance.AddAssetName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }
         RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
-        GameObject prefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
+        GameObject prefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(bundleName, string.Empty);
         GameObject panel = Instantiate(prefab) as GameObject;
         panel.transform.SetParent(promptTrans.parent);
         panel.transform.localScale = new Vector3(1, 1, 1);

@@ -16,7 +16,7 @@ public class ActivityHualunSmallPanel : MonoBehaviour {
     public Text SignNum;
     public ActivityHualunData data;
     private UIGridPanel gridPanel;
-    private string _name;
+    private string bundleName;
 
     public delegate void ActivityRedTagEvent(int state);
 
@@ -34,7 +34,7 @@ public class ActivityHualunSmallPanel : MonoBehaviour {
     /// </summary>
     void OnDestroy()
     {
-        AssetResources.instance.RemoveUseAsseteName(_name);
+        AssetResources.instance.RemoveUseAsseteName(bundleName);
     }    
 
     public void Init(ActivityHualunData data)
@@ -48,10 +48,10 @@ public class ActivityHualunSmallPanel : MonoBehaviour {
 
     private IEnumerator LoadSpriteAndShow()
     {
-        _name = "activity/"+data.Activity_ImageFileName;
-        AssetResources.instance.AddAssetName(_name);
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        bundleName = "activity/"+data.Activity_ImageFileName;
+        AssetResources.instance.AddAssetName(bundleName);
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }

@@ -16,7 +16,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
     private Text btnText;
     public ActivityLoginRewardData data;
     private LoginItem[] loginItems;
-    private string _name;
+    private string bundleName;
 
     public delegate void ActivityRedTagEvent(int state);
 
@@ -36,7 +36,7 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        AssetResources.instance.RemoveUseAsseteName(_name);
+        AssetResources.instance.RemoveUseAsseteName(bundleName);
     }
 
     public void Init(ActivityLoginRewardData data)
@@ -51,10 +51,10 @@ public class ActivityLoginRewardSmallPanel : MonoBehaviour
 
     private IEnumerator LoadSpriteAndShow()
     {
-        _name = "activity/" + data.Activity_ImageFileName;
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        AssetResources.instance.AddAssetName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        bundleName = "activity/" + data.Activity_ImageFileName;
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        AssetResources.instance.AddAssetName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }

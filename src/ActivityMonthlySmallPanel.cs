@@ -18,7 +18,7 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
     public Text btnText;
     public ActivityMonthlyData data;
     private UIGridPanel gridPanel;
-    private string _name;
+    private string bundleName;
 
     public delegate void ActivityRedTagEvent(int state);
 
@@ -35,7 +35,7 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
     /// </summary>
     void OnDestroy()
     {
-        AssetResources.instance.RemoveUseAsseteName(_name);
+        AssetResources.instance.RemoveUseAsseteName(bundleName);
     }    
 
     public void Init(ActivityMonthlyData data)
@@ -48,10 +48,10 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
 
     private IEnumerator LoadSpriteAndShow()
     {
-        _name = "activity/" + data.Activity_ImageFileName;
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        AssetResources.instance.AddAssetName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        bundleName = "activity/" + data.Activity_ImageFileName;
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        AssetResources.instance.AddAssetName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }

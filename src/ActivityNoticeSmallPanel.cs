@@ -14,7 +14,7 @@ public class ActivityNoticeSmallPanel : MonoBehaviour {
     private Button btn;
     private Text btnText;
     public ActivityNotice data;
-    private string _name;
+    private string bundleName;
 
     void Awake()
     {
@@ -27,7 +27,7 @@ public class ActivityNoticeSmallPanel : MonoBehaviour {
     /// </summary>
     void OnDestroy()
     {
-        AssetResources.instance.RemoveUseAsseteName(_name);
+        AssetResources.instance.RemoveUseAsseteName(bundleName);
     }    
 
     public void Init(ActivityNotice data)
@@ -40,10 +40,10 @@ public class ActivityNoticeSmallPanel : MonoBehaviour {
 
     private IEnumerator LoadSpriteAndShow()
     {
-        _name = "activity/"+data.Activity_ImageFileName;
-        AssetResources.instance.AddAssetName(_name);
-        AssetResources.instance.LoadAssetBundleByName(_name);
-        while (!AssetResources.instance.IsRequestDone(_name))
+        bundleName = "activity/"+data.Activity_ImageFileName;
+        AssetResources.instance.AddAssetName(bundleName);
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
+        while (!AssetResources.instance.IsRequestDone(bundleName))
         {
             yield return 0;
         }

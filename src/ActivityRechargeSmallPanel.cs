@@ -151,10 +151,10 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
     }
 
     IEnumerator LoadSpriteAndShow() {
-        string _name = "activity/" + data.Activity_ImageFileName;
-        AssetResources.instance.LoadAssetBundleByName(_name);
+        string bundleName = "activity/" + data.Activity_ImageFileName;
+        AssetResources.instance.LoadAssetBundleByName(bundleName);
 
-        while (AssetResources.instance.IsRequestDone(_name) == false) {
+        while (AssetResources.instance.IsRequestDone(bundleName) == false) {
             yield return null;
         }
         if (bg != null && bg.sprite != null) {

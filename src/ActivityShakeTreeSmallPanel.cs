@@ -46,7 +46,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
 
     UIGridPanel gridPanel;
 
-    private string _name;
+    private string bundleName;
 
     int multiple;
 
@@ -59,13 +59,13 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
     }
 
     void OnDestroy() {
-        AssetResources.instance.RemoveUseAsseteName(_name);
+        AssetResources.instance.RemoveUseAsseteName(bundleName);
         AssetResources.instance.RemoveUseAsseteName("activity/ShakeRewardPrefabs");
     }
 
     public void Init(ActivityShakeTreeData data) {
         this.data = data;
-        _name = "activity/" + data.Activity_PrefabFilaName;
+        bundleName = "activity/" + data.Activity_PrefabFilaName;
         ButtonUpdate();
         numberimagescale();
         AnimNormal();

@@ -19,7 +19,7 @@ public class ActivityShopSmallPanel : MonoBehaviour {
 	public ActivityShopPanelCallBack ActivityCallback;
 	public ActivityShop data;
 
-	private string _name;
+	private string bundleName;
 
     public GameObject Shop21;
 
@@ -41,7 +41,7 @@ public class ActivityShopSmallPanel : MonoBehaviour {
 	}
 	
 	void OnDestroy() {
-		AssetResources.instance.RemoveUseAsseteName(_name);
+		AssetResources.instance.RemoveUseAsseteName(bundleName);
 	}
 
 	public void Init(ActivityShop data) {
@@ -66,11 +66,11 @@ public class ActivityShopSmallPanel : MonoBehaviour {
     }
 
     IEnumerator LoadSpriteAndShow () {
-		_name = "activity/" + data.activityShopData.Item_ImageFileName;
-		AssetResources.instance.AddAssetName(_name);
-		AssetResources.instance.LoadAssetBundleByName(_name);
+		bundleName = "activity/" + data.activityShopData.Item_ImageFileName;
+		AssetResources.instance.AddAssetName(bundleName);
+		AssetResources.instance.LoadAssetBundleByName(bundleName);
 		
-		while (AssetResources.instance.IsRequestDone(_name) == false) {
+		while (AssetResources.instance.IsRequestDone(bundleName) == false) {
 			yield return null;
 		}
 		if (bg != null) {

@@ -18,7 +18,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
 
 	public ActivityTaskData data;
 
-	private string _name;
+	private string bundleName;
     private TaskFristItem fristItem;
 
     public delegate void ActivityRedTagEvent(int state);
@@ -39,7 +39,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
 	}
 	
 	void OnDestroy() {
-		AssetResources.instance.RemoveUseAsseteName(_name);
+		AssetResources.instance.RemoveUseAsseteName(bundleName);
 	}
 
 	public void Init(ActivityTaskData data) {
@@ -50,11 +50,11 @@ public class ActivityTaskSmallPanel : MonoBehaviour {
 	}
 
 	IEnumerator LoadSpriteAndShow() {
-		_name = "activity/" + data.Activity_ImageFileName;
-		AssetResources.instance.AddAssetName(_name);
-		AssetResources.instance.LoadAssetBundleByName(_name);
+		bundleName = "activity/" + data.Activity_ImageFileName;
+		AssetResources.instance.AddAssetName(bundleName);
+		AssetResources.instance.LoadAssetBundleByName(bundleName);
 		
-		while (AssetResources.instance.IsRequestDone(_name) == false) {
+		while (AssetResources.instance.IsRequestDone(bundleName) == false) {
 			yield return null;
 		}
 		if (bg != null) {
