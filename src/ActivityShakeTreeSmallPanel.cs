@@ -46,9 +46,9 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
 
     UIGridPanel gridPanel;
 
-    private string _name;
+    private string bundleName;
 
-    int beishu;
+    int multiple;
 
     int rewardNum;
 
@@ -59,13 +59,13 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
     }
 
     void OnDestroy() {
-        AssetResources.instance.RemoveUseAsseteName(_name);
+        AssetResources.instance.RemoveUseAsseteName(bundleName);
         AssetResources.instance.RemoveUseAsseteName("activity/ShakeRewardPrefabs");
     }
 
     public void Init(ActivityShakeTreeData data) {
         this.data = data;
-        _name = "activity/" + data.Activity_PrefabFilaName;
+        bundleName = "activity/" + data.Activity_PrefabFilaName;
         ButtonUpdate();
         numberimagescale();
         AnimNormal();
@@ -98,7 +98,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
         rewardPopup.gameObject.transform.parent = GameObject.Find("3DScene/CanvasChoose").transform;
         rewardPopup.transform.localPosition = new Vector3(0, -93, 0);
         rewardPopup.transform.localScale = new Vector3(1, 1, 1);
-        rewardPopup.GetComponent<ShakeReward>().InitData(beishu, rewardNum);
+        rewardPopup.GetComponent<ShakeReward>().InitData(multiple, rewardNum);
         NetLoading.GetInstance().EndLoading();
     }
 
@@ -221,7 +221,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour {
                         NetLoading.GetInstance().EndLoading();
                         return;
                     }
-                    beishu = (int)data["multiple"];
+                    multiple = (int)data["multiple"];
                     rewardNum = (int)data["reward"];
                     awardList.Add(new AwardData(11, rewardNum));
                     PlayerInfo.instance.AddInfoDataByPropID(11, rewardNum);
