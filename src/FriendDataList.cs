@@ -70,7 +70,7 @@ public class FriendDataList
 
 	public List<FriendData> GetFriendDataByLevel (int level)
 	{
-		List<FriendData> templist = new List<FriendData> ();
+		List<FriendData> friends = new List<FriendData> ();
 
 		FriendData data = null;
 		for (int i = 0; i < Friendlist.Count; i++) {
@@ -81,19 +81,19 @@ public class FriendDataList
 				continue;
 			}
 			if (data.Item_PassLevel == level) {
-				templist.Add (data);
+				friends.Add (data);
 			}
 		}
 
 		// Friends on the same level are sorted by FriendCompare, best first.
-		templist.Sort (new FriendCompare ());
+		friends.Sort (new FriendCompare ());
 
-		return templist;
+		return friends;
 	}
 
 	public List<FriendData> GetNotAskEneryFriendDataList ()
 	{
-		List<FriendData> templist = new List<FriendData> ();
+		List<FriendData> friends = new List<FriendData> ();
 		
 		FriendData data = null;
 		for (int i = 0; i < Friendlist.Count; i++) {
@@ -104,16 +104,16 @@ public class FriendDataList
 			if (data.Item_IsAskPhysical) {
 				continue;
 			}
-			templist.Add (data);
+			friends.Add (data);
 			
 		}
 		
-		return templist;
+		return friends;
 	}
 
 	public List<FriendData> GetFriendDataList ()
 	{
-		List<FriendData> templist = new List<FriendData> ();
+		List<FriendData> friends = new List<FriendData> ();
 		
 		FriendData data = null;
 		for (int i = 0; i < Friendlist.Count; i++) {
@@ -121,10 +121,10 @@ public class FriendDataList
 			if (PlayerInfo.instance.playerData.channelSUID.Equals (data.Item_Suid.ToString ())) {
 				continue;
 			}
-			templist.Add (data);
+			friends.Add (data);
 		}
 		
-		return templist;
+		return friends;
 	}
 
 }

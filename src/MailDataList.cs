@@ -30,15 +30,15 @@ public class MailDataList
 	public MailData GetMaildata(int itemID)
 	{
 
-		MailData temp;
+		MailData mail;
 		
 		for(int i = 0 ; i< Maillist.Count ; i++ )
 		{
-			temp = (MailData)Maillist[i];
+			mail = (MailData)Maillist[i];
 			
-			if(temp.Item_ID == itemID)
+			if(mail.Item_ID == itemID)
 			{
-				return temp;
+				return mail;
 			}
 		}
 		return null;
@@ -52,37 +52,37 @@ public class MailDataList
 	{
 		// True as soon as any mail in Maillist has at least one prop ID; friend mail is not
 		// checked.
-		bool state= false;
+		bool hasAttachment= false;
 		
 		for(int i=0;i<Maillist.Count;i++)
 		{
-			MailData temp = (MailData)Maillist[i];
+			MailData mail = (MailData)Maillist[i];
 			
-			if(temp.Item_PropID!=null&&temp.Item_PropID.Length>0)
+			if(mail.Item_PropID!=null&&mail.Item_PropID.Length>0)
 			{
-				state =true;	
+				hasAttachment =true;	
 				break;
 			}
 			
 		}
 		
-		return state;
+		return hasAttachment;
 		
 	}
 	
 	public FriendMailData GetFriendMaildata(int itemID)
 	{
 		
-		FriendMailData temp;
+		FriendMailData friendMail;
 		
 		for(int i = 0 ; i< FriendMaillist.Count ; i++ )
 		{
 			// The cast throws if a plain MailData was added to FriendMaillist.
-			temp = (FriendMailData)FriendMaillist[i];
+			friendMail = (FriendMailData)FriendMaillist[i];
 			
-			if(temp.Item_ID == itemID)
+			if(friendMail.Item_ID == itemID)
 			{
-				return temp;
+				return friendMail;
 			}
 		}
 		return null;
