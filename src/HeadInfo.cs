@@ -22,17 +22,17 @@ public class HeadInfo : MonoBehaviour {
     {
         for (int i = 0; i < friendList.Count; i++)
         {
-            GameObject obj = Resources.Load("GameDialog/HeadInfoItem") as GameObject;
-            GameObject go = Instantiate(obj) as GameObject;
+            GameObject prefab = Resources.Load("GameDialog/HeadInfoItem") as GameObject;
+            GameObject row = Instantiate(prefab) as GameObject;
             if (parent != null)
             {
-                go.transform.SetParent(parent);
+                row.transform.SetParent(parent);
             }
-            go.transform.localScale = Vector3.one;
-            go.transform.localPosition = Vector3.zero;
-            go.transform.localEulerAngles = Vector3.zero;
+            row.transform.localScale = Vector3.one;
+            row.transform.localPosition = Vector3.zero;
+            row.transform.localEulerAngles = Vector3.zero;
 
-            HeadInfoItem item = go.GetComponent<HeadInfoItem>();
+            HeadInfoItem item = row.GetComponent<HeadInfoItem>();
             item.Init(friendList[i], i + 1);
         }
 

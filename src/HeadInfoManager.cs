@@ -53,19 +53,19 @@ public class HeadInfoManager {
             if (list.Count > 0)
             {
 
-                GameObject go = Resources.Load("GameDialog/HeadBoard1") as GameObject;
-                GameObject obj = GameObject.Instantiate(go) as GameObject;
+                GameObject prefab = Resources.Load("GameDialog/HeadBoard1") as GameObject;
+                GameObject avatar = GameObject.Instantiate(prefab) as GameObject;
                 if (parent != null)
                 {
-                    obj.transform.SetParent(parent);
+                    avatar.transform.SetParent(parent);
                 }
-                obj.transform.localScale = new Vector3(0.325f, 0.35f, 0f);
-                obj.transform.localPosition = new Vector3(0f, 0.6f, 0f);
-                obj.transform.localEulerAngles = new Vector3(20f, 0f, 0f);
-                obj.GetComponent<HeadBoard>().Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
+                avatar.transform.localScale = new Vector3(0.325f, 0.35f, 0f);
+                avatar.transform.localPosition = new Vector3(0f, 0.6f, 0f);
+                avatar.transform.localEulerAngles = new Vector3(20f, 0f, 0f);
+                avatar.GetComponent<HeadBoard>().Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
                 // Add throws if the level already has an entry, so each level is visited only once
                 // per call.
-                headsByLevel.Add(i, obj);
+                headsByLevel.Add(i, avatar);
             }
 
         }
@@ -110,37 +110,37 @@ public class HeadInfoManager {
                 }
                 else
                 {
-                    GameObject obj = null;
+                    GameObject avatar = null;
                     // Reuses a hidden avatar before loading a new prefab.
                     if (cacheList.Count > 0)
                     {
-                        obj = cacheList[0];
-                        obj.SetActive(true);
+                        avatar = cacheList[0];
+                        avatar.SetActive(true);
                         cacheList.RemoveAt(0);
                     }
                     else
                     {
-                        GameObject go = Resources.Load("GameDialog/HeadBoard1") as GameObject;
-                        obj = GameObject.Instantiate(go) as GameObject;
+                        GameObject prefab = Resources.Load("GameDialog/HeadBoard1") as GameObject;
+                        avatar = GameObject.Instantiate(prefab) as GameObject;
                     }
                     if (parent != null)
                     {
-                        obj.transform.SetParent(parent);
+                        avatar.transform.SetParent(parent);
                     }
-                    obj.transform.localScale = new Vector3(0.325f, 0.35f, 0f);
-                    obj.transform.localPosition = new Vector3(0f, 0.6f, 0f);
-                    obj.transform.localEulerAngles = new Vector3(20f, 0f, 0f);
-                    obj.GetComponent<HeadBoard>().Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
-                    headsByLevel.Add(i, obj);
+                    avatar.transform.localScale = new Vector3(0.325f, 0.35f, 0f);
+                    avatar.transform.localPosition = new Vector3(0f, 0.6f, 0f);
+                    avatar.transform.localEulerAngles = new Vector3(20f, 0f, 0f);
+                    avatar.GetComponent<HeadBoard>().Init(list[0].Item_Suid.ToString(), list[0].Item_IconFileName);
+                    headsByLevel.Add(i, avatar);
                 }
 
             }else{
                 // A level that no longer has friends hides its avatar and moves it to the cache,
                 // so a later call can reuse it.
                 if(headsByLevel.ContainsKey(i)){
-                    GameObject go = headsByLevel[i];
-                    go.SetActive(false);
-                    cacheList.Add(go);
+                    GameObject avatar = headsByLevel[i];
+                    avatar.SetActive(false);
+                    cacheList.Add(avatar);
                     headsByLevel.Remove(i);
                 }
             }
@@ -201,28 +201,28 @@ public class HeadInfoManager {
             isClickHead = false;
             return;
         }
-        GameObject go = null;
+        GameObject prefab = null;
         // There are prefabs HeadInfo1 to HeadInfo3 for that exact count; four or more share
         // HeadInfo4, which scrolls.
         if (length > 0 && length <= 3)
         {
-            go = Resources.Load("GameDialog/HeadInfo" + length) as GameObject;
+            prefab = Resources.Load("GameDialog/HeadInfo" + length) as GameObject;
         }
         else if (length > 3)
         {
-            go = Resources.Load("GameDialog/HeadInfo4") as GameObject;
+            prefab = Resources.Load("GameDialog/HeadInfo4") as GameObject;
         }
-        GameObject obj = GameObject.Instantiate(go) as GameObject;
+        GameObject popup = GameObject.Instantiate(prefab) as GameObject;
         Transform parent = GameObject.Find("CanvasMainMap").transform;
         if (parent != null)
         {
-            obj.transform.SetParent(parent);
+            popup.transform.SetParent(parent);
         }
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localEulerAngles = Vector3.zero;
+        popup.transform.localScale = Vector3.one;
+        popup.transform.localPosition = Vector3.zero;
+        popup.transform.localEulerAngles = Vector3.zero;
 
-        HeadInfo info = obj.GetComponent<HeadInfo>();
+        HeadInfo info = popup.GetComponent<HeadInfo>();
         info.SetItem(list);
     }
     
@@ -236,15 +236,15 @@ public class HeadInfoManager {
     public void ClickMapElement(int num)
     {
         isClickHead = true;
-        GameObject go = Resources.Load("GameDialog/HeadInfo1") as GameObject;
-        GameObject obj = GameObject.Instantiate(go) as GameObject;
+        GameObject prefab = Resources.Load("GameDialog/HeadInfo1") as GameObject;
+        GameObject popup = GameObject.Instantiate(prefab) as GameObject;
         Transform parent = GameObject.Find("CanvasMainMap").transform;
         if (parent != null)
         {
-            obj.transform.SetParent(parent);
+            popup.transform.SetParent(parent);
         }
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localEulerAngles = Vector3.zero;
+        popup.transform.localScale = Vector3.one;
+        popup.transform.localPosition = Vector3.zero;
+        popup.transform.localEulerAngles = Vector3.zero;
     }
 }

@@ -301,14 +301,14 @@ public class RankBoard : MonoBehaviour
             {
                 continue;
             }
-            GameObject go = Resources.Load("GameDialog/RankItem") as GameObject;
-            GameObject gameGo = Instantiate(go) as GameObject;
-            gameGo.transform.SetParent(parent);
-            gameGo.transform.localScale = Vector3.one;
-            gameGo.transform.localPosition = Vector3.zero;
-            gameGo.transform.localEulerAngles = Vector3.zero;
+            GameObject prefab = Resources.Load("GameDialog/RankItem") as GameObject;
+            GameObject row = Instantiate(prefab) as GameObject;
+            row.transform.SetParent(parent);
+            row.transform.localScale = Vector3.one;
+            row.transform.localPosition = Vector3.zero;
+            row.transform.localEulerAngles = Vector3.zero;
 
-            RankItem item = gameGo.GetComponent<RankItem>();
+            RankItem item = row.GetComponent<RankItem>();
             item.Init(i == length - 1 ? false : true, rankList[i].Item_Rank, rankList[i].Score, rankList[i].Item_Name, rankList[i].Item_IconFileName);
         }
 
