@@ -42,8 +42,7 @@ public class HeadBoard : MonoBehaviour {
             else
             {
                 // The pivot is centred so the sprite sits over the level marker.
-                Sprite sp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-                transform.Find("HeadBoardIcon").GetComponentInChildren<SpriteRenderer>().sprite = sp;
+                transform.Find("HeadBoardIcon").GetComponentInChildren<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             }
         }
         else

@@ -51,8 +51,7 @@ public class HeadInfoItem : MonoBehaviour {
             {
                 // The pivot is the bottom-left corner, unlike the centred pivot used on the map
                 // avatars.
-                Sprite sp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
-                Icon.sprite = sp;
+                Icon.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
             }
         }
         else

@@ -157,8 +157,7 @@ public class Setting : MonoBehaviour
 			if (texture == null || texture.width < 180) {
 				PlayerIcon.sprite = HeadIcon;
 			} else {
-				Sprite tempSp = Sprite.Create (texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
-				PlayerIcon.sprite = tempSp;
+				PlayerIcon.sprite = Sprite.Create (texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 
 			}
 		} else {
