@@ -295,11 +295,11 @@ public class Setting : MonoBehaviour
 
 		Debug.Log("=============OnClickChange===============");
 
-		GameObject obj = GameObject.Instantiate(ExChange) as GameObject;
-		obj.transform.parent = transform;
-		obj.transform.localPosition = new Vector3(0, 600, 0);
-		obj.transform.localScale = Vector3.one;
-		obj.transform.localRotation = Quaternion.Euler (new Vector3(0, 0, 0));
+		GameObject exChangePanel = GameObject.Instantiate(ExChange) as GameObject;
+		exChangePanel.transform.parent = transform;
+		exChangePanel.transform.localPosition = new Vector3(0, 600, 0);
+		exChangePanel.transform.localScale = Vector3.one;
+		exChangePanel.transform.localRotation = Quaternion.Euler (new Vector3(0, 0, 0));
 		TalkDataManager.getInstance ().EventWithLevel (TalkDataManager.ClickExchange);
 	}
 
