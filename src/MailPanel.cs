@@ -58,15 +58,15 @@ public class MailPanel : MonoBehaviour
         // otherwise and GetComponent throws.
         RectTransform promptTrans = GameObject.Find("PlayerInfoUICanvas").GetComponent<RectTransform>();
         GameObject prefab = Resources.Load("Prefabs/Mail/MailPanel") as GameObject;
-        GameObject gm = GameObject.Instantiate(prefab) as GameObject;
-        gm.transform.SetParent(promptTrans.transform);
-        gm.transform.localScale = new Vector3(1, 1, 1);
-        gm.transform.localPosition = Vector3.zero;
-        RectTransform rc = gm.transform as RectTransform;
-        rc.sizeDelta = (gm.transform as RectTransform).sizeDelta;
+        GameObject panel = GameObject.Instantiate(prefab) as GameObject;
+        panel.transform.SetParent(promptTrans.transform);
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = Vector3.zero;
+        RectTransform rc = panel.transform as RectTransform;
+        rc.sizeDelta = (panel.transform as RectTransform).sizeDelta;
         // Set after Instantiate but before the new panel's Start runs on a later frame, so Start
         // and InitPanel see the requested tab.
-        gm.GetComponent<MailPanel>().curMailType = type;
+        panel.GetComponent<MailPanel>().curMailType = type;
     }
 
     //=================================接口定义=========================================
@@ -171,16 +171,16 @@ public class MailPanel : MonoBehaviour
         // duplicate rows.
         SystemGrid.CleanElement(true);
         //数量
-        foreach (MailData item in MailDataList.GetInstance().Maillist)
+        foreach (MailData mail in MailDataList.GetInstance().Maillist)
         {
             Transform trans = SystemGrid.AddElementHeight(true);
-            MailItem obj = trans.GetComponent<MailItem>();
-            obj.InitItemData(item);
+            MailItem mailItem = trans.GetComponent<MailItem>();
+            mailItem.InitItemData(mail);
             //弹出邮件
-            obj.btn.onClick.AddListener(delegate()
+            mailItem.btn.onClick.AddListener(delegate()
             {
                
-                PopOpenSystemPanel(obj);
+                PopOpenSystemPanel(mailItem);
             }); 
         }
         if (MailDataList.GetInstance().Maillist.Count > 0)
@@ -424,25 +424,25 @@ public class MailPanel : MonoBehaviour
         curGrid.SetActive(true);
         FriendGrid.CleanElement(true);
         //数量
-        foreach (FriendMailData item in MailDataList.GetInstance().FriendMaillist)
+        foreach (FriendMailData friendMail in MailDataList.GetInstance().FriendMaillist)
         {
             Transform trans = FriendGrid.AddElementHeight(true);
-            FriendMailItem obj = trans.GetComponent<FriendMailItem>();
-            obj.InitItemData(item);
+            FriendMailItem friendMailItem = trans.GetComponent<FriendMailItem>();
+            friendMailItem.InitItemData(friendMail);
             //忽略
-            obj.IgnoreBtn.onClick.AddListener(delegate()
+            friendMailItem.IgnoreBtn.onClick.AddListener(delegate()
             {
-                IgnoreCallBack(obj);
+                IgnoreCallBack(friendMailItem);
             });
             //接受
-            obj.GetBtn.onClick.AddListener(delegate()
+            friendMailItem.GetBtn.onClick.AddListener(delegate()
             {
-                GetCallBack(obj);
+                GetCallBack(friendMailItem);
             });
             //同意
-            obj.AgreeBtn.onClick.AddListener(delegate()
+            friendMailItem.AgreeBtn.onClick.AddListener(delegate()
             {
-                AgreeCallBack(obj);
+                AgreeCallBack(friendMailItem);
             });
         }
         if (MailDataList.GetInstance().FriendMaillist.Count > 0)
