@@ -42,23 +42,23 @@ public class SettingBiaoDan
 		text = text.Replace("\n", "\r");
 		SettingBiao code;
 
-		string[] strs = text.Split('\r');
+		string[] lines = text.Split('\r');
 		codeCount = 0; 
-		for (int k = 1; k < strs.Length - 1; k++)
+		for (int k = 1; k < lines.Length - 1; k++)
 		{
-			if (strs[k] == string.Empty)
+			if (lines[k] == string.Empty)
 			{
 				continue;
 			}
 			code = new SettingBiao();
-			string[] tmpStr = strs[k].Split(';');
+			string[] fields = lines[k].Split(';');
 
-			code.ID = int.Parse(tmpStr[0]);
-			code.Number = tmpStr[1];
-			code.Only = int.Parse(tmpStr[2]);
-			code.Type = int.Parse(tmpStr[3]);
-			code.Exchangereward = int.Parse(tmpStr[4]);
-			code.Exchangeparameter = int.Parse(tmpStr[5]);
+			code.ID = int.Parse(fields[0]);
+			code.Number = fields[1];
+			code.Only = int.Parse(fields[2]);
+			code.Type = int.Parse(fields[3]);
+			code.Exchangereward = int.Parse(fields[4]);
+			code.Exchangeparameter = int.Parse(fields[5]);
 
 
 			this.CodeList.Add(code);

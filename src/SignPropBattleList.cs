@@ -37,17 +37,17 @@ public class SignPropBattleList
         this.list = new List<SignPropbattle>();
         text = text.Replace("\r\n", "\r");
         text = text.Replace("\n", "\r");
-        string[] strs = text.Split('\r');
-        for (int k = 1; k < strs.Length; k++)
+        string[] lines = text.Split('\r');
+        for (int k = 1; k < lines.Length; k++)
         {
-            if (strs[k] == string.Empty)
+            if (lines[k] == string.Empty)
             {
                 continue;
             }
-            string[] tmpStr = strs[k].Split(';');
+            string[] fields = lines[k].Split(';');
             SignPropbattle data = new SignPropbattle();
-            data.ID = int.Parse(tmpStr[0]);
-            data.PropIcon = tmpStr[1];
+            data.ID = int.Parse(fields[0]);
+            data.PropIcon = fields[1];
             this.list.Add(data);
         }
     }
