@@ -60,19 +60,19 @@ public class FriendList : MonoBehaviour {
 		System.Collections.ArrayList friendList = WelroTro.HttpCommand.Data.HttpFriendDataList.GetInstance().friendList;
 		// Number of surplus rows, e.g. 12 children and 7 friends gives 5 to destroy; never
 		// negative.
-		int t = friendOnesParentTrans.childCount - friendList.Count;
-		t = Mathf.Max(0,t);
-		for(int i = friendOnesParentTrans.childCount - t ; i < friendOnesParentTrans.childCount ; i++)
+		int rowNum = friendOnesParentTrans.childCount - friendList.Count;
+		rowNum = Mathf.Max(0,rowNum);
+		for(int i = friendOnesParentTrans.childCount - rowNum ; i < friendOnesParentTrans.childCount ; i++)
 		{
 			// Destroy is deferred to the end of the frame, so childCount below still counts these
 			// rows and they get rebound too.
 			GameObject.Destroy(friendOnesParentTrans.GetChild(i).gameObject);
 		}
-		t = friendList.Count;
+		rowNum = friendList.Count;
 		// At most ten row objects exist; FriendListGrid is given the full count and rebinds rows
 		// by index as they scroll.
-		t = Mathf.Min(10,t);
-		for(int i = 0 ; i < t ; i++)
+		rowNum = Mathf.Min(10,rowNum);
+		for(int i = 0 ; i < rowNum ; i++)
 		{
 			if(i >= friendOnesParentTrans.childCount)
 			{

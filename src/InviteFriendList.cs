@@ -53,16 +53,16 @@ public class InviteFriendList : MonoBehaviour {
 	public void initShow()
 	{
 		System.Collections.ArrayList inviteFriendList = WelroTro.HttpCommand.Data.HttpInviteFriendDataList.GetInstance().inviteFriendList;
-		int t = inviteFriendOnesParentTrans.childCount - inviteFriendList.Count;
-		t = Mathf.Max(0,t);
-		for(int i = inviteFriendOnesParentTrans.childCount - t ; i < inviteFriendOnesParentTrans.childCount ; i++)
+		int rowNum = inviteFriendOnesParentTrans.childCount - inviteFriendList.Count;
+		rowNum = Mathf.Max(0,rowNum);
+		for(int i = inviteFriendOnesParentTrans.childCount - rowNum ; i < inviteFriendOnesParentTrans.childCount ; i++)
 		{
 			GameObject.Destroy(inviteFriendOnesParentTrans.GetChild(i).gameObject);
 		}
-		t = inviteFriendList.Count;
+		rowNum = inviteFriendList.Count;
 		// Only ten row objects are created; the grid receives the full count for scrolling.
-		t = Mathf.Min(10,t);
-		for(int i = 0 ; i < t ; i++)
+		rowNum = Mathf.Min(10,rowNum);
+		for(int i = 0 ; i < rowNum ; i++)
 		{
 			if(i >= inviteFriendOnesParentTrans.childCount)
 			{

@@ -51,16 +51,16 @@ public class MessageList : MonoBehaviour {
 		System.Collections.ArrayList messageList = WelroTro.HttpCommand.Data.HttpMessageDataList.GetInstance().messageList;
 		// Surplus rows are destroyed, e.g. 11 children and 4 messages destroys 7; destruction is
 		// deferred, so they are still rebound below.
-		int t = messageOnesParentTrans.childCount - messageList.Count;
-		t = Mathf.Max(0,t);
-		for(int i = messageOnesParentTrans.childCount - t ; i < messageOnesParentTrans.childCount ; i++)
+		int rowNum = messageOnesParentTrans.childCount - messageList.Count;
+		rowNum = Mathf.Max(0,rowNum);
+		for(int i = messageOnesParentTrans.childCount - rowNum ; i < messageOnesParentTrans.childCount ; i++)
 		{
 			GameObject.Destroy(messageOnesParentTrans.GetChild(i).gameObject);
 		}
-		t = messageList.Count;
+		rowNum = messageList.Count;
 		// Only ten row objects are built; the grid is told the full count.
-		t = Mathf.Min(10,t);
-		for(int i = 0 ; i < t ; i++)
+		rowNum = Mathf.Min(10,rowNum);
+		for(int i = 0 ; i < rowNum ; i++)
 		{
 			if(i >= messageOnesParentTrans.childCount)
 			{

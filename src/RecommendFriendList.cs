@@ -67,16 +67,16 @@ public class RecommendFriendList : MonoBehaviour
 
         // Destroys surplus rows. With 12 rows and 7 friends, rows 7 to 11 go. Destroy takes effect
         // at frame end, so childCount stays 12 in the loops below.
-        int hideNum = friendOnesParentTrans.childCount - addFriendList.Count;
-        hideNum = Mathf.Max(0, hideNum);
-        for (int i = friendOnesParentTrans.childCount - hideNum; i < friendOnesParentTrans.childCount; i++)
+        int rowNum = friendOnesParentTrans.childCount - addFriendList.Count;
+        rowNum = Mathf.Max(0, rowNum);
+        for (int i = friendOnesParentTrans.childCount - rowNum; i < friendOnesParentTrans.childCount; i++)
         {
             Destroy(friendOnesParentTrans.GetChild(i).gameObject);
         }
-        hideNum = addFriendList.Count;
+        rowNum = addFriendList.Count;
         // At most 10 rows are built or refreshed, while the grid receives the full count.
-        hideNum = Mathf.Min(10, hideNum);
-        for (int i = 0; i < hideNum; i++)
+        rowNum = Mathf.Min(10, rowNum);
+        for (int i = 0; i < rowNum; i++)
         {
             if (i >= friendOnesParentTrans.childCount)
             {
