@@ -242,8 +242,7 @@ public class RankBoard : MonoBehaviour
                 string score = (string)ranks[i]["score"];
                 int index = (int)ranks[i]["order"];
                 JsonData user = ranks[i]["user"];
-                JsonData id = user["id"];
-                string suid = id.ToString();
+                string suid = user["id"].ToString();
                 string name = (string)user["name"];
                 string iconUrl = (string)user["avatar_large"];
                 RankData rankData = new RankData();
@@ -490,8 +489,7 @@ public class RankBoard : MonoBehaviour
                 string score = (string)ranks[i]["score"];
                 int index = (int)ranks[i]["order"];
                 JsonData user = ranks[i]["user"];
-                JsonData id = user["id"];
-                string suid = id.ToString();
+                string suid = user["id"].ToString();
                 // Records the player's national position as received, before any local re-sort.
                 if (PlayerInfo.instance.playerData.channelSUID.Equals(suid.ToString()))
                 {
