@@ -52,7 +52,7 @@ public class PlayerIconManager
         }
         // New entries get no lastGetTime until they are requested again, so they rank as oldest
         // for eviction.
-        PlayerIconData newData = AddNewData(playerID, PlayerHeadUrl);
+        PlayerIconData newData = CreateNewData(playerID, PlayerHeadUrl);
         list.Add(newData);
         newData.GetSprite(callBack);
     }
@@ -61,7 +61,7 @@ public class PlayerIconManager
     /// Evicts before creating, so the list holds at most 500 entries after the caller adds this
     /// one. The entry is not added here.
     /// </summary>
-    public PlayerIconData AddNewData(string playerID, string PlayerHeadUrl)
+    public PlayerIconData CreateNewData(string playerID, string PlayerHeadUrl)
     {
         while (list.Count >= MAX_IMAGE_NUMBER)
         {
