@@ -29,11 +29,11 @@ public class HeadBoard : MonoBehaviour {
     /// </summary>
     IEnumerator SetHead(string url)
     {
-        WWW w = new WWW(url);
-        yield return w;
-        if (w.error == null)
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
         {
-            Texture2D texture = w.texture;
+            Texture2D texture = www.texture;
             Debug.Log("*******************" + texture.width + "  " + texture.height);
             if (texture == null || texture.width < 180)
             {
@@ -47,7 +47,7 @@ public class HeadBoard : MonoBehaviour {
         }
         else
         {
-            Debug.LogError("www.error=" + w.error);
+            Debug.LogError("www.error=" + www.error);
         }
         yield return null;
     }

@@ -38,11 +38,11 @@ public class HeadInfoItem : MonoBehaviour {
     IEnumerator LoadImg(string url)
     {
         Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~" + url);
-        WWW w = new WWW(url);
-        yield return w;
-        if (w.error == null)
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
         {
-            Texture2D texture = w.texture;
+            Texture2D texture = www.texture;
             if (texture == null || texture.width < 180f)
             {
                 Icon.sprite = HeadIcon;

@@ -226,11 +226,11 @@ public class RankBoard : MonoBehaviour
         string access_token = PlayerInfo.instance.playerData.channel;
 		// scope=0 selects the friend ranking for the level passed as rank_group.
 		string url = "https://m.game.weibo.cn/api/mgp/rank/show?access_token=" + access_token + "&appkey=YOUR_WEIBO_APP_KEY&rank_key=1&rank_group=" + level + "&scope=0";
-        WWW data = new WWW(url);
-        yield return data;
-        if (data.error == null)
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
         {
-            JsonData json = JsonMapper.ToObject(data.text);
+            JsonData json = JsonMapper.ToObject(www.text);
             int total = (int)json["total_number"];
             Debug.Log("======================" + total);
             JsonData ranks = json["ranks"];
@@ -269,7 +269,7 @@ public class RankBoard : MonoBehaviour
         else
         {
             
-            Debug.Log("www.error=" + data.error);
+            Debug.Log("www.error=" + www.error);
         }
         SmallLoading.GetInstance().EndLoading();
 
@@ -475,11 +475,11 @@ public class RankBoard : MonoBehaviour
         string access_token = PlayerInfo.instance.playerData.channel;
 		// scope=1 selects the national ranking, capped at 10 entries.
 		string url = "https://m.game.weibo.cn/api/mgp/rank/show?access_token=" + access_token + "&appkey=YOUR_WEIBO_APP_KEY&rank_key=1&rank_group=" + level + "&scope=1&count=10";
-        WWW data = new WWW(url);
-        yield return data;
-        if (data.error == null)
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
         {
-            JsonData json = JsonMapper.ToObject(data.text);
+            JsonData json = JsonMapper.ToObject(www.text);
             int total = (int)json["total_number"];
             Debug.Log("======================" + total);
             JsonData ranks = json["ranks"];
@@ -518,7 +518,7 @@ public class RankBoard : MonoBehaviour
         }
         else
         {
-            Debug.LogError("www.error=" + data.error);
+            Debug.LogError("www.error=" + www.error);
         }
 
         SmallLoading.GetInstance().EndLoading();

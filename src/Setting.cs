@@ -149,11 +149,11 @@ public class Setting : MonoBehaviour
 	IEnumerator LoadImg(string url)
 	{
 		Debug.Log ("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~"+url);
-		WWW w = new WWW (url);
-		yield return w;
+		WWW www = new WWW (url);
+		yield return www;
 
-		if (w.error == null) {
-			var texture = w.texture; //获取提示完毕的图片
+		if (www.error == null) {
+			var texture = www.texture; //获取提示完毕的图片
 			if (texture == null || texture.width < 180) {
 				PlayerIcon.sprite = HeadIcon;
 			} else {
