@@ -29,11 +29,11 @@ public class HeadBoard : MonoBehaviour {
     /// </summary>
     IEnumerator SetHead(string url)
     {
-        WWW w = new WWW(url);
-        yield return w;
-        if (w.error == null)
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
         {
-            Texture2D texture = w.texture;
+            Texture2D texture = www.texture;
             Debug.Log("*******************" + texture.width + "  " + texture.height);
             if (texture == null || texture.width < 180)
             {
@@ -42,13 +42,12 @@ public class HeadBoard : MonoBehaviour {
             else
             {
                 // The pivot is centred so the sprite sits over the level marker.
-                Sprite sp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-                transform.Find("HeadBoardIcon").GetComponentInChildren<SpriteRenderer>().sprite = sp;
+                transform.Find("HeadBoardIcon").GetComponentInChildren<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             }
         }
         else
         {
-            Debug.LogError("www.error=" + w.error);
+            Debug.LogError("www.error=" + www.error);
         }
         yield return null;
     }

@@ -38,11 +38,11 @@ public class HeadInfoItem : MonoBehaviour {
     IEnumerator LoadImg(string url)
     {
         Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~" + url);
-        WWW w = new WWW(url);
-        yield return w;
-        if (w.error == null)
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
         {
-            Texture2D texture = w.texture;
+            Texture2D texture = www.texture;
             if (texture == null || texture.width < 180f)
             {
                 Icon.sprite = HeadIcon;
@@ -51,8 +51,7 @@ public class HeadInfoItem : MonoBehaviour {
             {
                 // The pivot is the bottom-left corner, unlike the centred pivot used on the map
                 // avatars.
-                Sprite sp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
-                Icon.sprite = sp;
+                Icon.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
             }
         }
         else

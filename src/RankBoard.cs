@@ -226,11 +226,11 @@ public class RankBoard : MonoBehaviour
         string access_token = PlayerInfo.instance.playerData.channel;
 		// scope=0 selects the friend ranking for the level passed as rank_group.
 		string url = "https://m.game.weibo.cn/api/mgp/rank/show?access_token=" + access_token + "&appkey=YOUR_WEIBO_APP_KEY&rank_key=1&rank_group=" + level + "&scope=0";
-        WWW data = new WWW(url);
-        yield return data;
-        if (data.error == null)
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
         {
-            JsonData json = JsonMapper.ToObject(data.text);
+            JsonData json = JsonMapper.ToObject(www.text);
             int total = (int)json["total_number"];
             Debug.Log("======================" + total);
             JsonData ranks = json["ranks"];
@@ -242,8 +242,7 @@ public class RankBoard : MonoBehaviour
                 string score = (string)ranks[i]["score"];
                 int index = (int)ranks[i]["order"];
                 JsonData user = ranks[i]["user"];
-                JsonData id = user["id"];
-                string suid = id.ToString();
+                string suid = user["id"].ToString();
                 string name = (string)user["name"];
                 string iconUrl = (string)user["avatar_large"];
                 RankData rankData = new RankData();
@@ -270,7 +269,7 @@ public class RankBoard : MonoBehaviour
         else
         {
             
-            Debug.Log("www.error=" + data.error);
+            Debug.Log("www.error=" + www.error);
         }
         SmallLoading.GetInstance().EndLoading();
 
@@ -301,14 +300,14 @@ public class RankBoard : MonoBehaviour
             {
                 continue;
             }
-            GameObject go = Resources.Load("GameDialog/RankItem") as GameObject;
-            GameObject gameGo = Instantiate(go) as GameObject;
-            gameGo.transform.SetParent(parent);
-            gameGo.transform.localScale = Vector3.one;
-            gameGo.transform.localPosition = Vector3.zero;
-            gameGo.transform.localEulerAngles = Vector3.zero;
+            GameObject prefab = Resources.Load("GameDialog/RankItem") as GameObject;
+            GameObject row = Instantiate(prefab) as GameObject;
+            row.transform.SetParent(parent);
+            row.transform.localScale = Vector3.one;
+            row.transform.localPosition = Vector3.zero;
+            row.transform.localEulerAngles = Vector3.zero;
 
-            RankItem item = gameGo.GetComponent<RankItem>();
+            RankItem item = row.GetComponent<RankItem>();
             item.Init(i == length - 1 ? false : true, rankList[i].Item_Rank, rankList[i].Score, rankList[i].Item_Name, rankList[i].Item_IconFileName);
         }
 
@@ -476,11 +475,11 @@ public class RankBoard : MonoBehaviour
         string access_token = PlayerInfo.instance.playerData.channel;
 		// scope=1 selects the national ranking, capped at 10 entries.
 		string url = "https://m.game.weibo.cn/api/mgp/rank/show?access_token=" + access_token + "&appkey=YOUR_WEIBO_APP_KEY&rank_key=1&rank_group=" + level + "&scope=1&count=10";
-        WWW data = new WWW(url);
-        yield return data;
-        if (data.error == null)
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
         {
-            JsonData json = JsonMapper.ToObject(data.text);
+            JsonData json = JsonMapper.ToObject(www.text);
             int total = (int)json["total_number"];
             Debug.Log("======================" + total);
             JsonData ranks = json["ranks"];
@@ -490,8 +489,7 @@ public class RankBoard : MonoBehaviour
                 string score = (string)ranks[i]["score"];
                 int index = (int)ranks[i]["order"];
                 JsonData user = ranks[i]["user"];
-                JsonData id = user["id"];
-                string suid = id.ToString();
+                string suid = user["id"].ToString();
                 // Records the player's national position as received, before any local re-sort.
                 if (PlayerInfo.instance.playerData.channelSUID.Equals(suid.ToString()))
                 {
@@ -520,7 +518,7 @@ public class RankBoard : MonoBehaviour
         }
         else
         {
-            Debug.LogError("www.error=" + data.error);
+            Debug.LogError("www.error=" + www.error);
         }
 
         SmallLoading.GetInstance().EndLoading();

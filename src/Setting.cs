@@ -149,16 +149,15 @@ public class Setting : MonoBehaviour
 	IEnumerator LoadImg(string url)
 	{
 		Debug.Log ("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~"+url);
-		WWW w = new WWW (url);
-		yield return w;
+		WWW www = new WWW (url);
+		yield return www;
 
-		if (w.error == null) {
-			var texture = w.texture; //获取提示完毕的图片
+		if (www.error == null) {
+			var texture = www.texture; //获取提示完毕的图片
 			if (texture == null || texture.width < 180) {
 				PlayerIcon.sprite = HeadIcon;
 			} else {
-				Sprite tempSp = Sprite.Create (texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
-				PlayerIcon.sprite = tempSp;
+				PlayerIcon.sprite = Sprite.Create (texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 
 			}
 		} else {
@@ -296,11 +295,11 @@ public class Setting : MonoBehaviour
 
 		Debug.Log("=============OnClickChange===============");
 
-		GameObject obj = GameObject.Instantiate(ExChange) as GameObject;
-		obj.transform.parent = transform;
-		obj.transform.localPosition = new Vector3(0, 600, 0);
-		obj.transform.localScale = Vector3.one;
-		obj.transform.localRotation = Quaternion.Euler (new Vector3(0, 0, 0));
+		GameObject exChangePanel = GameObject.Instantiate(ExChange) as GameObject;
+		exChangePanel.transform.parent = transform;
+		exChangePanel.transform.localPosition = new Vector3(0, 600, 0);
+		exChangePanel.transform.localScale = Vector3.one;
+		exChangePanel.transform.localRotation = Quaternion.Euler (new Vector3(0, 0, 0));
 		TalkDataManager.getInstance ().EventWithLevel (TalkDataManager.ClickExchange);
 	}
 
