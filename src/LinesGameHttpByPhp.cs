@@ -516,14 +516,14 @@ public class LinesGameHttpByPhp
                     LevelRecordDataList.GetInstance().ClearLevelBestRecordData();
                     for (int d = 0; d < level.Count; d++)
                     {
-                        int tempLevelID = int.Parse((string)level[d]["levelID"]);
-                        int tempScore = int.Parse((string)level[d]["levelScore"]);
-                        int tempStar = int.Parse((string)level[d]["levelStar"]);
+                        int levelID = int.Parse((string)level[d]["levelID"]);
+                        int score = int.Parse((string)level[d]["levelScore"]);
+                        int star = int.Parse((string)level[d]["levelStar"]);
 
                         LevelRecordDataList.GetInstance().SetLevelBestRecordDataFromSynchronous(
-                            tempLevelID,
-                            tempScore,
-                            tempStar);
+                            levelID,
+                            score,
+                            star);
                     }
                     LevelRecordDataList.GetInstance().SynchronousSuccess();
                     LevelRecordDataList.GetInstance().SaveLevelBestRecordData();
@@ -538,8 +538,8 @@ public class LinesGameHttpByPhp
                     LevelRecordDataList.GetInstance().ClearCopyLevelPassData();
                     for (int i = 0; i < copyLevel.Count; i++)
                     {
-                        int tempLevel = int.Parse((string)copyLevel[i]["levelID"]);
-                        LevelRecordDataList.GetInstance().AddCopyLevelPassData(tempLevel, 1, "-1");
+                        int copyLevelID = int.Parse((string)copyLevel[i]["levelID"]);
+                        LevelRecordDataList.GetInstance().AddCopyLevelPassData(copyLevelID, 1, "-1");
                     }
                     LevelRecordDataList.GetInstance().CopyLevelSynchronousSuccess();
                 }
@@ -555,17 +555,17 @@ public class LinesGameHttpByPhp
 
                     for (int j = 0; j < roles.Count; j++)
                     {
-                        int mRoleID = int.Parse((string)roles[j]["roleID"]);
-                        PlayerCharacterData character = PlayerInfo.instance.characterList.getOneByID(mRoleID);
+                        int roleID = int.Parse((string)roles[j]["roleID"]);
+                        PlayerCharacterData character = PlayerInfo.instance.characterList.getOneByID(roleID);
                         if (character == null)
                         {
                             // newOne does not return the object, so it is looked up again by ID.
                             // It can still be null, and that case is checked below.
-                            PlayerInfo.instance.characterList.newOne(mRoleID);
-                            character = PlayerInfo.instance.characterList.getOneByID(mRoleID);
+                            PlayerInfo.instance.characterList.newOne(roleID);
+                            character = PlayerInfo.instance.characterList.getOneByID(roleID);
                             // Characters created after login, except role 0, are also written to
                             // the character cache.
-                            if (PlayerInfo.instance.IsLogin && character != null && mRoleID != 0)
+                            if (PlayerInfo.instance.IsLogin && character != null && roleID != 0)
                             {
                                 PlayerInfo.instance.characterList.SetCacheCharacterData(character);
                             }
@@ -594,22 +594,22 @@ public class LinesGameHttpByPhp
                     int thridid = -1;
                     for (int i = 0; i < story.Count; i++)
                     {
-                        JsonData itemJD = story[i];
-                        if (int.Parse((string)itemJD[0]) == 0)
+                        JsonData storyEntry = story[i];
+                        if (int.Parse((string)storyEntry[0]) == 0)
                         {
-                            guideID = int.Parse((string)itemJD[1]);
+                            guideID = int.Parse((string)storyEntry[1]);
                         }
-                        if (int.Parse((string)itemJD[0]) == 1)
+                        if (int.Parse((string)storyEntry[0]) == 1)
                         {
-                            firstid = int.Parse((string)itemJD[1]);
+                            firstid = int.Parse((string)storyEntry[1]);
                         }
-                        if (int.Parse((string)itemJD[0]) == 2)
+                        if (int.Parse((string)storyEntry[0]) == 2)
                         {
-                            secondid = int.Parse((string)itemJD[1]);
+                            secondid = int.Parse((string)storyEntry[1]);
                         }
-                        if (int.Parse((string)itemJD[0]) == 3)
+                        if (int.Parse((string)storyEntry[0]) == 3)
                         {
-                            thridid = int.Parse((string)itemJD[1]);
+                            thridid = int.Parse((string)storyEntry[1]);
                         }
                     }
                     // Only kind 0 is passed on, together with the sync status. Kinds 1–3 are
