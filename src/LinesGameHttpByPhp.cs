@@ -892,27 +892,27 @@ public class LinesGameHttpByPhp
             FriendDataList.GetInstance().Friendlist.Clear();
             try
             {
-                JsonData my_rankjd = resultData["my_rank"];
+                JsonData myRank = resultData["my_rank"];
                 FriendData myData = new FriendData();
-                JsonData myUserjd = my_rankjd["user"];
-                JsonData myIDjd = myUserjd["id"];
+                JsonData myUser = myRank["user"];
+                JsonData myUserID = myUser["id"];
                 // The user id may be a JSON number or a string. ToString handles both before
                 // parsing as a long.
-                myData.Item_Suid = long.Parse(myIDjd.ToString());
-                myData.Item_Name = (string)myUserjd["name"];
-                myData.Item_Rank = (int)my_rankjd["order"];
-                myData.Item_IconFileName = (string)myUserjd["avatar_large"];
+                myData.Item_Suid = long.Parse(myUserID.ToString());
+                myData.Item_Name = (string)myUser["name"];
+                myData.Item_Rank = (int)myRank["order"];
+                myData.Item_IconFileName = (string)myUser["avatar_large"];
 
                 int star = 0;
                 // ex carries the star count as text. A value that does not parse leaves Star at
                 // its default.
-                string stars = (string)my_rankjd["ex"];
+                string stars = (string)myRank["ex"];
                 if (int.TryParse(stars, out star))
                 {
                     myData.Star = star;
                 }
 
-                string levelAndScore = (string)my_rankjd["score"];
+                string levelAndScore = (string)myRank["score"];
                 // score packs level and score together. The last six digits are the score and the
                 // rest is the level. For example, "12000345" gives level 12 and score 345. A value
                 // of six digits or fewer leaves both fields unset.
@@ -926,29 +926,29 @@ public class LinesGameHttpByPhp
 
                 FriendDataList.GetInstance().MyFriend = myData;
 
-                JsonData jds = resultData["ranks"];
+                JsonData ranks = resultData["ranks"];
 
 
                 FriendData fd;
-                for (int i = 0; i < jds.Count; i++)
+                for (int i = 0; i < ranks.Count; i++)
                 {
                     fd = new FriendData();
-                    JsonData idjd = jds[i]["user"]["id"];
-                    fd.Item_Suid = long.Parse(idjd.ToString());
-                    fd.Item_Name = (string)jds[i]["user"]["name"];
+                    JsonData userID = ranks[i]["user"]["id"];
+                    fd.Item_Suid = long.Parse(userID.ToString());
+                    fd.Item_Name = (string)ranks[i]["user"]["name"];
                     // Here order is taken from the server as the rank, unlike
                     // GetMyRankByPHPCallBack, which uses list position.
-                    fd.Item_Rank = (int)jds[i]["order"];
-                    fd.Item_IconFileName = (string)jds[i]["user"]["avatar_large"];
+                    fd.Item_Rank = (int)ranks[i]["order"];
+                    fd.Item_IconFileName = (string)ranks[i]["user"]["avatar_large"];
 
                     star = 0;
-                    stars = (string)jds[i]["ex"];
+                    stars = (string)ranks[i]["ex"];
                     if (int.TryParse(stars, out star))
                     {
                         fd.Star = star;
                     }
 
-                    levelAndScore = (string)jds[i]["score"];
+                    levelAndScore = (string)ranks[i]["score"];
                     if (levelAndScore.Length > 6)
                     {
                         string levelStr = levelAndScore.Substring(0, levelAndScore.Length - 6);
@@ -1150,19 +1150,19 @@ public class LinesGameHttpByPhp
             FriendDataList.GetInstance().MyRanklist.Clear();
             try
             {
-                JsonData jds = resultData["ranks"];
+                JsonData ranks = resultData["ranks"];
                 FriendData fd;
-                for (int i = 0; i < jds.Count; i++)
+                for (int i = 0; i < ranks.Count; i++)
                 {
                     fd = new FriendData();
-                    JsonData idjd = jds[i]["user"]["id"];
-                    fd.Item_Suid = long.Parse(idjd.ToString());
-                    fd.Item_Name = (string)jds[i]["user"]["name"];
+                    JsonData userID = ranks[i]["user"]["id"];
+                    fd.Item_Suid = long.Parse(userID.ToString());
+                    fd.Item_Name = (string)ranks[i]["user"]["name"];
                     // Rank comes from position in the returned list (index 0 → rank 1), not from
                     // the server's order field.
                     fd.Item_Rank = i + 1;   //Order的大小排序测试是错误的，这里改为list顺序
-                    fd.Item_IconFileName = (string)jds[i]["user"]["avatar_large"];
-                    string levelAndScore = (string)jds[i]["score"];
+                    fd.Item_IconFileName = (string)ranks[i]["user"]["avatar_large"];
+                    string levelAndScore = (string)ranks[i]["score"];
                     // This uses the same packing as the friend list: the last six digits are the
                     // score and the rest is the level.
                     if (levelAndScore.Length > 6)
