@@ -182,16 +182,14 @@ public class LinesGameHttpByPhp
             int status = (int)resultData["status"];
             if (status == 1)
             {
-                JsonData datajd = resultData["data"];
                 // Every later request builds its URL from this server address, so this call has to
                 // finish before login or sync.
-                PlayerDataDefine.ServerAddress = (string)datajd;
+                PlayerDataDefine.ServerAddress = (string)resultData["data"];
                 // clientVersion is optional. If it is missing or not a string, the cast throws,
                 // the empty catch swallows it, and the view type keeps its current value.
                 try
                 {
-                    JsonData typejd = resultData["clientVersion"];
-                    string type = (string)typejd;
+                    string type = (string)resultData["clientVersion"];
                     // Only the exact value "A" selects layout A. Any other string, including an
                     // empty one, selects layout B.
                     if (type == "A")
@@ -342,8 +340,7 @@ public class LinesGameHttpByPhp
                 // prefab's own transform says.
                 versionDialog.transform.localPosition = new Vector3(0, 0, -100);
                 versionDialog.transform.localScale = Vector3.one;
-                GameVersion gv = versionDialog.GetComponent<GameVersion>();
-                gv.Init(downloadURL);
+                versionDialog.GetComponent<GameVersion>().Init(downloadURL);
                 // Login is reported as failed so the caller does not go on with an outdated
                 // client.
                 isSuccess = false;
@@ -458,7 +455,7 @@ public class LinesGameHttpByPhp
                 {
                     if ((string)data["monthCard"][i] != string.Empty)
                     {
-                        MyMonthlyData myMonthly = VipDataList.GetInstance().AddMyMonthlyDataByID(1001 + i, int.Parse((string)data["monthCard"][i]));
+                        VipDataList.GetInstance().AddMyMonthlyDataByID(1001 + i, int.Parse((string)data["monthCard"][i]));
                     }
                 }
                 JsonData vip = data["vip"];
@@ -834,7 +831,6 @@ public class LinesGameHttpByPhp
         if (isSuccess)
         {
             JsonData resultData = JsonMapper.ToObject(result);
-            PlayerData playData = PlayerInfo.instance.playerData;
             int status = (int)resultData["status"];
             if (status != 1)
             {
