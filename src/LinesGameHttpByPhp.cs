@@ -1047,8 +1047,8 @@ public class LinesGameHttpByPhp
                             fd = (FriendData)FriendDataList.GetInstance().Friendlist[i];
                             // accepter_suid is read through ToString, so either a number or a
                             // string parses.
-                            long tempSuid = long.Parse(MarkList[j]["accepter_suid"].ToString());
-                            if (fd.Item_Suid == tempSuid)
+                            long accepterSuid = long.Parse(MarkList[j]["accepter_suid"].ToString());
+                            if (fd.Item_Suid == accepterSuid)
                             {
                                 fd.Item_IsSendPhysical = true;
                                 break;
@@ -1067,8 +1067,8 @@ public class LinesGameHttpByPhp
                         for (int j = 0; j < AskFor.Count; j++)
                         {
                             fd = (FriendData)FriendDataList.GetInstance().Friendlist[i];
-                            long tempSuid = long.Parse(AskFor[j]["accepter_suid"].ToString());
-                            if (fd.Item_Suid == tempSuid)
+                            long accepterSuid = long.Parse(AskFor[j]["accepter_suid"].ToString());
+                            if (fd.Item_Suid == accepterSuid)
                             {
                                 fd.Item_IsAskPhysical = true;
                                 break;
