@@ -139,12 +139,9 @@ namespace WelroTro
 				return false;
 			}
 
-			string v1 = oldApk.version;
-			string v2 = newApk.version;
-
-			string[] va1 = v1.Split('.');
-			string[] va2 = v2.Split('.');
-			if(int.Parse(va1[0]) < int.Parse(va2[0])){
+			string[] oldParts = oldApk.version.Split('.');
+			string[] newParts = newApk.version.Split('.');
+			if(int.Parse(oldParts[0]) < int.Parse(newParts[0])){
 				return true;
 			}
 			return false;
@@ -152,11 +149,11 @@ namespace WelroTro
 
 		public WelrotroVersionData GetAPKVersionData(ArrayList list)
 		{
-			WelrotroVersionData v;
+			WelrotroVersionData data;
 			for(int i = 0;i < list.Count;i ++){
-				v = (WelrotroVersionData)list[i];
-				if(v.fileType == WelrotroVersionData.VESION_FILE_TYPE.APK){
-					return v;
+				data = (WelrotroVersionData)list[i];
+				if(data.fileType == WelrotroVersionData.VESION_FILE_TYPE.APK){
+					return data;
 				}
 			}
 			return null;

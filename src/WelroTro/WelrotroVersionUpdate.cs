@@ -287,10 +287,7 @@ namespace WelroTro
 
         public string PathURL()
         {
-            string path = null;
-
-            path = Application.persistentDataPath+"/";
-            return path; 
+            return Application.persistentDataPath+"/";
         }
 
 
