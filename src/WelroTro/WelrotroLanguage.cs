@@ -12,22 +12,22 @@ namespace WelroTro{
 		
 		private static WelrotroLanguage inst;
 
-        private static string languageInfoStr = "zh";
+        private static string curLanguageType = "zh";
 
 		private WelrotroLanguage(){
 
-            List<List<string>> data = WelrotroLanguageSetting.GetInstance().GetData();
+            List<List<string>> languages = WelrotroLanguageSetting.GetInstance().GetData();
 
-            string str = WelrotroSave.GetString("SETING_LANGUGE");
-            if (str == string.Empty)
+            string savedLanguage = WelrotroSave.GetString("SETING_LANGUGE");
+            if (savedLanguage == string.Empty)
             {
                 try
                 {
-                    for (int i = 0; i < data.Count; i++)
+                    for (int i = 0; i < languages.Count; i++)
                     {
-                        if (data[i][2] != null && data[i][2] != string.Empty)
+                        if (languages[i][2] != null && languages[i][2] != string.Empty)
                         {
-                            languageInfoStr = data[i][1];
+                            curLanguageType = languages[i][1];
                             break;
                         }
                     }
@@ -39,7 +39,7 @@ namespace WelroTro{
             }
             else
             {
-                languageInfoStr = str;
+                curLanguageType = savedLanguage;
             }
 
             ReLoadData();
@@ -65,23 +65,23 @@ namespace WelroTro{
 
         public static string GetCurLanguageType()
         {
-            return languageInfoStr;
+            return curLanguageType;
         }
 
         public static void SetCurLanguageType(string type)
         {
-            languageInfoStr = type;
+            curLanguageType = type;
             WelrotroSave.SetString("SETING_LANGUGE", type);
         }
 
         public bool IsLanguageSupport(string languageType)
         { 
-            List<List<string>> data = WelrotroLanguageSetting.GetInstance().GetData();
-            for (int i = 0; i < data.Count; i++)
+            List<List<string>> languages = WelrotroLanguageSetting.GetInstance().GetData();
+            for (int i = 0; i < languages.Count; i++)
             {
-                if (data[i][1] == languageType)
+                if (languages[i][1] == languageType)
                 {
-                    if(data[i][2] != null && data[i][2] != string.Empty)
+                    if(languages[i][2] != null && languages[i][2] != string.Empty)
                     {
                         return true;
                     }
