@@ -121,16 +121,16 @@ public class PropCkDataList
 
     public void SetData()
     {
-        string temp = string.Empty;
+        string saved = string.Empty;
         for (int i = 0; i < PropCkList.Count; i++)
         {
             PropCkData data = (PropCkData)PropCkList[i];
             if (i > 0)
             {
-                temp += ";";
+                saved += ";";
             }
-            temp += data.ItemID + "," + data.BuyNumber + "," + data.UseNumber;
+            saved += data.ItemID + "," + data.BuyNumber + "," + data.UseNumber;
         }
-        WelrotroSave.SetString(SAVE_KEY, temp, true);
+        WelrotroSave.SetString(SAVE_KEY, saved, true);
     }
 }

@@ -52,13 +52,13 @@ namespace WelroTro.Data.LoadingTip
 			string data = null;
 
 			//AB包形式
-			string tempName = CSVName.Substring(0, CSVName.IndexOf("."));
+			string bundleName = CSVName.Substring(0, CSVName.IndexOf("."));
 
 			// Read from the loaded asset bundle when it has the file, otherwise from the CSV
 			// loader.
-			if(AssetResources.instance.GetAssetByName(tempName) != null)
+			if(AssetResources.instance.GetAssetByName(bundleName) != null)
 			{
-				data = AssetResources.instance.GetContents<Object>(tempName, string.Empty).ToString();
+				data = AssetResources.instance.GetContents<Object>(bundleName, string.Empty).ToString();
 			}
 			//非AB包形式
 			else
@@ -115,15 +115,15 @@ namespace WelroTro.Data.LoadingTip
 		/// <returns>The tipdata.</returns>
 		private TipData GetTipdata()
 		{
-			TipData  temp;
+			TipData  tip;
 
 			for(int i = 0 ; i< Tiplist.Count ; i++ )
 			{
-				temp = (TipData)Tiplist[i];
+				tip = (TipData)Tiplist[i];
 
-				if(temp.Tip_Id == tipID)
+				if(tip.Tip_Id == tipID)
 				{
-					return temp;
+					return tip;
 				}
 			}
 			return null;
@@ -135,15 +135,15 @@ namespace WelroTro.Data.LoadingTip
 		/// <returns>The tip description.</returns>
 		public string GetTipDescription()
 		{	
-			TipData temp = GetTipdata();
+			TipData tip = GetTipdata();
 
-			if (temp != null) {
+			if (tip != null) {
 				
 				// Advances only once a tip has been found, so an unmatched ID stays stuck and
 				// keeps returning empty.
 				SetTipID();
 				
-				return temp.Tip_Description;
+				return tip.Tip_Description;
 			}
 
 			return string.Empty;

@@ -103,17 +103,17 @@ namespace WelroTro.Data.PlayerData
 
         public void saveData(bool immediateSave)
         {
-            string temp = string.Empty;
+            string saved = string.Empty;
             for (int i = 0; i < list.Count; i++)
             {
                 PlayerCharacterData data = list[i];
                 if (i > 0)
                 {
-                    temp += ";";
+                    saved += ";";
                 }
-                temp += data.id + "," + data.level + "," + data.starLevel + "," + data.avatarID + "," + (data.isFighting ? 1 : 0);
+                saved += data.id + "," + data.level + "," + data.starLevel + "," + data.avatarID + "," + (data.isFighting ? 1 : 0);
             }
-            WelrotroSave.SetString(SAVE_KEY, temp, immediateSave);
+            WelrotroSave.SetString(SAVE_KEY, saved, immediateSave);
         }
 
         /// <summary>
