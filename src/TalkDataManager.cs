@@ -106,22 +106,22 @@ public class TalkDataManager
         map.Add("level", level.ToString());
         TalkingDataGA.OnEvent(eventKey, map);
     }
-    public void EventWithLevelAndRole(string eventKey,int level = 0)
+    public void EventWithLevelAndRole(string eventKey,int roleLevel = 0)
     {
         Dictionary<string, object> map = new Dictionary<string, object>();
-        int _level = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
-        PlayerCharacterData  _role = PlayerInfo.instance.characterList.getOneByID(0);
+        int maxLevel = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
+        PlayerCharacterData  role = PlayerInfo.instance.characterList.getOneByID(0);
 
         map.Add("num", 1);
-        map.Add("level", _level.ToString());
-        // An explicit positive level takes the place of the role level of character 0.
-        if(level > 0)
+        map.Add("level", maxLevel.ToString());
+        // An explicit positive roleLevel takes the place of the role level of character 0.
+        if(roleLevel > 0)
         {
-           map.Add("role", level.ToString()); 
+           map.Add("role", roleLevel.ToString()); 
         }
-        else if (_role != null)
+        else if (role != null)
         {
-            map.Add("role", _role.level.ToString());
+            map.Add("role", role.level.ToString());
         }
 
         TalkingDataGA.OnEvent(eventKey, map);
@@ -130,16 +130,16 @@ public class TalkDataManager
     public void BuyItem(int id, int num, string source, string time)
     {
         Dictionary<string, object> map = new Dictionary<string, object>();
-        int _level = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
-        PlayerCharacterData _role = PlayerInfo.instance.characterList.getOneByID(0);
+        int maxLevel = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
+        PlayerCharacterData role = PlayerInfo.instance.characterList.getOneByID(0);
 
         map.Add("num", num);
         map.Add("source", source);
         map.Add("time", time);
-        map.Add("level", _level.ToString());        
-        if (_role != null)
+        map.Add("level", maxLevel.ToString());        
+        if (role != null)
         {
-            map.Add("role", _role.level.ToString());
+            map.Add("role", role.level.ToString());
         }
         // Event name includes the item id, e.g. "BuyItem12", so each item is tracked as its own
         // event.
@@ -149,16 +149,16 @@ public class TalkDataManager
     public void UseItem(int id, int num, string source, string time)
     {
         Dictionary<string, object> map = new Dictionary<string, object>();
-        int _level = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
-        PlayerCharacterData _role = PlayerInfo.instance.characterList.getOneByID(0);
+        int maxLevel = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
+        PlayerCharacterData role = PlayerInfo.instance.characterList.getOneByID(0);
 
         map.Add("num", num);
         map.Add("source", source);
         map.Add("time", time);
-        map.Add("level", _level.ToString());
-        if (_role != null)
+        map.Add("level", maxLevel.ToString());
+        if (role != null)
         {
-            map.Add("role", _role.level.ToString());
+            map.Add("role", role.level.ToString());
         }
         TalkingDataGA.OnEvent("UseItem" + id, map);
     }
