@@ -53,8 +53,8 @@ public class GameDataDriver : MonoBehaviour
 		if (isSuc) {
 			UnityEngine.Debug.Log ("无网到有网状态");
 
-			GameObject go = Resources.Load ("GameDialog/ReLoginTip") as GameObject;
-			GameObject reLoginTip = GameObject.Instantiate (go) as GameObject;
+			GameObject reLoginTipPrefab = Resources.Load ("GameDialog/ReLoginTip") as GameObject;
+			GameObject reLoginTip = GameObject.Instantiate (reLoginTipPrefab) as GameObject;
 			reLoginTip.transform.localScale = Vector3.one;
 			reLoginTip.transform.localPosition = Vector3.zero;
 			reLoginTip.transform.localEulerAngles = Vector3.zero;
@@ -78,16 +78,14 @@ public class GameDataDriver : MonoBehaviour
     {
         if (frame % fps != 0)
             return;
-        WelroTro.Data.PlayerData.PlayerData data = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData;
-        data.saveData(false);
+        WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.saveData(false);
     }
 
     private void playerCharacterAutoSave()
     {
         if (frame % fps != 0)
             return;
-        WelroTro.Data.PlayerData.CharacterList data = WelroTro.Data.PlayerData.PlayerInfo.instance.characterList;
-        data.saveData(false);
+        WelroTro.Data.PlayerData.PlayerInfo.instance.characterList.saveData(false);
     }
 
     private void OnApplicationQuit()
