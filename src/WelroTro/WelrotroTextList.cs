@@ -28,13 +28,13 @@ namespace WelroTro{
 		
 		#endregion
 		
-		private bool initData = false;
+		private bool isInited = false;
 		
 		private ArrayList list;
 		private ArrayList valueTypelist;
 		
 		public bool isInit(){
-			return initData;
+			return isInited;
 		}
 		
 		public WelrotroTextData[] getAllWelrotroTextData(){
@@ -121,7 +121,7 @@ namespace WelroTro{
 				
 			}
 			
-			initData = true;
+			isInited = true;
 		}
 		
 	}
