@@ -358,10 +358,6 @@ public class SinaGameManager : MonoBehaviour
 
     IEnumerator SendWeiBoMessage(string _message,string _picUrl, System.Action _callBack, bool _usePicUrl)
     {
-        // _token is unused; the form reads the same channel value directly as the access token.
-        string _token = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channel;
-        int _channelId = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID;
-
         if(NativeManager.Instance.canShareMessage)
         {
             NetLoading.GetInstance().ShowLoading();
@@ -509,8 +505,8 @@ public class SinaGameManager : MonoBehaviour
             long timeStamp = refillsAfterNext * WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.flashRefillTimer;
             timeStamp += WelroTro.Data.PlayerData.PlayerInfo.instance.GetNextGiveEnergyTime();
 
-            PushMessageLocalData tempPush = new PushMessageLocalData("樱桃小丸子提醒", "您的体力已经回复满！！！", timeStamp);
-            AddLocalNotify(tempPush.ToString());
+            PushMessageLocalData energyFullPush = new PushMessageLocalData("樱桃小丸子提醒", "您的体力已经回复满！！！", timeStamp);
+            AddLocalNotify(energyFullPush.ToString());
         }
     }
 
