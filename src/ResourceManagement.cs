@@ -49,8 +49,7 @@ public class ResourceManagement
         if (loadedBundles.TryGetValue(name, out assetbundle) == false)
         {        
             AssetBundle loadedBundle = null;
-            string path = filepath;
-           FileInfo info = new FileInfo(path + "//" + name + ".unity3d");
+           FileInfo info = new FileInfo(filepath + "//" + name + ".unity3d");
            if (!info.Exists)
            {
                Debug.Log("No");
@@ -96,13 +95,13 @@ public class ResourceManagement
             name = name + ".bytes";
         }
         AssetBundle assetbundle = null;
-        bool flag = loadedBundles.TryGetValue(name, out assetbundle);
-        if (!flag || assetbundle == null)
+        bool isCached = loadedBundles.TryGetValue(name, out assetbundle);
+        if (!isCached || assetbundle == null)
         {
             if (LoadAssetBunld(name))
             {
-                flag = loadedBundles.TryGetValue(name, out assetbundle);
-                if (flag && assetbundle != null)
+                isCached = loadedBundles.TryGetValue(name, out assetbundle);
+                if (isCached && assetbundle != null)
                 {
                     WelrotroLog.warn("LoadAssetBunld at first");
                     return assetbundle;
