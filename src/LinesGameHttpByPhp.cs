@@ -2005,7 +2005,7 @@ public class LinesGameHttpByPhp
                 // The mail has to be in Maillist already, so the list must be fetched before a
                 // mail is opened.
                 MailData mailData = MailDataList.GetInstance().GetMaildata(id);
-                string content = ((string)data["mailContent"]).ToString();
+                string content = (string)data["mailContent"];
                 // In the mail body every space becomes a tab, and the two-character sequence \n
                 // becomes a real newline.
                 content = content.Replace(" ", "\t");
