@@ -46,9 +46,9 @@ public class TableTests
     [Fact]
     public void APlayerBoostFindsItsBuffRow()
     {
-        PlayerBuffData boost = PlayerBuffData.DataFormString("7,2,2024-05-06 07:08:09");
+        PlayerBuffData boost = PlayerBuffData.DataFromString("7,2,2024-05-06 07:08:09");
         Assert.Equal((7, "2024-05-06 07:08:09"), (boost.ID, boost.BuffGetTime));
         Assert.Equal(("double_energy", 2, "60", "双倍体力"), (boost.GetBuffData().Buff_Type, boost.GetBuffData().Buff_Type_key, boost.GetBuffData().Buff_Time, boost.GetBuffData().Buff_Name));
-        Assert.Null(PlayerBuffData.DataFormString(string.Empty));
+        Assert.Null(PlayerBuffData.DataFromString(string.Empty));
     }
 }

@@ -66,7 +66,7 @@ namespace WelroTro.HttpCommand.Data
         /// Returns null for null or empty text; a BuffGetTime containing ',' would be cut at the
         /// first comma.
         /// </summary>
-        public static PlayerBuffData DataFormString(string dataString)
+        public static PlayerBuffData DataFromString(string dataString)
         {
             if (dataString == null || dataString.Equals(string.Empty))
             {
