@@ -55,9 +55,9 @@ public class NativeManager
 	public void InitNative()
 	{
 		// Each call creates another GameObject and replaces the reference held in sinaGameManager.
-		GameObject obj = new GameObject();
-		obj.name = "NativeManager";
-		sinaGameManager = obj.AddComponent<SinaGameManager>();
+		GameObject bridgeObject = new GameObject();
+		bridgeObject.name = "NativeManager";
+		sinaGameManager = bridgeObject.AddComponent<SinaGameManager>();
 	}
 
     public void InitTalkingData()
@@ -66,12 +66,12 @@ public class NativeManager
         // per scene lookup.
         TalkingDataGA.OnStart(NativeConstant.appKey, NativeConstant.channelId);
 
-        GameObject obj = GameObject.Find("TalkingDataManager");
-        if (obj == null)
+        GameObject managerObject = GameObject.Find("TalkingDataManager");
+        if (managerObject == null)
         {
-            obj = new GameObject();                        
-            obj.name = "TalkingDataManager";
-            obj.AddComponent<TalkingDataManager>();
+            managerObject = new GameObject();                        
+            managerObject.name = "TalkingDataManager";
+            managerObject.AddComponent<TalkingDataManager>();
         }
     }
 
