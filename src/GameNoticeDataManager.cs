@@ -23,13 +23,13 @@ public class GameNoticeDataManager
 	
 	public void GetGameNotice(WelroTro.HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
 	{
-		HttpFormData cmdDataform=new HttpFormData();
+		HttpFormData httpFormData=new HttpFormData();
         // A channel id of -1 is replaced by a fixed default channel.
-        cmdDataform.AddField("channelID", WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID != -1 ? WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID : LinesDefine.WeiBoChannelId);
-		cmdDataform.AddField ("version", "1.0.4");
+        httpFormData.AddField("channelID", WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID != -1 ? WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.channelID : LinesDefine.WeiBoChannelId);
+		httpFormData.AddField ("version", "1.0.4");
 		
 		WelroTro.HttpCommand.HttpCommandByPhp httpCommandByPhp=new WelroTro.HttpCommand.HttpCommandByPhp();
-		httpCommandByPhp.HttpCommandByPHP(GetGameNoticeCallBack, gameEventCallBack, "PlayerAction/getNoticeList/", cmdDataform, null);
+		httpCommandByPhp.HttpCommandByPHP(GetGameNoticeCallBack, gameEventCallBack, "PlayerAction/getNoticeList/", httpFormData, null);
 	}
 	
 	public void GetGameNoticeCallBack(bool isSuccess, String result, WelroTro.HttpCommand.CommandDelegateGameCallBack gameEventCallBack)
