@@ -182,16 +182,14 @@ public class LinesGameHttpByPhp
             int status = (int)resultData["status"];
             if (status == 1)
             {
-                JsonData datajd = resultData["data"];
                 // Every later request builds its URL from this server address, so this call has to
                 // finish before login or sync.
-                PlayerDataDefine.ServerAddress = (string)datajd;
+                PlayerDataDefine.ServerAddress = (string)resultData["data"];
                 // clientVersion is optional. If it is missing or not a string, the cast throws,
                 // the empty catch swallows it, and the view type keeps its current value.
                 try
                 {
-                    JsonData typejd = resultData["clientVersion"];
-                    string type = (string)typejd;
+                    string type = (string)resultData["clientVersion"];
                     // Only the exact value "A" selects layout A. Any other string, including an
                     // empty one, selects layout B.
                     if (type == "A")
@@ -342,8 +340,7 @@ public class LinesGameHttpByPhp
                 // prefab's own transform says.
                 versionDialog.transform.localPosition = new Vector3(0, 0, -100);
                 versionDialog.transform.localScale = Vector3.one;
-                GameVersion gv = versionDialog.GetComponent<GameVersion>();
-                gv.Init(downloadURL);
+                versionDialog.GetComponent<GameVersion>().Init(downloadURL);
                 // Login is reported as failed so the caller does not go on with an outdated
                 // client.
                 isSuccess = false;
@@ -458,7 +455,7 @@ public class LinesGameHttpByPhp
                 {
                     if ((string)data["monthCard"][i] != string.Empty)
                     {
-                        MyMonthlyData myMonthly = VipDataList.GetInstance().AddMyMonthlyDataByID(1001 + i, int.Parse((string)data["monthCard"][i]));
+                        VipDataList.GetInstance().AddMyMonthlyDataByID(1001 + i, int.Parse((string)data["monthCard"][i]));
                     }
                 }
                 JsonData vip = data["vip"];
@@ -516,14 +513,14 @@ public class LinesGameHttpByPhp
                     LevelRecordDataList.GetInstance().ClearLevelBestRecordData();
                     for (int d = 0; d < level.Count; d++)
                     {
-                        int tempLevelID = int.Parse((string)level[d]["levelID"]);
-                        int tempScore = int.Parse((string)level[d]["levelScore"]);
-                        int tempStar = int.Parse((string)level[d]["levelStar"]);
+                        int levelID = int.Parse((string)level[d]["levelID"]);
+                        int score = int.Parse((string)level[d]["levelScore"]);
+                        int star = int.Parse((string)level[d]["levelStar"]);
 
                         LevelRecordDataList.GetInstance().SetLevelBestRecordDataFromSynchronous(
-                            tempLevelID,
-                            tempScore,
-                            tempStar);
+                            levelID,
+                            score,
+                            star);
                     }
                     LevelRecordDataList.GetInstance().SynchronousSuccess();
                     LevelRecordDataList.GetInstance().SaveLevelBestRecordData();
@@ -538,8 +535,8 @@ public class LinesGameHttpByPhp
                     LevelRecordDataList.GetInstance().ClearCopyLevelPassData();
                     for (int i = 0; i < copyLevel.Count; i++)
                     {
-                        int tempLevel = int.Parse((string)copyLevel[i]["levelID"]);
-                        LevelRecordDataList.GetInstance().AddCopyLevelPassData(tempLevel, 1, "-1");
+                        int copyLevelID = int.Parse((string)copyLevel[i]["levelID"]);
+                        LevelRecordDataList.GetInstance().AddCopyLevelPassData(copyLevelID, 1, "-1");
                     }
                     LevelRecordDataList.GetInstance().CopyLevelSynchronousSuccess();
                 }
@@ -555,17 +552,17 @@ public class LinesGameHttpByPhp
 
                     for (int j = 0; j < roles.Count; j++)
                     {
-                        int mRoleID = int.Parse((string)roles[j]["roleID"]);
-                        PlayerCharacterData character = PlayerInfo.instance.characterList.getOneByID(mRoleID);
+                        int roleID = int.Parse((string)roles[j]["roleID"]);
+                        PlayerCharacterData character = PlayerInfo.instance.characterList.getOneByID(roleID);
                         if (character == null)
                         {
                             // newOne does not return the object, so it is looked up again by ID.
                             // It can still be null, and that case is checked below.
-                            PlayerInfo.instance.characterList.newOne(mRoleID);
-                            character = PlayerInfo.instance.characterList.getOneByID(mRoleID);
+                            PlayerInfo.instance.characterList.newOne(roleID);
+                            character = PlayerInfo.instance.characterList.getOneByID(roleID);
                             // Characters created after login, except role 0, are also written to
                             // the character cache.
-                            if (PlayerInfo.instance.IsLogin && character != null && mRoleID != 0)
+                            if (PlayerInfo.instance.IsLogin && character != null && roleID != 0)
                             {
                                 PlayerInfo.instance.characterList.SetCacheCharacterData(character);
                             }
@@ -594,22 +591,22 @@ public class LinesGameHttpByPhp
                     int thridid = -1;
                     for (int i = 0; i < story.Count; i++)
                     {
-                        JsonData itemJD = story[i];
-                        if (int.Parse((string)itemJD[0]) == 0)
+                        JsonData storyEntry = story[i];
+                        if (int.Parse((string)storyEntry[0]) == 0)
                         {
-                            guideID = int.Parse((string)itemJD[1]);
+                            guideID = int.Parse((string)storyEntry[1]);
                         }
-                        if (int.Parse((string)itemJD[0]) == 1)
+                        if (int.Parse((string)storyEntry[0]) == 1)
                         {
-                            firstid = int.Parse((string)itemJD[1]);
+                            firstid = int.Parse((string)storyEntry[1]);
                         }
-                        if (int.Parse((string)itemJD[0]) == 2)
+                        if (int.Parse((string)storyEntry[0]) == 2)
                         {
-                            secondid = int.Parse((string)itemJD[1]);
+                            secondid = int.Parse((string)storyEntry[1]);
                         }
-                        if (int.Parse((string)itemJD[0]) == 3)
+                        if (int.Parse((string)storyEntry[0]) == 3)
                         {
-                            thridid = int.Parse((string)itemJD[1]);
+                            thridid = int.Parse((string)storyEntry[1]);
                         }
                     }
                     // Only kind 0 is passed on, together with the sync status. Kinds 1–3 are
@@ -834,7 +831,6 @@ public class LinesGameHttpByPhp
         if (isSuccess)
         {
             JsonData resultData = JsonMapper.ToObject(result);
-            PlayerData playData = PlayerInfo.instance.playerData;
             int status = (int)resultData["status"];
             if (status != 1)
             {
@@ -892,27 +888,27 @@ public class LinesGameHttpByPhp
             FriendDataList.GetInstance().Friendlist.Clear();
             try
             {
-                JsonData my_rankjd = resultData["my_rank"];
+                JsonData myRank = resultData["my_rank"];
                 FriendData myData = new FriendData();
-                JsonData myUserjd = my_rankjd["user"];
-                JsonData myIDjd = myUserjd["id"];
+                JsonData myUser = myRank["user"];
+                JsonData myUserID = myUser["id"];
                 // The user id may be a JSON number or a string. ToString handles both before
                 // parsing as a long.
-                myData.Item_Suid = long.Parse(myIDjd.ToString());
-                myData.Item_Name = (string)myUserjd["name"];
-                myData.Item_Rank = (int)my_rankjd["order"];
-                myData.Item_IconFileName = (string)myUserjd["avatar_large"];
+                myData.Item_Suid = long.Parse(myUserID.ToString());
+                myData.Item_Name = (string)myUser["name"];
+                myData.Item_Rank = (int)myRank["order"];
+                myData.Item_IconFileName = (string)myUser["avatar_large"];
 
                 int star = 0;
                 // ex carries the star count as text. A value that does not parse leaves Star at
                 // its default.
-                string stars = (string)my_rankjd["ex"];
+                string stars = (string)myRank["ex"];
                 if (int.TryParse(stars, out star))
                 {
                     myData.Star = star;
                 }
 
-                string levelAndScore = (string)my_rankjd["score"];
+                string levelAndScore = (string)myRank["score"];
                 // score packs level and score together. The last six digits are the score and the
                 // rest is the level. For example, "12000345" gives level 12 and score 345. A value
                 // of six digits or fewer leaves both fields unset.
@@ -926,29 +922,29 @@ public class LinesGameHttpByPhp
 
                 FriendDataList.GetInstance().MyFriend = myData;
 
-                JsonData jds = resultData["ranks"];
+                JsonData ranks = resultData["ranks"];
 
 
                 FriendData fd;
-                for (int i = 0; i < jds.Count; i++)
+                for (int i = 0; i < ranks.Count; i++)
                 {
                     fd = new FriendData();
-                    JsonData idjd = jds[i]["user"]["id"];
-                    fd.Item_Suid = long.Parse(idjd.ToString());
-                    fd.Item_Name = (string)jds[i]["user"]["name"];
+                    JsonData userID = ranks[i]["user"]["id"];
+                    fd.Item_Suid = long.Parse(userID.ToString());
+                    fd.Item_Name = (string)ranks[i]["user"]["name"];
                     // Here order is taken from the server as the rank, unlike
                     // GetMyRankByPHPCallBack, which uses list position.
-                    fd.Item_Rank = (int)jds[i]["order"];
-                    fd.Item_IconFileName = (string)jds[i]["user"]["avatar_large"];
+                    fd.Item_Rank = (int)ranks[i]["order"];
+                    fd.Item_IconFileName = (string)ranks[i]["user"]["avatar_large"];
 
                     star = 0;
-                    stars = (string)jds[i]["ex"];
+                    stars = (string)ranks[i]["ex"];
                     if (int.TryParse(stars, out star))
                     {
                         fd.Star = star;
                     }
 
-                    levelAndScore = (string)jds[i]["score"];
+                    levelAndScore = (string)ranks[i]["score"];
                     if (levelAndScore.Length > 6)
                     {
                         string levelStr = levelAndScore.Substring(0, levelAndScore.Length - 6);
@@ -1051,8 +1047,8 @@ public class LinesGameHttpByPhp
                             fd = (FriendData)FriendDataList.GetInstance().Friendlist[i];
                             // accepter_suid is read through ToString, so either a number or a
                             // string parses.
-                            long tempSuid = long.Parse(MarkList[j]["accepter_suid"].ToString());
-                            if (fd.Item_Suid == tempSuid)
+                            long accepterSuid = long.Parse(MarkList[j]["accepter_suid"].ToString());
+                            if (fd.Item_Suid == accepterSuid)
                             {
                                 fd.Item_IsSendPhysical = true;
                                 break;
@@ -1071,8 +1067,8 @@ public class LinesGameHttpByPhp
                         for (int j = 0; j < AskFor.Count; j++)
                         {
                             fd = (FriendData)FriendDataList.GetInstance().Friendlist[i];
-                            long tempSuid = long.Parse(AskFor[j]["accepter_suid"].ToString());
-                            if (fd.Item_Suid == tempSuid)
+                            long accepterSuid = long.Parse(AskFor[j]["accepter_suid"].ToString());
+                            if (fd.Item_Suid == accepterSuid)
                             {
                                 fd.Item_IsAskPhysical = true;
                                 break;
@@ -1150,19 +1146,19 @@ public class LinesGameHttpByPhp
             FriendDataList.GetInstance().MyRanklist.Clear();
             try
             {
-                JsonData jds = resultData["ranks"];
+                JsonData ranks = resultData["ranks"];
                 FriendData fd;
-                for (int i = 0; i < jds.Count; i++)
+                for (int i = 0; i < ranks.Count; i++)
                 {
                     fd = new FriendData();
-                    JsonData idjd = jds[i]["user"]["id"];
-                    fd.Item_Suid = long.Parse(idjd.ToString());
-                    fd.Item_Name = (string)jds[i]["user"]["name"];
+                    JsonData userID = ranks[i]["user"]["id"];
+                    fd.Item_Suid = long.Parse(userID.ToString());
+                    fd.Item_Name = (string)ranks[i]["user"]["name"];
                     // Rank comes from position in the returned list (index 0 → rank 1), not from
                     // the server's order field.
                     fd.Item_Rank = i + 1;   //Order的大小排序测试是错误的，这里改为list顺序
-                    fd.Item_IconFileName = (string)jds[i]["user"]["avatar_large"];
-                    string levelAndScore = (string)jds[i]["score"];
+                    fd.Item_IconFileName = (string)ranks[i]["user"]["avatar_large"];
+                    string levelAndScore = (string)ranks[i]["score"];
                     // This uses the same packing as the friend list: the last six digits are the
                     // score and the rest is the level.
                     if (levelAndScore.Length > 6)
@@ -2009,7 +2005,7 @@ public class LinesGameHttpByPhp
                 // The mail has to be in Maillist already, so the list must be fetched before a
                 // mail is opened.
                 MailData mailData = MailDataList.GetInstance().GetMaildata(id);
-                string content = ((string)data["mailContent"]).ToString();
+                string content = (string)data["mailContent"];
                 // In the mail body every space becomes a tab, and the two-character sequence \n
                 // becomes a real newline.
                 content = content.Replace(" ", "\t");
