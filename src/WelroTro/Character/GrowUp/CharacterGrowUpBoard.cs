@@ -116,55 +116,55 @@ namespace WelroTro.Character.GrowUp
         ///每种材料的显示
         private bool setNeedGameObjects(IList<CharacterLevelOrGrowDataGoods> goodsList)
         {
-            PlayerData data = PlayerInfo.instance.playerData;
+            PlayerData playerData = PlayerInfo.instance.playerData;
             goldNeedFrame.SetActive(false);
             diamondNeedFrame.SetActive(false);
             germsNeedFrame.SetActive(false);
             virusNeedFrame.SetActive(false);
-            int j = 0;
+            int slot = 0;
             // Gold only turns red here and never clears this flag; the return value is not used by
             // the caller either.
             bool whetherCanGrowUp = true;
             for (int i = 0; i < goodsList.Count;i++ )
             {
-                CharacterLevelOrGrowDataGoods tempData = goodsList[i];
-                GameObject tempObj=null;
-                switch (tempData.type)
+                CharacterLevelOrGrowDataGoods goods = goodsList[i];
+                GameObject needFrame=null;
+                switch (goods.type)
                 {
                     case LinesDefine.CURRENCY_TYPE.GOLDS:
-                        tempObj = goldNeedFrame;
+                        needFrame = goldNeedFrame;
                         goldNeedText.color = Color.white;
-                        goldNeedText.text = string.Empty + tempData.count;
-                        if (tempData.count > data.playerGolds)
+                        goldNeedText.text = string.Empty + goods.count;
+                        if (goods.count > playerData.playerGolds)
                         {
                             goldNeedText.color = Color.red;
                         }
                         break;
                     case LinesDefine.CURRENCY_TYPE.DIAMONDS:
-                         tempObj=diamondNeedFrame;
+                         needFrame=diamondNeedFrame;
                          diamondNeedText.color = Color.white;
-                         diamondNeedText.text = string.Empty + tempData.count;
-                         if (tempData.count > data.playerDiamonds)
+                         diamondNeedText.text = string.Empty + goods.count;
+                         if (goods.count > playerData.playerDiamonds)
                          {
                              diamondNeedText.color = Color.red;
                              whetherCanGrowUp = false;
                          }
                         break;
                       case LinesDefine.CURRENCY_TYPE.GERMS:
-                          tempObj = germsNeedFrame;
+                          needFrame = germsNeedFrame;
                           germsNeedText.color = Color.white;
-                          germsNeedText.text = string.Empty + tempData.count;
-                         if (tempData.count > data.playerGerms)
+                          germsNeedText.text = string.Empty + goods.count;
+                         if (goods.count > playerData.playerGerms)
                          {
                              germsNeedText.color = Color.red;
                              whetherCanGrowUp = false;
                          }
                         break;
                       case LinesDefine.CURRENCY_TYPE.VIRUS:
-                        tempObj=virusNeedFrame;
+                        needFrame=virusNeedFrame;
                          virusNeedText.color = Color.white;
-                         virusNeedText.text = string.Empty + tempData.count;
-                         if (tempData.count > data.playerVirus)
+                         virusNeedText.text = string.Empty + goods.count;
+                         if (goods.count > playerData.playerVirus)
                          {
                              virusNeedText.color = Color.red;
                              whetherCanGrowUp = false;
@@ -174,19 +174,19 @@ namespace WelroTro.Character.GrowUp
                 }
 
                 // Unknown currency types get no frame and do not take a layout slot.
-                if (tempObj == null)
+                if (needFrame == null)
                 {
                     continue;
                 }
 
-                tempObj.SetActive(true);
-                // Shown frames fill a two-column grid: j=0 gives (-110,-55), j=1 (110,-55), j=2
+                needFrame.SetActive(true);
+                // Shown frames fill a two-column grid: slot=0 gives (-110,-55), slot=1 (110,-55), slot=2
                 // (-110,-115).
-                int x = (j%2)*220-110;
-                int y = (j / 2) * -60 - 55;
+                int x = (slot%2)*220-110;
+                int y = (slot / 2) * -60 - 55;
 
-                tempObj.transform.localPosition =new Vector3(x, y, 0);
-                j++;
+                needFrame.transform.localPosition =new Vector3(x, y, 0);
+                slot++;
             }
             return whetherCanGrowUp;
 
@@ -205,27 +205,27 @@ namespace WelroTro.Character.GrowUp
                 return;
             }
     
-            PlayerData data = PlayerInfo.instance.playerData;
+            PlayerData playerData = PlayerInfo.instance.playerData;
             IList<CharacterLevelOrGrowDataGoods> goodsList = showData.growDataByLevel.goodsList;
             // Deducts the cost shown in growDataByLevel, which must match the table
             // isEnoughNeedGoods checks.
             for (int i = 0; i < goodsList.Count; i++)
             {
-                CharacterLevelOrGrowDataGoods tempData = goodsList[i];
+                CharacterLevelOrGrowDataGoods goods = goodsList[i];
                
-                switch (tempData.type)
+                switch (goods.type)
                 {
                     case LinesDefine.CURRENCY_TYPE.GOLDS:
-                        data.playerGolds = data.playerGolds - tempData.count;
+                        playerData.playerGolds = playerData.playerGolds - goods.count;
                         break;
                     case LinesDefine.CURRENCY_TYPE.DIAMONDS:
-                        data.playerDiamonds = data.playerDiamonds - tempData.count;
+                        playerData.playerDiamonds = playerData.playerDiamonds - goods.count;
                         break;
                     case LinesDefine.CURRENCY_TYPE.GERMS:
-                        data.playerGerms = data.playerGerms - tempData.count;
+                        playerData.playerGerms = playerData.playerGerms - goods.count;
                         break;
                     case LinesDefine.CURRENCY_TYPE.VIRUS:
-                        data.playerVirus = data.playerVirus - tempData.count;
+                        playerData.playerVirus = playerData.playerVirus - goods.count;
                         break;
 
                 }
@@ -259,30 +259,30 @@ namespace WelroTro.Character.GrowUp
             IList<CharacterLevelOrGrowDataGoods> goodsList = growDataByLevel.goodsList;
             for (int i = 0; i < goodsList.Count; i++)
             {
-                CharacterLevelOrGrowDataGoods tempData = goodsList[i];
+                CharacterLevelOrGrowDataGoods goods = goodsList[i];
 
-                switch (tempData.type)
+                switch (goods.type)
                 {
                     case LinesDefine.CURRENCY_TYPE.GOLDS:
-                        if (tempData.count > playerData.playerGolds)
+                        if (goods.count > playerData.playerGolds)
                         {
                             return false;
                         }
                         break;
                     case LinesDefine.CURRENCY_TYPE.DIAMONDS:
-                        if (tempData.count > playerData.playerDiamonds)
+                        if (goods.count > playerData.playerDiamonds)
                         {
                             return false;
                         }
                         break;
                     case LinesDefine.CURRENCY_TYPE.GERMS:
-                        if (tempData.count > playerData.playerGerms)
+                        if (goods.count > playerData.playerGerms)
                         {
                             return false;
                         }
                         break;
                     case LinesDefine.CURRENCY_TYPE.VIRUS:
-                        if (tempData.count > playerData.playerVirus)
+                        if (goods.count > playerData.playerVirus)
                         {
                             return false;
                         }
