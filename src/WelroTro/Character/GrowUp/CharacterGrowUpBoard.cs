@@ -67,7 +67,6 @@ namespace WelroTro.Character.GrowUp
 
         public void resetShowWithData(CharacterAllData data)
         {
-            CharacterAllData oldData=showData;
             showData = data;
             titleText.text = data.basicData.name;
 
@@ -84,7 +83,7 @@ namespace WelroTro.Character.GrowUp
             //解锁显示
             unlockAvatarText.text = "解锁：" + data.avatarDataByNextGrowLevel.avatarName;
 
-            bool whetherCanGrowUp= setNeedGameObjects(data.growDataByLevel.goodsList);
+            setNeedGameObjects(data.growDataByLevel.goodsList);
         }
 
         /// <summary>
