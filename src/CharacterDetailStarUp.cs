@@ -332,16 +332,16 @@ public class CharacterDetailStarUp : MonoBehaviour {
 		}
 
 		if (!isGoldEnough) {
-			GameObject pre = Resources.Load ("GameDialog/GetGoldTip") as GameObject;
-			GameObject go = GameObject.Instantiate (pre) as GameObject;
-			Transform t = GameObject.Find ("LevelUpCanvas").transform;
-			go.transform.SetParent (t);
-			go.transform.localScale = Vector3.one;
-			go.transform.localPosition = Vector3.zero;
-			go.transform.localEulerAngles = Vector3.zero;
+			GameObject tipPrefab = Resources.Load ("GameDialog/GetGoldTip") as GameObject;
+			GameObject goldTip = GameObject.Instantiate (tipPrefab) as GameObject;
+			Transform levelUpCanvas = GameObject.Find ("LevelUpCanvas").transform;
+			goldTip.transform.SetParent (levelUpCanvas);
+			goldTip.transform.localScale = Vector3.one;
+			goldTip.transform.localPosition = Vector3.zero;
+			goldTip.transform.localEulerAngles = Vector3.zero;
 			// The gold tip calls GotoGoldCallBack on close so the requirements are recomputed
 			// after buying gold.
-			go.GetComponent<GetGoldTip> ().Init (t, new sweepstake1.CloseGoldUI(GotoGoldCallBack));
+			goldTip.GetComponent<GetGoldTip> ().Init (levelUpCanvas, new sweepstake1.CloseGoldUI(GotoGoldCallBack));
 			return;
 		}
 
@@ -362,15 +362,15 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	{
 		Debug.Log ("xxxxxxxxxxxxxxxxxxxxxxxxxx");
 		if (CharacterDetailInfo.Instance != null) {
-			UITextResetWithFontTextureChange re = CharacterDetailInfo.Instance.gameObject.GetComponent<UITextResetWithFontTextureChange> ();
-			if (re != null) {
-				re.ResetText ();
+			UITextResetWithFontTextureChange textReset = CharacterDetailInfo.Instance.gameObject.GetComponent<UITextResetWithFontTextureChange> ();
+			if (textReset != null) {
+				textReset.ResetText ();
 			}
 		}
 		if (CharacterListPanel.instance != null) {
-			UITextResetWithFontTextureChange re = CharacterListPanel.instance.gameObject.GetComponent<UITextResetWithFontTextureChange> ();
-			if (re != null) {
-				re.ResetText ();
+			UITextResetWithFontTextureChange textReset = CharacterListPanel.instance.gameObject.GetComponent<UITextResetWithFontTextureChange> ();
+			if (textReset != null) {
+				textReset.ResetText ();
 			}
 		}
 		// Re-runs Init to re-evaluate the gold requirement and button state.
@@ -429,20 +429,20 @@ public class CharacterDetailStarUp : MonoBehaviour {
 	/// Sets the star up anim.
 	/// </summary>
 	public void SetStarUpAnim() {
-		GameObject go = null;
+		GameObject starUpShow = null;
 		if (CharacterListPanel.instance != null) {
 			// The effect prefab is taken from CharacterListPanel; without that panel no effect shows.
-			go = GameObject.Instantiate (CharacterListPanel.instance.CharacterStarUpShow) as GameObject;
+			starUpShow = GameObject.Instantiate (CharacterListPanel.instance.CharacterStarUpShow) as GameObject;
 		}
-		if (go == null)
+		if (starUpShow == null)
 			return;
 		if(MainMap_Change.changeInstance!=null)
-			go.transform.SetParent (MainMap_Change.changeInstance.gameObject.transform);
+			starUpShow.transform.SetParent (MainMap_Change.changeInstance.gameObject.transform);
 
-		go.transform.localScale = Vector3.one;
-		go.transform.localPosition = Vector3.zero;
-		go.transform.localEulerAngles = Vector3.zero;
-		go.GetComponent<CharacterStarUpShow> ().Init (showData);
+		starUpShow.transform.localScale = Vector3.one;
+		starUpShow.transform.localPosition = Vector3.zero;
+		starUpShow.transform.localEulerAngles = Vector3.zero;
+		starUpShow.GetComponent<CharacterStarUpShow> ().Init (showData);
 	}
 
 	/// <summary>
