@@ -381,8 +381,6 @@ public class CharacterDetailStarUp : MonoBehaviour {
 		NetLoading.GetInstance().EndLoading();
 
 		if (isSuc) {
-			PlayerData playerData = PlayerInfo.instance.playerData;
-
 			IList<CharacterLevelOrGrowDataGoods> goodsList = showData.levelData.goodsList;
 			// Deduction must run before the star level is incremented, since it computes costs
 			// from the current star plus one.
