@@ -576,10 +576,10 @@ public class GuideDataManager
 			if(mainGuideStep == 2)
 			{
 				// 玩完第一关之后 不允许玩家马上去对战界面
-				TestMapMove testmapmove = ChangeScene.GetMapMove();
-				if(testmapmove != null)
+				TestMapMove mapMove = ChangeScene.GetMapMove();
+				if(mapMove != null)
 				{
-					testmapmove.MoveEnableByOther = false;
+					mapMove.MoveEnableByOther = false;
 				}
 			}
 			// Step 2 is reached right after PlayedGuideLevel1 completes.
@@ -619,10 +619,10 @@ public class GuideDataManager
 			if(mainGuideStep == 2)
 			{
 				// 玩完第一关之后 不允许玩家马上去对战界面
-				TestMapMove testmapmove = ChangeScene.GetMapMove();
-				if(testmapmove != null)
+				TestMapMove mapMove = ChangeScene.GetMapMove();
+				if(mapMove != null)
 				{
-					testmapmove.MoveEnableByOther = false;
+					mapMove.MoveEnableByOther = false;
 				}
 			}
 			CheckNeedOpenAttackPrepare(type,mainGuideStep);
@@ -791,7 +791,7 @@ public class GuideDataManager
 	}
 	
 	//检查在选关界面是否需要弹出新功能解锁
-	public bool CheckShowNewFunctionPanel(Transform parentTransForm,NewFunctionPanel.GuidePanelClickSure callBack, int passLevel)
+	public bool CheckShowNewFunctionPanel(Transform parentTransform,NewFunctionPanel.GuidePanelClickSure callBack, int passLevel)
 	{
 		int index = -1;
 		// If no new-function step matches, the method returns false and no panel is shown.
@@ -828,14 +828,14 @@ public class GuideDataManager
 			return false;
 		}
 		
-		GameObject guidepanel = Resources.Load(prefabname) as GameObject;
-		GameObject go = GameObject.Instantiate(guidepanel) as GameObject;
-		Transform curObject = go.transform;
-		curObject.SetParent(parentTransForm);
-		curObject.localPosition = Vector3.zero;
-		curObject.localEulerAngles = Vector3.zero;
-		curObject.localScale = Vector3.one;
-		curObject.GetComponent<NewFunctionPanel>().clickSureCallBack = callBack;
+		GameObject panelPrefab = Resources.Load(prefabname) as GameObject;
+		GameObject panel = GameObject.Instantiate(panelPrefab) as GameObject;
+		Transform panelTransform = panel.transform;
+		panelTransform.SetParent(parentTransform);
+		panelTransform.localPosition = Vector3.zero;
+		panelTransform.localEulerAngles = Vector3.zero;
+		panelTransform.localScale = Vector3.one;
+		panelTransform.GetComponent<NewFunctionPanel>().clickSureCallBack = callBack;
 		return true;
 	}
 	
