@@ -645,8 +645,6 @@ public class GuideDataManager
 	/// </summary>
 	public bool StartGuideStep(GuideType type)
 	{
-		int nextStep = -1;
-		
 		if(type != GuideType.MainGuide)
 		{
 			Debuger.LogWarning("wrong guide type to start");
