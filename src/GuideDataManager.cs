@@ -460,7 +460,7 @@ public class GuideDataManager
 	public System.Collections.ArrayList GetHttpGuideData()
 	{
 		System.Collections.ArrayList httpSendData = new System.Collections.ArrayList();
-		httpSendData.Add(new HttpGuideData(0,mainGuideStep));
+		httpSendData.Add(new HttpGuideData((int)GuideType.MainGuide,mainGuideStep));
 		return httpSendData;
 	}
 	
