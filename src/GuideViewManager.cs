@@ -102,7 +102,7 @@ public class GuideViewManager : MonoBehaviour {
 	{
 		if(GuideViewManager.instance == null)
 			return;
-		GuideViewManager.instance.RemoveGuideObjectFormCach(guideType_ , guideStep_);
+		GuideViewManager.instance.RemoveGuideObjectFromCache(guideType_ , guideStep_);
 	}
 
 	public static RectTransform GetGuideUIAnimation(GuideDataManager.GuideType guideType_, int guideStep_)
@@ -385,7 +385,7 @@ public class GuideViewManager : MonoBehaviour {
 	}
 
 
-	private void RemoveGuideObjectFormCach(GuideDataManager.GuideType guideType_, int guideStep_)
+	private void RemoveGuideObjectFromCache(GuideDataManager.GuideType guideType_, int guideStep_)
 	{
 		string key = "" + guideType_ +"" + guideStep_;
 		guideObject.Remove(key);
@@ -513,13 +513,13 @@ public class GuideViewManager : MonoBehaviour {
 
         ChangeGameObjectShowlayer.SetUIObjectLayer(selectObject.selectObject, UIGuideOrder, selectObject, canvas.sortingOrder);
 
-        var animationGameObject = GetGuideUIAnimation(selectObject.guideType, selectObject.guideStep);
-        if (animationGameObject != null)
+        var guideAnimation = GetGuideUIAnimation(selectObject.guideType, selectObject.guideStep);
+        if (guideAnimation != null)
         {
-            animationGameObject.SetParent(selectObject.selectObject.transform);
-            animationGameObject.localPosition = Vector3.zero;
-            animationGameObject.localEulerAngles = Vector3.zero;
-            animationGameObject.localScale = Vector3.one;
+            guideAnimation.SetParent(selectObject.selectObject.transform);
+            guideAnimation.localPosition = Vector3.zero;
+            guideAnimation.localEulerAngles = Vector3.zero;
+            guideAnimation.localScale = Vector3.one;
         }
 
         return canvas.transform;
