@@ -37,7 +37,6 @@ public class GuideViewManager : MonoBehaviour {
 	void Start()
 	{
 		int nowStep = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
-		string nowMainGuideType = ((GuideDataManager.MainGuideStep)nowStep).ToString();
 
 		// Step 0 and step 1 have their own camera setups; steps 2 to 79 go through the normal
 		// lookup and 80 or more start nothing.
@@ -162,7 +161,6 @@ public class GuideViewManager : MonoBehaviour {
 		guideBackground.rectTransform.localPosition = Vector3.zero;
 
 		
-		Rect nowCanvasRect = (canvas.transform as RectTransform).rect;
 		// Fixed 1920 by 1080 size at scale 2, whatever the canvas rect is.
 		guideBackground.rectTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Bottom , 0 , 1920);
 		guideBackground.rectTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Left , 0 , 1080);
