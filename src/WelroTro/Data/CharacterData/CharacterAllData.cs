@@ -69,23 +69,23 @@ namespace WelroTro.Data.CharacterData {
             //添加角色通过进化可以使用的形象信息.
             for (int i = 1; i < playerCharacterData.starLevel; i++) //最大等级的形象不会额外添加，所以不会有角色之前等级享受最大级别的时候.
             {
-                var tempCharacterGrowDataByLevel = CharacterGrowList.instance.getOneByCharacterIdAndStarLevel(playerCharacterData.id, i);
-                if (tempCharacterGrowDataByLevel == null) continue;
+                var starGrowDataByLevel = CharacterGrowList.instance.getOneByCharacterIdAndStarLevel(playerCharacterData.id, i);
+                if (starGrowDataByLevel == null) continue;
                 
-                var tempCharacterAvatarData = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(tempCharacterGrowDataByLevel.avatarId);
-                if (tempCharacterAvatarData == null) continue;
+                var starAvatarData = CharacterAvatarList.GetInstance().GetCharacterAvatarDataById(starGrowDataByLevel.avatarId);
+                if (starAvatarData == null) continue;
                 
                 //判断列表里面是否有重复数据，如果有重复之间跳过.
                 bool checkRepeat = false;
                 for (int j = 0; j < enableShowAvatarDataList.Count; j++) {
                     CharacterAvatarData needCheckCharacterAvatarData = enableShowAvatarDataList[j];
-                    if (needCheckCharacterAvatarData.Id == tempCharacterAvatarData.Id) {
+                    if (needCheckCharacterAvatarData.Id == starAvatarData.Id) {
                         checkRepeat = true;
                         break;
                     }
                 }
                 if (!checkRepeat) {
-                    enableShowAvatarDataList.Add(tempCharacterAvatarData);
+                    enableShowAvatarDataList.Add(starAvatarData);
                 }
                 
             }

@@ -39,17 +39,17 @@ namespace WelroTro.Data.CharacterData {
                 }
 
 
-                CharacterAvatarData tempData = new CharacterAvatarData();
-                string[] tempDataArray = dataLines[i].Split(';');
+                CharacterAvatarData avatarData = new CharacterAvatarData();
+                string[] lineFields = dataLines[i].Split(';');
 
-                tempData.Id = int.Parse(tempDataArray[0]);
-                tempData.PetPrefab = tempDataArray[1];
-                tempData.PetBelong = int.Parse(tempDataArray[2]);
-                tempData.PrefabAct = int.Parse(tempDataArray[3]);
-                tempData.PrefabSkill = int.Parse(tempDataArray[4]);
-                tempData.PrefabGrow = int.Parse(tempDataArray[5]);
-                tempData.avatarName = tempDataArray[6];
-                list.Add(tempData);
+                avatarData.Id = int.Parse(lineFields[0]);
+                avatarData.PetPrefab = lineFields[1];
+                avatarData.PetBelong = int.Parse(lineFields[2]);
+                avatarData.PrefabAct = int.Parse(lineFields[3]);
+                avatarData.PrefabSkill = int.Parse(lineFields[4]);
+                avatarData.PrefabGrow = int.Parse(lineFields[5]);
+                avatarData.avatarName = lineFields[6];
+                list.Add(avatarData);
             }
 
             WelrotroLog.Debug("PetDataList init sucess");

@@ -87,10 +87,10 @@ namespace WelroTro.Data.CharacterData {
         /// throw.
         /// </summary>
         public int[] SplitStr(string str) {
-            string[] temp = str.Split('|');
-            int[] arr = new int[temp.Length];
+            string[] parts = str.Split('|');
+            int[] arr = new int[parts.Length];
             for (int i = 0; i < arr.Length; i++) {
-                arr[i] = int.Parse(temp[i]);
+                arr[i] = int.Parse(parts[i]);
             }
             return arr;
         }
