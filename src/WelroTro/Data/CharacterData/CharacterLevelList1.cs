@@ -23,16 +23,16 @@ namespace WelroTro.Data.CharacterData {
         }
 
         private void init() {
-            string wordsText = WelrotroCSVFile.GetInstance().LoadFile("Character_Level_Data_1.csv");
-            if (wordsText == null || wordsText.Equals(string.Empty)) {
+            string csvText = WelrotroCSVFile.GetInstance().LoadFile("Character_Level_Data_1.csv");
+            if (csvText == null || csvText.Equals(string.Empty)) {
                 WelrotroLog.warn("Character Level Data1 File Has Not Found!");
                 return;
             }
 
-            wordsText = wordsText.Replace("\r\n", "\r");
-            wordsText = wordsText.Replace("\n", "\r");
+            csvText = csvText.Replace("\r\n", "\r");
+            csvText = csvText.Replace("\n", "\r");
 
-            string[] dataLines = wordsText.Split('\r');
+            string[] dataLines = csvText.Split('\r');
             for (int loop = 1; loop < dataLines.Length; loop++) {
                 string dataLineText = dataLines[loop];
                 string[] strs = dataLineText.Split(';');
