@@ -28,7 +28,6 @@ public class GuideMapElementDataList
     {
         string fileContext = string.Empty;
         
-        string _name = _fileName.Substring( 0, _fileName.IndexOf("."));
 		string zippath = "guideMapElement/GuideMapElement";
 
         // The bundled asset takes priority over the CSV file loaded by name.
