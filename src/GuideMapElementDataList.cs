@@ -26,21 +26,21 @@ public class GuideMapElementDataList
 
     void LoadData(string _fileName)
     {
-        string fileContext = string.Empty;
+        string fileContent = string.Empty;
         
 		string zippath = "guideMapElement/GuideMapElement";
 
         // The bundled asset takes priority over the CSV file loaded by name.
         if (AssetResources.instance.GetAssetByName(zippath) != null)
         {
-			fileContext = AssetResources.instance.GetContents<UnityEngine.Object>(zippath, "GuideMapElement".ToLower()).ToString();
+			fileContent = AssetResources.instance.GetContents<UnityEngine.Object>(zippath, "GuideMapElement".ToLower()).ToString();
         }
         else
         {
-            fileContext = WelroTro.WelrotroCSVFile.GetInstance().LoadFile(_fileName);
+            fileContent = WelroTro.WelrotroCSVFile.GetInstance().LoadFile(_fileName);
         }
 
-        InitData(fileContext);
+        InitData(fileContent);
     }
 
     void InitData(string data)
