@@ -28,12 +28,12 @@ public class GuideMapElementDataList
     {
         string fileContent = string.Empty;
         
-		string zippath = "guideMapElement/GuideMapElement";
+		string bundleName = "guideMapElement/GuideMapElement";
 
         // The bundled asset takes priority over the CSV file loaded by name.
-        if (AssetResources.instance.GetAssetByName(zippath) != null)
+        if (AssetResources.instance.GetAssetByName(bundleName) != null)
         {
-			fileContent = AssetResources.instance.GetContents<UnityEngine.Object>(zippath, "GuideMapElement".ToLower()).ToString();
+			fileContent = AssetResources.instance.GetContents<UnityEngine.Object>(bundleName, "GuideMapElement".ToLower()).ToString();
         }
         else
         {
