@@ -46,9 +46,9 @@ namespace WelroTro.Character.LevelUp
             {
                 Destroy(pet.gameObject);
             }
-            GameObject show = Instantiate(PackAgeKeyDataList.GetInstance().GetPetPrefabsObjet(data.avatarDataNow.PetPrefab)) as GameObject;
-            pet = show.AddComponent<PetAnmitionNew>();
-            show.transform.SetParent(petParent, false);
+            GameObject petObject = Instantiate(PackAgeKeyDataList.GetInstance().GetPetPrefabsObjet(data.avatarDataNow.PetPrefab)) as GameObject;
+            pet = petObject.AddComponent<PetAnmitionNew>();
+            petObject.transform.SetParent(petParent, false);
         }
 
         public void playGrowUpAnimation()
