@@ -861,20 +861,20 @@ public class GuideDataManager
 	/// </summary>
 	public void CheckGuideCharacterIsGet()
 	{
-		int mainGuide = instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
-		if(mainGuide > (int)MainGuideStep.GetCharacterID1 && PlayerInfo.instance.characterList.getOneByID(1) == null)
+		int guideStep = instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
+		if(guideStep > (int)MainGuideStep.GetCharacterID1 && PlayerInfo.instance.characterList.getOneByID(1) == null)
 		{
 			LinesGameHttpByPhp.GetInstance().GetGuideRoleByPHP(null ,1);
 			PlayerInfo.instance.characterList.newOne(1);
 		}
 		
-		if(mainGuide > (int)MainGuideStep.GetCharacterID2 && PlayerInfo.instance.characterList.getOneByID(2) == null)
+		if(guideStep > (int)MainGuideStep.GetCharacterID2 && PlayerInfo.instance.characterList.getOneByID(2) == null)
 		{
 			LinesGameHttpByPhp.GetInstance().GetGuideRoleByPHP(null ,2);
 			PlayerInfo.instance.characterList.newOne(2);
 		}
 		
-		if(mainGuide > (int)MainGuideStep.GetCharacterID3 && PlayerInfo.instance.characterList.getOneByID(3) == null)
+		if(guideStep > (int)MainGuideStep.GetCharacterID3 && PlayerInfo.instance.characterList.getOneByID(3) == null)
 		{
 			LinesGameHttpByPhp.GetInstance().GetGuideRoleByPHP(null ,3);
 			PlayerInfo.instance.characterList.newOne(3);
