@@ -26,22 +26,21 @@ public class GuideMapElementDataList
 
     void LoadData(string _fileName)
     {
-        string fileContext = string.Empty;
+        string fileContent = string.Empty;
         
-        string _name = _fileName.Substring( 0, _fileName.IndexOf("."));
-		string zippath = "guideMapElement/GuideMapElement";
+		string bundleName = "guideMapElement/GuideMapElement";
 
         // The bundled asset takes priority over the CSV file loaded by name.
-        if (AssetResources.instance.GetAssetByName(zippath) != null)
+        if (AssetResources.instance.GetAssetByName(bundleName) != null)
         {
-			fileContext = AssetResources.instance.GetContents<UnityEngine.Object>(zippath, "GuideMapElement".ToLower()).ToString();
+			fileContent = AssetResources.instance.GetContents<UnityEngine.Object>(bundleName, "GuideMapElement".ToLower()).ToString();
         }
         else
         {
-            fileContext = WelroTro.WelrotroCSVFile.GetInstance().LoadFile(_fileName);
+            fileContent = WelroTro.WelrotroCSVFile.GetInstance().LoadFile(_fileName);
         }
 
-        InitData(fileContext);
+        InitData(fileContent);
     }
 
     void InitData(string data)

@@ -37,7 +37,6 @@ public class GuideViewManager : MonoBehaviour {
 	void Start()
 	{
 		int nowStep = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
-		string nowMainGuideType = ((GuideDataManager.MainGuideStep)nowStep).ToString();
 
 		// Step 0 and step 1 have their own camera setups; steps 2 to 79 go through the normal
 		// lookup and 80 or more start nothing.
@@ -102,7 +101,7 @@ public class GuideViewManager : MonoBehaviour {
 	{
 		if(GuideViewManager.instance == null)
 			return;
-		GuideViewManager.instance.RemoveGuideObjectFormCach(guideType_ , guideStep_);
+		GuideViewManager.instance.RemoveGuideObjectFromCache(guideType_ , guideStep_);
 	}
 
 	public static RectTransform GetGuideUIAnimation(GuideDataManager.GuideType guideType_, int guideStep_)
@@ -162,7 +161,6 @@ public class GuideViewManager : MonoBehaviour {
 		guideBackground.rectTransform.localPosition = Vector3.zero;
 
 		
-		Rect nowCanvasRect = (canvas.transform as RectTransform).rect;
 		// Fixed 1920 by 1080 size at scale 2, whatever the canvas rect is.
 		guideBackground.rectTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Bottom , 0 , 1920);
 		guideBackground.rectTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Left , 0 , 1080);
@@ -385,7 +383,7 @@ public class GuideViewManager : MonoBehaviour {
 	}
 
 
-	private void RemoveGuideObjectFormCach(GuideDataManager.GuideType guideType_, int guideStep_)
+	private void RemoveGuideObjectFromCache(GuideDataManager.GuideType guideType_, int guideStep_)
 	{
 		string key = "" + guideType_ +"" + guideStep_;
 		guideObject.Remove(key);
@@ -513,13 +511,13 @@ public class GuideViewManager : MonoBehaviour {
 
         ChangeGameObjectShowlayer.SetUIObjectLayer(selectObject.selectObject, UIGuideOrder, selectObject, canvas.sortingOrder);
 
-        var animationGameObject = GetGuideUIAnimation(selectObject.guideType, selectObject.guideStep);
-        if (animationGameObject != null)
+        var guideAnimation = GetGuideUIAnimation(selectObject.guideType, selectObject.guideStep);
+        if (guideAnimation != null)
         {
-            animationGameObject.SetParent(selectObject.selectObject.transform);
-            animationGameObject.localPosition = Vector3.zero;
-            animationGameObject.localEulerAngles = Vector3.zero;
-            animationGameObject.localScale = Vector3.one;
+            guideAnimation.SetParent(selectObject.selectObject.transform);
+            guideAnimation.localPosition = Vector3.zero;
+            guideAnimation.localEulerAngles = Vector3.zero;
+            guideAnimation.localScale = Vector3.one;
         }
 
         return canvas.transform;
