@@ -34,7 +34,7 @@ public class BattleItem : MonoBehaviour
 	public Vector2 lastTouchPos = new Vector2(-1, -1);
 
 	private bool checkUpData = true;
-    private Vector2 vec2 = new Vector2(0, 0);
+    private Vector2 lastDragPos = new Vector2(0, 0);
 
 	public void InitItemData (BattleItemLogic itemLogic, WelroTro.Data.PlayerData.PropData data)
 	{
@@ -91,22 +91,22 @@ public class BattleItem : MonoBehaviour
 	public void MovePetSkillItem (Vector3 touchPos)
 	{
 		transform.localPosition = touchPos;
-        vec2.x = touchPos.x;
-        vec2.y = touchPos.y;
+        lastDragPos.x = touchPos.x;
+        lastDragPos.y = touchPos.y;
 	}
 	
 	public void MoveItem (Vector3 touchPos)
 	{
 		transform.localPosition = touchPos;
-        vec2.x = touchPos.x;
-        vec2.y = touchPos.y;
-		Vector2 temp = battleItemLogic.blockManager.blockEvent.CheckTouchBlock ((Vector2)touchPos);
+        lastDragPos.x = touchPos.x;
+        lastDragPos.y = touchPos.y;
+		Vector2 touchCell = battleItemLogic.blockManager.blockEvent.CheckTouchBlock ((Vector2)touchPos);
 		// Reselection and bomb previews are redone only when the touch enters a different cell.
-		if (TouchPosEqual (lastTouchPos, temp))
+		if (TouchPosEqual (lastTouchPos, touchCell))
 			return;
-		lastTouchPos = temp;
-		pos_x = (int)temp.x;
-		pos_y = (int)temp.y;
+		lastTouchPos = touchCell;
+		pos_x = (int)touchCell.x;
+		pos_y = (int)touchCell.y;
 		Block newBlock = battleItemLogic.blockManager.GetBlockOfPos (pos_x, pos_y);
 		ChangeChoosBlock (newBlock);
 	}
@@ -150,9 +150,9 @@ public class BattleItem : MonoBehaviour
 	{
 		if(skillType == ItemSkillType.ItemSkillPetSkill)
 		{
-            // vec2 holds the last drag position. On failure the prop is kept in LastPropData so
+            // lastDragPos holds the last drag position. On failure the prop is kept in LastPropData so
             // the PropUseFail callback can give it back.
-            if (battleItemLogic.blockManager.battleLogic.battlePet.SkillPropVec(vec2, new PublicPopUpBoxOneBtn.Sure(battleItemLogic.PropUseFail)))
+            if (battleItemLogic.blockManager.battleLogic.battlePet.SkillPropVec(lastDragPos, new PublicPopUpBoxOneBtn.Sure(battleItemLogic.PropUseFail)))
             {
                 battleItemLogic.OffTouchUseItem(itemData, true);
                 battleItemLogic.UsingItemLogciOver();
