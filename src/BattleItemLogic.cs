@@ -356,33 +356,33 @@ public class BattleItemLogic : MonoBehaviour
         blockManager.specialBlockManager.specialBombGrid.CreateBombTipOnBlock(block, fireCrackerSpecialData, true );
 
         // The tip array is read before ClearShowTips.
-        GridBombTip[] tempTips = blockManager.specialBlockManager.specialBombGrid.tips;
+        GridBombTip[] bombTips = blockManager.specialBlockManager.specialBombGrid.tips;
 
         //加这次攻击的 指数
         blockManager.attackIndex++;
         /*
         * 为受到炸弹影响的泡泡，添加相应炸弹标记
         */
-        for (int i = 0; i < tempTips.Length; i++)
+        for (int i = 0; i < bombTips.Length; i++)
         {
-            GridBombTip tempTip = tempTips[i];
+            GridBombTip bombTip = bombTips[i];
             // Only tips within one cell of the centre, the 3x3 around it, get a bomb.
-            if (tempTip != null && 
-                Mathf.Abs(tempTip.x - block.blockPosition_X) <= 1 &&
-                Mathf.Abs(tempTip.y - block.blockPosition_Y) <= 1)
+            if (bombTip != null && 
+                Mathf.Abs(bombTip.x - block.blockPosition_X) <= 1 &&
+                Mathf.Abs(bombTip.y - block.blockPosition_Y) <= 1)
             {
                 // Bombs are staggered by array order; with 9 tips, index 4 fires at 0.2 + 0.5/9*4
                 // ≈ 0.42 s, while the centre always fires at 0.2 s.
-                float delayTime = 0.2f + 0.5f / tempTips.Length * i;
-                if (tempTip.x == block.blockPosition_X && tempTip.y == block.blockPosition_Y)
+                float delayTime = 0.2f + 0.5f / bombTips.Length * i;
+                if (bombTip.x == block.blockPosition_X && bombTip.y == block.blockPosition_Y)
                 {
                     delayTime = 0.2f;
                 }
-                Block targetBlock=blockManager.GetBlockOfPos(tempTip.x, tempTip.y);
+                Block targetBlock=blockManager.GetBlockOfPos(bombTip.x, bombTip.y);
                 
                 // Empty cells and blocks without data get no bomb.
                 if (targetBlock != null && targetBlock.blockData != null && targetBlock.blockData.category != BlockData.BlockCategory.BlockEmpty)
-                    blockManager.specialBlockManager.specialBombGrid.AddBombOnMapPos(tempTip.x, tempTip.y, delayTime, false, true);
+                    blockManager.specialBlockManager.specialBombGrid.AddBombOnMapPos(bombTip.x, bombTip.y, delayTime, false, true);
             }
         }
         delayFlyTime = 3f;
@@ -404,10 +404,10 @@ public class BattleItemLogic : MonoBehaviour
        
         blockManager.DropBlocks();
 
-        List<BattlePetData> _list = PetSkill.GetInstance().petList;
-        for (int j = 0; j < _list.Count; j++)
+        List<BattlePetData> petList = PetSkill.GetInstance().petList;
+        for (int j = 0; j < petList.Count; j++)
         {
-            BattlePetData _battPetData = _list[j];
+            BattlePetData _battPetData = petList[j];
 
             if (_battPetData != null)
             {
