@@ -103,8 +103,7 @@ public class BlockColorType
 
     public static string colorToName(BLOCK_COLOR color)
     {
-        BlockColorType temp = new BlockColorType(color);
-         return temp.name;
+        return new BlockColorType(color).name;
     }
 
     /// <summary>

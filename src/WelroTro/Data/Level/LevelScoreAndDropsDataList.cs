@@ -125,15 +125,15 @@ namespace WelroTro.Data.Level
 		/// </summary>
 		public LevelScoreAndDropsData GetLevelScoreDataForLevelId(int levelId)
 		{
-			LevelScoreAndDropsData temp;
+			LevelScoreAndDropsData level;
 			
 			for(int i = 0 ; i< scoreList.Count ; i++ )
 			{
-				temp = (LevelScoreAndDropsData)scoreList[i];
+				level = (LevelScoreAndDropsData)scoreList[i];
 				
-				if(temp.levelId == levelId)
+				if(level.levelId == levelId)
 				{
-					return temp;
+					return level;
 				}
 			}
 			
@@ -144,15 +144,15 @@ namespace WelroTro.Data.Level
 			
 			ArrayList levelList = new ArrayList();
 			
-			LevelScoreAndDropsData temp;
+			LevelScoreAndDropsData level;
 			
 			for(int i = 0 ; i< scoreList.Count ; i++ )
 			{
-				temp = (LevelScoreAndDropsData)scoreList[i];
+				level = (LevelScoreAndDropsData)scoreList[i];
 				
-				if(temp.levelType == type)
+				if(level.levelType == type)
 				{
-					levelList.Add(temp);
+					levelList.Add(level);
 				}
 			}
 			

@@ -185,15 +185,15 @@ namespace WelroTro.Data.Level
 		public MosterData GetMosterForID(int mosterID)
 		{
 			// Linear search; returns null for an unknown ID.
-			MosterData temp;
+			MosterData mosterData;
 			
 			for(int i = 0 ; i< mosterList.Count ; i++ )
 			{
-				temp = (MosterData)mosterList[i];
+				mosterData = (MosterData)mosterList[i];
 				
-				if(temp.ID == mosterID)
+				if(mosterData.ID == mosterID)
 				{
-					return temp;
+					return mosterData;
 				}
 			}
 			

@@ -66,10 +66,10 @@ namespace WelroTro.Data.Level
         {
             for (int i = 0; i < mosterShowList.Count; i++)
             {
-                MosterShowData temp = (MosterShowData)mosterShowList[i];
-                if (temp.ID.ToString() == mosterID)
+                MosterShowData showData = (MosterShowData)mosterShowList[i];
+                if (showData.ID.ToString() == mosterID)
                 {
-                    return temp;
+                    return showData;
                 }
             }
             return null;
