@@ -346,12 +346,12 @@ public class BattleLogic : MonoBehaviour
     private void GuildLevel10NextCallBack()
     {
         GameObject guidePrefabObject = Resources.Load("Prefabs/Guide/NewFunctionItem_3") as GameObject;
-        GameObject go = Instantiate(guidePrefabObject) as GameObject;
-        Transform goT = go.transform;
-        goT.localPosition = Vector3.zero;
-        goT.localEulerAngles = Vector3.zero;
-        goT.localScale = Vector3.one;
-        goT.GetComponent<NewFunctionItem>().clickSureCallBack = UseGuildLevel10Item;
+        GameObject guidePanel = Instantiate(guidePrefabObject) as GameObject;
+        Transform guidePanelTrans = guidePanel.transform;
+        guidePanelTrans.localPosition = Vector3.zero;
+        guidePanelTrans.localEulerAngles = Vector3.zero;
+        guidePanelTrans.localScale = Vector3.one;
+        guidePanelTrans.GetComponent<NewFunctionItem>().clickSureCallBack = UseGuildLevel10Item;
     }
 
     /// <summary>
@@ -361,12 +361,12 @@ public class BattleLogic : MonoBehaviour
     private void GuildLevel13(string _prefabName, int guideStep)
     {
         GameObject guidePrefabObject = Resources.Load(_prefabName) as GameObject;
-        GameObject go = Instantiate(guidePrefabObject) as GameObject;
-        Transform goT = go.transform;
-        goT.localPosition = Vector3.zero;
-        goT.localEulerAngles = Vector3.zero;
-        goT.localScale = Vector3.one;
-        goT.GetComponent<NewFunctionItem>().clickSureCallBack = () =>
+        GameObject guidePanel = Instantiate(guidePrefabObject) as GameObject;
+        Transform guidePanelTrans = guidePanel.transform;
+        guidePanelTrans.localPosition = Vector3.zero;
+        guidePanelTrans.localEulerAngles = Vector3.zero;
+        guidePanelTrans.localScale = Vector3.one;
+        guidePanelTrans.GetComponent<NewFunctionItem>().clickSureCallBack = () =>
         {
             GuideDataManager.instance.CompleteGuideStep(GuideDataManager.GuideType.MainGuide, guideStep);
             GuideDataManager.instance.isInGuide = false;
@@ -403,24 +403,24 @@ public class BattleLogic : MonoBehaviour
     private GameObject GuildLeve(int _level, string prefabName, GuideBattleGamePlay.GuidePanelClickSure callback = null, Transform parent = null)
     {
         GameObject guidePrefabObject = Resources.Load(prefabName) as GameObject;
-        GameObject go = Instantiate(guidePrefabObject) as GameObject;
+        GameObject guidePanel = Instantiate(guidePrefabObject) as GameObject;
         if (parent != null)
         {
-            go.transform.SetParent(parent);
+            guidePanel.transform.SetParent(parent);
         }
-        Transform goT = go.transform;
-        goT.localPosition = Vector3.zero;
-        goT.localEulerAngles = Vector3.zero;
-        goT.localScale = Vector3.one;
-        goT.GetComponent<GuideBattleGamePlay>().clickSureCallBack = callback;
+        Transform guidePanelTrans = guidePanel.transform;
+        guidePanelTrans.localPosition = Vector3.zero;
+        guidePanelTrans.localEulerAngles = Vector3.zero;
+        guidePanelTrans.localScale = Vector3.one;
+        guidePanelTrans.GetComponent<GuideBattleGamePlay>().clickSureCallBack = callback;
         if (callback == null)
         {
-            goT.GetComponent<GuideBattleGamePlay>().clickSureCallBack = () =>
+            guidePanelTrans.GetComponent<GuideBattleGamePlay>().clickSureCallBack = () =>
             {
                 GuideDataManager.instance.isInGuide = false;
             };
         }
-        return go;
+        return guidePanel;
     }
 
     /// <summary>
@@ -564,9 +564,9 @@ public class BattleLogic : MonoBehaviour
             yield return 0;
         }
 
-        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
+        GameObject boardPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
 
-        AddGameResultBoard(copy);
+        AddGameResultBoard(boardPrefab);
     }
 
     /// <summary>
@@ -1047,8 +1047,8 @@ public class BattleLogic : MonoBehaviour
             yield return 0;
         }
 
-        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
-        GameObject battleScence = Instantiate(copy) as GameObject;
+        GameObject scenePrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
+        GameObject battleScence = Instantiate(scenePrefab) as GameObject;
         MainMap_Change.GotoBattleScene(battleScence);
         CopyBattleManager.GetInstance().ShowOrHideCopyLevel(false, false);
 
@@ -1091,8 +1091,8 @@ public class BattleLogic : MonoBehaviour
             yield return 0;
         }
 
-        GameObject _obj = AssetResources.instance.GetContentsByMainAssete<GameObject>("common/BattleFail", "common");
-        Transform _loadTransform = _obj.transform;
+        GameObject failPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>("common/BattleFail", "common");
+        Transform _loadTransform = failPrefab.transform;
         Transform _failTransform = Instantiate(_loadTransform) as Transform;
         // Placed half the container height above its center.
         _failTransform.parent = BlockManager.GetBlockManager().battleLogic.battleOverTransformContainer;
