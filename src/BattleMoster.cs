@@ -181,7 +181,6 @@ public class BattleMoster : MonoBehaviour
       showHPTrans.transform.position = UIPos;
       showHPTrans.transform.localPosition = new Vector3(showHPTrans.transform.localPosition.x, showHPTrans.transform.localPosition.y + 6, showHPTrans.transform.localPosition.z);
 
-      Vector3 vec3 = showHPTrans.transform.localPosition;
       battleMosterData.showHPTrans = showHPTrans;
       if (i != 0)
       {
@@ -744,9 +743,9 @@ public class BattleMoster : MonoBehaviour
         mosterFlyAni.speed = 0.15f;
         mosterFlyAni.InitFlySpr(newData.imageName);
         mosterFlyAni.battleMosterData = mosterData;
-        int j = skillBlockList[index].blockPosition_X;
-        int k =  skillBlockList[index].blockPosition_Y;  
-        Vector2 targetPos = new Vector2(j, k);
+        int cellX = skillBlockList[index].blockPosition_X;
+        int cellY =  skillBlockList[index].blockPosition_Y;  
+        Vector2 targetPos = new Vector2(cellX, cellY);
         targetPos = skillBlockList[index].blockManager.blockEvent.GetPositionOfBlockPosition(targetPos);
         // Grid coordinates are converted to board-local positions. The board parent's Y offset is
         // then added, because the fly object is parented to the pet rather than to the board.
@@ -799,9 +798,9 @@ public class BattleMoster : MonoBehaviour
         mosterFlyAni.speed = 0.15f;
         mosterFlyAni.InitFlySpr("粘液_" + blockAttachment.healthValue);
         mosterFlyAni.battleMosterData = mosterData;
-        int j = skillBlockList[index].blockPosition_X;
-        int k = skillBlockList[index].blockPosition_Y;
-        Vector2 targetPos = new Vector2(j, k);
+        int cellX = skillBlockList[index].blockPosition_X;
+        int cellY = skillBlockList[index].blockPosition_Y;
+        Vector2 targetPos = new Vector2(cellX, cellY);
         targetPos = skillBlockList[index].blockManager.blockEvent.GetPositionOfBlockPosition(targetPos);
         mosterFlyAni.targetPos = new Vector3(targetPos.x, targetPos.y + skillBlockList[index].blockManager.blocksParent.localPosition.y,0);
         skillBlockList.RemoveAt(index);
@@ -1124,8 +1123,8 @@ public class BattleMoster : MonoBehaviour
         {
           yield return 0;
         }
-        GameObject _obj = AssetResources.instance.GetContentsByMainAssete<GameObject>("common/Win", "common");
-        Transform _loadTransform = _obj.transform;
+        GameObject winPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>("common/Win", "common");
+        Transform _loadTransform = winPrefab.transform;
            Transform _winTransform = Instantiate (_loadTransform) as Transform;
       _winTransform.parent = battleLogic.battleOverTransformContainer;
       // The win panel is placed half the container's height up, at the top edge of the container.
