@@ -61,28 +61,28 @@ public class WinLevelFraction : MonoBehaviour {
 		int diffNum = targetNum - originalNum;
 
 		float stepPerFrame = (float)diffNum/maxAnimFrame;
-		int tempNum = (int)(stepPerFrame * runAnimFrame + originalNum);
+		int nextNum = (int)(stepPerFrame * runAnimFrame + originalNum);
 		// The clamp stops truncation drift or extra frames from passing the target in either
 		// direction.
 		if(diffNum<0)
 		{
-			if(tempNum< targetNum)
+			if(nextNum< targetNum)
 			{
-				tempNum = targetNum;
+				nextNum = targetNum;
 			}
 		}
 		if(diffNum>=0)
 		{
-			if(tempNum > targetNum)
+			if(nextNum > targetNum)
 			{
-				tempNum = targetNum;
+				nextNum = targetNum;
 			}
 		}
 		runAnimFrame ++ ;
 		// Small gaps repeat a value for several frames, and the text is only rewritten when it
 		// changes.
-		if(nowNum == tempNum) return;
-		nowNum = tempNum;
+		if(nowNum == nextNum) return;
+		nowNum = nextNum;
 		changeText(nowNum);
 	}
 	
