@@ -25,7 +25,7 @@ public class BlockAttachmentNum : MonoBehaviour {
 		}
 		nowNum = newNum;
 		
-		int tempNum = nowNum;
+		int restNum = nowNum;
 		
 		Vector3 sourcePos = Vector3.zero;
 		
@@ -33,9 +33,9 @@ public class BlockAttachmentNum : MonoBehaviour {
 		
 		sprites.Add(numSprite);
 
-		int digit = tempNum%10;
-		tempNum -= digit;
-		tempNum /= 10;
+		int digit = restNum%10;
+		restNum -= digit;
+		restNum /= 10;
 		
 		numSprite.sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+digit, "PublicTexture");
 		
@@ -44,21 +44,21 @@ public class BlockAttachmentNum : MonoBehaviour {
 		GameObject lastNumSpriteObj = numSprite.gameObject;
 		// For 123, numSprite shows 3, clones show 2 at -0.25 and 1 at -0.5, and numSprite then
 		// moves to +0.5, so the leading 1 lands at the origin.
-		while(tempNum>0)
+		while(restNum>0)
 		{
 			digitCount ++;
-			digit = tempNum%10;
-			tempNum -= digit;
-			tempNum /= 10;
-			GameObject obj = Instantiate(lastNumSpriteObj) as GameObject;
-			lastNumSpriteObj = obj;
+			digit = restNum%10;
+			restNum -= digit;
+			restNum /= 10;
+			GameObject digitObj = Instantiate(lastNumSpriteObj) as GameObject;
+			lastNumSpriteObj = digitObj;
 			// Clones are children of numSprite, so moving numSprite afterwards shifts the whole
 			// row together.
-			obj.transform.parent = numSprite.transform;
-			obj.transform.localPosition = - posOfDis * digitCount;
-			obj.GetComponent<SpriteRenderer>().sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+digit, "PublicTexture");
-			obj.transform.localScale = Vector3.one;
-			sprites.Add(obj.GetComponent<SpriteRenderer>());
+			digitObj.transform.parent = numSprite.transform;
+			digitObj.transform.localPosition = - posOfDis * digitCount;
+			digitObj.GetComponent<SpriteRenderer>().sprite = WelroTro.WelrotroSprite.LoadSprite("num_"+digit, "PublicTexture");
+			digitObj.transform.localScale = Vector3.one;
+			sprites.Add(digitObj.GetComponent<SpriteRenderer>());
 		}
 		numSprite.transform.localPosition = sourcePos + posOfDis * digitCount;
 	}
