@@ -137,15 +137,15 @@ public class AddEneryAnim : MonoBehaviour
                 Image[] imageArr = original.GetComponentsInChildren<Image>();
             for (int i = 0; i < imageArr.Length; i++)
         {
-            Image t = imageArr[i];
-            t.color = new Color(t.color.r, t.color.g, t.color.b, target);
+            Image image = imageArr[i];
+            image.color = new Color(image.color.r, image.color.g, image.color.b, target);
         }
             Text[] textArr = original.GetComponentsInChildren<Text>();
             for (int i = 0; i < textArr.Length; i++)
             {
-                Text t = textArr[i];
+                Text text = textArr[i];
              
-                t.color=new Color(t.color.r,t.color.g,t.color.b,target);
+                text.color=new Color(text.color.r,text.color.g,text.color.b,target);
             }
     }
 
