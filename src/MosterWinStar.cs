@@ -17,14 +17,14 @@ public class MosterWinStar : MonoBehaviour {
 		// Star count is read once at Start, so it must be set before this object starts.
 		startnumber = maplevelwin.battleLogic.levelStar;
 		level = maplevelwin.levelID;
-		PlayerAnimation();
+		PlayStarAnimation();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
 	}
-	private void PlayerAnimation()
+	private void PlayStarAnimation()
 	{
 		//星星
 		if (startnumber == 1)
@@ -50,7 +50,7 @@ public class MosterWinStar : MonoBehaviour {
 			WinstarList [1].state.Event += EventDelegate;
 			// Three stars also listen for "go", which switches track 1 to the looping repeat
 			// animation.
-			WinstarList [1].state.Event += EventDelegate1;
+			WinstarList [1].state.Event += RepeatEventDelegate;
 			WelroTro.WelrotroAudioSource.GetInstance ().PlaySoundOnName("UI_OutMatch_Stars3");
 		}
 		// Values outside 0 to 3 set no animation and no finish flag here.
@@ -93,7 +93,7 @@ public class MosterWinStar : MonoBehaviour {
 	}
 	
 	//动画播放进度回调 （获取到事件名称 ）
-		public void EventDelegate1 (Spine.AnimationState state, int trackIndex, Spine.Event e) 
+		public void RepeatEventDelegate (Spine.AnimationState state, int trackIndex, Spine.Event e) 
 		{
 			if(e.String.ToLower().Equals("go"))
 			{
