@@ -302,7 +302,7 @@ public class BattleMoster : MonoBehaviour
       }
       else
       {
-        battleLogic.blockManager.ResetBlockShowcolos1();
+        battleLogic.blockManager.DimBlockShowcolos();
       }
       battleLogic.mainCameras.ButtonOnClick(mask);
 

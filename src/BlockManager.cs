@@ -328,7 +328,7 @@ public class BlockManager : MonoBehaviour
     /// <summary>
     /// The camera moves on: the board is dimmed and takes no input.
     /// </summary>
-    public void ResetBlockShowcolos1()
+    public void DimBlockShowcolos()
     {
         EventEnable = false;
     }
