@@ -386,7 +386,7 @@ public class BlockManager : MonoBehaviour
         {
             battleItem.ActiveCutItemForBrokeDefeneSkill();
         }
-        else if (data.Item_Skill_ID == 2)
+        else if (data.Item_Skill_ID == LinesDefine.ITEM_SKILL_CUT)
         {
             battleItem.ActiveCutItem(block, data);
         }
