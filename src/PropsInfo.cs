@@ -168,13 +168,13 @@ public class PropsInfo : MonoBehaviour
     {
         BlockManager.GetBlockManager().RandomSelectBlockToUseItem();
     }
-    private void SetMengBan(bool flag)
+    private void SetMengBan(bool isShow)
     {
         // The dimmed background is shown or hidden only when playerLightProtect is 2; otherwise it
         // is left as it was.
         if (PlayerInfo.instance.playerData.playerLightProtect == 2)
         {
-            MengBan.gameObject.SetActive(flag);
+            MengBan.gameObject.SetActive(isShow);
         }
         
     }
@@ -230,18 +230,18 @@ public class PropsInfo : MonoBehaviour
         {
             if (this.useCallBack != null)
             {
-                bool flag = true;
+                bool canUse = true;
                 // Skill 1 is refused when the monster has no defense type.
                 if (this.propdata.Item_Skill_ID == 1)
                 {
                     if (BlockManager.GetBlockManager().battleLogic.battleMoster.GetDefenseType() == BlockData.BlockCategory.BlockNone)
                     {
                         SystemPopUpBox.GetInstance().ShowPromptInfoBg("没有免疫怪技能,无需使用！", "PlayerInfoUICanvas");
-                        flag = false;
+                        canUse = false;
 
                     }
                 }
-                if (flag)
+                if (canUse)
                 {
                     this.useCallBack(this.useProp, this.propId);
                 }
