@@ -66,7 +66,7 @@ public class PropsBattlesMgr : MonoBehaviour
         {
             return;
         }
-        bool flag = false;
+        bool applyNow = false;
         //判断使用的类型
         itemType = data.Item_Skill_ID;
         // Clears any earlier block-targeting before the new item decides whether it needs a
@@ -90,14 +90,14 @@ public class PropsBattlesMgr : MonoBehaviour
                 }
                 return;
             default:
-                flag = true;
+                applyNow = true;
                 break;
         }
         // Skills that need no target are counted right away, then applied at once through
         // HandleUseItem.
         UpadteItemData();
         itemUseState = 1;
-        if (flag)
+        if (applyNow)
         {
             HandleUseItem();
         }
