@@ -12,8 +12,8 @@ using WelroTro;
 public class UsePropButton : MonoBehaviour
 {
     public delegate void BuyItemCallBack(UsePropButton btn, int propID);
-    public delegate void UseItemCallBack(UsePropButton btn, int skillID);
-    public delegate void UseItemInfoCallBack(UsePropButton btn, int skillID, int num, BattleItemSign sign);
+    public delegate void UseItemCallBack(UsePropButton btn, int propID);
+    public delegate void UseItemInfoCallBack(UsePropButton btn, int propID, int num, BattleItemSign sign);
     public int PropID;
     public Image PropIcon;
     public Text num;
@@ -281,7 +281,7 @@ public class UsePropButton : MonoBehaviour
     {
         UseItem(propdata.Item_ID);
     }
-    void UseItem(int skillID)
+    void UseItem(int propID)
     {
         if (!BlockManager.GetBlockManager().EventEnable)
         {
@@ -290,7 +290,7 @@ public class UsePropButton : MonoBehaviour
         if (_UseItemInfoCallBack != null)
         {
             int useNum =int.Parse(num.text);
-            _UseItemInfoCallBack(this,skillID,useNum,ItemSign);
+            _UseItemInfoCallBack(this,propID,useNum,ItemSign);
         }
     }
     void BuyItem(int propID)
