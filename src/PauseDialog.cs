@@ -146,8 +146,8 @@ public class PauseDialog : MonoBehaviour {
         {
             yield return 0;
         }
-        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
-        GameObject battleScene = Instantiate(copy) as GameObject;
+        GameObject scenePrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
+        GameObject battleScene = Instantiate(scenePrefab) as GameObject;
         MainMap_Change.GotoBattleScene(battleScene);
         // A restart is reported to analytics as a failed mission once the new scene exists.
         TDGAMission.OnFailed(battleLogic.currentLevelData.levelManager.levelID.ToString(), "重新开始");
