@@ -56,12 +56,12 @@ public class MonsterSmokeAni : MoveAni
     /// </summary>
     public void Move()
     {
-        float time = Time.deltaTime;
-        Vector3 nowVec3 = transform.localPosition;
-        float valX = nowVec3.x - targetPos.x;
-        float valY = nowVec3.y - targetPos.y;
+        float deltaTime = Time.deltaTime;
+        Vector3 nowPos = transform.localPosition;
+        float gapX = nowPos.x - targetPos.x;
+        float gapY = nowPos.y - targetPos.y;
 
-        transform.localPosition = new Vector3(nowVec3.x + time * moveX, nowVec3.y + time * moveY, nowVec3.z);
+        transform.localPosition = new Vector3(nowPos.x + deltaTime * moveX, nowPos.y + deltaTime * moveY, nowPos.z);
     }
 
     private void Scale()

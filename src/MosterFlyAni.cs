@@ -60,21 +60,21 @@ public class MosterFlyAni : MoveAni
 
     public void Move()
     {
-        float time = Time.deltaTime;
-        Vector3 nowVec3 = transform.localPosition;
-        float valX = nowVec3.x - targetPos.x;
-        float valY = nowVec3.y - targetPos.y;
+        float deltaTime = Time.deltaTime;
+        Vector3 nowPos = transform.localPosition;
+        float gapX = nowPos.x - targetPos.x;
+        float gapY = nowPos.y - targetPos.y;
 
         // Snaps to the target when either axis would pass it this frame, then finishes once.
-        if (Mathf.Abs(time * moveX) > Mathf.Abs(valX) ||
-            Mathf.Abs(time * moveY) > Mathf.Abs(valY))
+        if (Mathf.Abs(deltaTime * moveX) > Mathf.Abs(gapX) ||
+            Mathf.Abs(deltaTime * moveY) > Mathf.Abs(gapY))
         {
             transform.localPosition = targetPos;
             MoveOver();
         }
         else
         {
-            transform.localPosition = new Vector3(nowVec3.x + time * moveX, nowVec3.y + time * moveY, nowVec3.z);
+            transform.localPosition = new Vector3(nowPos.x + deltaTime * moveX, nowPos.y + deltaTime * moveY, nowPos.z);
         }
     }
 

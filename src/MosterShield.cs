@@ -39,13 +39,13 @@ public class MosterShield : MonoBehaviour
     {
         float deltaTime = Time.deltaTime;
         Vector3 nowScale = transform.localScale;
-        float valX = nowScale.x - targetScale.x;
-        float valY = nowScale.y - targetScale.y;
+        float gapX = nowScale.x - targetScale.x;
+        float gapY = nowScale.y - targetScale.y;
 
         // Snaps when the next step would pass the target on either axis, then starts the return
         // phase.
-        if (Mathf.Abs(deltaTime * speedX) > Mathf.Abs(valX) ||
-            Mathf.Abs(deltaTime * speedY) > Mathf.Abs(valY))
+        if (Mathf.Abs(deltaTime * speedX) > Mathf.Abs(gapX) ||
+            Mathf.Abs(deltaTime * speedY) > Mathf.Abs(gapY))
         {
             transform.localScale = targetScale;
             ChangeOver();
