@@ -234,9 +234,9 @@ public class BattleLogic : MonoBehaviour
             // back once the prop is used.
             GuideSelectObject selectObject = new GuideSelectObject(GuideSelectObject.GuideSelectObjectType.UIObject,
                 caiHongItemGameObject, GuideDataManager.GuideType.MainGuide, 26);
-            Transform idleStatus = GuideViewManager.instance.StartGuildItemLevel8(selectObject);
+            Transform parent = GuideViewManager.instance.StartGuildItemLevel8(selectObject);
 
-            GameObject animationObj = GuildLeve(8, "Prefabs/Guide/Guide_0_8_1", null, idleStatus);
+            GameObject animationObj = GuildLeve(8, "Prefabs/Guide/Guide_0_8_1", null, parent);
             caiHongItemGameObject.GetComponent<UsePropButton>().GuildSendItem();
             // Runs when the guided prop is used: restores the button layer, then removes the guide
             // background and the hint animation.
@@ -467,12 +467,12 @@ public class BattleLogic : MonoBehaviour
 
         // One music track per 60 levels: levels 1-60 use 0, 61-120 use 1, and so on. Index 16
         // (levels 961-1020) reuses track 1.
-        int _index = (currentLevelData.levelManager.levelID - 1) / 60;
-        if (_index == 16)
+        int musicIndex = (currentLevelData.levelManager.levelID - 1) / 60;
+        if (musicIndex == 16)
         {
-            _index = 1;
+            musicIndex = 1;
         }
-        backroundMusicName = "sound/Battle_BackgroundMusic_" + _index;
+        backroundMusicName = "sound/Battle_BackgroundMusic_" + musicIndex;
         AssetResources.instance.AddAssetName(backroundMusicName);
         AssetResources.instance.LoadAssetBundleByName(backroundMusicName);
 
@@ -483,7 +483,7 @@ public class BattleLogic : MonoBehaviour
             yield return 0;
         }
 
-        WelrotroAudioSource.GetInstance().PlayMusicOnName("Battle_BackgroundMusic_" + _index);
+        WelrotroAudioSource.GetInstance().PlayMusicOnName("Battle_BackgroundMusic_" + musicIndex);
     }
 
     /// <summary>
