@@ -63,8 +63,8 @@ public class BattleMoster : MonoBehaviour
 		// returns early.
 		if (isFirstInit ) {
 
-			Transform[] trans = this.battleLogic.mainCameras.monster;
-			StartCoroutine (InitData (trans));
+			Transform[] monsterPlaces = this.battleLogic.mainCameras.monster;
+			StartCoroutine (InitData (monsterPlaces));
 
 			isFirstInit = false;
 		}
@@ -72,7 +72,7 @@ public class BattleMoster : MonoBehaviour
 
    
 	}
-  public IEnumerator InitData(Transform[] trans)
+  public IEnumerator InitData(Transform[] monsterPlaces)
   {
     mosterList = new List<BattleMosterData>();
     
@@ -130,7 +130,7 @@ public class BattleMoster : MonoBehaviour
       showMosterTrans = mosterPrefabs.transform;
       Transform mosterTrans = Instantiate (showMosterTrans) as Transform;
     
-      mosterTrans.parent = trans[i];
+      mosterTrans.parent = monsterPlaces[i];
 
         // Scale is chosen per icon id. Ids 100 to 2000 are shrunk to 0.42, and ids above 2000 are
         // enlarged to 1.2 or 1.3.
