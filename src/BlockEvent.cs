@@ -661,7 +661,7 @@ public class BlockEvent : MonoBehaviour {
 
                         // A type 0 shape is a plain box, so any point inside it selects the v3
                         // block.
-                        returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
+                        returnValue = new Vector2(_onPosBlock.blockPosition_X, _onPosBlock.blockPosition_Y);
                         receiveALine = true;
                         break;
                     }
@@ -670,7 +670,7 @@ public class BlockEvent : MonoBehaviour {
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
                         edgeY = v1.y - (wP.x - v1.x);
                         if (edgeY <= wP.y) {
-                            returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
+                            returnValue = new Vector2(_onPosBlock.blockPosition_X, _onPosBlock.blockPosition_Y);
                             receiveALine = true;
                             break;
                         }
@@ -681,7 +681,7 @@ public class BlockEvent : MonoBehaviour {
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y >= v1.y && wP.y <= v2.y) {
                         edgeY = v1.y + (wP.x - v1.x);
                         if (edgeY >= wP.y) {
-                            returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
+                            returnValue = new Vector2(_onPosBlock.blockPosition_X, _onPosBlock.blockPosition_Y);
                             receiveALine = true;
                             break;
                         }
@@ -691,7 +691,7 @@ public class BlockEvent : MonoBehaviour {
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
                         edgeY = v2.y + (v2.x - wP.x);
                         if (edgeY >= wP.y) {
-                            returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
+                            returnValue = new Vector2(_onPosBlock.blockPosition_X, _onPosBlock.blockPosition_Y);
                             receiveALine = true;
                             break;
                         }
@@ -701,7 +701,7 @@ public class BlockEvent : MonoBehaviour {
                     if (wP.x >= v1.x && wP.x <= v2.x && wP.y <= v1.y && wP.y >= v2.y) {
                         edgeY = v2.y + (wP.x - v1.x);
                         if (edgeY <= wP.y) {
-                            returnValue = new Vector2((float)_onPosBlock.blockPosition_X, (float)_onPosBlock.blockPosition_Y);
+                            returnValue = new Vector2(_onPosBlock.blockPosition_X, _onPosBlock.blockPosition_Y);
                             receiveALine = true;
                             break;
                         }
