@@ -941,19 +941,19 @@ public class BattleLogic : MonoBehaviour
     /// </summary>
     public void AddSocre(int _score, int _type = 0)
     {
-        int tmpComboCount = 1;
+        int scoreMultiplier = 1;
         if (targetComplete)
         {
             return;
         }
-        tmpComboCount = comboCount;
+        scoreMultiplier = comboCount;
 
         if (_type == 1)
         {
-            tmpComboCount = 1;
+            scoreMultiplier = 1;
         }
         //游戏总得分
-        totalScore += _score * tmpComboCount;
+        totalScore += _score * scoreMultiplier;
         CheckLevelStar();
         if (!isCopyLevel)
         {
@@ -988,24 +988,24 @@ public class BattleLogic : MonoBehaviour
     /// </summary>
     public void CaculateComboCount(int linkCount)
     {
-        int tmpComboCount = 1;
+        int newComboCount = 1;
         if (linkCount < LinesDefine.COMBO_LEVEL_1)
         {
-            tmpComboCount = 1;
+            newComboCount = 1;
         }
         else if (linkCount >= LinesDefine.COMBO_LEVEL_1 && linkCount < LinesDefine.COMBO_LEVEL_2)
         {
-            tmpComboCount = 2;
+            newComboCount = 2;
         }
         else if (linkCount >= LinesDefine.COMBO_LEVEL_2 && linkCount < LinesDefine.COMBO_LEVEL_3)
         {
-            tmpComboCount = 3;
+            newComboCount = 3;
         }
         else if (linkCount >= LinesDefine.COMBO_COE_3)
         {
-            tmpComboCount = 4;
+            newComboCount = 4;
         }
-        comboCount = tmpComboCount;
+        comboCount = newComboCount;
     }
 
     private int _totalScore = 0;
