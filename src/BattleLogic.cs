@@ -234,9 +234,9 @@ public class BattleLogic : MonoBehaviour
             // back once the prop is used.
             GuideSelectObject selectObject = new GuideSelectObject(GuideSelectObject.GuideSelectObjectType.UIObject,
                 caiHongItemGameObject, GuideDataManager.GuideType.MainGuide, 26);
-            Transform idleStatus = GuideViewManager.instance.StartGuildItemLevel8(selectObject);
+            Transform parent = GuideViewManager.instance.StartGuildItemLevel8(selectObject);
 
-            GameObject animationObj = GuildLeve(8, "Prefabs/Guide/Guide_0_8_1", null, idleStatus);
+            GameObject animationObj = GuildLeve(8, "Prefabs/Guide/Guide_0_8_1", null, parent);
             caiHongItemGameObject.GetComponent<UsePropButton>().GuildSendItem();
             // Runs when the guided prop is used: restores the button layer, then removes the guide
             // background and the hint animation.
@@ -346,12 +346,12 @@ public class BattleLogic : MonoBehaviour
     private void GuildLevel10NextCallBack()
     {
         GameObject guidePrefabObject = Resources.Load("Prefabs/Guide/NewFunctionItem_3") as GameObject;
-        GameObject go = Instantiate(guidePrefabObject) as GameObject;
-        Transform goT = go.transform;
-        goT.localPosition = Vector3.zero;
-        goT.localEulerAngles = Vector3.zero;
-        goT.localScale = Vector3.one;
-        goT.GetComponent<NewFunctionItem>().clickSureCallBack = UseGuildLevel10Item;
+        GameObject guidePanel = Instantiate(guidePrefabObject) as GameObject;
+        Transform guidePanelTrans = guidePanel.transform;
+        guidePanelTrans.localPosition = Vector3.zero;
+        guidePanelTrans.localEulerAngles = Vector3.zero;
+        guidePanelTrans.localScale = Vector3.one;
+        guidePanelTrans.GetComponent<NewFunctionItem>().clickSureCallBack = UseGuildLevel10Item;
     }
 
     /// <summary>
@@ -361,12 +361,12 @@ public class BattleLogic : MonoBehaviour
     private void GuildLevel13(string _prefabName, int guideStep)
     {
         GameObject guidePrefabObject = Resources.Load(_prefabName) as GameObject;
-        GameObject go = Instantiate(guidePrefabObject) as GameObject;
-        Transform goT = go.transform;
-        goT.localPosition = Vector3.zero;
-        goT.localEulerAngles = Vector3.zero;
-        goT.localScale = Vector3.one;
-        goT.GetComponent<NewFunctionItem>().clickSureCallBack = () =>
+        GameObject guidePanel = Instantiate(guidePrefabObject) as GameObject;
+        Transform guidePanelTrans = guidePanel.transform;
+        guidePanelTrans.localPosition = Vector3.zero;
+        guidePanelTrans.localEulerAngles = Vector3.zero;
+        guidePanelTrans.localScale = Vector3.one;
+        guidePanelTrans.GetComponent<NewFunctionItem>().clickSureCallBack = () =>
         {
             GuideDataManager.instance.CompleteGuideStep(GuideDataManager.GuideType.MainGuide, guideStep);
             GuideDataManager.instance.isInGuide = false;
@@ -403,24 +403,24 @@ public class BattleLogic : MonoBehaviour
     private GameObject GuildLeve(int _level, string prefabName, GuideBattleGamePlay.GuidePanelClickSure callback = null, Transform parent = null)
     {
         GameObject guidePrefabObject = Resources.Load(prefabName) as GameObject;
-        GameObject go = Instantiate(guidePrefabObject) as GameObject;
+        GameObject guidePanel = Instantiate(guidePrefabObject) as GameObject;
         if (parent != null)
         {
-            go.transform.SetParent(parent);
+            guidePanel.transform.SetParent(parent);
         }
-        Transform goT = go.transform;
-        goT.localPosition = Vector3.zero;
-        goT.localEulerAngles = Vector3.zero;
-        goT.localScale = Vector3.one;
-        goT.GetComponent<GuideBattleGamePlay>().clickSureCallBack = callback;
+        Transform guidePanelTrans = guidePanel.transform;
+        guidePanelTrans.localPosition = Vector3.zero;
+        guidePanelTrans.localEulerAngles = Vector3.zero;
+        guidePanelTrans.localScale = Vector3.one;
+        guidePanelTrans.GetComponent<GuideBattleGamePlay>().clickSureCallBack = callback;
         if (callback == null)
         {
-            goT.GetComponent<GuideBattleGamePlay>().clickSureCallBack = () =>
+            guidePanelTrans.GetComponent<GuideBattleGamePlay>().clickSureCallBack = () =>
             {
                 GuideDataManager.instance.isInGuide = false;
             };
         }
-        return go;
+        return guidePanel;
     }
 
     /// <summary>
@@ -467,12 +467,12 @@ public class BattleLogic : MonoBehaviour
 
         // One music track per 60 levels: levels 1-60 use 0, 61-120 use 1, and so on. Index 16
         // (levels 961-1020) reuses track 1.
-        int _index = (currentLevelData.levelManager.levelID - 1) / 60;
-        if (_index == 16)
+        int musicIndex = (currentLevelData.levelManager.levelID - 1) / 60;
+        if (musicIndex == 16)
         {
-            _index = 1;
+            musicIndex = 1;
         }
-        backroundMusicName = "sound/Battle_BackgroundMusic_" + _index;
+        backroundMusicName = "sound/Battle_BackgroundMusic_" + musicIndex;
         AssetResources.instance.AddAssetName(backroundMusicName);
         AssetResources.instance.LoadAssetBundleByName(backroundMusicName);
 
@@ -483,7 +483,7 @@ public class BattleLogic : MonoBehaviour
             yield return 0;
         }
 
-        WelrotroAudioSource.GetInstance().PlayMusicOnName("Battle_BackgroundMusic_" + _index);
+        WelrotroAudioSource.GetInstance().PlayMusicOnName("Battle_BackgroundMusic_" + musicIndex);
     }
 
     /// <summary>
@@ -564,9 +564,9 @@ public class BattleLogic : MonoBehaviour
             yield return 0;
         }
 
-        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
+        GameObject boardPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
 
-        AddGameResultBoard(copy);
+        AddGameResultBoard(boardPrefab);
     }
 
     /// <summary>
@@ -941,19 +941,19 @@ public class BattleLogic : MonoBehaviour
     /// </summary>
     public void AddSocre(int _score, int _type = 0)
     {
-        int tmpComboCount = 1;
+        int scoreMultiplier = 1;
         if (targetComplete)
         {
             return;
         }
-        tmpComboCount = comboCount;
+        scoreMultiplier = comboCount;
 
         if (_type == 1)
         {
-            tmpComboCount = 1;
+            scoreMultiplier = 1;
         }
         //游戏总得分
-        totalScore += _score * tmpComboCount;
+        totalScore += _score * scoreMultiplier;
         CheckLevelStar();
         if (!isCopyLevel)
         {
@@ -988,24 +988,24 @@ public class BattleLogic : MonoBehaviour
     /// </summary>
     public void CaculateComboCount(int linkCount)
     {
-        int tmpComboCount = 1;
+        int newComboCount = 1;
         if (linkCount < LinesDefine.COMBO_LEVEL_1)
         {
-            tmpComboCount = 1;
+            newComboCount = 1;
         }
         else if (linkCount >= LinesDefine.COMBO_LEVEL_1 && linkCount < LinesDefine.COMBO_LEVEL_2)
         {
-            tmpComboCount = 2;
+            newComboCount = 2;
         }
         else if (linkCount >= LinesDefine.COMBO_LEVEL_2 && linkCount < LinesDefine.COMBO_LEVEL_3)
         {
-            tmpComboCount = 3;
+            newComboCount = 3;
         }
         else if (linkCount >= LinesDefine.COMBO_COE_3)
         {
-            tmpComboCount = 4;
+            newComboCount = 4;
         }
-        comboCount = tmpComboCount;
+        comboCount = newComboCount;
     }
 
     private int _totalScore = 0;
@@ -1047,8 +1047,8 @@ public class BattleLogic : MonoBehaviour
             yield return 0;
         }
 
-        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
-        GameObject battleScence = Instantiate(copy) as GameObject;
+        GameObject scenePrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, prefabName);
+        GameObject battleScence = Instantiate(scenePrefab) as GameObject;
         MainMap_Change.GotoBattleScene(battleScence);
         CopyBattleManager.GetInstance().ShowOrHideCopyLevel(false, false);
 
@@ -1091,8 +1091,8 @@ public class BattleLogic : MonoBehaviour
             yield return 0;
         }
 
-        GameObject _obj = AssetResources.instance.GetContentsByMainAssete<GameObject>("common/BattleFail", "common");
-        Transform _loadTransform = _obj.transform;
+        GameObject failPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>("common/BattleFail", "common");
+        Transform _loadTransform = failPrefab.transform;
         Transform _failTransform = Instantiate(_loadTransform) as Transform;
         // Placed half the container height above its center.
         _failTransform.parent = BlockManager.GetBlockManager().battleLogic.battleOverTransformContainer;

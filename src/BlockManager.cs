@@ -328,7 +328,7 @@ public class BlockManager : MonoBehaviour
     /// <summary>
     /// The camera moves on: the board is dimmed and takes no input.
     /// </summary>
-    public void ResetBlockShowcolos1()
+    public void DimBlockShowcolos()
     {
         EventEnable = false;
     }
@@ -386,7 +386,7 @@ public class BlockManager : MonoBehaviour
         {
             battleItem.ActiveCutItemForBrokeDefeneSkill();
         }
-        else if (data.Item_Skill_ID == 2)
+        else if (data.Item_Skill_ID == LinesDefine.ITEM_SKILL_CUT)
         {
             battleItem.ActiveCutItem(block, data);
         }
