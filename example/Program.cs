@@ -86,7 +86,7 @@ public static class Program
                 break;
             case "drag":
                 string[] parts = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                if (!parts[0].Contains(','))
+                if (parts.Length > 0 && !parts[0].Contains(','))
                 {
                     // "drag NAME x,y ...": the press lands on that UI object first.
                     GameObject pressed = GameObject.Find(parts[0]);

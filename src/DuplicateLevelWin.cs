@@ -27,6 +27,11 @@ public class DuplicateLevelWin : MonoBehaviour
 
     public void OnClickNext()
     {
+        if (LevelScoreAndDropsDataList.GetInstance().GetLevelScoreDataForLevelId(battlelogic.currentLevelData.levelManager.levelID + 1) == null)
+        {
+            OnClickBack();
+            return;
+        }
         Destroy(gameObject);
         battlelogic.RestartNextLevelBattle();
     }

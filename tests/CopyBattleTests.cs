@@ -77,6 +77,26 @@ public class CopyBattleTests
     }
 
     [Fact]
+    public void NextAfterTheLastCopyStageStartsNoBattleAndShowsTheCopyMap()
+    {
+        GameRestart.Run(true);
+        string today = System.DateTime.Now.ToString("yyyy-MM-dd");
+        using (GameHost.StartServer(seed => GameHost.Passed(35)(seed).Replace("\"copyLevels\": []", "\"copyLevels\": [ { \"levelID\": 1001 }, { \"levelID\": 1002 } ]")
+            .Replace("\"lastLoginDate\": \"\"", "\"lastLoginDate\": \"" + today + "\"")))
+        {
+            GameHost.Boot();
+            Tap("functionButtons_4");
+            Tap("Stage3");
+            Tap("EnterCopyDialogPrefab(Clone)/StartButton");
+            WinOrLose(true);
+            Tap("DuplicateWinPrefabs(Clone)/NextButton");
+            Engine.Run(90);
+            Assert.Null(GameObject.Find("DownScene"));
+            Assert.NotNull(GameObject.Find("CopyBattle(Clone)"));
+        }
+    }
+
+    [Fact]
     public void TheCopyBattlesOpenedAgainFromTheMapCloseTheLoadingScreen()
     {
         GameRestart.Run(true);
